@@ -1,0 +1,29 @@
+using MeasurementCommon.Domain.Models.Measurements;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata.Builders;
+using System.Linq.Expressions;
+
+namespace Measurement.Storage.Mapping.Measurements
+{
+    /// <summary>
+    /// Entity Framework configuration for service measurement fields: table name and row version
+    /// for optimistic concurrency.
+    /// </summary>
+    internal sealed class ServiceMeasurementFieldMap : IEntityTypeConfiguration<ServiceMeasurementField>
+    {
+        #region Methods
+
+        public void Configure(EntityTypeBuilder<ServiceMeasurementField> builder)
+        {
+            #region ToTable
+            builder.ToTable("ServiceMeasurementField");
+            #endregion
+
+            // Concurrent edits to the same field row fail on save instead of silently overwriting
+            // each other.
+            builder.Property(item => item.DataVersion)
+                .IsRowVersion();
+        }
+        #endregion
+    }
+}

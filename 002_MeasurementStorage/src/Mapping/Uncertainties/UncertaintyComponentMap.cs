@@ -1,0 +1,17 @@
+using MeasurementCommon.Domain.Models.Uncertainties;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata.Builders;
+
+namespace Measurement.Storage.Mapping.Uncertainties
+{
+    internal class UncertaintyComponentMap : IEntityTypeConfiguration<UncertaintyComponent>
+    {
+        public void Configure(EntityTypeBuilder<UncertaintyComponent> builder)
+        {
+            builder.ToTable("UncertaintyComponent");
+            // IsLocallyAdded is kept in memory only, so it is lost once the record is reloaded
+            // from the database.
+            builder.Ignore(item => item.IsLocallyAdded);
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using MeasurementCommon.Service.Services.MeasurementFields.Validators.Base;
+
+namespace MeasurementCommon.Service.Services.MeasurementFields.Validators
+{
+    /// <summary>
+    /// Uses the shared string rules: the pattern is an optional maximum length.
+    /// </summary>
+    public sealed class StringMeasurementFieldValidator : StringMeasurementFieldValidatorBase
+    {
+        public StringMeasurementFieldValidator(bool requiredValue) : base(requiredValue)
+        {
+
+        }
+
+    }
+}

@@ -1,0 +1,33 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using MeasurementCommon.Storage.Views;
+
+namespace MeasurementCommon.Service.Services.Measurements.Interfaces
+{
+    /// <summary>
+    /// Custom field values, defaulted from asset or tool attributes and recalculated per batch.
+    /// </summary>
+    public interface IMeasurementFieldService
+    {
+        Task UpsertDefaultValueByUutAttributeAsync(int serviceOrderItemId, int assetId);
+
+        Task UpsertDefaultValueByToolAttributeAsync(int serviceOrderItemId, int toolId);
+
+        Task RecalculateMeasurementFieldsAsync(int measurementBatchId, int[] measurementPointIds);
+
+        Task UpdateAsync(int measurementFieldId, string value);
+
+        Task<List<AssetCustomFieldView>> GetAssetCustomFieldViewsWithLinkedAttributeAsync(
+            int serviceOrderId);
+
+        /// <summary>
+        /// Drops the user's edit and restores the original value.
+        /// </summary>
+        Task RevertToOriginalValueAsync(int measurementFieldId);
+
+        /// <summary>
+        /// Returns the computed value and its tolerance as a pair, without saving them.
+        /// </summary>
+        Task<(string value, string tolerance)> CalculateValueAsync(int measurementFieldId);
+    }
+}

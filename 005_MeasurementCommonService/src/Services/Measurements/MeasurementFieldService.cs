@@ -1,0 +1,297 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using MeasurementCommon.Service.Context;
+using MeasurementCommon.Service.Services.Measurements.Interfaces;
+using MeasurementCommon.Service.Services.MeasurementFields;
+using MeasurementCommon.Storage.Persistence.Uow;
+using MeasurementCommon.Storage.Views;
+using Sydabex.Core.Lib.Exceptions;
+using Sydabex.Core.Lib.Extensions;
+using Sydabex.Core.Lib.Models.Measurements;
+using Sydabex.Core.Lib.OperationInterpreters;
+using Sydabex.Core.Shared.Extensions;
+using Sydabex.Core.Shared.Measurements.MeasurementForm.BaseCalculation.Extensions;
+using Sydabex.Core.Shared.Measurements.MeasurementForm.BaseCalculation.Interpreters;
+using Sydabex.Core.Shared.Measurements.MeasurementForm.MeasurementFieldCalculation.Models;
+using Sydabex.Core.Shared.Models.Measurements;
+
+namespace MeasurementCommon.Service.Services.Measurements
+{
+    public sealed class MeasurementFieldService : IMeasurementFieldService
+    {
+        private readonly IMeasurementUnitOfWork _uow;
+        private readonly IMeasurementContext _measurementContext;
+
+        public MeasurementFieldService(IMeasurementUnitOfWork uow, IMeasurementContext measurementContext)
+        {
+            _uow = uow;
+            _measurementContext = measurementContext;
+        }
+
+        public async Task UpsertDefaultValueByUutAttributeAsync(int serviceOrderItemId, int assetId)
+        {
+            var measurementFieldByAssetCustomFields =
+                await _uow.MeasurementFieldRepository.GetByServiceOrderIdHavingAssetCustomFieldAsync(serviceOrderItemId);
+
+            foreach (var measurementField in measurementFieldByAssetCustomFields)
+            {
+                var value = await _uow.MeasurementFieldRepository.GetAssetCustomFieldValueAsync(assetId, measurementField.LinkedId);
+
+                // A missing attribute value leaves the field's existing default untouched.
+                if (value != null)
+                {
+                    // The original value is set with the default so a later revert restores the
+                    // attribute value.
+                    measurementField.DefaultValue = value;
+                    measurementField.OriginalValue = value;
+                }
+            }
+
+            // One save covers every field changed in the loop.
+            await _uow.CompleteAsync();
+        }
+
+        public async Task UpsertDefaultValueByToolAttributeAsync(int serviceOrderItemId, int toolId)
+        {
+            var measurementFieldByAssetCustomFields =
+                await _uow.MeasurementFieldRepository.GetByServiceOrderIdHavingAssetCustomFieldAsync(serviceOrderItemId);
+
+            foreach (var measurementField in measurementFieldByAssetCustomFields)
+            {
+                var value = await _uow.MeasurementFieldRepository.GetAssetCustomFieldValueAsync(toolId, measurementField.LinkedId);
+
+                if (value != null)
+                {
+                    measurementField.DefaultValue = value;
+                    measurementField.OriginalValue = value;
+                }
+            }
+
+            await _uow.CompleteAsync();
+        }
+
+        public async Task RecalculateMeasurementFieldsAsync(int measurementBatchId, int[] measurementPointIds)
+        {
+            var measurementFields =
+                await _uow.MeasurementFieldRepository.GetCalculatedMeasurementFieldsByBatchAsync(measurementBatchId);
+
+            // With no calculated fields in the batch, forms and models are not loaded and nothing
+            // is saved.
+            if (!measurementFields.IsAny())
+                return;
+
+            var measurementForms =
+                await _uow.MeasurementPointRepository.GetMeasurementFormInfoByPointsAsync(measurementPointIds);
+
+            var measurementModels =
+                await _uow.MeasurementRepository.LoadMeasurementModelsByPointsAsync(measurementPointIds);
+
+            // All fields are calculated before the single save below, so the batch is written
+            // together.
+            await CalculateValueInternalAsync(measurementFields, measurementForms, measurementModels);
+            await _uow.CompleteAsync();
+        }
+
+        private async Task CalculateValueInternalAsync(
+            List<Domain.Models.Measurements.MeasurementField> measurementFields,
+            IReadOnlyCollection<MeasurementFormInfo> measurementForms,
+            IReadOnlyCollection<MeasurementModel> measurementModels
+        )
+        {
+            foreach (var measurementField in measurementFields)
+            {
+                // Prefer the form for this field's own point within its set. A field with no
+                // point, or a point that has no form, falls back to the first form of the set.
+                var measurementForm =
+                    measurementForms.Where(item => item.MeasurementSetId == measurementField.MeasurementSetId)
+                                    .FirstOrDefault(item => item.MeasurementPointId == measurementField.MeasurementPointId)
+                    ??
+                    measurementForms.FirstOrDefault(item => item.MeasurementSetId == measurementField.MeasurementSetId);
+
+
+                // Same point-then-set fallback as the form lookup, so the form and the values come
+                // from the same point when both exist.
+                var measurementModel =
+                    measurementModels.Where(item => item.MeasurementSetId == measurementField.MeasurementSetId)
+                                     .FirstOrDefault(item => item.MeasurementPointId == measurementField.MeasurementPointId)
+                    ??
+                    measurementModels.FirstOrDefault(item => item.MeasurementSetId == measurementField.MeasurementSetId);
+
+                await CalculateValueInternalAsync(measurementField, measurementForm, measurementModel);
+            }
+        }
+
+        public async Task<(string error, string result)> CalculateValueAsync(int measurementFieldId)
+        {
+            var measurementField =
+                await _uow.MeasurementFieldRepository.FindAsync(measurementFieldId);
+
+            // A field without a point is calculated against the first form of its set.
+            var measurementForm =
+                measurementField.MeasurementPointId != null ?
+                    await _uow.MeasurementPointRepository.GetMeasurementFormInfoByPointAsync(
+                        measurementField.MeasurementPointId.GetValueOrDefault()
+                    )
+                    :
+                    await _uow.MeasurementPointRepository.GetFirstMeasurementFormInfoBySetAsync(
+                        measurementField.MeasurementSetId
+                    );
+
+
+            var measurementModel =
+                measurementField.MeasurementPointId != null ?
+                    await _uow.MeasurementRepository.LoadFirstMeasurementModelsByPointAsync(
+                        measurementField.MeasurementPointId.GetValueOrDefault()
+                    )
+                    :
+                    await _uow.MeasurementRepository.LoadFirstMeasurementModelsBySetAsync(
+                        measurementField.MeasurementSetId
+                    );
+
+            await CalculateValueInternalAsync(measurementField, measurementForm, measurementModel);
+            await _uow.CompleteAsync();
+            // Returns the saved outcome as (errors, value). On success errors is null, and on
+            // failure value is null.
+            return (measurementField.Errors, measurementField.Value);
+        }
+
+        private async Task CalculateValueInternalAsync(
+            Domain.Models.Measurements.MeasurementField measurementField,
+            MeasurementFormInfo measurementForm,
+            MeasurementModel measurementModel
+        )
+        {
+            var measurementFieldParameters = await ComposeMeasurementFieldParametersAsync(measurementForm, measurementModel, measurementField);
+
+            // Text parameters get an empty string instead of null. Numeric parameters keep their
+            // nullable value.
+            var interpreterParameters =
+                measurementFieldParameters.Select(parameter =>
+                    !parameter.ValueType.IsText()
+                        ? OperationInterpreterParameter.Create<double?>(parameter.ParameterName, parameter.Value)
+                        : OperationInterpreterParameter.Create<string>(parameter.ParameterName, parameter.Text ?? string.Empty)
+                )
+                .ToList();
+
+            // For a calculated field, DefaultValue holds the formula that is evaluated, not a
+            // value to copy into Value.
+            var (validationMessage, value) =
+                EvaluateExpression<string>(measurementField.DefaultValue, interpreterParameters);
+
+            // Exactly one of Value and Errors is set. A failure nulls Value so an earlier result
+            // is not shown next to the new error.
+            if (validationMessage.IsNullOrWhiteSpace())
+            {
+                measurementField.Value = value;
+                measurementField.Errors = null;
+            }
+            else
+            {
+                measurementField.Value = null;
+                measurementField.Errors = validationMessage;
+            }
+        }
+
+        private async Task<List<MeasurementFieldCalculationParameterView>> ComposeMeasurementFieldParametersAsync(
+            MeasurementFormInfo measurementForm,
+            MeasurementModel measurementModel,
+            Domain.Models.Measurements.MeasurementField measurementField)
+        {
+            var calculator =
+                await _uow.MeasurementSetCalculatorRepository.FindAsync(measurementField.MeasurementSetCalculatorId);
+
+            var parameterViews = await _uow.MeasurementFieldCalculationParameterRepository
+                .GetSourceParameterViewsAsync(measurementField.MeasurementFieldId);
+
+            // Fills the values of parameterViews in place from the form fields, measurement values
+            // and calculator. The same list is then returned.
+            MeasurementFormFieldNameExtension.ComposeMeasurementFieldParameters(
+                measurementForm.MeasurementFormFields,
+                measurementModel?.MeasurementValues ?? new List<Assets.MeasurementValuesModel>(),
+                calculator,
+                parameterViews
+            );
+
+            return parameterViews;
+        }
+
+        private static (string errors, T result) EvaluateExpression<T>(
+            string expressionFormula,
+            List<OperationInterpreterParameter> interpreterParameters)
+        {
+            try
+            {
+                // Any parameter without a value stops evaluation. The error text is the
+                // comma-joined list of those parameters, and the result is default (null for
+                // string).
+                if (interpreterParameters.AnyEmptyValue())
+                {
+                    var emptyParameters = interpreterParameters.GetParameterWithEmptyValue();
+                    var emptyParametersString = emptyParameters.JoinByComma();
+
+                    return (emptyParametersString, default);
+                }
+
+                var interpreter = new ParameterInterpreter<T>(expressionFormula, interpreterParameters);
+                var value = interpreter.Evaluate();
+
+                return (null, value);
+            }
+            catch (OperationInterpreterException exception)
+            {
+                // Only interpreter errors become field error text. Any other exception propagates
+                // and nothing is saved.
+                return (exception.Message, default);
+            }
+        }
+
+        public async Task UpdateAsync(int measurementFieldId, string value)
+        {
+            var measurementField = await _uow.MeasurementFieldRepository.FindAsync(measurementFieldId);
+
+            // An unknown field id is ignored silently.
+            if (measurementField == null) return;
+
+            // The validator depends on the field type and whether the field is required.
+            var validator = MeasurementFieldValidatorFactory.Create(
+                measurementField.Type,
+                measurementField.IsRequired
+            );
+
+            var validationResult = validator.ValidateValue(value, measurementField.ValidValues);
+
+            if (!validationResult.Success)
+            {
+                // A rejected value raises a BusinessException before Value is changed, so nothing
+                // is saved.
+                throw new BusinessException(validationResult.Error);
+            }
+
+            measurementField.Value = value;
+
+            await _uow.CompleteAsync();
+        }
+
+        public async Task<List<AssetCustomFieldView>> GetAssetCustomFieldViewsWithLinkedAttributeAsync(int serviceOrderId)
+        {
+            return await _uow.MeasurementFieldRepository
+                .GetAssetCustomFieldViewsWithLinkedAttributeAsync(serviceOrderId);
+        }
+
+        public async Task RevertToOriginalValueAsync(int measurementFieldId)
+        {
+            var measurementField = await _uow.MeasurementFieldRepository.FindAsync(measurementFieldId);
+
+            if (measurementField == null) return;
+
+            // With no usable original value, the revert does nothing and the current value stays.
+            if (measurementField.OriginalValue.IsNullOrWhiteSpace())
+                return;
+
+            measurementField.Value = measurementField.OriginalValue;
+
+            await _uow.CompleteAsync();
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata.Builders;
+using Sydabex.Entities.Price;
+
+namespace Sydabex.Data.Mappings.Prices
+{
+    public class ServiceAgreementOptionMap : IEntityTypeConfiguration<ServiceAgreementOption>
+    {
+        public void Configure(EntityTypeBuilder<ServiceAgreementOption> builder)
+        {
+            builder.ToTable(nameof(ServiceAgreementOption));
+
+            builder.HasKey(ssso => ssso.Id);
+            builder.Property(ssso => ssso.Id).ValueGeneratedOnAdd();
+
+            // Both links are required while delete is set-null, so an option or item still
+            // referenced cannot be deleted by clearing the key; the rows must be removed first.
+            builder.HasOne(ssso => ssso.ServiceOption)
+                .WithMany(serviceOption => serviceOption.ServiceAgreementOptions)
+                .HasForeignKey(ssso => ssso.ServiceOptionId)
+                .OnDelete(DeleteBehavior.SetNull)
+                .IsRequired(true);
+
+            // Each agreement option belongs to exactly one agreement item.
+            builder.HasOne(sao => sao.ServiceAgreementItem)
+                .WithMany(sss => sss.ServiceAgreementOptions)
+                .HasForeignKey(sao => sao.ServiceAgreementItemId)
+                .OnDelete(DeleteBehavior.SetNull)
+                .IsRequired(true);
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using Microsoft.EntityFrameworkCore.Migrations;
+
+namespace Sydabex.Data.Migrations
+{
+    public partial class Attribute_ServiceMeasurementField : Migration
+    {
+    }
+}

@@ -1,0 +1,7 @@
+using Microsoft.EntityFrameworkCore.Migrations;
+
+namespace Sydabex.Data.Migrations
+{
+    public partial class ClientAreaAdded : Migration {
+    }
+}

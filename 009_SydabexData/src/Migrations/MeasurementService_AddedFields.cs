@@ -1,0 +1,8 @@
+using Microsoft.EntityFrameworkCore.Migrations;
+
+namespace Sydabex.Data.Migrations
+{
+    public partial class MeasurementService_AddedFields : Migration
+    {
+    }
+}

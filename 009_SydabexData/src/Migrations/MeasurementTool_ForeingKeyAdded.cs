@@ -1,0 +1,142 @@
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Sydabex.Data.Persistence.Context;
+
+namespace Sydabex.Data.Migrations
+{
+	[DbContext(typeof(DatabaseContext))]
+	[Migration("20200831162842_MeasurementTool_ForeingKeyAdded")]
+	public partial class MeasurementTool_ForeingKeyAdded : Migration
+	{
+        /// <summary>
+        /// Rebuilds MeasurementTool so that ToolId references Tool and is set to null when that
+        /// tool is deleted. Rows, ids and the ServiceOrderItem cascade are kept.
+        /// </summary>
+        protected override void Up(MigrationBuilder migrationBuilder)
+		{
+			migrationBuilder.Sql(@"PRAGMA foreign_keys = 0;
+
+CREATE TABLE sqlitestudio_temp_table AS SELECT *
+                                          FROM MeasurementTool;
+
+DROP TABLE MeasurementTool;
+
+CREATE TABLE MeasurementTool (
+    UniqueId               BLOB    NOT NULL,
+    Id                     INTEGER NOT NULL
+                                   CONSTRAINT PK_MeasurementTool PRIMARY KEY AUTOINCREMENT,
+    IsDirty                INTEGER NOT NULL,
+    ToolId                 INTEGER CONSTRAINT FK_MeasurementTool_Tool_ToolId REFERENCES Tool (Id) ON DELETE SET NULL,
+    ServiceOrderItemId     INTEGER NOT NULL,
+    IsAuxiliary            INTEGER NOT NULL,
+    LastServiceDate        TEXT,
+    NextServiceDate        TEXT,
+    CalibratedBy           TEXT,
+    CertificateNumber      TEXT,
+    ToolName               TEXT,
+    ToolTypeName           TEXT,
+    ToolDescription        TEXT,
+    Manufacturer           TEXT,
+    SerialNumber           TEXT,
+    AssetTag               TEXT,
+    AssetUser              TEXT,
+    ToolSite               TEXT,
+    ToolRoom               TEXT,
+    ToolStation            TEXT,
+    ToolLocation           TEXT,
+    IsLocallyAdded         INTEGER NOT NULL,
+    DataVersion            BLOB,
+    ManufacturerPartNumber STRING,
+    EquipmentId            TEXT,
+    UpdatedOnUtc           TEXT    NOT NULL
+                                   DEFAULT '0001-01-01 00:00:00',
+    CreatedOnUtc           TEXT    NOT NULL
+                                   DEFAULT '0001-01-01 00:00:00',
+    CONSTRAINT FK_MeasurementTool_ServiceOrderItem_ServiceOrderItemId FOREIGN KEY (
+        ServiceOrderItemId
+    )
+    REFERENCES ServiceOrderItem (Id) ON DELETE CASCADE
+);
+
+INSERT INTO MeasurementTool (
+                                UniqueId,
+                                Id,
+                                IsDirty,
+                                ToolId,
+                                ServiceOrderItemId,
+                                IsAuxiliary,
+                                LastServiceDate,
+                                NextServiceDate,
+                                CalibratedBy,
+                                CertificateNumber,
+                                ToolName,
+                                ToolTypeName,
+                                ToolDescription,
+                                Manufacturer,
+                                SerialNumber,
+                                AssetTag,
+                                AssetUser,
+                                ToolSite,
+                                ToolRoom,
+                                ToolStation,
+                                ToolLocation,
+                                IsLocallyAdded,
+                                DataVersion,
+                                ManufacturerPartNumber,
+                                EquipmentId,
+                                UpdatedOnUtc,
+                                CreatedOnUtc
+                            )
+                            SELECT UniqueId,
+                                   Id,
+                                   IsDirty,
+                                   ToolId,
+                                   ServiceOrderItemId,
+                                   IsAuxiliary,
+                                   LastServiceDate,
+                                   NextServiceDate,
+                                   CalibratedBy,
+                                   CertificateNumber,
+                                   ToolName,
+                                   ToolTypeName,
+                                   ToolDescription,
+                                   Manufacturer,
+                                   SerialNumber,
+                                   AssetTag,
+                                   AssetUser,
+                                   ToolSite,
+                                   ToolRoom,
+                                   ToolStation,
+                                   ToolLocation,
+                                   IsLocallyAdded,
+                                   DataVersion,
+                                   ManufacturerPartNumber,
+                                   EquipmentId,
+                                   UpdatedOnUtc,
+                                   CreatedOnUtc
+                              FROM sqlitestudio_temp_table;
+
+DROP TABLE sqlitestudio_temp_table;
+
+CREATE INDEX IX_MeasurementTool_ServiceOrderItemId ON MeasurementTool (
+    ""ServiceOrderItemId""
+);
+
+            CREATE INDEX IX_ToolId ON MeasurementTool(
+                ""ToolId""
+            );
+
+            PRAGMA foreign_keys = 1;
+            ", true);
+        }
+
+        /// <summary>
+        /// Reverting this migration changes nothing, so the rebuilt table keeps its Tool foreign
+        /// key and the IX_ToolId index.
+        /// </summary>
+        protected override void Down(MigrationBuilder migrationBuilder)
+		{
+
+		}
+	}
+}

@@ -1,0 +1,8 @@
+using Microsoft.EntityFrameworkCore.Migrations;
+
+namespace Sydabex.Data.Migrations
+{
+    public partial class Measurement_Changed : Migration
+    {
+    }
+}

@@ -1,0 +1,17 @@
+using Sydabex.Data.Persistence.BaseRepository;
+using Sydabex.Data.Views.Sops;
+using Sydabex.Entities.Assets;
+using Sydabex.Entities.Views;
+using System.Threading.Tasks;
+
+namespace Sydabex.Data.Repositories.Interfaces.Sop
+{
+    public interface ISopRepository : IRepository<Entities.Assets.Sop>
+    {
+        /// <summary>
+        /// Looks up by document number within one company, so the same number may exist under
+        /// another company.
+        /// </summary>
+        Task<Entities.Assets.Sop> GetAuthorizedSopAsync(string documentNumber, int companyId);
+    }
+}

@@ -1,0 +1,105 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using Microsoft.Data.Sqlite;
+using Microsoft.EntityFrameworkCore;
+using Sydabex.Core.Lib.Extensions;
+using Sydabex.Data.Persistence.BaseRepository;
+using Sydabex.Data.Persistence.Context;
+using Sydabex.Data.Persistence.Uow;
+using Sydabex.Data.Repositories.Interfaces.ServiceCharges;
+using Sydabex.Data.Views.ServiceCharges;
+using Sydabex.Entities.Orders;
+using Sydabex.Shared.Extensions;
+
+namespace Sydabex.Data.Repositories.ServiceCharges
+{
+    /// <summary>
+    /// Repository for service charges; the pricing view uses raw SQL through the unit of work.
+    /// </summary>
+    internal sealed class ServiceChargeRepository : Repository<ServiceCharge>, IServiceChargeRepository
+    {
+        private readonly IUnitOfWork _uow;
+
+        public ServiceChargeRepository(IUnitOfWork uow, DatabaseContext context) : base(context)
+        {
+            _uow = uow;
+        }
+
+        public async Task<List<ServiceChargePriceView>> GetServiceChargePriceViewsAsync(int? clientServicePricingId, int? companyServicePricingId, int companyId)
+        {
+            return await _uow.QueryAsync<ServiceChargePriceView>(@"
+SELECT 
+    sc.Id AS ServiceChargeId,
+    (SELECT 
+            _scpvci.Id
+        FROM ServiceChargePricingValue AS _scpvci
+        WHERE
+            _scpvci.ServiceChargeId=sc.Id
+            AND cs.CompanyId= @CompanyId
+            AND _scpvci.CompanyServicePricingId = @CompanyServicePricingId) AS PriceAsProviderNotForClientId,
+    (SELECT 
+            _scpvci.PricePerUnit
+        FROM ServiceChargePricingValue AS _scpvci
+        WHERE
+            _scpvci.ServiceChargeId=sc.Id
+            AND cs.CompanyId= @CompanyId
+            AND _scpvci.CompanyServicePricingId = @CompanyServicePricingId) AS PriceAsProviderNotForClient,
+    (SELECT 
+            _scpvvi.Id
+        FROM ServiceChargePricingValue AS _scpvvi
+        WHERE
+            _scpvvi.ServiceChargeId=sc.Id
+            AND cs.CompanyId= @CompanyId
+            AND _scpvvi.ClientServicePricingId = @ClientServicePricingId) AS PriceAsProviderId,
+    (SELECT 
+            _scpvvi.PricePerUnit
+        FROM ServiceChargePricingValue AS _scpvvi
+        WHERE
+            _scpvvi.ServiceChargeId=sc.Id
+            AND cs.CompanyId= @CompanyId
+            AND _scpvvi.ClientServicePricingId = @ClientServicePricingId) AS PriceAsProvider,
+    (SELECT 
+            _scpvc.Id
+        FROM ServiceChargePricingValue AS _scpvc
+        WHERE
+            _scpvc.ServiceChargeId=sc.Id
+            AND cs.CompanyId <> @CompanyId
+            AND _scpvc.ClientServicePricingId = @ClientServicePricingId) AS PriceAsClientId,
+    (SELECT 
+            _scpvc.PricePerUnit
+        FROM ServiceChargePricingValue AS _scpvc
+        WHERE
+            _scpvc.ServiceChargeId=sc.Id
+            AND cs.CompanyId <> @CompanyId
+            AND _scpvc.ClientServicePricingId = @ClientServicePricingId) AS PriceAsClient
+FROM ServiceCharge AS sc
+JOIN Company AS cs ON cs.Id=sc.CompanyId
+WHERE 
+    sc.IsDeleted = 0 
+    AND sc.CompanyId= @CompanyId",
+                        new SqliteParameter("@ClientServicePricingId", clientServicePricingId ?? 0),
+                        new SqliteParameter("@CompanyServicePricingId", companyServicePricingId ?? 0),
+                        new SqliteParameter("@CompanyId", companyId));
+        }
+
+        /// <summary>
+        /// Reads the editable fields of one charge by id; the absence behaviour follows
+        /// QueryFirstAsync.
+        /// </summary>
+        public async Task<ServiceChargeEditView> GetServiceChargeEditViewAsync(int serviceChargeId)
+        {
+            return await _uow.QueryFirstAsync<ServiceChargeEditView>(@"SELECT
+sc.Id AS ServiceChargeId,
+sc.Description AS Description,
+sc.EstimatedUnits AS EstimatedUnits,
+sc.Name AS Name,
+sc.UnitName AS UnitName
+
+FROM ServiceCharge AS sc
+
+WHERE
+sc.Id = @ServiceChargeId",
+                        new SqliteParameter("@ServiceChargeId", serviceChargeId));
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using Sydabex.Database.Interfaces;
+
+namespace Sydabex.Data.Views.Assets
+{
+    /// <summary>
+    /// Asset row scoped to a site. BillingAddressId is null when none is set.
+    /// </summary>
+    public sealed class AssetItemView : IQueryView
+    {
+        public int AssetId { get; set; }
+        public int SiteId { get; set; }
+        public string AssetTag { get; set; }
+        public string AssetUser { get; set; }
+        public string AssetDescription { get; set; }
+        public string AssetName { get; set; }
+        public string SerialNumber { get; set; }
+        public string ManufacturerPartNumber { get; set; }
+        public int? BillingAddressId { get; set; }
+        public int ProductId { get; set; }
+    }
+}

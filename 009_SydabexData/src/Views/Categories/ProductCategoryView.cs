@@ -1,0 +1,21 @@
+namespace Sydabex.Data.Views.Categories
+{
+    using Sydabex.Database.Interfaces;
+
+    /// <summary>
+    /// A product's category with its parent and root ids.
+    /// </summary>
+    public sealed class ProductCategoryView : IQueryView
+    {
+        public int ProductId { get; set; }
+
+        public int CategoryId { get; set; }
+
+        /// <summary>
+        /// Null for a category with no parent; RootCategoryId is always set.
+        /// </summary>
+        public int? ParentCategoryId { get; set; }
+
+        public int RootCategoryId { get; set; }
+    }
+}

@@ -1,0 +1,17 @@
+namespace Sydabex.Data.Views.Levels
+{
+    using Sydabex.Core.Lib.Enums;
+    using Sydabex.Database.Interfaces;
+
+    /// <summary>
+    /// A report definition's id, name and type, as used for a pick list.
+    /// </summary>
+    public sealed class ReportDefinitionView : IQueryView
+    {
+        public int ReportDefinitionId { get; set; }
+
+        public string ReportDefinitionName { get; set; }
+
+        public ReportType ReportType { get; set; }
+    }
+}

@@ -1,0 +1,24 @@
+using System;
+using Microsoft.AppCenter.Crashes;
+using Sydabex.Mobile.Extensions;
+using Sydabex.Mobile.Services;
+using Rg.Plugins.Popup.Navigation;
+using Rg.Plugins.Popup.Pages;
+using Sydabex.Mobile.Util.Extensions;
+using Sydabex.Mobile.Helpers;
+using Sydabex.Core.Shared.Responses;
+
+namespace Sydabex.Mobile.Mvvm.Views.OrderItems
+{
+    public partial class AssetSearchPopupView : PopupPage
+    {
+        public event EventHandler SetAssetToServiceOrder;
+
+        public AssetSearchPopupView()
+        {
+            // Row buttons bind through x:Name "ClientCompanySelectorPopupView" to reach the page's
+            // BindingContext, so renaming it breaks the Add command and busy state.
+            InitializeComponent();
+        }
+    }
+}

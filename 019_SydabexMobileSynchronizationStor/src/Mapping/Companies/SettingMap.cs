@@ -1,0 +1,22 @@
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata.Builders;
+using Sydabex.Mobile.Synchronization.Domain.Models.Companies;
+
+namespace Sydabex.Mobile.Synchronization.Storage.Mapping.Companies
+{
+    /// <summary>
+    /// Maps Setting to the Setting table. Keys and columns follow EF Core conventions.
+    /// </summary>
+    public class SettingMap : IEntityTypeConfiguration<Setting>
+    {
+        /// <summary>
+        /// Configures the specified builder.
+        /// </summary>
+        /// <param name="builder">The builder.</param>
+        public void Configure(EntityTypeBuilder<Setting> builder)
+        {
+            // The explicit name keeps the table independent of the DbSet property name.
+            builder.ToTable("Setting");
+        }
+    }
+}

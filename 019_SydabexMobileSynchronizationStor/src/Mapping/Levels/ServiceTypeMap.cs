@@ -1,0 +1,23 @@
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata.Builders;
+using Sydabex.Mobile.Synchronization.Domain.Models.Levels;
+
+namespace Sydabex.Mobile.Synchronization.Storage.Mapping.Levels
+{
+    /// <summary>
+    /// Maps ServiceType to the ServiceType table. Keys, columns and relations follow EF Core
+    /// conventions.
+    /// </summary>
+    public class ServiceTypeMap : IEntityTypeConfiguration<ServiceType>
+    {
+        /// <summary>
+        /// Configures the specified builder.
+        /// </summary>
+        /// <param name="builder">The builder.</param>
+        public void Configure(EntityTypeBuilder<ServiceType> builder)
+        {
+            // The explicit name keeps the table independent of the DbSet property name.
+            builder.ToTable("ServiceType");
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata.Builders;
+using Sydabex.Mobile.Synchronization.Domain.Models.Price;
+
+namespace Sydabex.Mobile.Synchronization.Storage.Mapping.Prices
+{
+    /// <summary>
+    /// Maps ServiceAgreementOption to the "ServiceAgreementOption" table; keys and columns follow
+    /// EF Core conventions, so a rename here must match the existing local database.
+    /// </summary>
+    public class ServiceAgreementOptionMap : IEntityTypeConfiguration<ServiceAgreementOption>
+    {
+        /// <summary>
+        /// Configures the builder.
+        /// </summary>
+        /// <param name="builder">The builder.</param>
+        public void Configure(EntityTypeBuilder<ServiceAgreementOption> builder)
+        {
+            //Table name mapping
+            builder.ToTable(@"ServiceAgreementOption");
+        }
+    }
+}

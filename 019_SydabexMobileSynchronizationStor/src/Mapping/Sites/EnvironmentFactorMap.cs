@@ -1,0 +1,23 @@
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata.Builders;
+using Sydabex.Mobile.Synchronization.Domain.Models.Sites;
+
+namespace Sydabex.Mobile.Synchronization.Storage.Mapping.Sites
+{
+    /// <summary>
+    /// Maps EnvironmentFactor to the "EnvironmentFactor" table; keys and columns follow EF Core
+    /// conventions, so renaming the table here must match the existing local database.
+    /// </summary>
+    public class EnvironmentFactorMap : IEntityTypeConfiguration<EnvironmentFactor>
+    {
+        /// <summary>
+        /// Configures the builder.
+        /// </summary>
+        /// <param name="builder">The builder.</param>
+        public void Configure(EntityTypeBuilder<EnvironmentFactor> builder)
+        {
+            //Table name mapping
+            builder.ToTable(@"EnvironmentFactor");
+        }
+    }
+}

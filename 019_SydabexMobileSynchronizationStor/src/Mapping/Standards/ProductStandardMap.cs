@@ -1,0 +1,23 @@
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata.Builders;
+using Sydabex.Mobile.Synchronization.Domain.Models.Standards;
+
+namespace Sydabex.Mobile.Synchronization.Storage.Mapping.Standards
+{
+    /// <summary>
+    /// Maps ProductStandard to the "ProductStandard" table; keys and columns follow EF Core
+    /// conventions, so renaming the table here must match the existing local database.
+    /// </summary>
+    public class ProductStandardMap : IEntityTypeConfiguration<ProductStandard>
+    {
+        /// <summary>
+        /// Configures the builder.
+        /// </summary>
+        /// <param name="builder">The builder.</param>
+        public void Configure(EntityTypeBuilder<ProductStandard> builder)
+        {
+            //Table name mapping
+            builder.ToTable(@"ProductStandard");
+        }
+    }
+}

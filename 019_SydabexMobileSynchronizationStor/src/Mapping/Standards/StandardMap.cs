@@ -1,0 +1,23 @@
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata.Builders;
+using Sydabex.Mobile.Synchronization.Domain.Models.Standards;
+
+namespace Sydabex.Mobile.Synchronization.Storage.Mapping.Standards
+{
+    /// <summary>
+    /// Maps Standard to the "Standard" table; keys and columns follow EF Core conventions, so
+    /// renaming the table here must match the existing local database.
+    /// </summary>
+    public class StandardMap : IEntityTypeConfiguration<Standard>
+    {
+        /// <summary>
+        /// Configures the builder.
+        /// </summary>
+        /// <param name="builder">The builder.</param>
+        public void Configure(EntityTypeBuilder<Standard> builder)
+        {
+            //Table name mapping
+            builder.ToTable(@"Standard");
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using Xamarin.Forms.Platform.UWP;
+
+namespace Sydabex.Mobile.UWP.Effects
+{
+    /// <summary>
+    /// The effect has no platform behaviour of its own.
+    /// </summary>
+    public class NoSelectionEffect : PlatformEffect { }
+}

@@ -1,0 +1,27 @@
+using System;
+using Sydabex.Core.Interfaces;
+using Windows.Security.Authentication.Web;
+
+namespace Sydabex.Mobile.UWP.Utils
+{
+    public class IdentityUtils : IIdentityUtils
+    {
+        public Uri RedirectUri => WebAuthenticationBroker.GetCurrentApplicationCallbackUri();
+
+        public string AuthorityUrl
+        {
+            get
+            {
+                return "https://identity.example/";
+            }
+        }
+        public string Scopes => "app_domains openid profile email sync_api offline_access";
+        public string ClientId
+        {
+            get
+            {
+                return "YOUR_CLIENT_ID";
+            }
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using Sydabex.Services.Validators.MeasurementField.Base;
+
+namespace Sydabex.Services.Validators.MeasurementField
+{
+    /// <summary>
+    /// Uses the shared string rules, so the pattern is a maximum length.
+    /// </summary>
+    public sealed class TextMeasurementFieldValidator : StringMeasurementFieldValidatorBase
+    {
+        #region Constructors
+
+        public TextMeasurementFieldValidator(bool requiredValue)
+            : base(requiredValue)
+        {
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,21 @@
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata.Builders;
+using ServiceOrderCommon.Domain.Models.Areas;
+
+namespace ServiceOrder.Storage.Mapping.Areas
+{
+    /// <summary>
+    /// Maps areas to the Area table using conventions for keys and columns.
+    /// </summary>
+    internal class AreaMap : IEntityTypeConfiguration<Area>
+    {
+        #region IEntityTypeConfiguration<Area> Members
+
+        public void Configure(EntityTypeBuilder<Area> builder)
+        {
+            builder.ToTable("Area");
+        }
+
+        #endregion
+    }
+}

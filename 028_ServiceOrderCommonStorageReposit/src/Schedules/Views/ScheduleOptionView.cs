@@ -1,0 +1,8 @@
+namespace ServiceOrderCommon.Storage.Repositories.Schedules.Views
+{
+  public class ScheduleOptionView
+  {
+    public int ServiceScheduleSegmentId { get; set; }
+    public int ServiceOptionId { get; set; }
+  }
+}
