@@ -1,6 +1,6 @@
 namespace MeasurementCommon.Domain.Models
 {
-    using Sydabex.Core.Entities;
+    using Sydabex.Core.Entity;
     using System;
 
     /// <summary>

@@ -3,7 +3,6 @@ using Sydabex.Core.Lib.Enums;
 using Sydabex.Core.Lib.Extensions;
 using Sydabex.Core.Lib.ValueObjects;
 using Sydabex.Core.Shared.Extensions;
-using Sydabex.Shared.Enums.Measurement;
 using MeasurementCommon.Domain.Models.Tools;
 using System;
 using System.Collections.Generic;
@@ -263,7 +262,7 @@ namespace MeasurementCommon.Domain.Models.Measurements
         public string ToleranceMaximumFormula { get; set; }
         public string ToleranceMinimumFormula { get; set; }
         public string ToleranceFormulaError { get; set; }
-        public Sydabex.Shared.Enums.MeasurementPointType MeasurementPointType { get; set; }
+        public Sydabex.Core.Lib.Enums.MeasurementPointType MeasurementPointType { get; set; }
 
         public bool? IsAccredited { get; set; }
 

@@ -2,7 +2,7 @@ namespace MeasurementCommon.Domain.Models.Uncertainties
 {
     using global::MeasurementCommon.Domain.Models.Tools;
     using Sydabex.Core.Entities;
-    using Sydabex.Core.Lib.Enums.Uncertainties;
+    using Sydabex.Core.Lib.Enums;
     using System;
     using System.Collections.Generic;
 

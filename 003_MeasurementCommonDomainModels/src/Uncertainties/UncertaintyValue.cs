@@ -1,7 +1,7 @@
 namespace MeasurementCommon.Domain.Models.Uncertainties
 {
     using Sydabex.Core.Entities;
-    using Sydabex.Core.Lib.Enums.Uncertainties;
+    using Sydabex.Core.Lib.Enums;
     using System;
 
     /// <summary>

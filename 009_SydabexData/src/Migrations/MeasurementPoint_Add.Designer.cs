@@ -2,7 +2,6 @@ using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;
 using Sydabex.Data.Persistence.Context;
-using Sydabex.Shared.Enums;
 
 namespace Sydabex.Data.Migrations
 {

@@ -5,7 +5,6 @@ using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;
 using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
 using Sydabex.Data.Persistence.Context;
-using Sydabex.Shared.Enums;
 
 #nullable disable
 

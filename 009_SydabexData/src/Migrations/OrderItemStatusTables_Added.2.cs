@@ -1,5 +1,4 @@
 using Microsoft.EntityFrameworkCore.Migrations;
-using Sydabex.Shared.Enums;
 
 namespace Sydabex.Data.Migrations
 {

@@ -72,14 +72,14 @@ namespace Sydabex.Database.Context
 
                 foreach (var reportType in reportTypes)
                 {
-                    modelBuilder.Model.AddQueryType(reportType);
+                    modelBuilder.Entity(reportType).HasNoKey();
                 }
             }
             // Explicit query types are added after scanned ones, for views outside the scanned
             // namespaces.
             foreach (var additionalQueryType in AdditionalQueryTypes())
             {
-                modelBuilder.Model.AddQueryType(additionalQueryType);
+                modelBuilder.Entity(additionalQueryType).HasNoKey();
             }
 
             // Custom mappings run last so they can override the scanned configurations.

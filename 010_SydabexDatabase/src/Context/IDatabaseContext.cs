@@ -15,11 +15,6 @@ namespace Sydabex.Database.Context
         DbSet<T> Set<T>() where T : class;
 
         /// <summary>
-        /// Read-only access to query types registered on the model.
-        /// </summary>
-        DbQuery<T> Query<T>() where T : class;
-
-        /// <summary>
         /// Underlying connection of the context, for work outside change tracking.
         /// </summary>
         DbConnection Connection { get; }

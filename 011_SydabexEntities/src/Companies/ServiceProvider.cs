@@ -1,6 +1,5 @@
 using Sydabex.Core.Entity;
 using Sydabex.Core.Lib.Enums;
-using Sydabex.Shared.Enums;
 using System;
 
 namespace Sydabex.Entities.Companies

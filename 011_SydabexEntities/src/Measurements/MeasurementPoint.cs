@@ -9,8 +9,6 @@ using System.Linq;
 using Sydabex.Entities.Commons;
 using Sydabex.Entities.Assets;
 using Sydabex.Entities.Extensions.Base;
-using Sydabex.Shared.Enums;
-using Sydabex.Shared.Enums.Measurement;
 
 namespace Sydabex.Entities.Measurements;
 

@@ -2,7 +2,7 @@ using Sydabex.Core.Entity;
 using Sydabex.Entities.Assets;
 using System.Collections.Generic;
 
-using Sydabex.Shared.Enums;
+using Sydabex.Core.Lib.Enums;
 
 namespace Sydabex.Entities.Products
 {

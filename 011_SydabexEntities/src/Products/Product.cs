@@ -3,7 +3,7 @@ using Sydabex.Core.Entity;
 using Sydabex.Entities.Assets;
 using Sydabex.Entities.Commons;
 
-using Sydabex.Shared.Enums;
+using Sydabex.Core.Lib.Enums;
 
 namespace Sydabex.Entities.Products
 {

@@ -10,8 +10,6 @@ using Sydabex.Entities.Orders;
 using Sydabex.Entities.Price;
 using Sydabex.Entities.Products;
 using Sydabex.Entities.Sites;
-using Sydabex.Shared.Enums.Schedule;
-using Sydabex.Shared.Enums;
 
 namespace Sydabex.Entities.Schedules
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Sydabex.Core.Entity;
-using Sydabex.Core.Lib.Enums.Uncertainties;
+using Sydabex.Core.Lib.Enums;
 using Sydabex.Entities.Assets;
 using Sydabex.Entities.Commons;
 using Sydabex.Entities.Companies;

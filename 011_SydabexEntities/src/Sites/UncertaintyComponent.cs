@@ -1,5 +1,5 @@
 using Sydabex.Core.Entity;
-using Sydabex.Core.Lib.Enums.Uncertainties;
+using Sydabex.Core.Lib.Enums;
 using Sydabex.Entities.Commons;
 using System.Collections.Generic;
 

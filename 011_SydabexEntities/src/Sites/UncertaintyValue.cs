@@ -1,5 +1,5 @@
 using Sydabex.Core.Entity;
-using Sydabex.Core.Lib.Enums.Uncertainties;
+using Sydabex.Core.Lib.Enums;
 
 namespace Sydabex.Entities.Sites
 {

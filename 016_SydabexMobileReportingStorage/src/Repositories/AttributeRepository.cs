@@ -2,7 +2,6 @@ using Dapper;
 using Microsoft.EntityFrameworkCore;
 using Sydabex.Core.Lib.Extensions;
 using Sydabex.Core.Lib.Models.Attributes;
-using Sydabex.Database.SqliteDatabase.Context;
 using Sydabex.Mobile.Reporting.Storage.Persistance.Uow;
 using Sydabex.Mobile.Reporting.Storage.Repositories.Interfaces;
 using Sydabex.Shared.DTOs.POCOs.Attributes;

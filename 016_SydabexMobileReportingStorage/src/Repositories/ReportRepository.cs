@@ -1460,7 +1460,7 @@ namespace Sydabex.Mobile.Reporting.Storage.Repositories
         public async Task<List<ServiceOrderItemTaskReport>> GetServiceOrderItemTaskReportsAsync(int[] serviceOrderItemIds)
         {
             var query = await _uow.ServiceOrderItemTaskRepository.Source
-                .Where(item => item.Availability != AvailabilityType.NotAvailable)
+                .Where(item => item.Availability != ServiceTaskAvailability.NotAvailable)
                 .Where(item => serviceOrderItemIds.Contains(item.ServiceOrderItemId))
                 .Where(item => !item.HideFromChecklist)
                 .OrderBy(item => item.DisplayOrder)
@@ -1483,7 +1483,7 @@ namespace Sydabex.Mobile.Reporting.Storage.Repositories
         public async Task<List<ServiceOrderItemOptionReport>> GetServiceOrderItemOptionReportsAsync(int[] serviceOrderItemIds)
         {
             var query = await _uow.ServiceOrderItemTaskRepository.Source
-                .Where(item => item.Availability == AvailabilityType.Optional || item.Availability == AvailabilityType.Mandatory)
+                .Where(item => item.Availability == ServiceTaskAvailability.Optional || item.Availability == ServiceTaskAvailability.Mandatory)
                 .Where(item => serviceOrderItemIds.Contains(item.ServiceOrderItemId))
                 .OrderBy(item => item.DisplayOrder)
                 .Select(item => new ServiceOrderItemOptionReport
@@ -1575,7 +1575,7 @@ namespace Sydabex.Mobile.Reporting.Storage.Repositories
         public async Task<List<ServiceOrderItemTaskReportView>> GetServiceOrderItemTaskReportsByOrderItemsAsync(int[] serviceOrderItemIds)
         {
             var query = await _uow.ServiceOrderItemTaskRepository.Source
-                .Where(item => item.Availability != AvailabilityType.NotAvailable)
+                .Where(item => item.Availability != ServiceTaskAvailability.NotAvailable)
                 .Where(item => serviceOrderItemIds.Contains(item.ServiceOrderItemId))
                 .Where(item => !item.HideFromChecklist)
                 .OrderBy(item => item.DisplayOrder)

@@ -1,4 +1,3 @@
-using Sydabex.Database.Attributes;
 using System;
 
 namespace Sydabex.Mobile.Reporting.Storage.Views

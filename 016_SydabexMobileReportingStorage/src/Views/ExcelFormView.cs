@@ -1,4 +1,3 @@
-using Sydabex.Database.Attributes;
 
 namespace Sydabex.Mobile.Reporting.Storage.Views
 {

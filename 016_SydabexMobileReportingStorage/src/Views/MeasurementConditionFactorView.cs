@@ -1,4 +1,3 @@
-using Sydabex.Database.Attributes;
 using Sydabex.Core.Lib.Enums;
 
 namespace Sydabex.Mobile.Reporting.Storage.Views

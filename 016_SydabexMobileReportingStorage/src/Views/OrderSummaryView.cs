@@ -1,5 +1,4 @@
 using System;
-using Sydabex.Database.Attributes;
 using Sydabex.Core.Lib.Enums;
 using Sydabex.Mobile.Reporting.Storage.Views.Extensions;
 

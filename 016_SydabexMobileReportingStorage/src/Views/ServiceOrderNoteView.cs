@@ -1,4 +1,3 @@
-using Sydabex.Database.Attributes;
 using Sydabex.Core.Lib.Enums;
 using System;
 

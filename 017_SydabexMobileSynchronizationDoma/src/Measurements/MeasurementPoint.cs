@@ -4,8 +4,7 @@ using Sydabex.Core.Lib.Enums;
 using Sydabex.Database.Interfaces;
 using Sydabex.Mobile.Synchronization.Domain.Models.Assets;
 using Sydabex.Mobile.Synchronization.Domain.Models.Commons;
-using Sydabex.Shared.Enums.Measurement;
-using MeasurementPointType = Sydabex.Shared.Enums.MeasurementPointType;
+using MeasurementPointType = Sydabex.Core.Lib.Enums.MeasurementPointType;
 
 namespace Sydabex.Mobile.Synchronization.Domain.Models.Measurements
 {

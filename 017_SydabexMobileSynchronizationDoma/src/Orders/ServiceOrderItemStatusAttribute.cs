@@ -1,7 +1,7 @@
 using System;
 using Sydabex.Core.Entity;
 using Sydabex.Core.Lib.Enums;
-using Sydabex.Database.Blacklist;using MsAsset = Sydabex.Mobile.Synchronization.Domain.Models.Assets.Asset;
+using MsAsset = Sydabex.Mobile.Synchronization.Domain.Models.Assets.Asset;
 using MsClientCompany = Sydabex.Mobile.Synchronization.Domain.Models.Companies.ClientVendor;
 using MsClientSite = Sydabex.Mobile.Synchronization.Domain.Models.Companies.ClientVendorSite;
 using MsContact = Sydabex.Mobile.Synchronization.Domain.Models.Companies.Contact;

@@ -3,7 +3,7 @@ namespace Sydabex.Mobile.Synchronization.Domain.Models.Products
     using System;
 
     using Sydabex.Core.Entity;
-    using Sydabex.Shared.Enums;
+    using Sydabex.Core.Lib.Enums;
 
     /// <summary>
     /// Product Attributes

@@ -3,12 +3,10 @@ namespace Sydabex.Mobile.Synchronization.Domain.Models.Schedules
     using System;
 
     using Sydabex.Core.Lib.Enums;
-    using Sydabex.Shared.Enums;
     using Sydabex.Core.Entity;
     using Sydabex.Mobile.Synchronization.Domain.Models.Assets;
     using Sydabex.Mobile.Synchronization.Domain.Models.Sites;
     using Sydabex.Mobile.Synchronization.Domain.Models.Standards;
-    using Sydabex.Shared.Enums.Schedule;
 
     /// <summary>
     /// Service Schedule Segments

@@ -2,8 +2,6 @@ namespace Sydabex.Mobile.Synchronization.Domain.Models.Sites
 {
     using System;
 
-    using Sydabex.Core.Common;
-    using Sydabex.Core.DomainExceptions;
     using Sydabex.Core.Entity;
     using Sydabex.Core.Lib.Enums;
 

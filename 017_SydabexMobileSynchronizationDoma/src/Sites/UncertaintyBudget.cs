@@ -4,7 +4,7 @@ namespace Sydabex.Mobile.Synchronization.Domain.Models.Sites
     using System.Collections.Generic;
 
     using Sydabex.Core.Entity;
-    using Sydabex.Core.Lib.Enums.Uncertainties;
+    using Sydabex.Core.Lib.Enums;
     using Sydabex.Mobile.Synchronization.Domain.Models.Assets;
 
     /// <summary>

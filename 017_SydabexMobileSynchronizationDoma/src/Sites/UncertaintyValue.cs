@@ -1,7 +1,7 @@
 namespace Sydabex.Mobile.Synchronization.Domain.Models.Sites
 {
     using Sydabex.Core.Entity;
-    using Sydabex.Core.Lib.Enums.Uncertainties;
+    using Sydabex.Core.Lib.Enums;
 
     /// <summary>
     /// A value or range row for an uncertainty component. UncertaintyComponentId is nullable, so a

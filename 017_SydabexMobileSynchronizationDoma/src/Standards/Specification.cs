@@ -1,7 +1,6 @@
 namespace Sydabex.Mobile.Synchronization.Domain.Models.Standards
 {
     using System;
-    using Sydabex.Core.CalibrationToleranceCore;
     using Sydabex.Core.Entity;
     using Sydabex.Core.Lib.Enums;
     using Sydabex.Database.Interfaces;

@@ -4,7 +4,7 @@ using Sydabex.Mobile.Synchronization.Storage.Repositories.Base;
 using Sydabex.Mobile.Synchronization.Storage.Repositories.Interfaces;
 using Microsoft.EntityFrameworkCore;
 using System.Threading.Tasks;
-using Sydabex.Shared.Enums;
+using Sydabex.Core.Lib.Enums;
 using System.Linq;
 
 namespace Sydabex.Mobile.Synchronization.Storage.Repositories;
@@ -20,6 +20,6 @@ internal sealed class EmployeeToolSelectionRepository : SyncNewRepository<Employ
         // Only locally added rows are sent, and Confirmation-scope selections are held back even
         // when locally added.
         return Source.Where(item => item.IsLocallyAdded)
-            .Where(item => item.SelectionScope != SelectionScope.Confirmation).ToArrayAsync();
+            .Where(item => item.SelectionScope != RuleSelectionScope.Confirmation).ToArrayAsync();
     }
 }

@@ -1,4 +1,4 @@
-using Sydabex.Core.Shared.Reports.Core.Enums;
+using Sydabex.Core.Lib.Enums;
 
 namespace Sydabex.Report.Core
 {

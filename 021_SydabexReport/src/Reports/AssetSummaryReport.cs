@@ -1,5 +1,5 @@
 using Sydabex.Core.Reports;
-using Sydabex.Core.Shared.Reports.Core.Enums;
+using Sydabex.Core.Lib.Enums;
 using Sydabex.Core.Shared.Reports.Models;
 using Sydabex.Localization.Properties;
 using Sydabex.Report.Core;

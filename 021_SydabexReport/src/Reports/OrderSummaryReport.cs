@@ -1,5 +1,5 @@
 using Sydabex.Core.Reports;
-using Sydabex.Core.Shared.Reports.Core.Enums;
+using Sydabex.Core.Lib.Enums;
 using Sydabex.Report.Core;
 using Sydabex.Report.Datasets;
 using Sydabex.Report.Extensions;

@@ -1,6 +1,6 @@
 using Sydabex.Core.DependencyInjection;
 using Sydabex.Core.Reports;
-using Sydabex.Core.Shared.Reports.Core.Enums;
+using Sydabex.Core.Lib.Enums;
 using Sydabex.Report.Extensions;
 using Sydabex.Report.Interfaces;
 using Sydabex.Report.Views;

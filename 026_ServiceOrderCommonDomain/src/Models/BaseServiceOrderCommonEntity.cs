@@ -1,5 +1,5 @@
 using System;
-using Sydabex.Core.Entities;
+using Sydabex.Core.Entity;
 
 namespace ServiceOrderCommon.Domain.Models
 {

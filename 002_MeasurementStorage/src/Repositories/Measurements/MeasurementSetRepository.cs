@@ -14,7 +14,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Sydabex.Core.Shared.Measurements.MeasurementForm.MeasurementCalculation.Models;
 using Sydabex.Core.Lib.Models.Measurements;
-using Sydabex.Shared.Enums;
 using Sydabex.Core.Lib.Enums;
 using Sydabex.Core.Lib.Measurements.MeasurementForm;
 using Sydabex.Core.Lib.Measurements.MeasurementForm.Facades;

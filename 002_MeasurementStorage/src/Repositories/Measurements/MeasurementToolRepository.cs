@@ -14,7 +14,6 @@ using MeasurementCommon.Storage.Persistence.Uow;
 using Measurement.Storage.Extensions;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using Sydabex.Core.Lib.Logger;
 using Dapper;
 using MeasurementCommon.Storage.Repositories.Billing.Views;
 

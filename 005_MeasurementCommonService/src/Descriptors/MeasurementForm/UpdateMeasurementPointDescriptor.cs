@@ -1,5 +1,4 @@
 using Sydabex.Core.Lib.Enums;
-using Sydabex.Shared.Enums.Measurement;
 
 namespace MeasurementCommon.Service.Descriptors.MeasurementForm;
 

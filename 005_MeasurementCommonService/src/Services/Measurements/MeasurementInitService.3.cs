@@ -15,7 +15,6 @@ using MeasurementCommon.Service.Mappings.Profiles;
 using MeasurementCommon.Service.Services.Measurements.Calculators;
 using MeasurementCommon.Service.Services.Measurements.Interfaces;
 using MeasurementCommon.Storage.Specifications.Measurements;
-using Sydabex.Shared.Enums;
 using Sydabex.Core.Lib.Enums;
 using Sydabex.Core.Lib.Exceptions.Database;
 using Sydabex.Core.Lib.Exceptions.Reader;
@@ -317,7 +316,7 @@ namespace MeasurementCommon.Service.Services.Measurements
                     // secondary ranges stay.
                     if (!clonedMeasurementPoint.ToolRangeSelected)
                     {
-                        var clonedMeasurementPointToolRangesToRemove = clonedMeasurementPoint.MeasurementPointToolRanges.Where(x => x.TolerancePosition == TolerancePosition.Ok);
+                        var clonedMeasurementPointToolRangesToRemove = clonedMeasurementPoint.MeasurementPointToolRanges.Where(x => x.MeasurementToolType == MeasurementToolType.Primary);
 
                         foreach (var clonedMeasurementPointToolRange in clonedMeasurementPointToolRangesToRemove)
                         {
@@ -327,7 +326,7 @@ namespace MeasurementCommon.Service.Services.Measurements
 
                     if (!clonedMeasurementPoint.ToolSecondaryRangeSelected)
                     {
-                        var clonedMeasurementPointToolRangesToRemove = clonedMeasurementPoint.MeasurementPointToolRanges.Where(x => x.TolerancePosition == TolerancePosition.Secondary);
+                        var clonedMeasurementPointToolRangesToRemove = clonedMeasurementPoint.MeasurementPointToolRanges.Where(x => x.MeasurementToolType == MeasurementToolType.Secondary);
 
                         foreach (var clonedMeasurementPointToolRange in clonedMeasurementPointToolRangesToRemove)
                         {

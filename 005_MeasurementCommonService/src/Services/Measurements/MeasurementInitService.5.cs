@@ -10,6 +10,7 @@ using MeasurementCommon.Storage.Persistence.Uow;
 using Sydabex.Core.Entities;
 using Sydabex.Core.Lib.Constants;
 using Sydabex.Core.Lib.DataTransferObjects;
+using Sydabex.Core.Lib.Enums;
 using Sydabex.Core.Lib.Exceptions;
 using Sydabex.Core.Lib.Extensions;
 using Sydabex.Core.Lib.Measurements.MeasurementForm;

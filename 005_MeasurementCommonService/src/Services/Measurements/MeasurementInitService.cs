@@ -9,7 +9,6 @@ using Sydabex.Core.Lib.Structs;
 using Sydabex.Core.Lib.Validators.Measurements;
 using Sydabex.Core.Shared.Communications.Events;
 using Sydabex.Core.Shared.Comparers.Measurements;
-using Sydabex.Shared.Enums;
 using MeasurementCommon.Domain.Models.Measurements;
 using MeasurementCommon.Lib.Extensions.Measurements;
 using MeasurementCommon.Lib.Services.Base;

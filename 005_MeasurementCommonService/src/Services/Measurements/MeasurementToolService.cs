@@ -23,7 +23,6 @@ using Sydabex.Core.Lib.Extensions;
 using Sydabex.Core.Lib.Models.Measurements;
 using Sydabex.Core.Lib.Specifications;
 using Sydabex.Core.Lib.Utils;
-using Sydabex.Core.Persistence.Context.Extensions;
 using Sydabex.Core.Shared.Extensions;
 using Sydabex.Core.Shared.Filters;
 using Sydabex.Core.Shared.Models.Measurements;

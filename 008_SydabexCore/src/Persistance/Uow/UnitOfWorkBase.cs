@@ -52,7 +52,7 @@ namespace Sydabex.Core.Persistance.Uow
             where T : class
         {
             // Values in objects fill {0}, {1} placeholders in sql and are sent as parameters.
-            var query = await _context.Query<T>().FromSql(sql, objects).ToListAsync();
+            var query = await _context.Set<T>().FromSqlRaw(sql, objects).ToListAsync();
 
             return query;
         }
@@ -62,7 +62,7 @@ namespace Sydabex.Core.Persistance.Uow
         {
             // FirstAsync throws InvalidOperationException when the SQL returns no rows; use
             // QueryIdAsync-style FirstOrDefault if empty is expected.
-            var query = await _context.Query<T>().FromSql(sql, objects).FirstAsync();
+            var query = await _context.Set<T>().FromSqlRaw(sql, objects).FirstAsync();
 
             return query;
         }
@@ -71,14 +71,14 @@ namespace Sydabex.Core.Persistance.Uow
         {
             // The SQL must return a column that maps to Id on BaseEntity<int>; other columns are
             // not read.
-            var query = await _context.Query<BaseEntity<int>>().FromSql(sql, objects).ToListAsync();
+            var query = await _context.Set<BaseEntity<int>>().FromSqlRaw(sql, objects).ToListAsync();
 
             return query.Select(item => item.Id).ToArray();
         }
 
         public async Task<int> QueryIdAsync(string sql, params object[] objects)
         {
-            var query = await _context.Query<BaseEntity<int>>().FromSql(sql, objects).FirstOrDefaultAsync();
+            var query = await _context.Set<BaseEntity<int>>().FromSqlRaw(sql, objects).FirstOrDefaultAsync();
 
             // A missing row yields 0, so callers cannot tell "no match" from a row whose Id is 0.
             return query?.Id??0;

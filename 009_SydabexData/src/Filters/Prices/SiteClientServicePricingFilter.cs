@@ -1,3 +1,5 @@
+using Sydabex.Core.Shared.Filters.Client;
+
 namespace Sydabex.Data.Filters.Prices
 {
     /// <summary>

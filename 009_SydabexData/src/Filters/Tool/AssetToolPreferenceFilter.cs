@@ -1,6 +1,6 @@
 using Sydabex.Core.Interfaces;
 using Sydabex.Core.Lib.Enums;
-using Sydabex.Data.Views.Orders.Items;
+using Sydabex.Core.Shared.Views;
 using System;
 
 namespace Sydabex.Data.Filters.Tool

@@ -1,7 +1,6 @@
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
 using Sydabex.Entities.Assets;
-using Sydabex.Shared.Enums;
 
 namespace Sydabex.Data.Mappings.Assets
 {

@@ -1,13 +1,14 @@
 namespace Sydabex.Data.Repositories.Assets;
 
 using Sydabex.Core.Lib.Extensions;
-using Sydabex.Core.Payments;
+using Sydabex.Core.Lib.Enums;
 using Sydabex.Data.Constants;
 using Sydabex.Data.Persistence.BaseRepository;
 using Sydabex.Data.Persistence.Context;
 using Sydabex.Data.Persistence.Uow;
 using Sydabex.Data.Repositories.Interfaces.Assets;
 using Sydabex.Data.Views.Assets;
+using Sydabex.Core.Shared.Models.Assets;
 using Sydabex.Entities.Assets;
 using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
@@ -88,7 +89,7 @@ JOIN ServiceAgreement sa ON sa.Id = sai.ServiceAgreementId
 WHERE
 asset.RecordType = {(int)AssetRecordType.MainTainer} AND 
 site.CompanyId = {clientCompanyId} AND 
-sa.Status = {(int)AgreementStatusEnum.Accepted} AND
+sa.Status = {(int)ServiceAgreementStatus.Accepted} AND
 asset.RetirmentDate IS NULL AND 
 (lower(asset.SerialNumber) like @Search OR
 lower(asset.AssetName) like @Search OR

@@ -62,7 +62,7 @@ namespace Sydabex.Data.Repositories.Assets
         public Task<int[]> GetChildrenIdsAsync(int compositeAssetId)
         {
             return Source.Where(item => item.AssetSystemId == compositeAssetId)
-                    .Where(item => item.AssetComponent.RecordType == Shared.Enums.AssetRecordType.Tool || item.AssetComponent.RecordType == Shared.Enums.AssetRecordType.Product)
+                    .Where(item => item.AssetComponent.RecordType == Core.Lib.Enums.AssetRecordType.Tool || item.AssetComponent.RecordType == Core.Lib.Enums.AssetRecordType.Product)
                     .Select(item => item.AssetComponentId)
                     .ToArrayAsync();
         }
@@ -85,7 +85,7 @@ namespace Sydabex.Data.Repositories.Assets
         {
             // Enum values are cast to int so they can be inlined into the IN list, because
             // RecordType is compared as a number in SQL.
-            var assetRecordTypes = new[] { (int)Shared.Enums.AssetRecordType.Tool, (int)Shared.Enums.AssetRecordType.Product };
+            var assetRecordTypes = new[] { (int)Core.Lib.Enums.AssetRecordType.Tool, (int)Core.Lib.Enums.AssetRecordType.Product };
             return await _uow.QueryAsync<ClientAssetView>(
 $@"SELECT
 asset.AssetDescription as AssetDescription,

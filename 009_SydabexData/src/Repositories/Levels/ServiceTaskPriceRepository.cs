@@ -24,7 +24,7 @@ namespace Sydabex.Data.Repositories.Levels
         {
             return GetServiceTaskPricingViewQuery(servicePricingId)
                 .Where(item => item.ServiceGroupId == serviceGroupId)
-                .Where(item => (int) item.Availability == (int) Core.Enums.ServiceTaskAvailability.Both)
+                .Where(item => (int) item.Availability == (int) Core.Lib.Enums.ServiceTaskAvailability.Both)
                 .ToListAsync();
         }
 
@@ -36,7 +36,7 @@ namespace Sydabex.Data.Repositories.Levels
         {
             return await GetServiceTaskPricingViewQuery(servicePricingId)
                 .Where(item => item.ServiceLevelId == serviceLevelId)
-                .Where(item => (int)item.Availability == (int)Core.Enums.ServiceTaskAvailability.OptionOnly || (int)item.Availability == (int)Core.Enums.ServiceTaskAvailability.LevelOrOption)
+                .Where(item => (int)item.Availability == (int)Core.Lib.Enums.ServiceTaskAvailability.OptionOnly || (int)item.Availability == (int)Core.Lib.Enums.ServiceTaskAvailability.LevelOrOption)
                 .ToListAsync();
         }
 
@@ -50,7 +50,7 @@ namespace Sydabex.Data.Repositories.Levels
                 .Where(item => item.ServicePricingId == servicePricingId)
                 .Where(item => !item.ServiceTask.IsDeleted)
                 .Where(item => item.ServiceTypeId == null || !item.ServiceType.IsDeleted) //! check if service type is deleted, then don't get the price
-                .Where(item => (int) item.ServiceTask.Availability == (int) Core.Enums.ServiceTaskAvailability.Both || (int) item.ServiceTask.Availability == (int) Core.Enums.ServiceTaskAvailability.OptionOnly || (int) item.ServiceTask.Availability == (int) Core.Enums.ServiceTaskAvailability.LevelOrOption)
+                .Where(item => (int) item.ServiceTask.Availability == (int) Core.Lib.Enums.ServiceTaskAvailability.Both || (int) item.ServiceTask.Availability == (int) Core.Lib.Enums.ServiceTaskAvailability.OptionOnly || (int) item.ServiceTask.Availability == (int) Core.Lib.Enums.ServiceTaskAvailability.LevelOrOption)
                 .Where(item => item.ServicePricingId == servicePricingId)
                 .Select(item => new ServiceTaskPricingView()
                 {

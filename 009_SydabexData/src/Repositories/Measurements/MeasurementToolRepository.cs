@@ -12,6 +12,7 @@ using Sydabex.Data.Persistence.Uow;
 
 using Sydabex.Data.Views.Tools;
 using Sydabex.Data.Views.Measurements;
+using Sydabex.Core.Shared.Models.Measurements;
 using Sydabex.Data.Repositories.Interfaces.Measurements;
 
 namespace Sydabex.Data.Repositories.Measurements

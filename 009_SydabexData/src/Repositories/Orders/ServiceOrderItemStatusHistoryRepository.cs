@@ -3,6 +3,7 @@ using Sydabex.Data.Persistence.Context;
 using Sydabex.Data.Persistence.Uow;
 using Sydabex.Data.Repositories.Interfaces.Orders;
 using Sydabex.Data.Views.Orders.Items;
+using Sydabex.Core.Shared.Models.ServiceOrderItemStatus;
 using Sydabex.Entities.Orders;
 using System.Collections.Generic;
 using System.Linq;

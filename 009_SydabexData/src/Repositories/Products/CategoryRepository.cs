@@ -4,7 +4,7 @@ using Microsoft.EntityFrameworkCore;
 using Sydabex.Data.Persistence.Context;
 using Sydabex.Data.Persistence.Uow;
 using Sydabex.Data.Repositories.Interfaces.Products;
-using Sydabex.Data.Views.Categories;
+using Sydabex.Core.Shared.Models.Catalog;
 using Sydabex.Entities.Commons;
 using System.Collections.Generic;
 using System.Linq;

@@ -12,7 +12,7 @@ using Sydabex.Data.Views.ServiceGroups;
 using Sydabex.Data.Views.ServiceGroupRequests;
 using Sydabex.Data.Views.ServiceOrderTemplate;
 using Sydabex.Entities.Levels;
-using Sydabex.Shared.Enums.Orders;
+using Sydabex.Core.Lib.Enums;
 using Sydabex.Shared.Extensions;
 using Microsoft.Data.Sqlite;
 

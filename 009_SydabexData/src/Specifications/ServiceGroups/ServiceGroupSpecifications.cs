@@ -142,7 +142,7 @@ namespace Sydabex.Data.Specifications.ServiceGroups
     {
         public override Expression<Func<ServiceGroup, bool>> ToExpression()
         {
-            return group => group.Visibility == ServiceGroupVisibilityType.Public;
+            return group => group.Visibility == ServiceGroupVisibility.Public;
         }
     }
 
@@ -153,7 +153,7 @@ namespace Sydabex.Data.Specifications.ServiceGroups
     {
         public override Expression<Func<ServiceGroup, bool>> ToExpression()
         {
-            return group => group.Visibility != ServiceGroupVisibilityType.Invisible;
+            return group => group.Visibility != ServiceGroupVisibility.Invisible;
         }
     }
 

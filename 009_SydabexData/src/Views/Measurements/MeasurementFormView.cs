@@ -2,6 +2,7 @@ namespace Sydabex.Data.Views.Measurements
 {
     using System;
     using Sydabex.Core.Lib.Enums;
+    using Sydabex.Core.Shared.Models.Measurements;
 
     /// <summary>
     /// Carries the same tool columns as MeasurementToolFormView plus the tool type and the link to

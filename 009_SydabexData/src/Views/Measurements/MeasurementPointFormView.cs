@@ -1,7 +1,6 @@
 namespace Sydabex.Data.Views.Measurements
 {
     using Sydabex.Core.Lib.Enums;
-    using Sydabex.Shared.Enums.Measurement;
 
     /// <summary>
     /// One measurement point with its own tolerance, range and tool settings; most settings come in

@@ -1,5 +1,4 @@
 using Sydabex.Core.Lib.Enums;
-using Sydabex.Shared.Enums.Schedule;
 using System;
 using System.Diagnostics.CodeAnalysis;
 

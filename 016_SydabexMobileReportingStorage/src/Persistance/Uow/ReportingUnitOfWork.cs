@@ -3,7 +3,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Dapper;
 using Microsoft.EntityFrameworkCore;
-using Sydabex.Core.Entities;
+using Sydabex.Core.Entity;
 using Sydabex.Core.DependencyInjection;
 using Sydabex.Mobile.Reporting.Storage.Repositories.Base;
 using Sydabex.Mobile.Reporting.Storage.Persistance.Context;

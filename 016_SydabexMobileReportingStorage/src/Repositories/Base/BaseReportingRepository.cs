@@ -5,7 +5,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.EntityFrameworkCore;
 using Sydabex.Mobile.Reporting.Storage.Persistance.Context;
-using Sydabex.Core.Entities;
+using Sydabex.Core.Entity;
 
 // ReSharper disable once CheckNamespace
 namespace Sydabex.Mobile.Reporting.Storage.Repositories.Base

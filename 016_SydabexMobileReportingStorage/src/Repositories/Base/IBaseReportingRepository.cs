@@ -1,4 +1,4 @@
-using Sydabex.Core.Entities;
+using Sydabex.Core.Entity;
 using Sydabex.Core.Objects;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,7 +9,7 @@ namespace Sydabex.Mobile.Reporting.Storage.Repositories.Base
     /// <summary>
     /// Generic data access for any BaseEntity, keyed by an int id.
     /// </summary>
-    public interface IBaseReportingRepository<TEntity> where TEntity : BaseEntity
+    public interface IBaseReportingRepository<TEntity> where TEntity : BaseEntity<int>
     {
         /// <summary>
         /// A queryable that callers filter and project further before it runs.

@@ -1,14 +1,9 @@
 using Sydabex.Core.Lib.Models.Attributes;
-using Sydabex.Core.Repositories;
-using Sydabex.Core.Repositories.Interfaces;
-using Sydabex.Core.Repositories.Interfaces.Base;
 using Sydabex.Mobile.Reporting.Domain.Models.Reports;
 using Sydabex.Mobile.Reporting.Storage.Persistance.Context;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Sydabex.Mobile.Reporting.Storage.Repositories;
-using Sydabex.Core.Repositories.Interfaces.Materials;
-using Sydabex.Core.Repositories.Interfaces.Companies;
 
 namespace Sydabex.Mobile.Reporting.Storage.Repositories.Interfaces
 {

@@ -1,13 +1,8 @@
-using Sydabex.Core.Repositories;
-using Sydabex.Core.Repositories.Interfaces;
-using Sydabex.Core.Repositories.Interfaces.Base;
 using Sydabex.Mobile.Reporting.Domain.Models.Orders;
 using Sydabex.Mobile.Reporting.Storage.Persistance.Context;
 using Sydabex.Report.Datasets;
 using System.Threading.Tasks;
 using Sydabex.Mobile.Reporting.Storage.Repositories;
-using Sydabex.Core.Repositories.Interfaces.Materials;
-using Sydabex.Core.Repositories.Interfaces.Companies;
 
 namespace Sydabex.Mobile.Reporting.Storage.Repositories.Interfaces
 {

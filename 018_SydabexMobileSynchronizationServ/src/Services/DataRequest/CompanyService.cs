@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using Sydabex.Core.Func.Either;
 using Sydabex.Core.Helpers;
 using Sydabex.Core.Lib.Sync;
 using Sydabex.Core.Lib.Sync.Entities.Put.ServerOutput;

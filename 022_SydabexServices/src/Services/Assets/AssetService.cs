@@ -11,7 +11,6 @@ namespace Sydabex.Services.Services.Assets
     using Sydabex.Core.Lib.Enums;
     using Sydabex.Core.Lib.Extensions;
     using Sydabex.Core.Lib.Utils;
-    using Sydabex.Core.Lib.Utils.Exceptions;
     using Sydabex.Core.Shared.Views;
     using Sydabex.Data.Persistence.Uow;
     using Sydabex.Data.Views.Assets;
@@ -20,7 +19,6 @@ namespace Sydabex.Services.Services.Assets
     using Sydabex.Services.Descriptors.Assets;
     using Sydabex.Services.Models;
     using Sydabex.Services.Services.Assets.Interfaces;
-    using Sydabex.Shared.Enums.Schedule;
 
     /// <summary>
     /// Schedule and next-service logic for client assets. Every write goes through the shared unit

@@ -23,17 +23,14 @@ using Sydabex.Services.Events.Orders;
 using Sydabex.Services.Services.Companies.Interfaces;
 using Sydabex.Services.Services.Orders.Interfaces;
 using Sydabex.Services.Visitors.CopyFulfilmentVisitor;
-using ServiceOrderCommon.Domain.Enums.Orders;
 using ServiceOrderCommon.Service.Services.ServiceOrders.Descriptors;
 using ServiceOrderCommon.Service.Services.ServiceOrders.Interfaces;
 using ServiceOrderCommon.Storage.Persistence.Uow;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using Sydabex.Shared.Enums;
 using ServiceOrderCommon.Service.Extensions;
 using MeasurementCommon.Service.Services.Measurements.Interfaces;
-using ServiceOrderCommon.Domain.Enums.Masters;
 using Sydabex.Entities.Inventory;
 using Microsoft.EntityFrameworkCore;
 

@@ -7,7 +7,6 @@ using Sydabex.Data.Views.Measurements;
 using Sydabex.Data.Views.Orders;
 using Sydabex.Entities.Measurements;
 using Sydabex.Entities.Orders;
-using Sydabex.Shared.Enums;
 using System;
 using System.Collections.Generic;
 using System.Linq;

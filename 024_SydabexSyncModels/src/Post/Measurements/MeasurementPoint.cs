@@ -1,7 +1,6 @@
 using System;
 using Sydabex.Core.Lib.Enums;
 using Sydabex.Core.Entities;
-using Sydabex.Shared.Enums.Measurement;
 
 namespace Sydabex.Sync.Models.Post.Measurements;
 

@@ -30,5 +30,5 @@ public sealed class Asset : PutBase
     /// <summary>
     /// The status enum comes from a separate enums namespace.
     /// </summary>
-    public Shared.Enums.AssetStatus AssetStatus { get; set; }
+    public Core.Lib.Enums.AssetStatus AssetStatus { get; set; }
 }

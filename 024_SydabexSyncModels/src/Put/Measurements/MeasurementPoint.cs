@@ -1,5 +1,5 @@
 using System;
-using Sydabex.Shared.Enums.Measurement;
+using Sydabex.Core.Lib.Enums;
 
 namespace Sydabex.Sync.Models.Put.Measurements;
 

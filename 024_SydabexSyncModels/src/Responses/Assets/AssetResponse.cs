@@ -1,5 +1,4 @@
 using Sydabex.Core.Lib.Enums;
-using Sydabex.Shared.Enums;
 using System;
 
 namespace Sydabex.Sync.Models.Responses.Assets

@@ -1,7 +1,6 @@
 /// System Namespaces
 using System;
 using Sydabex.Core.Lib.Enums;
-using Sydabex.Shared.Enums.Measurement;
 
 namespace Sydabex.Sync.Models.Responses.Measurements;
 
@@ -189,7 +188,7 @@ public sealed class MeasurementPointResponse : BaseResponse
     /// </summary>
     public decimal? ConversionMultiplier { get; set; }
     
-    public Sydabex.Shared.Enums.MeasurementPointType MeasurementPointType { get; set; }
+    public Sydabex.Core.Lib.Enums.MeasurementPointType MeasurementPointType { get; set; }
     
     public ToolApplicationMode? ToolApplicationMode { get; set; }
     

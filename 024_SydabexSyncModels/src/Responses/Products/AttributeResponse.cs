@@ -1,4 +1,4 @@
-using Sydabex.Shared.Enums;
+using Sydabex.Core.Lib.Enums;
 
 namespace Sydabex.Sync.Models.Responses.Products
 {

@@ -1,4 +1,4 @@
-using Sydabex.Shared.Enums;
+using Sydabex.Core.Lib.Enums;
 using System;
 
 namespace Sydabex.Sync.Models.Responses.Products

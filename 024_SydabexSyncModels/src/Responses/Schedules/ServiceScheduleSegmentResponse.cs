@@ -1,6 +1,4 @@
 using Sydabex.Core.Lib.Enums;
-using Sydabex.Shared.Enums;
-using Sydabex.Shared.Enums.Schedule;
 using System;
 
 namespace Sydabex.Sync.Models.Responses.Schedules

@@ -1,4 +1,4 @@
-using Sydabex.Core.Lib.Enums.Uncertainties;
+using Sydabex.Core.Lib.Enums;
 using System;
 
 namespace Sydabex.Sync.Models.Responses.Sites

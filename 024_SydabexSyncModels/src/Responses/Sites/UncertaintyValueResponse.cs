@@ -1,4 +1,4 @@
-using Sydabex.Core.Lib.Enums.Uncertainties;
+using Sydabex.Core.Lib.Enums;
 
 namespace Sydabex.Sync.Models.Responses.Sites
 {

@@ -1,5 +1,5 @@
 using Sydabex.Core.DependencyInjection;
-using Sydabex.Core.Entities;
+using Sydabex.Core.Entity;
 using ServiceOrderCommon.Domain.Models.Measurements;
 using ServiceOrderCommon.Domain.Models.Orders;
 using ServiceOrderCommon.Storage.Persistence.Uow;

@@ -2,7 +2,7 @@ using Dapper;
 using Microsoft.EntityFrameworkCore;
 using ServiceOrder.Storage.Persistence.Contexts;
 using ServiceOrder.Storage.Repositories.Base;
-using ServiceOrderCommon.Domain.Enums;
+using Sydabex.Core.Lib.Enums;
 using ServiceOrderCommon.Domain.Models.Agreements;
 using ServiceOrderCommon.Storage.Persistence.Uow;
 using ServiceOrderCommon.Storage.Repositories.Agreements.Interfaces;

@@ -4,7 +4,6 @@ using Sydabex.Core.Lib.Extensions;
 using Sydabex.Core.Lib.Models.OrderItems;
 using Sydabex.Core.Shared.Views;
 using Sydabex.Core.Shared;
-using Sydabex.Shared.Enums;
 using ServiceOrder.Storage.Persistence.Contexts;
 using ServiceOrder.Storage.Repositories.Base;
 using ServiceOrder.Storage.Views;
@@ -144,7 +143,7 @@ namespace ServiceOrder.Storage.Repositories.Orders
                 Source.Where(item => item.ServiceOrder.ParentOrderId == serviceOrderId)
                     .Where(item => !item.IsDeleted)
                     .Select(serviceOrderItem => serviceOrderItem)
-                ).Where(item => item.WorkStatus != ServiceOrderItemWorkStatus.ItemNotPerformed);
+                ).Where(item => item.WorkStatus != WorkStatus.ItemNotPerformed);
         }
 
         /// <summary>
@@ -225,8 +224,8 @@ namespace ServiceOrder.Storage.Repositories.Orders
             return await Source.Where(item => item.OriginalOrderItem.ServiceOrderId == serviceOrderId)
                                .Where(item => item.IsDeleted == false)
                                .Where(item => item.OriginalOrderItem.IsDeleted == false)
-                               .Where(item => item.ResultStatus != ServiceOrderItemResultStatus.NA)
-                               .Where(item => item.OriginalOrderItem.ResultStatus == ServiceOrderItemResultStatus.NA)
+                               .Where(item => item.ResultStatus != ServiceResultStatus.NA)
+                               .Where(item => item.OriginalOrderItem.ResultStatus == ServiceResultStatus.NA)
                                .Where(item => item.CompletedOn != null)
                                .Where(item => item.OriginalOrderItem.ServiceOrder.ClientVendor.VendorCompanyId == item.ServiceOrder.ClientVendor.ClientCompanyId)// Only items from subcontractors orders
                                .ProjectTo<SubcontractorItemView>().ToListAsync();
@@ -556,7 +555,7 @@ AND Coalesce(soi.ServiceAgreementItemId, 0) <> 0;", new
                  {
                      ServiceOrderItem = item,
                      item.AssetServiceRecord,
-                     DefaultTask = item.ServiceOrderItemTasks.FirstOrDefault(task => task.ServiceTask.ServiceOptionId == null && task.Availability == ServiceOrderItemTaskAvailability.Default)
+                     DefaultTask = item.ServiceOrderItemTasks.FirstOrDefault(task => task.ServiceTask.ServiceOptionId == null && task.Availability == ServiceTaskAvailability.Default)
                  }).ToListAsync()).Select(item => new ServiceOrderItemAssetLevelView
                  {
                      ServiceOrderItemId = item.ServiceOrderItem.Id,
@@ -672,7 +671,7 @@ AND Coalesce(soi.ServiceAgreementItemId, 0) <> 0;", new
             // An item with no tasks at all also qualifies, because All over an empty set is true.
             return Source.Where(item => item.ServiceOrderId == serviceOrderId)
                           .Where(item => !item.IsDeleted)
-                          .Where(item => serviceOrderItemIds.Contains(item.Id) || item.ServiceOrderItemTasks.All(soit => soit.Availability != ServiceOrderItemTaskAvailability.Default)).ToListAsync();
+                          .Where(item => serviceOrderItemIds.Contains(item.Id) || item.ServiceOrderItemTasks.All(soit => soit.Availability != ServiceTaskAvailability.Default)).ToListAsync();
         }
 
         /// <summary>

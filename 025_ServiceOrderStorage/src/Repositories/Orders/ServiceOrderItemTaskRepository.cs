@@ -50,7 +50,7 @@ namespace ServiceOrder.Storage.Repositories.Orders
         public Task<bool> IsChecklistDisabledAsync(int serviceOrderItemId)
         {
             return Source.Where(item => item.ServiceOrderItemId == serviceOrderItemId)
-                         .Where(item => item.Availability == ServiceOrderCommon.Lib.Enums.ServiceTaskAvailability.Mandatory)
+                         .Where(item => item.Availability == Sydabex.Core.Lib.Enums.ServiceTaskAvailability.Mandatory)
                          .AnyAsync(soit => soit.ChecklistPassFail == false);
         }
 
@@ -110,8 +110,8 @@ namespace ServiceOrder.Storage.Repositories.Orders
         public async Task<int[]> GetServiceLevelIdsByServiceOrderItemsAsync(IEnumerable<int> serviceOrderItemIds)
         {
             return await Source.Where(item => serviceOrderItemIds.Contains(item.ServiceOrderItemId))
-                               .Where(item => item.Availability == ServiceOrderCommon.Lib.Enums.ServiceTaskAvailability.Mandatory)
-                               .Where(item => item.ServiceTask.ServiceLevel.SystemMode == Sydabex.Shared.Enums.SystemMode.InHouse)
+                               .Where(item => item.Availability == Sydabex.Core.Lib.Enums.ServiceTaskAvailability.Mandatory)
+                               .Where(item => item.ServiceTask.ServiceLevel.SystemMode == Sydabex.Core.Lib.Enums.ServiceSystemMode.InHouse)
                                .Select(item => item.ServiceTask.ServiceLevelId)
                                .Distinct()
                                .ToArrayAsync();
@@ -124,9 +124,9 @@ namespace ServiceOrder.Storage.Repositories.Orders
         public async Task<List<ServiceOrderOptionView>> GetServiceOrderOptionViewsAsync(int serviceOrderId)
         {
             return await Source.Where(item => item.ServiceOrderItem.ServiceOrderId == serviceOrderId)
-                               .Where(item => item.Availability == ServiceOrderCommon.Lib.Enums.ServiceTaskAvailability.Optional)
+                               .Where(item => item.Availability == Sydabex.Core.Lib.Enums.ServiceTaskAvailability.Optional)
                                .Where(item => item.ServiceTask.ServiceOptionId != null)
-                               .Where(item => item.ServiceTask.Availability == ServiceOrderCommon.Lib.Enums.ServiceTaskAvailability.Optional)
+                               .Where(item => item.ServiceTask.Availability == Sydabex.Core.Lib.Enums.ServiceTaskAvailability.Optional)
                                .Select(item => new ServiceOrderOptionView()
                                {
                                    ServiceOrderItemId = item.ServiceOrderItemId,

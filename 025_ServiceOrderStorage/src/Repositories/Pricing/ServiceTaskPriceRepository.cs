@@ -1,5 +1,5 @@
 using Microsoft.EntityFrameworkCore;
-using Sydabex.Core.Enums.Orders;
+using Sydabex.Core.Lib.Enums;
 using Sydabex.Core.Lib.Models.ServiceTasks;
 using ServiceOrder.Storage.Repositories.Base;
 using ServiceOrder.Storage.Persistence.Contexts;

@@ -1,4 +1,4 @@
-using fsCommon.Enums;
+using Sydabex.Core.Lib.Enums;
 using fsCommon.Extensions;
 using ServiceOrder.Storage.Persistence.Contexts;
 using ServiceOrder.Storage.Repositories.Base;

@@ -65,7 +65,7 @@ namespace ServiceOrder.Storage.Repositories.Tools
 				new
 				{
 					AsLeftBatchType = (int)Sydabex.Core.Lib.Enums.BatchType.AsLeft,
-					DefaultAvailability = (int)fsCommon.Enums.ServiceTaskAvailability.Default
+					DefaultAvailability = (int)Sydabex.Core.Lib.Enums.ServiceTaskAvailability.Default
 				});
 		}
 	}

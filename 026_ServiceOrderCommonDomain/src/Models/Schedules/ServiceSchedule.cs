@@ -1,6 +1,5 @@
 using Sydabex.Core.Lib.Enums;
 using ServiceOrderCommon.Domain.Models.Agreements;
-using Sydabex.Shared.Enums.Schedule;
 
 namespace ServiceOrderCommon.Domain.Models.Schedules
 {

@@ -4,8 +4,6 @@ using ServiceOrderCommon.Domain.Models.Clients;
 using ServiceOrderCommon.Domain.Models.ServiceCapabilities;
 using System;
 using System.Collections.Generic;
-using Sydabex.Shared.Enums;
-using Sydabex.Shared.Enums.Schedule;
 
 namespace ServiceOrderCommon.Domain.Models.Schedules
 {

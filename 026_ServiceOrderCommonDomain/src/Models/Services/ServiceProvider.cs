@@ -1,7 +1,6 @@
 using System;
 using Sydabex.Core.Entities;
 using Sydabex.Core.Lib.Enums;
-using Sydabex.Shared.Enums;
 using ServiceOrderCommon.Domain.Models.Companies;
 
 namespace ServiceOrderCommon.Domain.Models.Services

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using Sydabex.Shared.Enums;
 using ServiceOrderCommon.Service.Visitors.OrderServiceUpdater.Visitors;
 using Sydabex.Core.Shared.Extensions;
 using Sydabex.Core.Shared.Filters.Assets;

@@ -50,7 +50,6 @@ using ServiceOrderCommon.Storage.Repositories.Orders.LightViews.Order;
 using ServiceOrderCommon.Storage.Repositories.Orders.Views.Order;
 using ServiceOrderCommon.Storage.Repositories.Parts.Dtos;
 using ServiceOrderCommon.Storage.Repositories.Schedules.Views;
-using Sydabex.Shared.Enums.Schedule;
 using ServiceOrderCommon.Resources;
 using ServiceOrderCommon.Service.Services.Parts.Dtos;
 using Sydabex.Core.Lib.Extensions;

@@ -1,10 +1,8 @@
 using MediatR;
 using Sydabex.Core.Lib.Extensions;
-using Sydabex.Core.Lib.Measurments;
+using Sydabex.Core.Lib.Measurements;
 using Sydabex.Core.Shared.Extensions.Orders;
 using Sydabex.Core.Shared.Filters.Client;
-using Sydabex.Shared.Enums.Assets;
-using Sydabex.Shared.Enums.Emails;
 using ServiceOrderCommon.Domain.Models.Orders;
 using ServiceOrderCommon.Service.Communications.Events;
 using ServiceOrderCommon.Service.Extensions;

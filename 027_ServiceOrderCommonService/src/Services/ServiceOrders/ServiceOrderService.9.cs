@@ -6,7 +6,6 @@ using Sydabex.Core.Lib.Enums;
 using Sydabex.Core.Lib.Exceptions.Database;
 using Sydabex.Core.Lib.Extensions;
 using Sydabex.Core.Lib.Services.Mediator.Interfaces;
-using Sydabex.Shared.Enums.Companies;
 using SydabexPCR.Core.Shared.Extensions;
 using SydabexPCR.Core.Shared.Utils.BaseCalculators;
 using MeasurementCommon.Domain.Models.Admins;

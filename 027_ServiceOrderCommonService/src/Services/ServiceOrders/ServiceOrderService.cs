@@ -9,7 +9,6 @@ using Sydabex.Core.Lib.Helpers;
 using Sydabex.Core.Lib.Utils;
 using Sydabex.Core.Shared.Extensions;
 using Sydabex.Core.Shared.Helpers;
-using ServiceOrderCommon.Domain.Enums;
 using ServiceOrderCommon.Domain.Models.Agreements;
 using ServiceOrderCommon.Domain.Models.Assets;
 using ServiceOrderCommon.Domain.Models.Measurements;
@@ -60,7 +59,6 @@ using ViewAsset = ServiceOrderCommon.Storage.Repositories.Assets.Views.Asset;
 using DomainOrderItem = ServiceOrderCommon.Domain.Models.Orders.ServiceOrderItem;
 using DomainFile = Sydabex.Core.Domain.Shared.Models.Files.File;
 using ServiceOrderCommon.Service.Communications.Events;
-using Sydabex.Core.Shared.Enums;
 using ServiceOrderCommon.Service.Helpers.DtoHelpers;
 using ServiceOrderCommon.Service.Communications.Events.OrderItem;
 using ServiceOrderCommon.Service.Helpers.Dto;
@@ -89,7 +87,6 @@ using ServiceOrderCommon.Service.Services.Orders.Extensions;
 using ServiceOrderCommon.Service.Services.Orders.Helpers;
 using ServiceOrderCommon.Service.Services.Orders.Visitors;
 using ServiceOrderCommon.Service.Visitors.Assets;
-using Sydabex.Core.Shared.Exceptions;
 using ServiceOrderCommon.Service.Extensions.Collections;
 
 namespace ServiceOrderCommon.Service.Services.ServiceOrders

@@ -1,4 +1,4 @@
-using Sydabex.Core.Entities;
+using Sydabex.Core.Entity;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -9,7 +9,7 @@ namespace ServiceOrderCommon.Storage.Repositories.Base.Interfaces
     /// Generic contract every order repository builds on; TEntity must derive from BaseEntity,
     /// which is what allows lookup by an int id.
     /// </summary>
-    public interface IBaseOrderRepository<TEntity> where TEntity : BaseEntity
+    public interface IBaseOrderRepository<TEntity> where TEntity : BaseEntity<int>
     {
         /// <summary>
         /// Exposes a queryable, so callers can compose filters before anything is fetched.

@@ -1,6 +1,5 @@
 using System;
 
-using Sydabex.Shared.Enums.Schedule;
 using Sydabex.Core.Lib.Enums;
 
 namespace ServiceOrderCommon.Storage.Repositories.Schedules.Views

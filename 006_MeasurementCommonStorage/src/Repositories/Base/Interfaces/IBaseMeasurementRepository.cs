@@ -1,4 +1,4 @@
-using Sydabex.Core.Entities;
+using Sydabex.Core.Entity;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -9,7 +9,7 @@ namespace MeasurementCommon.Storage.Repositories.Base.Interfaces
     /// Generic contract behind every measurement repository; TEntity must derive from BaseEntity,
     /// and all ids are int keys.
     /// </summary>
-    public interface IBaseMeasurementRepository<TEntity> where TEntity : BaseEntity
+    public interface IBaseMeasurementRepository<TEntity> where TEntity : BaseEntity<int>
     {
         /// <summary>
         /// Returns the IQueryable of the entity source

@@ -1,6 +1,7 @@
 using Sydabex.Core.Lib.Specifications;
 using Sydabex.Data.Persistence.BaseRepository;
 using Sydabex.Data.Views.Measurements;
+using Sydabex.Core.Shared.Models.Measurements;
 using Sydabex.Data.Views.Tools;
 using Sydabex.Entities.Measurements;
 using System.Collections.Generic;

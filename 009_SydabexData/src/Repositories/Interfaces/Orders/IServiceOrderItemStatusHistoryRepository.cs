@@ -1,6 +1,7 @@
 using Sydabex.Core.Lib.Specifications;
 using Sydabex.Data.Persistence.BaseRepository;
 using Sydabex.Data.Views.Orders.Items;
+using Sydabex.Core.Shared.Models.ServiceOrderItemStatus;
 using Sydabex.Entities.Orders;
 using System.Collections.Generic;
 using System.Threading.Tasks;

@@ -1,5 +1,5 @@
 using Sydabex.Data.Persistence.BaseRepository;
-using Sydabex.Data.Views.Categories;
+using Sydabex.Core.Shared.Models.Catalog;
 using Sydabex.Entities.Commons;
 using System.Collections.Generic;
 using System.Threading.Tasks;

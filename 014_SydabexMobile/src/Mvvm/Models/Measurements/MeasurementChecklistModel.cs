@@ -21,7 +21,6 @@ using Sydabex.Mobile.Mvvm.ViewModels.Measurements;
 using Sydabex.Services.Descriptors.OrderItemTask;
 using Sydabex.Services.Services.Orders.Interfaces;
 using Sydabex.Services.Services.Sop.Interfaces;
-using Sydabex.Shared.Enums;
 using ServiceOrderCommon.Service.Services.ServiceOrders.Interfaces;
 using Sydabex.Core.Utils;
 using Sydabex.Core.Shared.Extensions;

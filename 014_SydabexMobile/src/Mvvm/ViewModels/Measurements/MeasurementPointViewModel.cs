@@ -31,7 +31,6 @@ using Sydabex.Mobile.Mvvm.ViewModels.Measurements.Tools;
 using Sydabex.Mobile.Mvvm.ViewModels.Measurements.Tools.ToolRanges;
 using Sydabex.Mobile.NavigationServices;
 using Sydabex.Services.Services.Measurements.Interfaces;
-using Sydabex.Shared.Enums;
 using Xamarin.Forms;
 using Sydabex.Localization.Properties;
 

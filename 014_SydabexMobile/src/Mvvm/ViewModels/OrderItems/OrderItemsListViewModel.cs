@@ -10,6 +10,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.OrderItems
     using Sydabex.Core.Lib.Enums;
     using Sydabex.Core.Lib.Exceptions;
     using Sydabex.Core.Lib.Extensions;
+    using Sydabex.Core.Shared.Extensions;
     using Sydabex.Core.Utils;
     using Sydabex.Data.Views.Assets;
     using Sydabex.Data.Views.Reports;

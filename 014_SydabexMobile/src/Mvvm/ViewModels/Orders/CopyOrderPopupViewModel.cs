@@ -5,7 +5,7 @@ using Sydabex.Mobile.Mvvm.NavigationModels;
 using Sydabex.Mobile.Mvvm.ViewModels.Common;
 using Sydabex.Mobile.NavigationServices;
 using Sydabex.Services.Services.Orders.Interfaces;
-using Sydabex.Shared.Enums;
+using Sydabex.Core.Lib.Enums;
 using Sydabex.Mobile.Enums;
 using Xamarin.Forms;
 

@@ -1,4 +1,3 @@
-using Sydabex.Shared.Enums.ServiceOrder;
 using System.Reactive.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

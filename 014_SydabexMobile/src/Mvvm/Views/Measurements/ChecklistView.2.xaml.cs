@@ -2,7 +2,6 @@ using FFImageLoading.Forms;
 using Sydabex.Mobile.Extensions;
 using Sydabex.Mobile.Mvvm.ViewModels.Measurements;
 using Sydabex.Mobile.UserControl.ServiceOrderItemField;
-using Sydabex.Shared.Enums;
 using Sydabex.Sync.Models.Measurements;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

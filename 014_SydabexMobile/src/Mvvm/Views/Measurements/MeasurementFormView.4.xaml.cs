@@ -1,7 +1,6 @@
 using GalaSoft.MvvmLight.Command;
 using Sydabex.Core.Shared.Constants;
 using Sydabex.Mobile.Mvvm.ViewModels.Measurements;
-using Sydabex.Shared.Common.Enums;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Microsoft.AppCenter.Analytics;

@@ -9,7 +9,6 @@ using Xamarin.Forms;
 using Sydabex.Mobile.Mvvm.ViewModels.OrderItems.Detail;
 using Sydabex.Mobile.Mvvm.Views.Responsibilities;
 using Sydabex.Mobile.Mvvm.ViewModels.Assets;
-using Sydabex.Shared.Enums.ServiceOrders;
 using Sydabex.Mobile.Mvvm.Views.Assets.InspectionActions;
 using Xamarin.Forms.Xaml;
 using Sydabex.Mobile.Mvvm.Views.Services;

@@ -4,7 +4,7 @@ using Sydabex.Data.Views.OrderItems;
 using Sydabex.Data.Views.Orders;
 using Sydabex.Data.Views.Orders.OrderParts;
 using Sydabex.Data.Views.QueryViews.Orders;
-using Sydabex.Shared.Enums;
+using Sydabex.Core.Lib.Enums;
 
 namespace Sydabex.Services.Services.Orders.Interfaces
 {

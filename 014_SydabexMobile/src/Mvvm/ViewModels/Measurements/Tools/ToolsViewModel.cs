@@ -1,5 +1,4 @@
 using Sydabex.Core.Helpers;
-using Sydabex.Core.Identity.Claims;
 using Sydabex.Core.Lib.Enums;
 using Sydabex.Core.Lib.Models.Measurements;
 using Sydabex.Data.Views.Tools;

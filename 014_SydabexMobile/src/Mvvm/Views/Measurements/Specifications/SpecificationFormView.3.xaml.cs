@@ -1,5 +1,4 @@
 using Sydabex.Mobile.Mvvm.ViewModels.Measurements.Specifications;
-using Sydabex.Shared.Enums.Measurements;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -2,7 +2,6 @@ using Sydabex.Mobile.Helpers;
 using Sydabex.Core.Shared;
 using Sydabex.Domain;
 using Sydabex.Services;
-using Sydabex.Shared.Enums;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -1,0 +1,10 @@
+namespace Sydabex.Core.Entities
+{
+    /// <summary>
+    /// Position of the record among its siblings.
+    /// </summary>
+    public interface IDisplayOrder
+    {
+        int DisplayOrder { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Sydabex.Core.Lib.Enums
+{
+    /// <summary>
+    /// State of an asset.
+    /// </summary>
+    public enum AssetStatus
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace Sydabex.Core.Lib.Enums
+{
+    /// <summary>
+    /// State of a client company.
+    /// </summary>
+    public enum ClientStatus
+    {
+        Open = 0
+    }
+}

@@ -1,0 +1,9 @@
+namespace Sydabex.Core.Lib.Enums
+{
+    /// <summary>
+    /// Rule used to compare values.
+    /// </summary>
+    public enum CompareRule
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Sydabex.Core.Lib.Enums
+{
+    /// <summary>
+    /// Formula of a unit conversion.
+    /// </summary>
+    public enum ConversionFormula
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Sydabex.Core.Lib.Enums
+{
+    /// <summary>
+    /// How a measured value is converted between units.
+    /// </summary>
+    public enum ConversionLogic
+    {
+    }
+}

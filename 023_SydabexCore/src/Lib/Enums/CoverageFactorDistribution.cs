@@ -1,0 +1,9 @@
+namespace Sydabex.Core.Lib.Enums
+{
+    /// <summary>
+    /// Distribution used to find the coverage factor of an uncertainty budget.
+    /// </summary>
+    public enum CoverageFactorDistribution
+    {
+    }
+}

@@ -1,0 +1,24 @@
+using System;
+
+namespace Sydabex.Core.Lib.Enums
+{
+    /// <summary>
+    /// Calendar months as flags, January first.
+    /// </summary>
+    [Flags]
+    public enum Months
+    {
+        January = 1,
+        February = 2,
+        March = 4,
+        April = 8,
+        May = 16,
+        June = 32,
+        July = 64,
+        August = 128,
+        September = 256,
+        October = 512,
+        November = 1024,
+        December = 2048
+    }
+}

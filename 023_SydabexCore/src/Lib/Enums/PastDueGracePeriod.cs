@@ -1,0 +1,9 @@
+namespace Sydabex.Core.Lib.Enums
+{
+    /// <summary>
+    /// Grace period unit after a schedule's due date.
+    /// </summary>
+    public enum PastDueGracePeriod
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Sydabex.Core.Lib.Enums
+{
+    /// <summary>
+    /// Payment method of an order or contract.
+    /// </summary>
+    public enum PaymentMethod
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Sydabex.Core.Lib.Enums
+{
+    /// <summary>
+    /// Kind of product.
+    /// </summary>
+    public enum ProductType
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Sydabex.Core.Lib.Enums
+{
+    /// <summary>
+    /// Kind of report definition.
+    /// </summary>
+    public enum ReportType
+    {
+    }
+}

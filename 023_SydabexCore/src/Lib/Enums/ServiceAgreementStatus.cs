@@ -1,0 +1,9 @@
+namespace Sydabex.Core.Lib.Enums
+{
+    /// <summary>
+    /// State of a service agreement.
+    /// </summary>
+    public enum ServiceAgreementStatus
+    {
+    }
+}

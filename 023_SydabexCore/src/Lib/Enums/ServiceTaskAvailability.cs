@@ -1,0 +1,36 @@
+namespace Sydabex.Core.Lib.Enums
+{
+    /// <summary>
+    /// Availability of a service task on an order item.
+    /// </summary>
+    public enum ServiceTaskAvailability
+    {
+        Default = 0,
+        InStock = Default,
+        Visible = 1,
+        Optional = 2,
+        Included = 3,
+        Yes = Included,
+        IfSelected = 4,
+        Mandatory = 5,
+        None = 6,
+        AsFound = 7,
+        AsLeft = 8,
+        Unselected = 9,
+        TextBox = 10,
+        Active = 11,
+        Published = 12,
+        ForApprovalComment = 13,
+        AlwaysChecked = 14,
+        WorkOrderAndQuoteOnly = 15,
+        Both = 16,
+        OptionOnly = 17,
+        LevelOrOption = 18,
+        ForAllScope = 19,
+        ForAnyInstallation = 20,
+        ForLaboratory = 21,
+        MandatoryOnWorkOrder = 22,
+        Calibration = 23,
+        StateCertification = 24
+    }
+}

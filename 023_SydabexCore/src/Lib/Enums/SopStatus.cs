@@ -1,0 +1,9 @@
+namespace Sydabex.Core.Lib.Enums
+{
+    /// <summary>
+    /// State of a standard operating procedure.
+    /// </summary>
+    public enum SopStatus
+    {
+    }
+}

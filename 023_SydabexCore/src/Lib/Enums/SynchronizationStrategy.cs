@@ -1,0 +1,9 @@
+namespace Sydabex.Core.Lib.Enums
+{
+    /// <summary>
+    /// How an entity is synchronized.
+    /// </summary>
+    public enum SynchronizationStrategy
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Sydabex.Core.Lib.Enums
+{
+    /// <summary>
+    /// Operation mode of a tool.
+    /// </summary>
+    public enum ToolOperationMode
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Sydabex.Core.Lib.Enums
+{
+    /// <summary>
+    /// Automatic selection of a preferred tool.
+    /// </summary>
+    public enum ToolPreferenceAutoSelect
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace Sydabex.Core.Lib.Enums
+{
+    /// <summary>
+    /// Mode of a tool range.
+    /// </summary>
+    public enum ToolRangeMode
+    {
+        TestValue = 0
+    }
+}

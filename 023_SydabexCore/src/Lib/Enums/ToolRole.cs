@@ -1,0 +1,10 @@
+namespace Sydabex.Core.Lib.Enums
+{
+    /// <summary>
+    /// Role of a tool.
+    /// </summary>
+    public enum ToolRole
+    {
+        ScientificInstrument = 4
+    }
+}

@@ -1,0 +1,9 @@
+namespace Sydabex.Core.Lib.Enums
+{
+    /// <summary>
+    /// Order workflow transition.
+    /// </summary>
+    public enum Transition
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Sydabex.Core.Lib.Enums
+{
+    /// <summary>
+    /// State of a vendor for a client.
+    /// </summary>
+    public enum VendorStatus
+    {
+    }
+}
