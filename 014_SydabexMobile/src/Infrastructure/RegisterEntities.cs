@@ -4,6 +4,7 @@ using Sydabex.Core.Infrastructure.Mapper;
 using Sydabex.Core.Lib.Enums;
 using Sydabex.Core.Lib.Models.Measurements;
 using Sydabex.Data.Views.Measurements;
+using Sydabex.Core.Shared.Models.Measurements;
 using Sydabex.Entities.Commons;
 using Sydabex.Entities.Measurements;
 

@@ -4,6 +4,7 @@ using Sydabex.Core.Infrastructure.Mapper;
 using Sydabex.Core.Lib.Measurements.MeasurementForm;
 using Sydabex.Data.Views.Agreements;
 using Sydabex.Data.Views.Measurements;
+using Sydabex.Core.Shared.Models.Measurements;
 using Sydabex.Data.Views.Orders;
 using Sydabex.Data.Views.Orders.ItemParts;
 using Sydabex.Data.Views.QueryViews.Orders;

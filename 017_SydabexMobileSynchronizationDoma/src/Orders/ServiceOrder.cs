@@ -6,22 +6,17 @@ using Sydabex.Database.Interfaces;
 using Sydabex.Core.Entities;
 using Lib = Sydabex.Core.Lib;
 using MsEmployee = Sydabex.Mobile.Synchronization.Domain.Models.Companies.Employee;
-using MsCompanyBranch = Sydabex.Mobile.Synchronization.Domain.Models.Companies.CompanyBranch;
 using MsClientVendor = Sydabex.Mobile.Synchronization.Domain.Models.Companies.ClientVendor;
 using MsClientVendorSite = Sydabex.Mobile.Synchronization.Domain.Models.Companies.ClientVendorSite;
 using MsAddress = Sydabex.Mobile.Synchronization.Domain.Models.Commons.Address;
 using MsServiceOrderItem = Sydabex.Mobile.Synchronization.Domain.Models.Orders.ServiceOrderItem;
 using MsServiceContract = Sydabex.Mobile.Synchronization.Domain.Models.Orders.ServiceContract;
-using MsCurrency = Sydabex.Mobile.Synchronization.Domain.Models.Commons.Currency;
-using MsBillingChangeLog = Sydabex.Mobile.Synchronization.Domain.Models.Billingv2.BillingChangeLog;
-using MsBillingApproval = Sydabex.Mobile.Synchronization.Domain.Models.Billingv2.BillingApproval;
 
 
 using MsServiceOrderItemPart = Sydabex.Mobile.Synchronization.Domain.Models.Orders.ServiceOrderItemPart;
 using MsServiceOrderTask = Sydabex.Mobile.Synchronization.Domain.Models.Orders.ServiceOrderTask;
 using MsEmployeeToolSelection = Sydabex.Mobile.Synchronization.Domain.Models.Measurements.EmployeeToolSelection;
 using MsServiceOrderNote = Sydabex.Mobile.Synchronization.Domain.Models.Orders.ServiceOrderNote;
-using MsCustomerFile = Sydabex.Mobile.Synchronization.Domain.Models.Orders.CustomerFile;
 
 namespace Sydabex.Mobile.Synchronization.Domain.Models.Orders
 {

@@ -1,5 +1,4 @@
 using Sydabex.Core.Entity;
-using MsDepartment = Sydabex.Mobile.Synchronization.Domain.Models.Companies.CompanyBranch;
 using MsEmployee = Sydabex.Mobile.Synchronization.Domain.Models.Companies.Employee;
 
 namespace Sydabex.Mobile.Synchronization.Domain.Models.Orders

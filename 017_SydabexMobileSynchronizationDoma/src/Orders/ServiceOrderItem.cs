@@ -6,11 +6,8 @@ using Sydabex.Core.Entity;using Sydabex.Database.Interfaces;
 using Sydabex.Core.Entities;
 using Sydabex.Core.Lib.Enums;
 
-using MsCustomerFile = Sydabex.Mobile.Synchronization.Domain.Models.Orders.CustomerFile;
 
-using MsServiceOrderItemHistory = Sydabex.Mobile.Synchronization.Domain.Models.Orders.ServiceOrderItemHistory;
 using MsAsset = Sydabex.Mobile.Synchronization.Domain.Models.Assets.Asset;
-using MsAssetHistory = Sydabex.Mobile.Synchronization.Domain.Models.AssetHistory.AssetHistory;
 using MsAssetServiceRecord = Sydabex.Mobile.Synchronization.Domain.Models.Assets.AssetServiceRecord;
 using MsTool = Sydabex.Mobile.Synchronization.Domain.Models.Assets.Tool;
 

@@ -3,9 +3,6 @@ using Sydabex.Core.Helpers;
 using Sydabex.Core.Entity;using Sydabex.Database.Interfaces;
 using Sydabex.Core.Entities;
 
-using MsPart = Sydabex.Mobile.Synchronization.Domain.Models.Parts.Part;
-using MsPartsRequest = Sydabex.Mobile.Synchronization.Domain.Models.Parts.PartsRequest;
-using MsUnitOfMeasurement = Sydabex.Mobile.Synchronization.Domain.Models.Measurements.UnitOfMeasurement;
 
 
 

@@ -4,16 +4,9 @@ using Sydabex.Core.Lib.Enums;
 using MsAsset = Sydabex.Mobile.Synchronization.Domain.Models.Assets.Asset;
 using MsClientCompany = Sydabex.Mobile.Synchronization.Domain.Models.Companies.ClientVendor;
 using MsClientSite = Sydabex.Mobile.Synchronization.Domain.Models.Companies.ClientVendorSite;
-using MsContact = Sydabex.Mobile.Synchronization.Domain.Models.Companies.Contact;
-using MsCurrency = Sydabex.Mobile.Synchronization.Domain.Models.Commons.Currency;
 using MsCurrentNextServiceOrderItemStatus = Sydabex.Mobile.Synchronization.Domain.Models.Orders.CurrentNextServiceOrderItemStatus;
-using MsCustomerFile = Sydabex.Mobile.Synchronization.Domain.Models.Orders.CustomerFile;
-using MsPrintFinishedSurvey = Sydabex.Mobile.Synchronization.Domain.Models.Orders.PrintFinishedSurvey;
-using MsServiceBatch = Sydabex.Mobile.Synchronization.Domain.Models.Orders.ServiceBatch;
 using MsServiceGroup = Sydabex.Mobile.Synchronization.Domain.Models.Levels.ServiceGroup;
 using MsServiceLevel = Sydabex.Mobile.Synchronization.Domain.Models.Levels.ServiceLevel;
-using MsServiceOrderItemHistory = Sydabex.Mobile.Synchronization.Domain.Models.Orders.ServiceOrderItemHistory;
-using MsWorkLocation = Sydabex.Mobile.Synchronization.Domain.Models.Voyager.WorkLocation;
 
 namespace Sydabex.Mobile.Synchronization.Domain.Models.Orders
 {

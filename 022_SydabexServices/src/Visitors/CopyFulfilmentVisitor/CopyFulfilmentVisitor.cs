@@ -4,6 +4,7 @@ using Sydabex.Core.Lib.Extensions;
 using Sydabex.Core.Lib.Utils;
 using Sydabex.Data.Views.Employees;
 using Sydabex.Data.Views.Measurements;
+using Sydabex.Core.Shared.Models.Measurements;
 using Sydabex.Data.Views.Orders;
 using Sydabex.Entities.Measurements;
 using Sydabex.Entities.Orders;

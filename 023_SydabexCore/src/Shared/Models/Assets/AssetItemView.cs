@@ -3,7 +3,7 @@ namespace Sydabex.Core.Shared.Models.Assets
     /// <summary>
     /// Asset row scoped to a site. BillingAddressId is null when none is set.
     /// </summary>
-    public sealed class AssetItemView
+    public class AssetItemView
     {
         public int AssetId { get; set; }
         public int SiteId { get; set; }
@@ -15,5 +15,6 @@ namespace Sydabex.Core.Shared.Models.Assets
         public string ManufacturerPartNumber { get; set; }
         public int? BillingAddressId { get; set; }
         public int ProductId { get; set; }
+        public string VendorTag { get; set; }
     }
 }

@@ -1,0 +1,27 @@
+using Sydabex.Core.Lib.Enums;
+
+namespace Sydabex.Core.Lib.Models.Parts
+{
+    /// <summary>
+    /// A part charged on an order item, with the item's work status and the contract discounts used to price it.
+    /// </summary>
+    public class ServiceOrderItemPartView
+    {
+        public int ServiceOrderItemId { get; set; }
+        public string Name { get; set; }
+        public string Description { get; set; }
+        public decimal Price { get; set; }
+        public string UnitName { get; set; }
+        public decimal? Quantity { get; set; }
+        public decimal? Discount { get; set; }
+        public decimal? DeliveryCharge { get; set; }
+        public decimal? TimeSpentInMinutes { get; set; }
+        public bool IsHourlyPricing { get; set; }
+        public bool IsTaxable { get; set; }
+        public int? ProductId { get; set; }
+        public decimal? ContractPartsDiscount { get; set; }
+        public decimal? ContractRepairsDiscount { get; set; }
+        public WorkStatus WorkStatus { get; set; }
+        public bool IsDeleted { get; set; }
+    }
+}
