@@ -1,5 +1,6 @@
 using Sydabex.Core.Entity;
 using Sydabex.Entities.Products;
+using Attribute = Sydabex.Entities.Products.Attribute;
 
 namespace Sydabex.Entities.Assets
 {

@@ -247,7 +247,7 @@ public class MeasurementPoint : BaseEntity, IDataVersion, ILogDeleted, ILocallyA
     public MeasurementPoint CreateCopy(bool clonePrimaryKey = false, bool cloneRowVersion = false, bool cloneNavigationProperties = false, bool cloneTolerances = false)
     {
         // When navigation properties are not cloned, not-mapped properties are copied instead.
-        MeasurementPoint measurementPoint = this.CloneProperties(cloneNotMapped: !cloneNavigationProperties);
+        MeasurementPoint measurementPoint = this.CloneProperties(excludeNavigationProperties: !cloneNavigationProperties);
         if (!clonePrimaryKey)
         {
             measurementPoint.Id = default;

@@ -1,7 +1,5 @@
 using Sydabex.Core.DependencyInjection;
 using Sydabex.Core.Persistance.Uow;
-using Sydabex.Mobile.Synchronization.Domain.Entities;
-using Sydabex.Mobile.Synchronization.Domain.Enumerations;
 using Sydabex.Mobile.Synchronization.Storage.Persistance.Context;
 using Sydabex.Mobile.Synchronization.Storage.Persistance.Uow;
 using Sydabex.Mobile.Synchronization.Storage.Repositories;

@@ -1,0 +1,11 @@
+namespace Sydabex.Core.Shared.Measurements.MeasurementForm.UncertaintyCalculation.Models
+{
+    using Sydabex.Core.Shared.Measurements.MeasurementForm.BaseCalculation.Models;
+
+    /// <summary>
+    /// A named value for the component formulas of an uncertainty budget.
+    /// </summary>
+    public class UncertaintyCalculationParameterView : CalculationParameterView
+    {
+    }
+}
