@@ -4,6 +4,7 @@
 using System;
 using System.IO;
 using System.Threading.Tasks;
+using IOPath = System.IO.Path;
 
 namespace Windows.Storage
 {
@@ -32,13 +33,13 @@ namespace Windows.Storage
             Path = path;
         }
 
-        public string Name => System.IO.Path.GetFileName(Path);
+        public string Name => IOPath.GetFileName(Path);
 
         public string Path { get; }
 
         public Task<StorageFile> GetFileAsync(string name)
         {
-            return StorageFile.GetFileFromPathAsync(System.IO.Path.Combine(Path, name.Replace('\\', '/')));
+            return StorageFile.GetFileFromPathAsync(IOPath.Combine(Path, name.Replace('\\', '/')));
         }
     }
 
@@ -49,7 +50,7 @@ namespace Windows.Storage
             Path = path;
         }
 
-        public string Name => System.IO.Path.GetFileName(Path);
+        public string Name => IOPath.GetFileName(Path);
 
         public string Path { get; }
 
@@ -60,12 +61,12 @@ namespace Windows.Storage
                 return Task.FromException<StorageFile>(new FileNotFoundException("The system cannot find the file specified.", path));
             }
 
-            return Task.FromResult(new StorageFile(System.IO.Path.GetFullPath(path)));
+            return Task.FromResult(new StorageFile(IOPath.GetFullPath(path)));
         }
 
         public Task<StorageFolder> GetParentAsync()
         {
-            return Task.FromResult(new StorageFolder(System.IO.Path.GetDirectoryName(Path)));
+            return Task.FromResult(new StorageFolder(IOPath.GetDirectoryName(Path)));
         }
 
         public Task DeleteAsync()

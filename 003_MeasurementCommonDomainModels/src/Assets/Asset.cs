@@ -8,6 +8,7 @@ namespace MeasurementCommon.Domain.Models.Assets
     using System;
     using Sydabex.Core.Entities;
     using Sydabex.Core.Lib.Enums;
+    using Environment = MeasurementCommon.Domain.Models.Environment;
     using System.Collections.Generic;
 
     /// <summary>

@@ -1,6 +1,5 @@
 namespace MeasurementCommon.Domain.Models.Attributes
 {
-    using MeasurementCommon.Domain.Models.Inspectionlist;
 
     using System;
     using Sydabex.Core.Entities;

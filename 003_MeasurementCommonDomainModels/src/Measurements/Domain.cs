@@ -11,9 +11,7 @@ namespace MeasurementCommon.Domain.Models.Measurements {
     using MeasurementCommon.Domain.Models.Companies;
     using MeasurementCommon.Domain.Models.Customers;
     using MeasurementCommon.Domain.Models.Attributes;
-    using MeasurementCommon.Domain.Models.CustomFields;
     using MeasurementCommon.Domain.Models.ServiceCapabilities;
-    using MeasurementCommon.Domain.Models.QualificationAssessment;
 
     /// <summary>
     /// Entity describing one measurement set within a batch, with its rounding, display and
@@ -220,7 +218,7 @@ namespace MeasurementCommon.Domain.Models.Measurements
     using Sydabex.Core.Entities;
     using Sydabex.Core.Lib.Enums;
     using MeasurementCommon.Domain.Models.Assets;
-    using Environment = Assets.Environment;
+    using Environment = MeasurementCommon.Domain.Models.Environment;
     using MeasurementCommon.Domain.Models.Catalog;
 
     /// <summary>

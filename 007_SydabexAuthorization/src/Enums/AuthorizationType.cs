@@ -7,8 +7,17 @@ namespace Sydabex.Authorization.Enums
         /// deserializes to.
         /// </summary>
         Partially,
-        SSO,
+        Online,
         Classic,
-        Unset,
+        NotSet,
+        /// <summary>
+        /// Set on the device when there is no connection; the server does not send it.
+        /// </summary>
+        Offline,
+        /// <summary>
+        /// The state before the user name is checked; the same value as NotSet, so the next step
+        /// can run.
+        /// </summary>
+        Undefined = NotSet,
     }
 }

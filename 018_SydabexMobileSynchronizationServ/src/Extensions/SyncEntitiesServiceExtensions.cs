@@ -25,10 +25,10 @@ namespace Sydabex.Mobile.Synchronization.Services.Extensions
                        .ToArray();
 
         /// <summary>
-        /// Picks items the server reported as duplicated; the enum member is spelled Dublicated.
+        /// Picks items the server reported as duplicated; the enum member is DuplicateFound.
         /// </summary>
         public static int[] GetOriginalIdsFromDuplicated(this List<NewItem> addedItems)
-            => addedItems.Where(item => item.OperationType == OperationType.Dublicated)
+            => addedItems.Where(item => item.OperationType == OperationType.DuplicateFound)
                          .Select(item => item.OriginalId)
                          .ToArray();
 

@@ -2,23 +2,14 @@ using AutoMapper;
 using Sydabex.Core.Extensions;
 using Sydabex.Core.Infrastructure.Mapper;
 using Sydabex.Mobile.Synchronization.Domain.Models.Assets;
-using Sydabex.Mobile.Synchronization.Domain.Models.Clients;
 using Sydabex.Mobile.Synchronization.Domain.Models.Commons;
 using Sydabex.Mobile.Synchronization.Domain.Models.Companies;
-using Sydabex.Mobile.Synchronization.Domain.Models.Enums;
-using Sydabex.Mobile.Synchronization.Domain.Models.ExpenseReports;
-using Sydabex.Mobile.Synchronization.Domain.Models.Offices;
 using Sydabex.Mobile.Synchronization.Domain.Models.Sites;
-using Sydabex.Mobile.Synchronization.Domain.Models.Users;
-using Sydabex.Mobile.Synchronization.Domain.Models.Visits;
 using Sydabex.Sync.Models.Responses.Assets;
 using Sydabex.Sync.Models.Responses.Clients;
 using Sydabex.Sync.Models.Responses.Commons;
 using Sydabex.Sync.Models.Responses.Companies;
-using Sydabex.Sync.Models.Responses.Offices;
 using Sydabex.Sync.Models.Responses.Sites;
-using Sydabex.Sync.Models.Responses.Users;
-using Sydabex.Sync.Models.Responses.Visits;
 
 namespace Sydabex.Mobile.Synchronization.Services.Infrastructure
 {

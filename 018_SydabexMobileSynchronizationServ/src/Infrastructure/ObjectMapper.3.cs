@@ -4,27 +4,9 @@ using Sydabex.Core.Infrastructure.Mapper;
 using Sydabex.Mobile.Synchronization.Domain;
 using Sydabex.Mobile.Synchronization.Domain.Models.Assets;
 using Sydabex.Mobile.Synchronization.Domain.Models.Products;
-using Sydabex.Mobile.Synchronization.Services.Infrastructure.Profiles;
 using Sydabex.Sync.Models.Responses.Assets;
-using Sydabex.Sync.Models.Responses.Category;
-using Sydabex.Sync.Models.Responses.Cities;
-using Sydabex.Sync.Models.Responses.Customers;
-using Sydabex.Sync.Models.Responses.Departments;
-using Sydabex.Sync.Models.Responses.Filtering;
-using Sydabex.Sync.Models.Responses.Jobs;
-using Sydabex.Sync.Models.Responses.Jobs.Actions;
-using Sydabex.Sync.Models.Responses.Localization;
-using Sydabex.Sync.Models.Responses.Organization;
-using Sydabex.Sync.Models.Responses.Permissions;
 using Sydabex.Sync.Models.Responses.Products;
 using Sydabex.Sync.Models.Responses.Sites;
-using Sydabex.Sync.Models.Responses.Surveys;
-using Sydabex.Sync.Models.Responses.TaxGroups;
-using Sydabex.Sync.Models.Responses.Techs;
-using Sydabex.Sync.Models.Responses.Timeline;
-using Sydabex.Sync.Models.Responses.Users;
-using Sydabex.Sync.Models.Responses.Warehouses;
-using Sydabex.Sync.Models.Responses.WorkOrders;
 
 namespace Sydabex.Mobile.Synchronization.Services.Infrastructure
 {

@@ -6,7 +6,7 @@ namespace Sydabex.Mobile.Synchronization.Services.Infrastructure
     /// Implements ISydabexMapper with no members of its own, so any behaviour comes from the
     /// interface.
     /// </summary>
-    public sealed class ObjectMapper : ISydabexMapper
+    public sealed partial class ObjectMapper : ISydabexMapper
     {
         public ObjectMapper()
         {

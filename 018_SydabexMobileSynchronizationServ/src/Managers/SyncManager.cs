@@ -26,7 +26,6 @@ using Sydabex.Mobile.Synchronization.Services.Utils;
 using Sydabex.Mobile.Synchronization.Storage.Persistance.Uow;
 using Sydabex.Mobile.Synchronization.Storage.Views;
 using Sydabex.Services.Services.Application.Interfaces;
-using LogLevel = Sydabex.Shared.Enums.LogLevel;
 using Timer = System.Timers.Timer;
 
 namespace Sydabex.Mobile.Synchronization.Services.Managers

@@ -6,7 +6,6 @@ using Sydabex.Mobile.Synchronization.Services.Services.DataRequest.Models;
 using Sydabex.Mobile.Synchronization.Services.Extensions;
 using Sydabex.Mobile.Synchronization.Services.SyncModules.Base;
 using Sydabex.Mobile.Synchronization.Storage.Persistance.Uow;
-using Sydabex.Mobile.Synchronization.Storage.Persistance.Uow.Context;
 using Sydabex.Sync.Models.Responses.Levels;
 using System;
 using System.Threading.Tasks;
@@ -187,13 +186,10 @@ namespace Sydabex.Mobile.Synchronization.Services.SyncModules
             await ExecuteAsync<ReportVariant, ReportVariantResponse>(descriptor,
                 async (request, token) =>
                 {
-                    // This is the only step that passes executionOrder, set to 2; every other step
-                    // keeps the default. Keep it when moving or copying this block, since dropping
-                    // it silently changes what ExecuteAsync is told about this dataset's ordering.
                     return await _levelService.GetReportVariantsAsync(request, descriptor.Token,
                         descriptor.Domain, token);
                 }, "api/sync/ReportVariants".NeedRequestDataSeparately(), "api/sync/ReportVariants".ParticipateInInternalSync(),
-                    cancellationToken: cancellationToken, executionOrder: 2);
+                    cancellationToken: cancellationToken);
 
             onSyncing("Downloading ReportPreferences...");
             await ExecuteAsync<ReportPreference, ReportPreferenceResponse>(descriptor,

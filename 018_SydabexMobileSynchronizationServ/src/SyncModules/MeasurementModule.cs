@@ -69,7 +69,7 @@ namespace Sydabex.Mobile.Synchronization.Services.SyncModules
                         await _measurementService.GetSlaveToolsAsync(request, descriptor.Token, descriptor.Domain, token),
                 needRequestDataSeparately: SyncExtension.NeedRequestDataSeparately("api/sync/slavemeasurementtools"),
                 participateInInternalSync: SyncExtension.ParticipateInInternalSync("api/sync/slavemeasurementtools"),
-                queueName: "MeasurementToolsSlave",
+                tableName: "MeasurementToolsSlave",
                 cancellationToken: cancellationToken);
 
             // MeasurementCondition

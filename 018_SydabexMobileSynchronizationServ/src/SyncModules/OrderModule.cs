@@ -75,7 +75,7 @@ namespace Sydabex.Mobile.Synchronization.Services.SyncModules
                 async (request, token) => await _orderService.GetOrderAddressesAsync(request, descriptor.Token, descriptor.Domain, token),
                 SyncExtension.NeedRequestDataSeparately("api/sync/OrderAddresses"),
                 SyncExtension.ParticipateInInternalSync("api/sync/OrderAddresses"),
-                entityNameOverride: "ServiceOrderAddress",
+                tableName: "ServiceOrderAddress",
                 cancellationToken: cancellationToken);
 
             #endregion

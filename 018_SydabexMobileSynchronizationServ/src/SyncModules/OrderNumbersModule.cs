@@ -1,12 +1,10 @@
 using Sydabex.Core.Interfaces;
 using Sydabex.Mobile.Synchronization.Domain.Models.Orders;
 using Sydabex.Mobile.Synchronization.Services.Descriptors;
-using Sydabex.Mobile.Synchronization.Services.Models.Scope;
 using Sydabex.Mobile.Synchronization.Services.Queuing;
 using Sydabex.Mobile.Synchronization.Services.Services.DataRequest;
 using Sydabex.Mobile.Synchronization.Services.Services.DataRequest.Interfaces;
 using Sydabex.Mobile.Synchronization.Services.Services.DataRequest.Models.Orders.OrderNumbers;
-using Sydabex.Mobile.Synchronization.Storage.Persistance.Components;
 using Sydabex.Mobile.Synchronization.Storage.Persistance.Uow;
 using System;
 using System.Linq;

@@ -1,10 +1,7 @@
 using Sydabex.Http.Rest;
-using Sydabex.Mobile.Synchronization.Domain.Models.Base;
 using Sydabex.Mobile.Synchronization.Domain.Models.Products;
 using Sydabex.Mobile.Synchronization.Services.Descriptors;
 using Sydabex.Mobile.Synchronization.Services.Extensions;
-using Sydabex.Mobile.Synchronization.Services.HandlerReflection;
-using Sydabex.Mobile.Synchronization.Services.Models.Scope;
 using Sydabex.Mobile.Synchronization.Services.Queuing;
 using Sydabex.Mobile.Synchronization.Services.Services.DataRequest.Interfaces;
 using Sydabex.Mobile.Synchronization.Services.Services.DataRequest.Models;

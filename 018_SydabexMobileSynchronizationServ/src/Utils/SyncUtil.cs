@@ -1,14 +1,14 @@
-using Sydabex.Mobile.Synchronization.Constants;
 using Sydabex.Mobile.Synchronization.Domain;
 using Sydabex.Core.Shared.Logging;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using Sydabex.Mobile.Synchronization.Storage.Models.Asset;
-using Sydabex.Mobile.Synchronization.Storage.Models.Company;
-using Sydabex.Mobile.Synchronization.Storage.Models.Measurement;
-using Sydabex.Mobile.Synchronization.Storage.Models.ServiceOrder;
+using Sydabex.Mobile.Synchronization.Domain.Models.Assets;
+using Sydabex.Mobile.Synchronization.Domain.Models.Companies;
+using Sydabex.Mobile.Synchronization.Domain.Models.Measurements;
+using Sydabex.Mobile.Synchronization.Domain.Models.Commons;
+using Sydabex.Mobile.Synchronization.Domain.Models.Schedules;
 using Sydabex.Sync.Models.Post;
 
 namespace Sydabex.Mobile.Synchronization.Services.Utils
@@ -89,61 +89,61 @@ namespace Sydabex.Mobile.Synchronization.Services.Utils
 						break;
 					// Measurement maps to the server's put model type, not to a local domain
 					// entity.
-					case nameof(Storage.Models.Measurement.Measurement):
+					case nameof(Domain.Models.Measurements.Measurement):
 						newTypes.Add(typeof(Sydabex.Sync.Models.Put.Measurements.Measurement));
 						break;
-					case nameof(Storage.Models.Measurement.MeasurementBatch):
+					case nameof(Domain.Models.Measurements.MeasurementBatch):
 						newTypes.Add(typeof(Sydabex.Mobile.Synchronization.Domain.Models.Measurements.MeasurementBatch));
 						break;
-					case nameof(Storage.Models.Measurement.MeasurementConditionFactor):
+					case nameof(Domain.Models.Measurements.MeasurementConditionFactor):
 						newTypes.Add(typeof(Sydabex.Mobile.Synchronization.Domain.Models.Measurements.MeasurementConditionFactor));
 						break;
-					case nameof(Storage.Models.Measurement.MeasurementField):
+					case nameof(Domain.Models.Measurements.MeasurementField):
 						newTypes.Add(typeof(Sydabex.Mobile.Synchronization.Domain.Models.Measurements.MeasurementField));
 						break;
-					case nameof(Storage.Models.Measurement.MeasurementPoint):
+					case nameof(Domain.Models.Measurements.MeasurementPoint):
 						newTypes.Add(typeof(Sydabex.Mobile.Synchronization.Domain.Models.Measurements.MeasurementPoint));
 						break;
-					case nameof(Storage.Models.Measurement.MeasurementPointToolRange):
+					case nameof(Domain.Models.Measurements.MeasurementPointToolRange):
 						newTypes.Add(typeof(Sydabex.Mobile.Synchronization.Domain.Models.Measurements.MeasurementPointToolRange));
 						break;
-					case nameof(Storage.Models.Measurement.MeasurementPointTolerance):
+					case nameof(Domain.Models.Measurements.MeasurementPointTolerance):
 						newTypes.Add(typeof(Sydabex.Mobile.Synchronization.Domain.Models.Measurements.MeasurementPointTolerance));
 						break;
-					case nameof(Storage.Models.Measurement.MeasurementSet):
+					case nameof(Domain.Models.Measurements.MeasurementSet):
 						newTypes.Add(typeof(Sydabex.Mobile.Synchronization.Domain.Models.Measurements.MeasurementSet));
 						break;
-					case nameof(Storage.Models.Measurement.MeasurementTool):
+					case nameof(Domain.Models.Measurements.MeasurementTool):
 						newTypes.Add(typeof(Sydabex.Mobile.Synchronization.Domain.Models.Measurements.MeasurementTool));
 						break;
-					case nameof(Storage.Models.ServiceOrder.ServiceOrder):
+					case nameof(Domain.Models.Orders.ServiceOrder):
 						newTypes.Add(typeof(Sydabex.Mobile.Synchronization.Domain.Models.Orders.ServiceOrder));
 						break;
-					case nameof(Storage.Models.ServiceOrder.ServiceContract):
+					case nameof(Domain.Models.Orders.ServiceContract):
 						newTypes.Add(typeof(Sydabex.Mobile.Synchronization.Domain.Models.Orders.ServiceContract));
 						break;
-					case nameof(Storage.Models.ServiceOrder.ServiceOrderItem):
+					case nameof(Domain.Models.Orders.ServiceOrderItem):
 						newTypes.Add(typeof(Sydabex.Mobile.Synchronization.Domain.Models.Orders.ServiceOrderItem));
 						break;
-					case nameof(Storage.Models.ServiceOrder.ServiceOrderItemPart):
+					case nameof(Domain.Models.Orders.ServiceOrderItemPart):
 						newTypes.Add(typeof(Sydabex.Mobile.Synchronization.Domain.Models.Orders.ServiceOrderItemPart));
 						break;
-					case nameof(Storage.Models.ServiceOrder.ServiceOrderItemTask):
+					case nameof(Domain.Models.Orders.ServiceOrderItemTask):
 						newTypes.Add(typeof(Sydabex.Mobile.Synchronization.Domain.Models.Orders.ServiceOrderItemTask));
 						break;
-					case nameof(Storage.Models.ServiceOrder.ServiceOrderTask):
+					case nameof(Domain.Models.Orders.ServiceOrderTask):
 						newTypes.Add(typeof(Sydabex.Mobile.Synchronization.Domain.Models.Orders.ServiceOrderTask));
 						break;
-					case nameof(Storage.Models.ServiceOrder.ServiceOrderItemField):
+					case nameof(Domain.Models.Orders.ServiceOrderItemField):
 						newTypes.Add(typeof(Sydabex.Mobile.Synchronization.Domain.Models.Orders.ServiceOrderItemField));
 						break;
-					case nameof(Storage.Models.ServiceOrder.ServiceOrderItemStatusHistory):
+					case nameof(Domain.Models.Orders.ServiceOrderItemStatusHistory):
 						newTypes.Add(typeof(Sydabex.Mobile.Synchronization.Domain.Models.Orders.ServiceOrderItemStatusHistory));
 						break;
-					case nameof(Storage.Models.ServiceOrder.ServiceOrderNote):
+					case nameof(Domain.Models.Orders.ServiceOrderNote):
 						newTypes.Add(typeof(Sydabex.Mobile.Synchronization.Domain.Models.Orders.ServiceOrderNote));
 						break;
-					case nameof(Storage.Models.Shared.ScheduleCategory):
+					case nameof(Domain.Models.Schedules.ScheduleCategory):
 						newTypes.Add(typeof(Sydabex.Mobile.Synchronization.Domain.Models.Schedules.ScheduleCategory));
 						break;
 					// AssetServiceForecast has a put model but deliberately adds no local type;
@@ -182,34 +182,34 @@ namespace Sydabex.Mobile.Synchronization.Services.Utils
 						break;
 					// Measurement, ServiceOrder and DataReservation map to the server's post model
 					// types rather than to local domain entities.
-					case nameof(Storage.Models.Measurement.Measurement):
+					case nameof(Domain.Models.Measurements.Measurement):
 						newTypes.Add(typeof(Sydabex.Sync.Models.Post.Measurements.Measurement));
 						break;
-					case nameof(Storage.Models.Measurement.MeasurementBatch):
+					case nameof(Domain.Models.Measurements.MeasurementBatch):
 						newTypes.Add(typeof(Sydabex.Mobile.Synchronization.Domain.Models.Measurements.MeasurementBatch));
 						break;
-					case nameof(Storage.Models.Measurement.MeasurementCondition):
+					case nameof(Domain.Models.Measurements.MeasurementCondition):
 						newTypes.Add(typeof(Sydabex.Mobile.Synchronization.Domain.Models.Measurements.MeasurementCondition));
 						break;
-					case nameof(Storage.Models.Measurement.MeasurementConditionFactor):
+					case nameof(Domain.Models.Measurements.MeasurementConditionFactor):
 						newTypes.Add(typeof(Sydabex.Mobile.Synchronization.Domain.Models.Measurements.MeasurementConditionFactor));
 						break;
-					case nameof(Storage.Models.Measurement.MeasurementField):
+					case nameof(Domain.Models.Measurements.MeasurementField):
 						newTypes.Add(typeof(Sydabex.Mobile.Synchronization.Domain.Models.Measurements.MeasurementField));
 						break;
-					case nameof(Storage.Models.Measurement.MeasurementPoint):
+					case nameof(Domain.Models.Measurements.MeasurementPoint):
 						newTypes.Add(typeof(Sydabex.Mobile.Synchronization.Domain.Models.Measurements.MeasurementPoint));
 						break;
-					case nameof(Storage.Models.Measurement.MeasurementPointToolRange):
+					case nameof(Domain.Models.Measurements.MeasurementPointToolRange):
 						newTypes.Add(typeof(Sydabex.Mobile.Synchronization.Domain.Models.Measurements.MeasurementPointToolRange));
 						break;
-					case nameof(Storage.Models.Measurement.MeasurementPointTolerance):
+					case nameof(Domain.Models.Measurements.MeasurementPointTolerance):
 						newTypes.Add(typeof(Sydabex.Mobile.Synchronization.Domain.Models.Measurements.MeasurementPointTolerance));
 						break;
-					case nameof(Storage.Models.Measurement.MeasurementSet):
+					case nameof(Domain.Models.Measurements.MeasurementSet):
 						newTypes.Add(typeof(Sydabex.Mobile.Synchronization.Domain.Models.Measurements.MeasurementSet));
 						break;
-					case nameof(Storage.Models.Measurement.MeasurementTool):
+					case nameof(Domain.Models.Measurements.MeasurementTool):
 						newTypes.Add(typeof(Sydabex.Mobile.Synchronization.Domain.Models.Measurements.MeasurementTool));
 						break;
 					case nameof(AssetServiceRecord):
@@ -218,25 +218,25 @@ namespace Sydabex.Mobile.Synchronization.Services.Utils
 					case nameof(AssetServiceSchedule):
 						newTypes.Add(typeof(Sydabex.Mobile.Synchronization.Domain.Models.Schedules.AssetServiceSchedule));
 						break;
-					case nameof(Storage.Models.ServiceOrder.ServiceOrder):
+					case nameof(Domain.Models.Orders.ServiceOrder):
 						newTypes.Add(typeof(Sydabex.Sync.Models.Post.ServiceOrders.ServiceOrder));
 						break;
-					case nameof(Storage.Models.ServiceOrder.ServiceOrderItem):
+					case nameof(Domain.Models.Orders.ServiceOrderItem):
 						newTypes.Add(typeof(Sydabex.Mobile.Synchronization.Domain.Models.Orders.ServiceOrderItem));
 						break;
-					case nameof(Storage.Models.ServiceOrder.ServiceOrderItemPart):
+					case nameof(Domain.Models.Orders.ServiceOrderItemPart):
 						newTypes.Add(typeof(Sydabex.Mobile.Synchronization.Domain.Models.Orders.ServiceOrderItemPart));
 						break;
-					case nameof(Storage.Models.ServiceOrder.ServiceOrderItemTask):
+					case nameof(Domain.Models.Orders.ServiceOrderItemTask):
 						newTypes.Add(typeof(Sydabex.Mobile.Synchronization.Domain.Models.Orders.ServiceOrderItemTask));
 						break;
-					case nameof(Storage.Models.ServiceOrder.ServiceOrderTask):
+					case nameof(Domain.Models.Orders.ServiceOrderTask):
 						newTypes.Add(typeof(Sydabex.Mobile.Synchronization.Domain.Models.Orders.ServiceOrderTask));
 						break;
 					case nameof(Sydabex.Sync.Models.Post.DataReservation):
 						newTypes.Add(typeof(Sydabex.Sync.Models.Post.DataReservation));
 						break;
-					case nameof(Storage.Models.Price.ServiceAgreementItem):
+					case nameof(Domain.Models.Price.ServiceAgreementItem):
 						newTypes.Add(typeof(Sydabex.Mobile.Synchronization.Domain.Models.Price.ServiceAgreementItem));
 						break;
 					case nameof(AssetServiceForecast):

@@ -437,7 +437,7 @@ namespace Sydabex.Mobile.Synchronization.Storage.Extensions
                 // CompanyLookup has no return of its own. It falls through to the next label and
                 // receives the same store as ServiceOrderWorkStatus. A new case placed between
                 // these two labels would change what CompanyLookup resolves to.
-                case nameof(CompanyLookup):
+                case nameof(DeletedItemLookup.CompanyLookup):
                 case nameof(ServiceOrderWorkStatus):
                     return uow.ServiceOrderWorkStatusRepository;
                 case nameof(Technique):
@@ -719,7 +719,7 @@ namespace Sydabex.Mobile.Synchronization.Storage.Extensions
                 // CompanyLookup again falls through and gets a repository typed for
                 // ServiceOrderWorkStatus, not one typed for CompanyLookup. A case inserted between
                 // the two labels would split them.
-                case nameof(CompanyLookup):
+                case nameof(DeletedItemLookup.CompanyLookup):
                 case nameof(ServiceOrderWorkStatus):
                     return new SynchronizationRepository<ServiceOrderWorkStatus>(context);
                 case nameof(Technique):

@@ -13,7 +13,7 @@ namespace Sydabex.Mobile.UWP.Utils
         string _path;
         public void Init()
         {
-            string path = ApplicationData.Current.LocalFolder.Path + "\\logs\\";
+            string path = System.IO.Path.Combine(ApplicationData.Current.LocalFolder.Path, "logs");
             string filename = $"qualerlog-{DateTime.Now:yyyy-MM-dd}.txt";
 
             _path = System.IO.Path.Combine(path, filename);

@@ -22,9 +22,9 @@ namespace Sydabex.Mobile.UWP.Utils
 
         public string[] FilesPathListAsync(string folderPath)
         {
-            if (Directory.Exists(ApplicationData.Current.LocalFolder.Path + "\\" + folderPath))
+            if (Directory.Exists(Path.Combine(ApplicationData.Current.LocalFolder.Path, folderPath)))
             {
-                return Directory.GetFiles(ApplicationData.Current.LocalFolder.Path + "\\" + folderPath);
+                return Directory.GetFiles(Path.Combine(ApplicationData.Current.LocalFolder.Path, folderPath));
             }
             else return new string[0];
         }
@@ -32,15 +32,15 @@ namespace Sydabex.Mobile.UWP.Utils
         public async Task SaveFileAsync(byte[] file, string folderPath, string fileName)
         {
             // Create save folder file if is not existing
-            bool exists = Directory.Exists(ApplicationData.Current.LocalFolder.Path + "\\" + folderPath);
+            bool exists = Directory.Exists(Path.Combine(ApplicationData.Current.LocalFolder.Path, folderPath));
 
             if (!exists)
             {
-                Directory.CreateDirectory(ApplicationData.Current.LocalFolder.Path + "\\" + folderPath);
+                Directory.CreateDirectory(Path.Combine(ApplicationData.Current.LocalFolder.Path, folderPath));
             }
 
             //Saving the file in the folder
-            using (FileStream outStream = File.Open(ApplicationData.Current.LocalFolder.Path + "\\" + folderPath + "\\" + fileName, FileMode.Create))
+            using (FileStream outStream = File.Open(Path.Combine(ApplicationData.Current.LocalFolder.Path, folderPath, fileName), FileMode.Create))
             {
                 await outStream.WriteAsync(file, 0, file.Length);
             }
@@ -48,7 +48,7 @@ namespace Sydabex.Mobile.UWP.Utils
 
         public async Task RemoveFileAsync(string folderPath, string fileName)
         {
-            bool exists = Directory.Exists(ApplicationData.Current.LocalFolder.Path + "\\" + folderPath);
+            bool exists = Directory.Exists(Path.Combine(ApplicationData.Current.LocalFolder.Path, folderPath));
 
             if (exists)
             {

@@ -377,7 +377,7 @@ namespace MeasurementCommon.Service.Services.Measurements
             measurementForm = await _uow.MeasurementPointRepository.GetMeasurementFormInfoByMeasurementAsync(measurementId);
 
             RoundingTypeParameters roundingTypeParameters =
-                await _measurementService.PullRoundingTypeParametersAsync(measurementForm, updateMeasurement: true);
+                await _measurementService.PullRoundingTypeParametersAsync(measurementForm, includeReadingRoundingTypeParameters: true);
 
             List<MeasurementCalculationParameterView> parameters =
                 await _measurementService.ComposeMeasurementParametersAsync(measurementForm, true);
@@ -1113,7 +1113,7 @@ namespace MeasurementCommon.Service.Services.Measurements
                     measurementModel.Values = MeasurementValueUtil.ValuesToString(newValues, mBatchView.Readings);
 
                     RoundingTypeParameters roundingTypeParameters =
-                        await _measurementService.PullRoundingTypeParametersAsync(measurementForm, updateMeasurement: false);
+                        await _measurementService.PullRoundingTypeParametersAsync(measurementForm, includeReadingRoundingTypeParameters: false);
 
                     List<MeasurementCalculationParameterView> parameters =
                         await _measurementService.ComposeMeasurementParametersAsync(measurementForm, false);
@@ -1262,7 +1262,7 @@ namespace MeasurementCommon.Service.Services.Measurements
             foreach (MeasurementFormInfo measurementForm in measurementFormViews)
             {
                 RoundingTypeParameters measurementRoundingTypeParameters =
-                    await _measurementService.PullRoundingTypeParametersAsync(measurementForm, updateMeasurement: true);
+                    await _measurementService.PullRoundingTypeParametersAsync(measurementForm, includeReadingRoundingTypeParameters: true);
 
                 List<MeasurementCalculationParameterView> parameters =
                     await _measurementService.ComposeMeasurementParametersAsync(measurementForm, true);

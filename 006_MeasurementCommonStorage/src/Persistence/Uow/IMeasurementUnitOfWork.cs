@@ -6,7 +6,6 @@ using MeasurementCommon.Domain.Models.Companies;
 using MeasurementCommon.Domain.Models.Measurements;
 using MeasurementCommon.Domain.Models.Orders;
 using MeasurementCommon.Domain.Models.ServiceCapabilities;
-using MeasurementCommon.Domain.Models.Settings;
 using MeasurementCommon.Domain.Models.Standards;
 using MeasurementCommon.Domain.Models.Tools;
 using MeasurementCommon.Domain.Models.Uncertainties;

@@ -2,7 +2,6 @@ using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
 using Sydabex.Entities.Assets;
 using Sydabex.Entities.Companies;
-using Sydabex.Entities.UserManagement;
 
 namespace Sydabex.Data.Mappings.Assets
 {

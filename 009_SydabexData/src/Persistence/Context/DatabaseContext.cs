@@ -27,7 +27,6 @@ using Sydabex.Core.Shared.Reports.Models;
 using Sydabex.Core.Shared.Reports.Views;
 using Sydabex.Core.Shared.Utils.StringPattern.Containers;
 using Sydabex.Data.Views;
-using Sydabex.Data.Views.ToolRange;
 using Sydabex.Database.Context;
 using Sydabex.Database.Interfaces;
 using Sydabex.Entities.Commons;
@@ -159,25 +158,25 @@ namespace Sydabex.Data.Persistence.Context
         {
             // Ignored members are collections or computed values with no matching column in the
             // view results.
-            modelBuilder.Query<SelectIdsView>();
-            modelBuilder.Query<MeasurementBatchModel>()
+            modelBuilder.Entity<SelectIdsView>().HasNoKey();
+            modelBuilder.Entity<MeasurementBatchModel>().HasNoKey()
                 .Ignore(item => item.MeasurementSets)
                 .Ignore(item => item.SandboxCondition);
 
-            modelBuilder.Query<UncertaintyComponentView>()
+            modelBuilder.Entity<UncertaintyComponentView>().HasNoKey()
                 .Ignore(item => item.ComponentValues)
                 .Ignore(item => item.UncertaintyRepresentation);
 
-            modelBuilder.Query<Sydabex.Data.Views.Orders.ItemParts.ServiceOrderItemPartView>()
+            modelBuilder.Entity<Sydabex.Data.Views.Orders.ItemParts.ServiceOrderItemPartView>().HasNoKey()
                 .Ignore(item => item.TotalPrice)
                 .Ignore(item => item.Subtotal)
                 .Ignore(item => item.DiscountPrice);
 
-            modelBuilder.Query<Sydabex.Core.Lib.Measurements.MeasurementForm.ApplySpecificationView>()
+            modelBuilder.Entity<Sydabex.Core.Lib.Measurements.MeasurementForm.ApplySpecificationView>().HasNoKey()
                 .Ignore(item => item.ApplySpecificationToleranceViews);
             
-            modelBuilder.Query<Sydabex.Core.Lib.Measurements.MeasurementForm.MeasurementPointView>();
-            modelBuilder.Query<Sydabex.Core.Shared.Models.Measurements.MeasurementFormInfo>()
+            modelBuilder.Entity<Sydabex.Core.Lib.Measurements.MeasurementForm.MeasurementPointView>().HasNoKey();
+            modelBuilder.Entity<Sydabex.Core.Shared.Models.Measurements.MeasurementFormInfo>().HasNoKey()
                 .Ignore(item => item.MeasurementFormTolerances)
                 .Ignore(item => item.MeanValueConversionRule)
                 .Ignore(item => item.StandardDeviationConversionRule)
@@ -263,6 +262,10 @@ namespace Sydabex.Data.Persistence.Context
         {
             return SaveChangesAsync();
         }
+
+        public DbSet<Sydabex.Entities.Assets.AssetVendor> AssetVendors => Set<Sydabex.Entities.Assets.AssetVendor>();
+
+        public DbSet<Sydabex.Entities.Measurements.MeasurementBatch> MeasurementBatches => Set<Sydabex.Entities.Measurements.MeasurementBatch>();
 
         protected override string ModelsLocationNamespace => "Sydabex.Data.Mappings";
     }

@@ -366,8 +366,8 @@ namespace Sydabex.Data.Persistence.Uow
             // not by string concatenation, and a DbParameter may also be passed directly. Rows are
             // not tracked, so editing them changes nothing that CompleteAsync saves. No matching
             // rows give an empty list, never null.
-            return await _context.Query<TResult>()
-                .FromSql(sql, parameters)
+            return await ((DbContext)_context).Set<TResult>()
+                .FromSqlRaw(sql, parameters)
                 .AsNoTracking()
                 .ToListAsync();
         }
@@ -409,8 +409,8 @@ namespace Sydabex.Data.Persistence.Uow
             // composable SELECT. This returns null when no row matches. Only the first row is
             // read, in whatever order the SQL yields. Placeholders and tracking behave as in
             // QueryAsync.
-            return await _context.Query<TResult>()
-                .FromSql(sql, parameters)
+            return await ((DbContext)_context).Set<TResult>()
+                .FromSqlRaw(sql, parameters)
                 .AsNoTracking()
                 .FirstOrDefaultAsync();
         }

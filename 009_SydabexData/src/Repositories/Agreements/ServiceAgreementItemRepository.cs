@@ -5,7 +5,7 @@ using System.Threading.Tasks;
 using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
 
-using Sydabex.Core.Persistance.BaseRepository;
+using Sydabex.Data.Persistence.BaseRepository;
 using Sydabex.Data.Persistence.Context;
 using Sydabex.Data.Persistence.Uow;
 using Sydabex.Data.Repositories.Interfaces.Agreements;

@@ -1,7 +1,7 @@
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Data.Sqlite;
 using Sydabex.Core.Lib.Extensions;
-using Sydabex.Core.Persistance.BaseRepository;
+using Sydabex.Data.Persistence.BaseRepository;
 using Sydabex.Core.Shared;
 using Sydabex.Data.Persistence.Context;
 using Sydabex.Data.Repositories.Assets;

@@ -3,7 +3,6 @@ using Sydabex.Data.Persistence.BaseRepository;
 using Sydabex.Data.Persistence.Context;
 using Sydabex.Data.Persistence.Uow;
 using Sydabex.Data.Repositories.Interfaces.Assets;
-using Sydabex.Data.Views.AssetCalibrations;
 using Sydabex.Entities.Products;
 
 namespace Sydabex.Data.Repositories.Assets

@@ -7,13 +7,8 @@ using Sydabex.Data.Persistence.BaseRepository;
 using Sydabex.Data.Persistence.Context;
 using Sydabex.Data.Persistence.Uow;
 using Sydabex.Data.Repositories.Interfaces.Assets;
-using Sydabex.Data.Repositories.Interfaces.Serviceorders;
-using Sydabex.Data.Views.Certifications;
-using Sydabex.Data.Views.EmployeeReport;
-using Sydabex.Data.Views.People;
 using Sydabex.Data.Views.Tools;
 using Sydabex.Entities.Assets;
-using Sydabex.Entities.Core;
 using SimpleInjector;
 
 namespace Sydabex.Data.Repositories.Assets

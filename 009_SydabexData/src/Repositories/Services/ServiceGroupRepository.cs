@@ -249,5 +249,33 @@ ORDER BY sg.ServiceGroupName",
                             })
                             .FirstOrDefaultAsync();
         }
+
+        /// <summary>
+        /// Charges of the group priced by the client pricing when it has a price for the charge,
+        /// otherwise by the company pricing. For an order the group quantity is the estimate.
+        /// </summary>
+        public Task<List<Sydabex.Data.Views.ServiceGroupCharge.ServiceGroupChargeFullView>> GetServiceGroupChargeFullViewAsync(
+            int serviceGroupId, int? clientServicePricingId,
+            int? companyServicePricingId, bool forOrder = true)
+        {
+            var prices = _context.Set<Sydabex.Entities.Orders.ServiceChargePrice>();
+            return (from groupCharge in _context.Set<ServiceGroupCharge>().AsNoTracking()
+                    where groupCharge.ServiceGroupId == serviceGroupId
+                    let price = prices.Where(item => item.ServiceChargeId == groupCharge.ServiceChargeId && item.ServicePricingId == clientServicePricingId).FirstOrDefault()
+                        ?? prices.Where(item => item.ServiceChargeId == groupCharge.ServiceChargeId && item.ServicePricingId == companyServicePricingId).FirstOrDefault()
+                    select new Sydabex.Data.Views.ServiceGroupCharge.ServiceGroupChargeFullView
+                    {
+                        ServiceGroupChargeId = groupCharge.Id,
+                        ServiceGroupId = groupCharge.ServiceGroupId,
+                        Name = groupCharge.ServiceCharge.Name,
+                        Description = groupCharge.ServiceCharge.Description,
+                        UnitName = groupCharge.ServiceCharge.UnitName,
+                        EstimatedUnits = forOrder ? groupCharge.Quantity : groupCharge.ServiceCharge.EstimatedUnits,
+                        PerUnitCharge = price == null ? 0 : price.PerUnitCharge,
+                        FixedCharge = price == null ? 0 : price.FixedCharge,
+                        FreeUnits = price == null ? 0 : price.FreeUnits,
+                        ChargeCombination = groupCharge.ChargeCombination
+                    }).ToListAsync();
+        }
     }
 }

@@ -79,119 +79,119 @@ namespace Sydabex.Mobile.Synchronization.Services.Services.DataRequest
         {
             RestService.AddToken(token);
             var url = $"{UrlUtils.ComposeBaseUrl(domain)}/api/sync/AssetAttributes";
-            return await RestService.PostAsync<List<AssetAttributeResponse>>(url, body: body, mediaType: "application/json", cancellationToken: cancellationToken);
+            return await RestService.PostAsync<List<AssetAttributeResponse>>(url, content: body, contentType: "application/json", cancellationToken: cancellationToken);
         }
 
         public async Task<RestResponse<List<ToolAttributeResponse>>> GetToolAttributesAsync(SyncRequest body, string token, string domain, CancellationToken cancellationToken = default)
         {
             RestService.AddToken(token);
             var url = $"{UrlUtils.ComposeBaseUrl(domain)}/api/sync/ToolAttributes";
-            return await RestService.PostAsync<List<ToolAttributeResponse>>(url, body: body, mediaType: "application/json", cancellationToken: cancellationToken);
+            return await RestService.PostAsync<List<ToolAttributeResponse>>(url, content: body, contentType: "application/json", cancellationToken: cancellationToken);
         }
 
         public async Task<RestResponse<List<ToolRangeAttributeResponse>>> GetToolRangeAttributesAsync(SyncRequest body, string token, string domain, CancellationToken cancellationToken = default)
         {
             RestService.AddToken(token);
             var url = $"{UrlUtils.ComposeBaseUrl(domain)}/api/sync/ToolRangeAttributes";
-            return await RestService.PostAsync<List<ToolRangeAttributeResponse>>(url, body: body, mediaType: "application/json", cancellationToken: cancellationToken);
+            return await RestService.PostAsync<List<ToolRangeAttributeResponse>>(url, content: body, contentType: "application/json", cancellationToken: cancellationToken);
         }
 
         public async Task<RestResponse<List<SopResponse>>> GetSopsAsync(SyncRequest body, string token, string domain, CancellationToken cancellationToken = default)
         {
             RestService.AddToken(token);
             var url = $"{UrlUtils.ComposeBaseUrl(domain)}/api/sync/Sops";
-            return await RestService.PostAsync<List<SopResponse>>(url, body: body, mediaType: "application/json", cancellationToken: cancellationToken);
+            return await RestService.PostAsync<List<SopResponse>>(url, content: body, contentType: "application/json", cancellationToken: cancellationToken);
         }
 
         public async Task<RestResponse<List<SopTypeResponse>>> GetSopTypesAsync(SyncRequest body, string token, string domain, CancellationToken cancellationToken = default)
         {
             RestService.AddToken(token);
             var url = $"{UrlUtils.ComposeBaseUrl(domain)}/api/sync/SopTypes";
-            return await RestService.PostAsync<List<SopTypeResponse>>(url, body: body, mediaType: "application/json", cancellationToken: cancellationToken);
+            return await RestService.PostAsync<List<SopTypeResponse>>(url, content: body, contentType: "application/json", cancellationToken: cancellationToken);
         }
 
         public async Task<RestResponse<List<AssetPoolResponse>>> GetAssetPoolsAsync(SyncRequest body, string token, string domain, CancellationToken cancellationToken = default)
         {
             RestService.AddToken(token);
             var url = $"{UrlUtils.ComposeBaseUrl(domain)}/api/sync/AssetPools";
-            return await RestService.PostAsync<List<AssetPoolResponse>>(url, body: body, mediaType: "application/json", cancellationToken: cancellationToken);
+            return await RestService.PostAsync<List<AssetPoolResponse>>(url, content: body, contentType: "application/json", cancellationToken: cancellationToken);
         }
 
         public async Task<RestResponse<List<AssetResponse>>> GetAssetsAsync(SyncRequest body, string token, string domain, CancellationToken cancellationToken = default)
         {
             RestService.AddToken(token);
             var url = $"{UrlUtils.ComposeBaseUrl(domain)}/api/sync/assets";
-            return await RestService.PostAsync<List<AssetResponse>>(url, body: body, mediaType: "application/json", cancellationToken: cancellationToken);
+            return await RestService.PostAsync<List<AssetResponse>>(url, content: body, contentType: "application/json", cancellationToken: cancellationToken);
         }
 
         public async Task<RestResponse<List<AssetEmployeeResponse>>> GetAssetEmployeesAsync(SyncRequest body, string token, string domain, CancellationToken cancellationToken = default)
         {
             RestService.AddToken(token);
             var url = $"{UrlUtils.ComposeBaseUrl(domain)}/api/sync/AssetEmployees";
-            return await RestService.PostAsync<List<AssetEmployeeResponse>>(url, body: body, mediaType: "application/json", cancellationToken: cancellationToken);
+            return await RestService.PostAsync<List<AssetEmployeeResponse>>(url, content: body, contentType: "application/json", cancellationToken: cancellationToken);
         }
 
         public async Task<RestResponse<List<AssetVendorResponse>>> GetAssetVendorsAsync(SyncRequest body, string token, string domain, CancellationToken cancellationToken = default)
         {
             RestService.AddToken(token);
             var url = $"{UrlUtils.ComposeBaseUrl(domain)}/api/sync/AssetVendors";
-            return await RestService.PostAsync<List<AssetVendorResponse>>(url, body: body, mediaType: "application/json", cancellationToken: cancellationToken);
+            return await RestService.PostAsync<List<AssetVendorResponse>>(url, content: body, contentType: "application/json", cancellationToken: cancellationToken);
         }
 
         public async Task<RestResponse<List<AssetSystemComponentResponse>>> GetAssetSystemComponentAsync(SyncRequest body, string token, string domain, CancellationToken cancellationToken = default)
         {
             RestService.AddToken(token);
             var url = $"{UrlUtils.ComposeBaseUrl(domain)}/api/sync/AssetSystemComponents";
-            return await RestService.PostAsync<List<AssetSystemComponentResponse>>(url, body: body, mediaType: "application/json", cancellationToken: cancellationToken);
+            return await RestService.PostAsync<List<AssetSystemComponentResponse>>(url, content: body, contentType: "application/json", cancellationToken: cancellationToken);
         }
 
         public async Task<RestResponse<List<AssetServiceRecordResponse>>> GetAssetServiceRecordsAsync(SyncRequest body, string token, string domain, CancellationToken cancellationToken = default)
         {
             RestService.AddToken(token);
             var url = $"{UrlUtils.ComposeBaseUrl(domain)}/api/sync/assetservicerecords";
-            return await RestService.PostAsync<List<AssetServiceRecordResponse>>(url, body: body, mediaType: "application/json", cancellationToken: cancellationToken);
+            return await RestService.PostAsync<List<AssetServiceRecordResponse>>(url, content: body, contentType: "application/json", cancellationToken: cancellationToken);
         }
 
         public async Task<RestResponse<List<ToolResponse>>> GetToolsAsync(SyncRequest body, string token, string domain, CancellationToken cancellationToken = default)
         {
             RestService.AddToken(token);
             var url = $"{UrlUtils.ComposeBaseUrl(domain)}/api/sync/Tools";
-            return await RestService.PostAsync<List<ToolResponse>>(url, body: body, mediaType: "application/json", cancellationToken: cancellationToken);
+            return await RestService.PostAsync<List<ToolResponse>>(url, content: body, contentType: "application/json", cancellationToken: cancellationToken);
         }
 
         public async Task<RestResponse<List<ToolServiceRecordResponse>>> GetToolServiceRecordsAsync(SyncRequest body, string token, string domain, CancellationToken cancellationToken = default)
         {
             RestService.AddToken(token);
             var url = $"{UrlUtils.ComposeBaseUrl(domain)}/api/sync/ToolServiceRecords";
-            return await RestService.PostAsync<List<ToolServiceRecordResponse>>(url, body: body, mediaType: "application/json", cancellationToken: cancellationToken);
+            return await RestService.PostAsync<List<ToolServiceRecordResponse>>(url, content: body, contentType: "application/json", cancellationToken: cancellationToken);
         }
 
         public async Task<RestResponse<List<ToolErrorCorrectionResponse>>> GetToolErrorCorrectionsAsync(SyncRequest body, string token, string domain, CancellationToken cancellationToken = default)
         {
             RestService.AddToken(token);
             var url = $"{UrlUtils.ComposeBaseUrl(domain)}/api/sync/ToolErrorCorrections";
-            return await RestService.PostAsync<List<ToolErrorCorrectionResponse>>(url, body: body, mediaType: "application/json", cancellationToken: cancellationToken);
+            return await RestService.PostAsync<List<ToolErrorCorrectionResponse>>(url, content: body, contentType: "application/json", cancellationToken: cancellationToken);
         }
 
         public async Task<RestResponse<List<AssetAreaResponse>>> GetAssetAreasAsync(SyncRequest body, string token, string domain, CancellationToken cancellationToken = default)
         {
             RestService.AddToken(token);
             var url = $"{UrlUtils.ComposeBaseUrl(domain)}/api/sync/AssetAreas";
-            return await RestService.PostAsync<List<AssetAreaResponse>>(url, body: body, mediaType: "application/json", cancellationToken: cancellationToken);
+            return await RestService.PostAsync<List<AssetAreaResponse>>(url, content: body, contentType: "application/json", cancellationToken: cancellationToken);
         }
 
         public async Task<RestResponse<List<ToolPreferenceResponse>>> GetToolPreferencesAsync(SyncRequest body, string token, string domain, CancellationToken cancellationToken = default)
         {
             RestService.AddToken(token);
             var url = $"{UrlUtils.ComposeBaseUrl(domain)}/api/sync/ToolPreferences";
-            return await RestService.PostAsync<List<ToolPreferenceResponse>>(url, body: body, mediaType: "application/json", cancellationToken: cancellationToken);
+            return await RestService.PostAsync<List<ToolPreferenceResponse>>(url, content: body, contentType: "application/json", cancellationToken: cancellationToken);
         }
 
         public async Task<RestResponse<List<ToolRangeResponse>>> GetToolRangesAsync(SyncRequest body, string token, string domain, CancellationToken cancellationToken = default)
         {
             RestService.AddToken(token);
             var url = $"{UrlUtils.ComposeBaseUrl(domain)}/api/sync/ToolRanges";
-            return await RestService.PostAsync<List<ToolRangeResponse>>(url, body: body, mediaType: "application/json", cancellationToken: cancellationToken);
+            return await RestService.PostAsync<List<ToolRangeResponse>>(url, content: body, contentType: "application/json", cancellationToken: cancellationToken);
         }
 
         /// <summary>
@@ -215,7 +215,7 @@ namespace Sydabex.Mobile.Synchronization.Services.Services.DataRequest
             // property, which is the shape this endpoint receives.
             var items = assetVendors.Select(os => SydabexMapper.Map<Sydabex.Sync.Models.Post.Assets.AssetVendor>(os)).ToList();
             var response = await RestService.PostAsync<string>(url, 
-                body: new { items }, mediaType: "application/json", 
+                content: new { items }, contentType: "application/json", 
                 cancellationToken: cancellationToken);
             // Throws before the flags are cleared, so a failed upload leaves the records dirty and
             // they are sent again next sync.
@@ -238,28 +238,28 @@ namespace Sydabex.Mobile.Synchronization.Services.Services.DataRequest
         {
             RestService.AddToken(token);
             var url = $"{UrlUtils.ComposeBaseUrl(domain)}/api/sync/Agreements";
-            return await RestService.PostAsync<List<ServiceAgreementResponse>>(url, body: body, mediaType: "application/json", cancellationToken: cancellationToken);
+            return await RestService.PostAsync<List<ServiceAgreementResponse>>(url, content: body, contentType: "application/json", cancellationToken: cancellationToken);
         }
 
         public async Task<RestResponse<List<ServiceAgreementItemResponse>>> GetServiceAgreementItemsAsync(SyncRequest body, string token, string domain, CancellationToken cancellationToken = default)
         {
             RestService.AddToken(token);
             var url = $"{UrlUtils.ComposeBaseUrl(domain)}/api/sync/AgreementItems";
-            return await RestService.PostAsync<List<ServiceAgreementItemResponse>>(url, body: body, mediaType: "application/json", cancellationToken: cancellationToken);
+            return await RestService.PostAsync<List<ServiceAgreementItemResponse>>(url, content: body, contentType: "application/json", cancellationToken: cancellationToken);
         }
 
         public async Task<RestResponse<List<ServiceAgreementOptionResponse>>> GetServiceAgreementOptionsAsync(SyncRequest body, string token, string domain, CancellationToken cancellationToken = default)
         {
             RestService.AddToken(token);
             var url = $"{UrlUtils.ComposeBaseUrl(domain)}/api/sync/AgreementOptions";
-            return await RestService.PostAsync<List<ServiceAgreementOptionResponse>>(url, body: body, mediaType: "application/json", cancellationToken: cancellationToken);
+            return await RestService.PostAsync<List<ServiceAgreementOptionResponse>>(url, content: body, contentType: "application/json", cancellationToken: cancellationToken);
         }
 
         public async Task<RestResponse<List<AssetServiceForecastResponse>>> GetAssetServiceForecastsAsync(SyncRequest body, string token, string domain, CancellationToken cancellationToken = default)
         {
             RestService.AddToken(token);
             var url = $"{UrlUtils.ComposeBaseUrl(domain)}/api/sync/AssetServiceForecasts";
-            return await RestService.PostAsync<List<AssetServiceForecastResponse>>(url, body: body, mediaType: "application/json", cancellationToken: cancellationToken);
+            return await RestService.PostAsync<List<AssetServiceForecastResponse>>(url, content: body, contentType: "application/json", cancellationToken: cancellationToken);
         }
     }
 }

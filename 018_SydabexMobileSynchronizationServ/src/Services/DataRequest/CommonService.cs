@@ -103,12 +103,12 @@ namespace Sydabex.Mobile.Synchronization.Services.Services.DataRequest
         /// CurrencyResponse is qualified because it lives in the Levels namespace, which this file
         /// does not import.
         /// </summary>
-        public async Task<RestResponse<List<Sync.Models.Responses.Levels.CurrencyResponse>>> GetCurrenciesAsync(SyncRequest body, string token, string domain,
+        public async Task<RestResponse<List<Sydabex.Sync.Models.Responses.Levels.CurrencyResponse>>> GetCurrenciesAsync(SyncRequest body, string token, string domain,
             CancellationToken cancellationToken = default)
         {
             _restService.AddToken(token);
             var url = $"{UrlUtils.ComposeBaseUrl(domain)}/api/sync/Currencies";
-            return await _restService.PostAsync<List<Sync.Models.Responses.Levels.CurrencyResponse>>(url, body, cancellationToken: cancellationToken);
+            return await _restService.PostAsync<List<Sydabex.Sync.Models.Responses.Levels.CurrencyResponse>>(url, body, cancellationToken: cancellationToken);
         }
         public async Task<RestResponse<List<CategoryResponse>>> GetCategoriesAsync(SyncRequest body, string token, string domain,
             CancellationToken cancellationToken = default)

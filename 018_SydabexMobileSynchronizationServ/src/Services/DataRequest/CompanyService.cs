@@ -170,7 +170,7 @@ namespace Sydabex.Mobile.Synchronization.Services.Services.DataRequest
             // is why the list is wrapped in an anonymous type.
             var body = new
             {
-                list = dirtyEmployees.Select(SydabexMapper.Map<Sync.Models.Post.Companies.Employee>).ToList()
+                list = dirtyEmployees.Select(SydabexMapper.Map<Sydabex.Sync.Models.Post.Companies.Employee>).ToList()
             };
             var url = $"{UrlUtils.ComposeBaseUrl(domain)}/api/sync/EmployeeForms";
             var response = await RestService.PostAsync<string>(url, body, cancellationToken: cancellationToken);

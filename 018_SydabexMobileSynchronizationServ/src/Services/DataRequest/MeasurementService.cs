@@ -69,7 +69,7 @@ namespace Sydabex.Mobile.Synchronization.Services.Services.DataRequest
                     MeasurementFields = mFields.Select(SydabexMapper.Map<MeasurementField>).ToList(),
                     MeasurementTools = mTools.Select(SydabexMapper.Map<MeasurementTool>).ToList(),
                     MeasurementBatches = mBatches.Select(SydabexMapper.Map<MeasurementBatch>).ToList(),
-                    Measurements = measurements.Select(SydabexMapper.Map<Sync.Models.Post.Measurements.Measurement>).ToList(),
+                    Measurements = measurements.Select(SydabexMapper.Map<Sydabex.Sync.Models.Post.Measurements.Measurement>).ToList(),
                     MeasurementPointTolerances = mPointTolerances.Select(SydabexMapper.Map<MeasurementPointTolerance>).ToList(),
                     MeasurementPoints = mPoints.Select(SydabexMapper.Map<MeasurementPoint>).ToList(),
                     MeasurementSets = mSets.Select(SydabexMapper.Map<MeasurementSet>).ToList(),
@@ -105,87 +105,87 @@ namespace Sydabex.Mobile.Synchronization.Services.Services.DataRequest
         /// Uploads newly created tools and returns the NewItem list from AddItemsAsync. The request
         /// is wrapped in a PutModel with the last sync time, which may be null, and the session id.
         /// </summary>
-        public async Task<List<NewItem>> AddMeasurementToolsAsync(List<Sync.Models.Put.Measurements.MeasurementTool> items,
+        public async Task<List<NewItem>> AddMeasurementToolsAsync(List<Sydabex.Sync.Models.Put.Measurements.MeasurementTool> items,
             string token, string domain, DateTime? lastSyncOnUtc, DateTime sessionId, CancellationToken cancellationToken = default)
         {
             // Every Add* method below follows this same pattern and differs only in the item type
             // and the route. Routes passed to AddItemsAsync have no leading slash, unlike the ones
             // built with ComposeBaseUrl in the Get* methods.
-            var p = new PutModel<Sync.Models.Put.Measurements.MeasurementTool>(lastSyncOnUtc, items, sessionId);
+            var p = new PutModel<Sydabex.Sync.Models.Put.Measurements.MeasurementTool>(lastSyncOnUtc, items, sessionId);
             return await AddItemsAsync(p, token, domain, "api/sync/measurementtools", cancellationToken);
         }
 
-        public async Task<List<NewItem>> AddEmployeeToolSelectionsAsync(List<Sync.Models.Put.Measurements.EmployeeToolSelection> items,
+        public async Task<List<NewItem>> AddEmployeeToolSelectionsAsync(List<Sydabex.Sync.Models.Put.Measurements.EmployeeToolSelection> items,
             string token, string domain, DateTime? lastSyncOnUtc, DateTime sessionId, CancellationToken cancellationToken = default)
         {
-            var p = new PutModel<Sync.Models.Put.Measurements.EmployeeToolSelection>(lastSyncOnUtc, items, sessionId);
+            var p = new PutModel<Sydabex.Sync.Models.Put.Measurements.EmployeeToolSelection>(lastSyncOnUtc, items, sessionId);
             return await AddItemsAsync(p, token, domain, "api/sync/employeetoolselections", cancellationToken);
         }
 
-        public async Task<List<NewItem>> AddMeasurementConditionsAsync(List<Sync.Models.Put.Measurements.MeasurementCondition> measurementConditions,
+        public async Task<List<NewItem>> AddMeasurementConditionsAsync(List<Sydabex.Sync.Models.Put.Measurements.MeasurementCondition> measurementConditions,
             string token, string domain, DateTime? lastSyncOnUtc, DateTime sessionId, CancellationToken cancellationToken = default)
         {
-            var p = new PutModel<Sync.Models.Put.Measurements.MeasurementCondition>(lastSyncOnUtc, measurementConditions, sessionId);
+            var p = new PutModel<Sydabex.Sync.Models.Put.Measurements.MeasurementCondition>(lastSyncOnUtc, measurementConditions, sessionId);
             return await AddItemsAsync(p, token, domain, "api/sync/measurementconditions", cancellationToken);
         }
 
-        public async Task<List<NewItem>> AddMeasurementConditionFactorsAsync(List<Sync.Models.Put.Measurements.MeasurementConditionFactor> measurementConditionFactors,
+        public async Task<List<NewItem>> AddMeasurementConditionFactorsAsync(List<Sydabex.Sync.Models.Put.Measurements.MeasurementConditionFactor> measurementConditionFactors,
             string token, string domain, DateTime? lastSyncOnUtc, DateTime sessionId, CancellationToken cancellationToken = default)
         {
-            var p = new PutModel<Sync.Models.Put.Measurements.MeasurementConditionFactor>(lastSyncOnUtc, measurementConditionFactors, sessionId);
+            var p = new PutModel<Sydabex.Sync.Models.Put.Measurements.MeasurementConditionFactor>(lastSyncOnUtc, measurementConditionFactors, sessionId);
             return await AddItemsAsync(p, token, domain, "api/sync/measurementconditionfactors", cancellationToken);
         }
 
-        public async Task<List<NewItem>> AddMeasurementSetsAsync(List<Sync.Models.Put.Measurements.MeasurementSet> measurementSets,
+        public async Task<List<NewItem>> AddMeasurementSetsAsync(List<Sydabex.Sync.Models.Put.Measurements.MeasurementSet> measurementSets,
             string token, string domain, DateTime? lastSyncOnUtc, DateTime sessionId, CancellationToken cancellationToken = default)
         {
-            var p = new PutModel<Sync.Models.Put.Measurements.MeasurementSet>(lastSyncOnUtc, measurementSets, sessionId);
+            var p = new PutModel<Sydabex.Sync.Models.Put.Measurements.MeasurementSet>(lastSyncOnUtc, measurementSets, sessionId);
             // The route casing "measurementSets" must match the casing used by GetSetsAsync,
             // because both methods target the same resource.
             return await AddItemsAsync(p, token, domain, "api/sync/measurementSets", cancellationToken);
         }
 
-        public async Task<List<NewItem>> AddMeasurementFieldsAsync(List<Sync.Models.Put.Measurements.MeasurementField> measurementFields,
+        public async Task<List<NewItem>> AddMeasurementFieldsAsync(List<Sydabex.Sync.Models.Put.Measurements.MeasurementField> measurementFields,
             string token, string domain, DateTime? lastSyncOnUtc, DateTime sessionId, CancellationToken cancellationToken = default)
         {
-            var p = new PutModel<Sync.Models.Put.Measurements.MeasurementField>(lastSyncOnUtc, measurementFields, sessionId);
+            var p = new PutModel<Sydabex.Sync.Models.Put.Measurements.MeasurementField>(lastSyncOnUtc, measurementFields, sessionId);
             // The route casing "measurementFields" must match the casing used by GetFieldsAsync,
             // because both methods target the same resource.
             return await AddItemsAsync(p, token, domain, "api/sync/measurementFields", cancellationToken);
         }
 
-        public async Task<List<NewItem>> AddMeasurementPointsAsync(List<Sync.Models.Put.Measurements.MeasurementPoint> measurementPoints,
+        public async Task<List<NewItem>> AddMeasurementPointsAsync(List<Sydabex.Sync.Models.Put.Measurements.MeasurementPoint> measurementPoints,
             string token, string domain, DateTime? lastSyncOnUtc, DateTime sessionId, CancellationToken cancellationToken = default)
         {
-            var p = new PutModel<Sync.Models.Put.Measurements.MeasurementPoint>(lastSyncOnUtc, measurementPoints, sessionId);
+            var p = new PutModel<Sydabex.Sync.Models.Put.Measurements.MeasurementPoint>(lastSyncOnUtc, measurementPoints, sessionId);
             return await AddItemsAsync(p, token, domain, "api/sync/measurementpoints", cancellationToken);
         }
 
-        public async Task<List<NewItem>> AddMeasurementPointToolRangesAsync(List<Sync.Models.Put.Measurements.MeasurementPointToolRange> measurementPointToolRanges,
+        public async Task<List<NewItem>> AddMeasurementPointToolRangesAsync(List<Sydabex.Sync.Models.Put.Measurements.MeasurementPointToolRange> measurementPointToolRanges,
             string token, string domain, DateTime? lastSyncOnUtc, DateTime sessionId, CancellationToken cancellationToken = default)
         {
-            var p = new PutModel<Sync.Models.Put.Measurements.MeasurementPointToolRange>(lastSyncOnUtc, measurementPointToolRanges, sessionId);
+            var p = new PutModel<Sydabex.Sync.Models.Put.Measurements.MeasurementPointToolRange>(lastSyncOnUtc, measurementPointToolRanges, sessionId);
             return await AddItemsAsync(p, token, domain, "api/sync/measurementpointtoolranges", cancellationToken);
         }
 
-        public async Task<List<NewItem>> AddMeasurementPointTolerancesAsync(List<Sync.Models.Put.Measurements.MeasurementPointTolerance> measurementPointTolerances,
+        public async Task<List<NewItem>> AddMeasurementPointTolerancesAsync(List<Sydabex.Sync.Models.Put.Measurements.MeasurementPointTolerance> measurementPointTolerances,
             string token, string domain, DateTime? lastSyncOnUtc, DateTime sessionId, CancellationToken cancellationToken = default)
         {
-            var p = new PutModel<Sync.Models.Put.Measurements.MeasurementPointTolerance>(lastSyncOnUtc, measurementPointTolerances, sessionId);
+            var p = new PutModel<Sydabex.Sync.Models.Put.Measurements.MeasurementPointTolerance>(lastSyncOnUtc, measurementPointTolerances, sessionId);
             return await AddItemsAsync(p, token, domain, "api/sync/measurementpointtolerances", cancellationToken);
         }
 
-        public async Task<List<NewItem>> AddMeasurementBatchesAsync(List<Sync.Models.Put.Measurements.MeasurementBatch> measurementBatches,
+        public async Task<List<NewItem>> AddMeasurementBatchesAsync(List<Sydabex.Sync.Models.Put.Measurements.MeasurementBatch> measurementBatches,
             string token, string domain, DateTime? lastSyncOnUtc, DateTime sessionId, CancellationToken cancellationToken = default)
         {
-            var p = new PutModel<Sync.Models.Put.Measurements.MeasurementBatch>(lastSyncOnUtc, measurementBatches, sessionId);
+            var p = new PutModel<Sydabex.Sync.Models.Put.Measurements.MeasurementBatch>(lastSyncOnUtc, measurementBatches, sessionId);
             return await AddItemsAsync(p, token, domain, "api/sync/measurementbatches", cancellationToken);
         }
 
-        public async Task<List<NewItem>> AddMeasurementsAsync(List<Sync.Models.Put.Measurements.Measurement> measurements,
+        public async Task<List<NewItem>> AddMeasurementsAsync(List<Sydabex.Sync.Models.Put.Measurements.Measurement> measurements,
             string token, string domain, DateTime? lastSyncOnUtc, DateTime sessionId, CancellationToken cancellationToken = default)
         {
-            var p = new PutModel<Sync.Models.Put.Measurements.Measurement>(lastSyncOnUtc, measurements, sessionId);
+            var p = new PutModel<Sydabex.Sync.Models.Put.Measurements.Measurement>(lastSyncOnUtc, measurements, sessionId);
             return await AddItemsAsync(p, token, domain, "api/sync/measurements", cancellationToken);
         }
 

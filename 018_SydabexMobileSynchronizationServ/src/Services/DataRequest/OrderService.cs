@@ -1,11 +1,9 @@
 using Microsoft.EntityFrameworkCore.Internal;
 using Sydabex.Core.Helpers;
-using Sydabex.Core.Lib.Enums.Generics.Assets;
-using Sydabex.Core.Lib.Enums.Generics.Orders;
-using Sydabex.Core.Lib.EqualityCompares.Orders;
 using Sydabex.Core.Lib.Extensions;
 using Sydabex.Core.Lib.Sync.Entities.Put.ServerOutput;
 using Sydabex.Core.Lib.Utils;
+using OrderStatus = Sydabex.Core.Lib.Enums.ServiceOrderStatus;
 using Sydabex.Core.Persistance.BaseRepository;
 using Sydabex.Core.Utils;
 using Sydabex.Http.Rest;
@@ -100,14 +98,14 @@ namespace Sydabex.Mobile.Synchronization.Services.Services.DataRequest
             return await AddItemsAsync(putModel, token, domain, "api/sync/serviceorders", cancellationToken);
         }
 
-        public async Task<List<NewItem>> AddServiceOrderTasksAsync(List<Sync.Models.Put.Orders.ServiceOrderTask> items, 
+        public async Task<List<NewItem>> AddServiceOrderTasksAsync(List<Sydabex.Sync.Models.Put.Orders.ServiceOrderTask> items, 
                                                                    string token, 
                                                                    string domain,
                                                                    DateTime? lastSyncOnUtc,
                                                                    DateTime sessionId,
                                                                    CancellationToken cancellationToken = default(CancellationToken))
         {
-            PutModel<Sync.Models.Put.Orders.ServiceOrderTask> putModel = new PutModel<Sync.Models.Put.Orders.ServiceOrderTask>(lastSyncOnUtc, items, sessionId);
+            PutModel<Sydabex.Sync.Models.Put.Orders.ServiceOrderTask> putModel = new PutModel<Sydabex.Sync.Models.Put.Orders.ServiceOrderTask>(lastSyncOnUtc, items, sessionId);
             return await AddItemsAsync(putModel, token, domain, "api/sync/serviceordertasks", cancellationToken);
         }
 
@@ -140,7 +138,7 @@ namespace Sydabex.Mobile.Synchronization.Services.Services.DataRequest
                                                                                DateTime sessionId,
                                                                                CancellationToken cancellationToken = default(CancellationToken))
         {
-            PutModel<Sync.Models.Put.Orders.ServiceOrderItemStatusHistory> putModel = new PutModel<Sync.Models.Put.Orders.ServiceOrderItemStatusHistory>(lastSyncOnUtc, items, sessionId);
+            PutModel<Sydabex.Sync.Models.Put.Orders.ServiceOrderItemStatusHistory> putModel = new PutModel<Sydabex.Sync.Models.Put.Orders.ServiceOrderItemStatusHistory>(lastSyncOnUtc, items, sessionId);
             // This path uses camel case and is shared with GetOrderItemsStatusHistoryAsync, so
             // both must change together.
             return await AddItemsAsync(putModel, token, domain, "api/sync/serviceOrderItemStatusHistory", cancellationToken);
@@ -199,14 +197,14 @@ namespace Sydabex.Mobile.Synchronization.Services.Services.DataRequest
             // together. Each list is mapped to its Post model, and an empty set goes as an empty
             // list, not null.
             RestResponse<string> response = await RestService.PostAsync<string>(url, new  {
-                serviceOrders = orders.Select(SydabexMapper.Map<Sync.Models.Post.ServiceOrders.ServiceOrder>).ToList(),
-                serviceOrderItems = orderItems.Select(SydabexMapper.Map<Sync.Models.Post.ServiceOrders.ServiceOrderItem>).ToList(),
-                serviceOrderItemParts = orderItemParts.Select(SydabexMapper.Map<Sync.Models.Post.ServiceOrders.ServiceOrderItemPart>).ToList(),
-                serviceOrderItemTasks = orderItemTasks.Select(SydabexMapper.Map<Sync.Models.Post.ServiceOrders.ServiceOrderItemTask>).ToList(),
-                assetServiceRecords = serviceRecords.Select(SydabexMapper.Map<Sync.Models.Post.ServiceOrders.AssetServiceRecord>).ToList(),
-                assetServiceSchedules = serviceSchedule.Select(SydabexMapper.Map<Sync.Models.Post.ServiceOrders.AssetServiceSchedule>).ToList(),
-                serviceOrderTasks = orderTasks.Select(SydabexMapper.Map<Sync.Models.Post.ServiceOrders.ServiceOrderTask>).ToList(),
-                serviceOrderItemFields = serviceOrderItemFields.Select(SydabexMapper.Map<Sync.Models.Post.ServiceOrders.ServiceOrderItemField>).ToList(),
+                serviceOrders = orders.Select(SydabexMapper.Map<Sydabex.Sync.Models.Post.ServiceOrders.ServiceOrder>).ToList(),
+                serviceOrderItems = orderItems.Select(SydabexMapper.Map<Sydabex.Sync.Models.Post.ServiceOrders.ServiceOrderItem>).ToList(),
+                serviceOrderItemParts = orderItemParts.Select(SydabexMapper.Map<Sydabex.Sync.Models.Post.ServiceOrders.ServiceOrderItemPart>).ToList(),
+                serviceOrderItemTasks = orderItemTasks.Select(SydabexMapper.Map<Sydabex.Sync.Models.Post.ServiceOrders.ServiceOrderItemTask>).ToList(),
+                assetServiceRecords = serviceRecords.Select(SydabexMapper.Map<Sydabex.Sync.Models.Post.ServiceOrders.AssetServiceRecord>).ToList(),
+                assetServiceSchedules = serviceSchedule.Select(SydabexMapper.Map<Sydabex.Sync.Models.Post.ServiceOrders.AssetServiceSchedule>).ToList(),
+                serviceOrderTasks = orderTasks.Select(SydabexMapper.Map<Sydabex.Sync.Models.Post.ServiceOrders.ServiceOrderTask>).ToList(),
+                serviceOrderItemFields = serviceOrderItemFields.Select(SydabexMapper.Map<Sydabex.Sync.Models.Post.ServiceOrders.ServiceOrderItemField>).ToList(),
                 lastSync = startSyncDate
             }, "application/json", cancellationToken);
             // This must come before any FinishDirtyAsync call. A non-success status throws here,

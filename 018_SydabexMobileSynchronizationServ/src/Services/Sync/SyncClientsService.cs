@@ -28,7 +28,7 @@ namespace Sydabex.Mobile.Synchronization.Services.Services.Sync
             // different token was set for an earlier call.
             this._restService.AddToken(token);
 
-            var url = $"{domain.ComposeBaseUrl()}/api/sync/clientCompanyNames";
+            var url = $"{UrlUtils.ComposeBaseUrl(domain)}/api/sync/clientCompanyNames";
 
             RestResponse<List<ClientCompanyNameResponse>> response = await this._restService.GetAsync<List<ClientCompanyNameResponse>>(url);
 
@@ -41,7 +41,7 @@ namespace Sydabex.Mobile.Synchronization.Services.Services.Sync
         {
             this._restService.AddToken(token);
 
-            var url = $"{domain.ComposeBaseUrl()}/api/sync/clientCompanyWithAssignedOrders";
+            var url = $"{UrlUtils.ComposeBaseUrl(domain)}/api/sync/clientCompanyWithAssignedOrders";
 
             RestResponse<List<ClientCompanyNameResponse>> response = await this._restService.GetAsync<List<ClientCompanyNameResponse>>(url);
 
@@ -56,7 +56,7 @@ namespace Sydabex.Mobile.Synchronization.Services.Services.Sync
         /// </summary>
         public async Task<List<EmployeeAssignedOrdersCountResponse>> GetGetEmployeeAssignedOrdersCountAsync(string domain, string token, ICollection<int> clientIds, int takeRecords = 250)
         {
-            var url = $"{domain.ComposeBaseUrl()}/api/sync/employeeAssignedClientOrdersCount";
+            var url = $"{UrlUtils.ComposeBaseUrl(domain)}/api/sync/employeeAssignedClientOrdersCount";
 
             // The batch boundaries (take, first id, last id) come from ProcessInParallel; this
             // service only maps them onto the request model.
@@ -70,7 +70,7 @@ namespace Sydabex.Mobile.Synchronization.Services.Services.Sync
 
         public async Task<List<ClientOrdersAndAssetsCountResponse>> GetClientOrdersAndAssetsCountAsync(string domain, string token, ICollection<int> clientIds, int takeRecords = 250)
         {
-            var url = $"{domain.ComposeBaseUrl()}/api/sync/clientOrdersAssetsCount";
+            var url = $"{UrlUtils.ComposeBaseUrl(domain)}/api/sync/clientOrdersAssetsCount";
 
             async Task<List<ClientOrdersAndAssetsCountResponse>> requestApi(int take, int startFromId, int endWithId) => await this.RequestDataAsync<ClientOrdersAndAssetsCountResponse>(take, startFromId, endWithId, url, token);
 
@@ -80,7 +80,7 @@ namespace Sydabex.Mobile.Synchronization.Services.Services.Sync
         }
         public async Task<List<FirstAndLastClientOrderDateResponse>> GetFirstAndLastClientOrderDatesAsync(string domain, string token, ICollection<int> clientIds, int takeRecords = 250)
         {
-            var url = $"{domain.ComposeBaseUrl()}/api/sync/firstAndLastClientOrderDates";
+            var url = $"{UrlUtils.ComposeBaseUrl(domain)}/api/sync/firstAndLastClientOrderDates";
 
             async Task<List<FirstAndLastClientOrderDateResponse>> requestApi(int take, int startFromId, int endWithId) => await this.RequestDataAsync<FirstAndLastClientOrderDateResponse>(take, startFromId, endWithId, url, token);
 

@@ -49,7 +49,7 @@ namespace Sydabex.Mobile.Synchronization.Services.Services.Sync
                 token: descriptor.Token,
                 domain: descriptor.Domain,
                 lastSyncOnUtc: descriptor.LastSyncOnUtc,
-                realStartSyncOnDate: descriptor.RealStartSyncDate,
+                sessionId: descriptor.RealStartSyncDate,
                 cancellationToken: cancellationToken);
 
             // The original local Ids are captured before RemoveNotChangedItems prunes the result.

@@ -46,8 +46,8 @@ namespace Sydabex.Mobile.Synchronization.Services.Services.Sync
             var body = new { sessionId = sessionId.ToString("s"), employeeId = employeeId };
             var response = await _restService.PostAsync<string>(
                 url,
-                body: body,
-                mediaType: "application/json",
+                content: body,
+                contentType: "application/json",
                 cancellationToken: cancellationToken);
 
             response.CheckIsSuccessStatusCode();
@@ -62,8 +62,8 @@ namespace Sydabex.Mobile.Synchronization.Services.Services.Sync
             var body = new { sessionId = sessionId.ToString("s"), employeeId = employeeId };
             var response = await _restService.PostAsync<string>(
                 url,
-                body: body,
-                mediaType: "application/json",
+                content: body,
+                contentType: "application/json",
                 cancellationToken: cancellationToken);
 
             response.CheckIsSuccessStatusCode();
@@ -78,8 +78,8 @@ namespace Sydabex.Mobile.Synchronization.Services.Services.Sync
             var body = new { sessionId = sessionId.ToString("s"), employeeId = employeeId, status };
             var response = await _restService.PostAsync<string>(
                 url,
-                body: body,
-                mediaType: "application/json",
+                content: body,
+                contentType: "application/json",
                 cancellationToken: cancellationToken);
 
             response.CheckIsSuccessStatusCode();

@@ -79,7 +79,7 @@ namespace Sydabex.Mobile.Synchronization.Services.SyncModules.Base
     protected async System.Threading.Tasks.Task ExecuteAsync<TEntity, TResult>(
       SyncModuleDescriptor descriptor,
       Func<SyncRequest, CancellationToken, Task<RestResponse<List<TResult>>>> httpRequest,
-      bool requestClientAndVendorDataSeparately = false,
+      bool needRequestDataSeparately = false,
       bool participateInInternalSync = true,
       string? tableName = default,
       int? recordsCountInRequest = default,
@@ -109,7 +109,7 @@ namespace Sydabex.Mobile.Synchronization.Services.SyncModules.Base
         return;
       }
 
-      if (descriptor.IsInternalSynchronization || !requestClientAndVendorDataSeparately)
+      if (descriptor.IsInternalSynchronization || !needRequestDataSeparately)
       {
         // For internal sync, participating tables ask only for the module's own company.
         // Non-participating tables use the client company ids.
@@ -121,8 +121,8 @@ namespace Sydabex.Mobile.Synchronization.Services.SyncModules.Base
       {
         // Client and vendor data are requested separately: the vendor data in one sequential
         // download, then the clients in parallel chunks.
-        var clientsSyncRequest = SyncRequest.Create(descriptor.StartSyncDate, syncSetting?.LastSyncOnUtc, descriptor.ClientCompanyIds, recordsCountInRequest, includeVendorData: false);
-        var vendorSyncRequest = SyncRequest.Create(descriptor.StartSyncDate, syncSetting?.LastSyncOnUtc, vendorsCompanyIds: null, recordsCountInRequest, includeVendorData: true);
+        var clientsSyncRequest = SyncRequest.Create(descriptor.StartSyncDate, syncSetting?.LastSyncOnUtc, descriptor.ClientCompanyIds, recordsCountInRequest, getVendorCompanyData: false);
+        var vendorSyncRequest = SyncRequest.Create(descriptor.StartSyncDate, syncSetting?.LastSyncOnUtc, clientCompanyIds: null, recordsCountInRequest, getVendorCompanyData: true);
         // Vendor data is downloaded fully before the client chunks start.
         await DownloadAsync<TResult, TEntity>(descriptor, vendorSyncRequest, httpRequest, cancellationToken);
         await DownloadInParallelAsync<TResult, TEntity>(descriptor, clientsSyncRequest, httpRequest, cancellationToken);

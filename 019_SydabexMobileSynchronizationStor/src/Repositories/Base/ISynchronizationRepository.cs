@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-using System.Threading.Tasks;
 using Sydabex.Core.Entity;
 using Sydabex.Core.Persistance.BaseRepository;
 using Sydabex.Mobile.Synchronization.Storage.Repositories.Interfaces;
@@ -8,14 +6,10 @@ namespace Sydabex.Mobile.Synchronization.Storage.Repositories.Base
 {
     /// <summary>
     /// Repository of a synchronized table: the usual queries plus the writes that apply server
-    /// data to the local context.
+    /// data and server deletions to the local context.
     /// </summary>
-    public interface ISynchronizationRepository<TEntity> : IRepository<TEntity>, IAddSynchronized
+    public interface ISynchronizationRepository<TEntity> : IRepository<TEntity>, IAddSynchronized, IRemoveServerDeletedEntities
         where TEntity : BaseEntity<int>
     {
-        /// <summary>
-        /// Removes the local rows with the given ids that the server reported as deleted.
-        /// </summary>
-        Task RemoveServerDeletedAsync(IEnumerable<int> entityIds);
     }
 }

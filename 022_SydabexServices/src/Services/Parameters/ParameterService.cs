@@ -1,7 +1,6 @@
 using Sydabex.Core.Interfaces;
 using Sydabex.Core.Lib.Enums;
 using Sydabex.Core.Lib.Extensions;
-using Sydabex.Core.Lib.Logic;
 using Sydabex.Core.Lib.Models;
 using Sydabex.Core.Shared;
 using Sydabex.Data.Repositories.Interfaces.Parameters;

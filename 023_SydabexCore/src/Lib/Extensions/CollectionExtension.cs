@@ -60,6 +60,18 @@ namespace Sydabex.Core.Lib.Extensions
         }
 
         /// <summary>
+        /// Consecutive parts of at most size items, in the source order; the last part holds the
+        /// rest. For example, 250 items in parts of 100 give 100, 100 and 50.
+        /// </summary>
+        public static IEnumerable<IEnumerable<T>> Split<T>(this ICollection<T> source, int size)
+        {
+            for (var index = 0; index < source.Count; index += size)
+            {
+                yield return source.Skip(index).Take(size);
+            }
+        }
+
+        /// <summary>
         /// Comma-separated values for a SQL IN list, numbers in invariant format; enums give their
         /// numeric value.
         /// </summary>

@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using MediatR;
 using Sydabex.Core.Lib.Enums;
 using Sydabex.Core.Lib.Extensions;
-using Sydabex.Core.Shared.Datasources.Interfaces;
 using Sydabex.Core.Shared.Logging;
 using ServiceOrderCommon.Service.Communications.Events.Order;
 using ServiceOrderCommon.Service.Context.Interfaces;

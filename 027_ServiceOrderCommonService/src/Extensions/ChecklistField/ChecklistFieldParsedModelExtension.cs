@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Sydabex.Core.Shared.Utils.StringPattern.Containers;
 
 namespace ServiceOrderCommon.Service.Extensions.ChecklistField
 {

@@ -5,7 +5,6 @@ using ServiceOrderCommon.Service.Context.Interfaces;
 using ServiceOrderCommon.Service.Services.Clients.Interfaces;
 using ServiceOrderCommon.Domain.Models.Services;
 using ServiceOrderCommon.Service.Services.Services.Interfaces;
-using ServiceOrderCommon.Service.Services.Services.Logic;
 using ServiceOrderCommon.Storage.Persistence.Uow;
 
 namespace ServiceOrderCommon.Service.Services.Clients

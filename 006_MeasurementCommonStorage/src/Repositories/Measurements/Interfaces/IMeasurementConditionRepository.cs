@@ -1,6 +1,7 @@
 using MeasurementCommon.Domain.Models.Measurements;
 using MeasurementCommon.Storage.Repositories.Measurements.Views;
 using MeasurementCommon.Storage.Repositories.Measurements.Views.Conditions;
+using MeasurementConditionView = MeasurementCommon.Storage.Repositories.Measurements.Views.Conditions.MeasurementConditionView;
 using MeasurementCommon.Storage.Repositories.Base.Interfaces;
 using Sydabex.Core.Lib.Measurements.Sandbox;
 using Sydabex.Core.Lib.Models.Measurements;

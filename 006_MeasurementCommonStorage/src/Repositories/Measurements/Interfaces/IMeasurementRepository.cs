@@ -17,6 +17,7 @@ using MeasurementCommon.Storage.Repositories.Factors.Views;
 using MeasurementCommon.Storage.Repositories.Measurements.Filters;
 using MeasurementCommon.Storage.Repositories.Measurements.Views.Api;
 using MeasurementCommon.Storage.Repositories.Measurements.Views.Conditions;
+using MeasurementConditionView = MeasurementCommon.Storage.Repositories.Measurements.Views.MeasurementConditionView;
 
 namespace MeasurementCommon.Storage.Repositories.Measurements.Interfaces;
 

@@ -14,14 +14,6 @@ namespace Sydabex.Data.Repositories.Interfaces.Levels;
 public interface IServicePricingRepository : IRepository<ServicePricing>
 {
     /// <summary>
-    /// Client-side pricing choices for a site and client, as select views.
-    /// </summary>
-    Task<List<ServicePricingSelectView>> GetClientActualServicePricingSelectViewsAsync(SiteClientServicePricingFilter filter);
-    /// <summary>
-    /// Company-wide pricing choices, taking the same filter type as the client lookup.
-    /// </summary>
-    Task<List<ServicePricingSelectView>> GetCompanyActualServicePricingSelectViewsAsync(SiteClientServicePricingFilter filter);
-    /// <summary>
     /// Nullable: an order may have no item pricing to return.
     /// </summary>
     Task<int?> GetOrderItemServicePricingIdAsync(int serviceOrderId);

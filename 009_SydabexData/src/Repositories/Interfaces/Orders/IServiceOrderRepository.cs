@@ -1,7 +1,6 @@
 using Sydabex.Data.Persistence.BaseRepository;
 using Sydabex.Data.Views.OrderItems;
 using Sydabex.Data.Views.Orders;
-using Sydabex.Data.Views.Orders.Approvals;
 using Sydabex.Data.Views.QueryViews.Orders;
 using Sydabex.Entities.Orders;
 using System.Collections.Generic;

@@ -1,7 +1,5 @@
 using Sydabex.Data.Persistence.BaseRepository;
-using Sydabex.Data.Views.Sops;
 using Sydabex.Entities.Assets;
-using Sydabex.Entities.Views;
 using System.Threading.Tasks;
 
 namespace Sydabex.Data.Repositories.Interfaces.Sop

@@ -6,7 +6,6 @@ using Rg.Plugins.Popup.Navigation;
 using Rg.Plugins.Popup.Pages;
 using Sydabex.Mobile.Util.Extensions;
 using Sydabex.Mobile.Helpers;
-using Sydabex.Core.Shared.Responses;
 
 namespace Sydabex.Mobile.Mvvm.Views.OrderItems
 {

@@ -91,7 +91,7 @@ namespace Sydabex.Mobile.Synchronization.Services.Services.DataRequest.Interface
         /// The charge response type lives in the Orders response namespace rather than Levels,
         /// hence the full qualification.
         /// </summary>
-        Task<RestResponse<List<Sync.Models.Responses.Orders.ServiceChargeResponse>>> GetServiceChargesAsync(SyncRequest body, string token, string domain, CancellationToken cancellationToken = default);
+        Task<RestResponse<List<Sydabex.Sync.Models.Responses.Orders.ServiceChargeResponse>>> GetServiceChargesAsync(SyncRequest body, string token, string domain, CancellationToken cancellationToken = default);
 
         Task<RestResponse<List<ServiceTemplateSiteResponse>>> GetServiceTemplateSitesAsync(SyncRequest body, string token, string domain, CancellationToken cancellationToken = default);
 

@@ -81,7 +81,7 @@ namespace Sydabex.Mobile.Synchronization.Services.Services.DataRequest.Interface
         /// Fully qualified because the Measurement name also matches another type in the imported
         /// namespaces.
         /// </summary>
-        Task<List<NewItem>> AddMeasurementsAsync(List<Sync.Models.Put.Measurements.Measurement> measurements, string token, string domain, DateTime? lastSyncOnUtc, DateTime sessionId, CancellationToken cancellationToken = default);
+        Task<List<NewItem>> AddMeasurementsAsync(List<Sydabex.Sync.Models.Put.Measurements.Measurement> measurements, string token, string domain, DateTime? lastSyncOnUtc, DateTime sessionId, CancellationToken cancellationToken = default);
 
         /// <summary>
         /// Employee tool selections can be both uploaded and downloaded; the matching Get follows

@@ -1,4 +1,3 @@
-using ServiceOrderCommon.Service.Requests.Commons;
 
 namespace ServiceOrderCommon.Service.Services.ServiceOrders.Descriptors
 {

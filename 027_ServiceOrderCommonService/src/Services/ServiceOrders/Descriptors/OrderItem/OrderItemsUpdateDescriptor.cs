@@ -1,11 +1,7 @@
 using System;
 using System.Collections.Generic;
-using SydabexPCR.Core.Shared.Utils.BaseCalculators;
-using ServiceOrderCommon.Service.Requests.Orders.Responses;
 using ServiceOrderCommon.Service.Visitors.OrderServiceUpdater.Views;
-using ServiceOrderCommon.Service.Visitors.OrderServiceUpdater.Views.Card;
 using ServiceOrderCommon.Storage.Repositories.Assets.Views;
-using OrderItemStatusView = ServiceOrderCommon.Storage.Repositories.Orders.Views.OrderItemStatusView;
 using ServiceOrderReadStatus = ServiceOrderCommon.Storage.Repositories.Orders.Views.Order.ServiceOrderStatusView;
 using SegmentServiceView = ServiceOrderCommon.Storage.Repositories.Schedules.Views.SegmentServiceView;
 

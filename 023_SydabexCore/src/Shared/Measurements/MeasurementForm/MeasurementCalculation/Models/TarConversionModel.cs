@@ -2,6 +2,7 @@ namespace Sydabex.Core.Shared.Measurements.MeasurementForm.MeasurementCalculatio
 {
     using Sydabex.Core.Lib.Calculation;
     using Sydabex.Core.Lib.Enums;
+    using Sydabex.Core.Lib.Measurements.ReadingEntryLogics;
 
     /// <summary>
     /// What is needed to convert the test accuracy ratio (TAR) of a measurement with the set's TAR conversion rule.
@@ -21,5 +22,13 @@ namespace Sydabex.Core.Shared.Measurements.MeasurementForm.MeasurementCalculatio
         /// the point has one, the nominal otherwise.
         /// </summary>
         public double? CalculatedExpectedValue => (double?)MeasurementMath.GetExpectedValue(Nominal, ExpectedValue, UseExpectedValue);
+
+        /// <summary>
+        /// The value of each reading of the stored values, for the formula of the conversion rule.
+        /// </summary>
+        public double?[] GetArrayOfValues(string values)
+        {
+            return ReadingEntryLogicFactory.Create(ReadingEntryLogic, ReadingEntryMath, default(DoubleSubstitutionSequence)).Deserialize(values, ReadingCount);
+        }
     }
 }

@@ -1,0 +1,9 @@
+using Sydabex.Data.Persistence.BaseRepository;
+using Sydabex.Entities.Levels;
+
+namespace Sydabex.Data.Repositories.Interfaces.Services
+{
+    public interface IServiceMeasurementFieldRepository : IRepository<ServiceMeasurementField>
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using Sydabex.Data.Persistence.BaseRepository;
+using Sydabex.Entities.Standards;
+
+namespace Sydabex.Data.Repositories.Interfaces.Standards
+{
+    public interface IProductStandardRepository : IRepository<ProductStandard>
+    {
+    }
+}
