@@ -1,5 +1,4 @@
 using Microsoft.EntityFrameworkCore;
-using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;
 using Sydabex.Data.Persistence.Context;
 using Sydabex.Core.Lib.ValueObjects;
@@ -11,9 +10,7 @@ namespace Sydabex.Data.Migrations
     /// Binds this migration to DatabaseContext. The tooling uses it to decide which context's
     /// database the migration belongs to.
     /// </summary>
-    [DbContext(typeof(DatabaseContext))]
-    [Migration("20190930114422_MeasurementPoint_ExpectedValueRaw_Add")]
-    public class MeasurementPoint_ExpectedValueRaw_Add : Migration
+    public partial class MeasurementPoint_ExpectedValueRaw_Add : Migration
     {
         /// <summary>
         /// Declares every entity first, with its columns and indexes, then declares all

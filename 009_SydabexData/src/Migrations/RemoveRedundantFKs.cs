@@ -1,11 +1,7 @@
-using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;
-using Sydabex.Data.Persistence.Context;
 
 namespace Sydabex.Data.Migrations
 {
-    [DbContext(typeof(DatabaseContext))]
-    [Migration("20190313172717_RemoveRedundantFKs")]
     public partial class RemoveRedundantFKs : Migration
     {
         protected override void Up(MigrationBuilder migrationBuilder)

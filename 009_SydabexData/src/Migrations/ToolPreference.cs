@@ -1,12 +1,8 @@
-using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;
-using Sydabex.Data.Persistence.Context;
 using System;
 
 namespace Sydabex.Data.Migrations
 {
-    [DbContext(typeof(DatabaseContext))]
-    [Migration("20190202103629_ToolPreference")]
     public partial class ToolPreference : Migration
     {
         /// <summary>

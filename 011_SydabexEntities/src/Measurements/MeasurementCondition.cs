@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using Sydabex.Core.Entity;
 using Sydabex.Core.Entities;
 using Sydabex.Core.Lib.Enums;
-using Sydabex.Core.Utils;
+using Sydabex.Core.Lib.Utils;
 using Sydabex.Database.Interfaces;
 using Sydabex.Entities.Orders;
 

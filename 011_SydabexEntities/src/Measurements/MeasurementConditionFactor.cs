@@ -1,7 +1,7 @@
 using Sydabex.Core.Entities;
 using Sydabex.Core.Entity;
 using Sydabex.Core.Lib.Enums;
-using Sydabex.Core.Utils;
+using Sydabex.Core.Lib.Utils;
 using Sydabex.Database.Interfaces;
 using Sydabex.Entities.Sites;
 using System;

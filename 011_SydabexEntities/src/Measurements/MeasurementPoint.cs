@@ -8,7 +8,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Sydabex.Entities.Commons;
 using Sydabex.Entities.Assets;
-using Sydabex.Entities.Extensions.Base;
+using Sydabex.Core.Lib.Extensions;
 
 namespace Sydabex.Entities.Measurements;
 

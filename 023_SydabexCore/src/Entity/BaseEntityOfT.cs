@@ -13,5 +13,13 @@ namespace Sydabex.Core.Entity
         public Guid UniqueId { get; set; }
 
         public bool IsDirty { get; set; }
+
+        /// <summary>
+        /// The "EntityName|Id" text that DeletedEntityLookup.CreateLogEntry parses back.
+        /// </summary>
+        protected string ComposeDeletionInfo(string entityName)
+        {
+            return $"{entityName}|{Id}";
+        }
     }
 }

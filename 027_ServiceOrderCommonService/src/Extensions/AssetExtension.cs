@@ -15,7 +15,7 @@ namespace ServiceOrderCommon.Service.Extensions
         /// Picks the first non-blank value in the order part number, serial number, asset tag; the
         /// tag is returned as is, even if blank.
         /// </summary>
-        public static string AssetNumber(string partNumber, string serialNumber, string assetTag)
+        public static string AssetNumber(this string partNumber, string serialNumber, string assetTag)
         {
             switch ((!string.IsNullOrWhiteSpace(partNumber), !string.IsNullOrWhiteSpace(serialNumber)))
             {
@@ -29,7 +29,7 @@ namespace ServiceOrderCommon.Service.Extensions
             return assetTag;
         }
         
-        public static List<AssetSegmentView> CreateAssetSegmentViews(int[] assetIds, int[] scheduleSegmentIds)
+        public static List<AssetSegmentView> CreateAssetSegmentViews(this int[] assetIds, int[] scheduleSegmentIds)
         {
             // Segment ids are paired by position only when both arrays have equal length;
             // otherwise every view gets a null segment. Example: 3 assets with 2 segment ids give
@@ -41,7 +41,7 @@ namespace ServiceOrderCommon.Service.Extensions
                 .ToList();
         }
 
-        public static List<AssetSegmentView> CreateAssetSegmentViews(List<ServiceOrderItem> serviceOrderItems) =>
+        public static List<AssetSegmentView> CreateAssetSegmentViews(this List<ServiceOrderItem> serviceOrderItems) =>
             serviceOrderItems
                 .Select(AssetSegmentView.Create)
                 .ToList();

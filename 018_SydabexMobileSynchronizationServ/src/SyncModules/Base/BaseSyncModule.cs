@@ -156,7 +156,7 @@ namespace Sydabex.Mobile.Synchronization.Services.SyncModules.Base
       }
 
       //here we may face and issue with the memory consumption due to the fact that we are downloading the Clients data un parallel
-      var chunks = descriptor.ClientCompanyIds.Split(50).Select(clients => clients.ToArray()).ToArray();
+      var chunks = CollectionExtension.Split(descriptor.ClientCompanyIds, 50).Select(clients => clients.ToArray()).ToArray();
       //parallel request also may lead to a problem with memory consumption if we have a lot of chunks
       using var throttler = new SemaphoreSlim(2, 2);
 

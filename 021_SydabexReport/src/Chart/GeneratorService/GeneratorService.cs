@@ -1,5 +1,4 @@
 using Sydabex.Core.Lib.Extensions;
-using Sydabex.Report.Chart.Apis;
 using Sydabex.Report.Chart.Base;
 using Syncfusion.SfChart.XForms;
 using System;

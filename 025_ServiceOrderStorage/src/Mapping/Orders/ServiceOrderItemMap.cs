@@ -15,6 +15,7 @@ namespace ServiceOrder.Storage.Mapping.Orders
             builder.Ignore(item => item.DocumentSectionValues);
             builder.Ignore(item => item.PONumber);
             builder.Ignore(item => item.PONumberOverride);
+            builder.Ignore(item => item.IgnoreTaskThreshold);
 
             // Status text is capped at 100 characters and both service level codes at 50; longer
             // values fail on save.

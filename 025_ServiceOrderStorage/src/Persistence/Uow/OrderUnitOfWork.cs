@@ -19,6 +19,9 @@ using ServiceOrderCommon.Storage.Repositories.Settings.Interfaces;
 using ServiceOrderCommon.Storage.Repositories.Tools.Interfaces;
 using ServiceOrder.Storage.Persistence.Contexts;
 using System.Collections.Generic;
+using System.Data;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Storage;
 using System.Threading.Tasks;
 using Dapper;
 using System.Linq;
@@ -80,6 +83,23 @@ namespace ServiceOrder.Storage.Persistence.Uow
         public async Task<T> QueryFirstOrDefaultAsync<T>(string sql, object param = null)
         {
             return await _context.Connection.QueryFirstOrDefaultAsync<T>(sql, param);
+        }
+
+        /// <summary>
+        /// Runs the named stored procedure through Dapper on the context's connection.
+        /// </summary>
+        public async Task<List<T>> StoredProcedureAsync<T>(string name, object param = null)
+        {
+            return (await _context.Connection.QueryAsync<T>(name, param, commandType: CommandType.StoredProcedure)).ToList();
+        }
+
+        /// <summary>
+        /// Starts the transaction on the context, so CompleteAsync writes inside it until the caller
+        /// commits or rolls back.
+        /// </summary>
+        public IDbTransaction BeginTransaction(IsolationLevel isolationLevel = IsolationLevel.ReadCommitted)
+        {
+            return _context.Database.BeginTransaction(isolationLevel).GetDbTransaction();
         }
 
         #region Repositories

@@ -111,5 +111,23 @@ order by sai.Id", new { ServiceAgreementId = serviceAgreementId });
                 SecondaryPoNumber = temporaryVariable.serviceAgreement.SecondaryPoNumber,
                 ServiceAgreementId = serviceAgreementItem.ServiceAgreementId
             }).FirstOrDefaultAsync();
+
+        /// <summary>
+        /// Price rows of the items of the given agreements, in item order.
+        /// </summary>
+        public async Task<List<AgreementPricingView>> GetAgreementServiceOrderItemViewsAsync(List<int?> serviceAgreementIds) =>
+            await _uow.QueryAsync<AgreementPricingView>(@"SELECT
+    sai.ServiceGroupId,
+    sai.ServiceLevelId,
+    sai.ProductId,
+    sai.AssetId,
+    sai.ServicePricingId,
+    sai.ContractPrice,
+    sai.ListPrice,
+    sai.SalePrice,
+    sai.HourlyPrice
+FROM ServiceAgreementItem AS sai
+WHERE sai.ServiceAgreementId IN @ServiceAgreementIds
+ORDER BY sai.Id", new { ServiceAgreementIds = serviceAgreementIds });
     }
 }

@@ -2,7 +2,6 @@ using Microsoft.EntityFrameworkCore;
 using ServiceOrder.Storage.Persistence.Contexts;
 using ServiceOrder.Storage.Repositories.Base;
 using ServiceOrderCommon.Domain.Models.Orders;
-using ServiceOrderCommon.Domain.Views.Department;
 using ServiceOrderCommon.Storage.Repositories.Orders.Interfaces;
 using System.Linq;
 using System.Threading.Tasks;

@@ -790,5 +790,24 @@ soi.IsDeleted = 0
                 .Select(item => item.AssetServiceRecordId)
                 .FirstOrDefaultAsync();
         }
+
+        /// <summary>
+        /// Asset identity of the given items; the part number is the one the company shows for the
+        /// asset's product, null when it has none.
+        /// </summary>
+        public Task<List<ServiceOrderItemAddedView>> GetServiceOrderItemAddedViewsAsync(int companyId, int[] serviceOrderItemIds)
+        {
+            return (from item in Source.Where(item => serviceOrderItemIds.Contains(item.Id))
+                    join productPart in Context.ProductParts.Where(part => part.CompanyId == companyId)
+                        on item.AssetServiceRecord.Asset.ProductId equals productPart.ProductId into productParts
+                    from productPart in productParts.DefaultIfEmpty()
+                    select new ServiceOrderItemAddedView
+                    {
+                        DisplayPartNumber = productPart.DisplayPartNumber,
+                        SerialNumber = item.AssetServiceRecord.Asset.SerialNumber,
+                        AssetTag = item.AssetServiceRecord.Asset.AssetTag,
+                        EquipmentId = item.AssetServiceRecord.Asset.EquipmentId
+                    }).ToListAsync();
+        }
     }
 }

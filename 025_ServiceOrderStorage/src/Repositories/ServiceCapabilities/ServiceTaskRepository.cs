@@ -1,5 +1,4 @@
 using Sydabex.Core.Lib.Enums;
-using fsCommon.Extensions;
 using ServiceOrder.Storage.Persistence.Contexts;
 using ServiceOrder.Storage.Repositories.Base;
 using ServiceOrderCommon.Domain.Models.ServiceCapabilities;

@@ -92,6 +92,11 @@ namespace ServiceOrderCommon.Domain.Models.Orders
         public string VendorTag { get; set; }
 
         /// <summary>
+        /// Lets a segment's technician replace a completer already set on the item; not stored.
+        /// </summary>
+        public bool IgnoreTaskThreshold { get; set; }
+
+        /// <summary>
         /// A null OrderItemNumber gives an empty first segment, e.g. "|10|3".
         /// </summary>
         public string GetMetadata()

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Sydabex.Core.Shared.Utils.StringPattern.Containers;
 
 namespace ServiceOrderCommon.Service.Extensions.ChecklistField
 {

@@ -14,6 +14,8 @@ using Sydabex.Core.Lib.Enums;
 using Sydabex.Core.Lib.Extensions;
 using Sydabex.Core.Lib.Utils;
 using Sydabex.Core.Shared.Extensions;
+using Sydabex.Core.Shared.Utils.StringPattern.Containers;
+using Sydabex.Core.Shared.Utils.StringPattern.StringParser;
 using Sydabex.Core.Shared.Views;
 using ServiceOrderCommon.Storage.Repositories.Orders.Views.Order;
 using System;

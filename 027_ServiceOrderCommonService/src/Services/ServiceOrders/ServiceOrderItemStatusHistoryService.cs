@@ -78,7 +78,7 @@ namespace ServiceOrderCommon.Service.Services.ServiceOrders
             }
 
             // All entries are saved in one completion, after the loop.
-            await _uow.CompleteAsync(includeMessages: false);
+            await _uow.CompleteAsync(false);
         }
         /// <summary>
         /// Records one item's status change, or nothing when the company's configured statuses have
@@ -117,7 +117,7 @@ namespace ServiceOrderCommon.Service.Services.ServiceOrders
             var serviceOrderItemStatusHistory = ServiceOrderItemStatusHistory.Create(_orderContext.ClientLocalTime, serviceOrderItemStatusName.Coalesce(Resources.Message.ResourceManager.GetString($"LightManager_OrderItem_WorkStatus_{descriptor.StatusType:G}")), descriptor.ServiceOrderItemId, _orderContext.Employee.Id, descriptor.Explanation, descriptor.IsPasswordReentered, lastAddedToHistoryServiceOrderItemStatusName);
 
             _uow.ServiceOrderItemStatusHistoryRepository.Add(serviceOrderItemStatusHistory);
-            await _uow.CompleteAsync(includeMessages: false);
+            await _uow.CompleteAsync(false);
         }
         public Task<List<ServiceOrderItemStatusHistoryView>> GetServiceOrderItemStatusHistoryViewsAsync(int serviceOrderItemId)
         {

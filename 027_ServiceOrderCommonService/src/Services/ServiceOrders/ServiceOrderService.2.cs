@@ -13,8 +13,8 @@ using ServiceOrderCommon.Service.Extensions.ScheduleOption;
 using ServiceOrderCommon.Service.Extensions.ServiceLevel;
 using ServiceOrderCommon.Service.Services.ServiceOrders.Descriptors.OrderItem;
 using ServiceOrderCommon.Service.Services.ServiceOrders.Interfaces;
-using ServiceOrderCommon.Service.Utils;
 using ServiceOrderCommon.Service.Visitors.OrderServiceUpdater;
+using ServiceUpdateModel = ServiceOrderCommon.Service.Visitors.OrderServiceUpdater.ServiceUpdateModel;
 using ServiceOrderCommon.Service.Visitors.OrderServiceUpdater.Views;
 using ServiceOrderCommon.Storage.Persistence.Uow;
 using ServiceOrderCommon.Storage.Repositories.Agreements.Views;
@@ -158,8 +158,8 @@ namespace ServiceOrderCommon.Service.Services.ServiceOrders
                     // This call adds the item's new tasks and fields to the batch lists. Only a
                     // result of exactly true counts the item as updated.
                     if (serviceUpdateModel.AcceptItemForAssetSegment(serviceOrderItem,
-                        serviceOrderItemTasks: newServiceOrderItemTasks,
-                        serviceOrderItemFields: newServiceOrderItemFields,
+                        newServiceOrderItemTasks: newServiceOrderItemTasks,
+                        newServiceOrderItemFields: newServiceOrderItemFields,
                         orderAssetServiceRecordViews,
                         segmentServiceViews,
                         scheduleOptions,
@@ -186,7 +186,7 @@ namespace ServiceOrderCommon.Service.Services.ServiceOrders
                 _uow.ServiceOrderItemFieldRepository.AddRange(newServiceOrderItemFields);
 
                 // The batch's changes are completed with saveChanges set to false.
-                await _uow.CompleteAsync(saveChanges: false);
+                await _uow.CompleteAsync(false);
             }
 
             // The completion event is published even when no item was updated, and then carries
@@ -251,7 +251,7 @@ namespace ServiceOrderCommon.Service.Services.ServiceOrders
 
             _uow.ServiceOrderAssignmentRepository.AddRange(serviceOrderAssignments);
 
-            await _uow.CompleteAsync(saveChanges: false);
+            await _uow.CompleteAsync(false);
         }
 
         /// <summary>
@@ -263,7 +263,7 @@ namespace ServiceOrderCommon.Service.Services.ServiceOrders
 
             _uow.ServiceOrderItemTaskRepository.RemoveRange(serviceOrderItemTasks);
 
-            await _uow.CompleteAsync(saveChanges: false);
+            await _uow.CompleteAsync(false);
         }
 
         /// <summary>
@@ -311,7 +311,7 @@ namespace ServiceOrderCommon.Service.Services.ServiceOrders
             _uow.ServiceOrderItemFieldRepository.RemoveRange(itemFields);
             _uow.ServiceOrderItemFieldRepository.AddRange(serviceOrderItemFields);
 
-            await _uow.CompleteAsync(saveChanges: false);
+            await _uow.CompleteAsync(false);
 
             return serviceUpdateModel;
         }

@@ -24,6 +24,7 @@ using ServiceOrderCommon.Storage.Repositories.Assets.Views;
 using ServiceOrderCommon.Storage.Repositories.ServiceCapabilities.Views;
 
 using Sydabex.Core.Lib.Utils;
+using Sydabex.Core.Lib.Exceptions.Auth;
 using Sydabex.Core.Lib.Extensions;
 using Sydabex.Core.Lib.Enums;
 using Sydabex.Core.Lib.Authorize.Factories;

@@ -49,8 +49,8 @@ namespace ServiceOrderCommon.Service.Services.ServiceOrders
             serviceOrderItemIds = ((IEnumerable<DomainModels.ServiceOrderItem>)orderItems).SelectUniqueAsArray<DomainModels.ServiceOrderItem, int>((Func<DomainModels.ServiceOrderItem, int>)(item => item.Id));
             // Empty tasks and unserviced measurements are removed before the new level is applied,
             // so nothing left from the old level survives into the forms built further down.
-            await this.ClearEmptyServiceOrderItemTasksAsync((IEnumerable<int>)serviceOrderItemIds);
-            await this._measurementInitService.DeleteNotServicedMeasurementsAndRelatedAsync((IEnumerable<int>)serviceOrderItemIds);
+            await this.ClearEmptyServiceOrderItemTasksAsync(serviceOrderItemIds);
+            await this._measurementInitService.DeleteNotServicedMeasurementsAndRelatedAsync(serviceOrderItemIds);
             int[] serviceLevelIds = ((IEnumerable<OrderItemLevelOptionsView>)levelViews).SelectUniqueAsArray<OrderItemLevelOptionsView, int>((Func<OrderItemLevelOptionsView, int>)(item => item.ServiceLevelId));
             await this.UpdateServiceOrderItemsAsync(new OrderItemsUpdateDescriptor()
             {
@@ -75,9 +75,9 @@ namespace ServiceOrderCommon.Service.Services.ServiceOrders
             await this._orderItemService.UpdateAssetServiceLevelAsync(assetServiceRecordIds);
             // Forms are built only after the segment update, so they follow the newly assigned
             // level.
-            await this._measurementInitService.CreateMeasurementFormsAsync((IEnumerable<int>)orderItemIdsToUpdate);
-            await this._orderItemService.TrySetToolServiceRecordsAsync((IEnumerable<int>)assetServiceRecordIds);
-            await this._orderItemService.UpdateServiceOrderItemResultsAsync((IEnumerable<int>)orderItemIdsToUpdate);
+            await this._measurementInitService.CreateMeasurementFormsAsync(orderItemIdsToUpdate);
+            await this._orderItemService.TrySetToolServiceRecordsAsync(assetServiceRecordIds);
+            await this._orderItemService.UpdateServiceOrderItemResultsAsync(orderItemIdsToUpdate);
             await this._mediator.Publish((INotification)new OrderItemPriceChangedEvent(orderItemIdsToUpdate));
             // Order totals and taxes are recalculated last, after every item price has changed.
             await this.RecalculateOrderPricesAndTaxesAsync(orderInfo.ServiceOrderId);
@@ -148,8 +148,8 @@ namespace ServiceOrderCommon.Service.Services.ServiceOrders
                     // measurements and prices are left unchanged.
                     if (serviceLevelInfo != null)
                     {
-                        await this.ClearEmptyServiceOrderItemTasksAsync((IEnumerable<int>)new int[1] { serviceOrderItemId });
-                        await this._measurementInitService.DeleteNotServicedMeasurementsAndRelatedAsync((IEnumerable<int>)new int[1] { serviceOrderItemId });
+                        await this.ClearEmptyServiceOrderItemTasksAsync(new int[1] { serviceOrderItemId });
+                        await this._measurementInitService.DeleteNotServicedMeasurementsAndRelatedAsync(new int[1] { serviceOrderItemId });
                         serviceLevelIds = ((IEnumerable<OrderItemLevelOptionsView>)levelViews).SelectUniqueAsArray<OrderItemLevelOptionsView, int>((Func<OrderItemLevelOptionsView, int>)(item => item.ServiceLevelId));
                         await this.UpdateServiceOrderItemsAsync(new OrderItemsUpdateDescriptor()
                         {
@@ -159,12 +159,12 @@ namespace ServiceOrderCommon.Service.Services.ServiceOrders
                             SegmentUpdateModelCreator = (Func<AsrItemView, ServiceSegmentUpdateView>)(view => ServiceSegmentUpdateView.Create(view.AssetId, view.ProductId, new int?(serviceLevelInfo.ServiceLevelId), serviceLevelInfo.AllowVendorSelectSpecifications, serviceLevelInfo.ServiceLevelName, serviceLevelInfo.ServiceLevelCode, serviceLevelInfo.DocumentNumber, serviceLevelInfo.DocumentSection, serviceLevelInfo.OptionIds.ToArray(), new int?(serviceLevelInfo.ServiceGroupId), serviceLevelInfo.ServiceGroupName, serviceLevelInfo.AsFoundStandardGroupId, serviceLevelInfo.AsLeftStandardGroupId, serviceLevelInfo.ClientNotes, true, serviceLevelInfo.ServicePricingId, serviceAgreementId, serviceAgreementItemId ?? serviceLevelInfo.ServiceAgreementItemId, serviceLevelInfo.ServiceAgreementPoNumber))
                         });
                         await this._orderItemService.UpdateAssetServiceLevelAsync(new int[1] { orderItem.AssetServiceRecordId });
-                        await this._measurementInitService.CreateMeasurementFormsAsync((IEnumerable<int>)new int[1]
+                        await this._measurementInitService.CreateMeasurementFormsAsync(new int[1]
                         {
               serviceOrderItemId
                         });
                         await this._orderItemService.TrySetToolServiceRecordsAsync(new int[1] { orderItem.AssetServiceRecordId });
-                        await this._orderItemService.UpdateServiceOrderItemResultsAsync((IEnumerable<int>)new int[1]
+                        await this._orderItemService.UpdateServiceOrderItemResultsAsync(new int[1]
                         {
               serviceOrderItemId
                         });
@@ -256,8 +256,8 @@ namespace ServiceOrderCommon.Service.Services.ServiceOrders
             // was added.
             if (addedItems.Count > 0)
             {
-                await this._orderItemService.UpdateServiceOrderItemResultsAsync((IEnumerable<int>)orderItemIds);
-                await this._orderItemService.RecalculateOrderItemPricesAsync((IEnumerable<int>)orderItemIds);
+                await this._orderItemService.UpdateServiceOrderItemResultsAsync(orderItemIds);
+                await this._orderItemService.RecalculateOrderItemPricesAsync(orderItemIds);
                 await this.RecalculateOrderWeightAsync(destinationOrderId);
                 await this.RecalculateOrderPricesAndTaxesAsync(destinationOrderId);
             }

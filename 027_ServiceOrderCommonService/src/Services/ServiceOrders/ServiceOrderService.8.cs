@@ -8,6 +8,7 @@ using ServiceOrderCommon.Service.Extensions;
 using ServiceOrderCommon.Service.Extensions.ServiceOrders;
 using ServiceOrderCommon.Service.Models;
 using ServiceOrderCommon.Service.Services.Assets.Interfaces;
+using ServiceOrderCommon.Service.Services.ServiceOrders.Descriptors;
 using ServiceOrderCommon.Service.Services.ServiceOrders.Interfaces;
 using ServiceOrderCommon.Storage.Repositories.Orders.Views;
 using ServiceOrderCommon.Storage.Repositories.Orders.Views.OrderItem;
@@ -26,7 +27,7 @@ namespace ServiceOrderCommon.Service.Services.ServiceOrders
         /// deleted items for the same asset and segment are undeleted instead of recreated, and
         /// both kinds count toward AssetCount.
         /// </summary>
-        public async Task<AssetAddResultModel> AddAssets(ServiceOrderAssetAddDescriptor descriptor)
+        public async Task<AssetAddResultModel> AddAssetsToServiceOrderAsync(AddAssetsToServiceOrderDescriptor descriptor)
         {
             // Prepare Result
             var result = new AssetAddResultModel
@@ -303,7 +304,7 @@ namespace ServiceOrderCommon.Service.Services.ServiceOrders
                     // whose due segment is already on the order is not added again.
                     if (assetsAlreadyAdded.ContainsAssetSegment(
                         assetId: assetDescriptor.AssetId,
-                        scheduleSegmentId: assetSegment?.ScheduleSegmentId))
+                        segmentId: assetSegment?.ScheduleSegmentId))
                     {
                         continue;
                     }
@@ -326,18 +327,18 @@ namespace ServiceOrderCommon.Service.Services.ServiceOrders
                     }
 
                     var soItem = AddAssetToServiceOrder(
-                        serviceOrderDescriptor: serviceOrder,
-                        assetForProcessing: assetForProcessing,
-                        scheduleSegment: assetSegment,
-                        orderItemNumber: maxOrderItemNumber,
-                        clientServicePricingId: clientServicePricingId);
+                        serviceOrderInfo: serviceOrder,
+                        asset: assetForProcessing,
+                        assetDueServiceView: assetSegment,
+                        itemNumber: maxOrderItemNumber,
+                        servicePricingId: clientServicePricingId);
 
                     list.Add(soItem);
 
                     createdCounter++;
 
                     await _mediator.Publish(
-                      new AllProcessedItemsCountEvent(processedItemsCount: createdCounter));
+                      new AllProcessedItemsCountEvent(createdCounter));
                 }
 
                 await _uow.CompleteAsync();

@@ -2,6 +2,7 @@ using System;
 using System.Threading.Tasks;
 using MediatR;
 using Sydabex.Core.Lib.Enums;
+using Sydabex.Core.Lib.Exceptions.Database;
 using Sydabex.Core.Lib.Extensions;
 using ServiceOrderCommon.Domain.Models.Clients;
 using ServiceOrderCommon.Domain.Models.Companies;
@@ -27,7 +28,7 @@ namespace ServiceOrderCommon.Service.Services.ServiceOrders
         /// copies its items, tasks, parts, assignment and tax settings. Throws not-found when the
         /// source order is missing or has no vendor.
         /// </summary>
-        public async Task<ServiceOrder> CreateServiceOrderCopyAsync(int serviceOrderId)
+        public async Task<ServiceOrder> CopyServiceOrderAsync(int serviceOrderId)
         {
             var sourceServiceOrder = await _uow.ServiceOrderRepository.FindAsync(serviceOrderId);
             if (sourceServiceOrder?.VendorId is null)

@@ -7,6 +7,7 @@ using Sydabex.Core.Lib.Models.OrderItems;
 using Sydabex.Core.Lib.Models.ServiceTaskPrices;
 using Sydabex.Core.Lib.Models.ServiceTasks;
 using Sydabex.Core.Lib.Models.Attributes.AssetAttributes;
+using Sydabex.Core.Shared.Utils.StringPattern.Containers;
 using ServiceOrderCommon.Domain.Models.Orders;
 using ServiceOrderCommon.Storage.Repositories.Agreements.Views;
 using ServiceOrderCommon.Storage.Repositories.Assets.Views;
@@ -24,6 +25,7 @@ using ServiceOrderCommon.Service.Visitors.OrderServiceUpdater.Elements;
 using ServiceOrderCommon.Service.Visitors.OrderServiceUpdater.Views;
 using ServiceOrderCommon.Service.Context.Views;
 using Sydabex.Core.Lib.Utils;
+using Sydabex.Core.Shared.Utils.StringPattern.StringParser;
 
 
 namespace ServiceOrderCommon.Service.Visitors.OrderServiceUpdater

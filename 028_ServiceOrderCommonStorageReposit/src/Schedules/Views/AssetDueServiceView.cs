@@ -28,5 +28,13 @@ namespace ServiceOrderCommon.Storage.Repositories.Schedules.Views
     public int DaysAfterDue { get; set; }
     
     public int? OwnerId { get; set; }
+
+    public int? ClientServicePricingId { get; set; }
+
+    /// <summary>
+    /// Marks a segment of the asset's next service group; such a segment is preferred when the due
+    /// segment is picked.
+    /// </summary>
+    public bool IsNextGroup { get; set; }
   }
 }

@@ -1,12 +1,9 @@
 using Microsoft.EntityFrameworkCore;
-using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;
 using Sydabex.Data.Persistence.Context;
 
 namespace Sydabex.Migrations.Migrations
 {
-    [DbContext(typeof(DatabaseContext))]
-    [Migration("20190621085257_ServiceOrderItemPart_Quantity_Decimal")]
     public partial class ServiceOrderItemPart_Quantity_Decimal : Migration
     {
         /// <summary>

@@ -5,6 +5,7 @@ using ServiceOrderCommon.Service.Models;
 using ServiceOrderCommon.Service.Services.ServiceOrders.Descriptors;
 using ServiceOrderCommon.Service.Services.ServiceOrders.Descriptors.OrderItem;
 using ServiceOrderCommon.Service.Visitors.OrderServiceUpdater;
+using ServiceUpdateModel = ServiceOrderCommon.Service.Visitors.OrderServiceUpdater.ServiceUpdateModel;
 using ServiceOrderCommon.Storage.Repositories.Orders.Views.Order;
 
 namespace ServiceOrderCommon.Service.Services.ServiceOrders.Interfaces;

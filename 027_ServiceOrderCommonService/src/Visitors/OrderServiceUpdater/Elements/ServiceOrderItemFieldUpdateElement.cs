@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Sydabex.Core.Lib.Enums;
 using Sydabex.Core.Lib.Extensions;
+using Sydabex.Core.Shared.Utils.StringPattern.StringParser;
 using ServiceOrderCommon.Domain.Models.Orders;
 
 namespace ServiceOrderCommon.Service.Visitors.OrderServiceUpdater.Elements

@@ -94,7 +94,7 @@ namespace ServiceOrderCommon.Service.Visitors.OrderServiceUpdater.Views {
             string documentSection,
             int[] serviceOptionIds,
             int? serviceGroupId,
-            string serviceGroupName,
+            string serviceType,
             int? asFoundStandardGroupId,
             int? asLeftStandardGroupId,
             int? servicePricingId,
@@ -114,7 +114,7 @@ namespace ServiceOrderCommon.Service.Visitors.OrderServiceUpdater.Views {
                 documentSection,
                 serviceOptionIds,
                 serviceGroupId,
-                serviceGroupName,
+                serviceType,
                 asFoundStandardGroupId,
                 asLeftStandardGroupId,
                 servicePricingId,
@@ -191,9 +191,9 @@ namespace ServiceOrderCommon.Service.Visitors.OrderServiceUpdater.Views {
             string serviceNotes,
             bool forceNotes,
             int? servicePricingId,
-            int? serviceAgreementId,
-            int? serviceAgreementItemId,
-            string poNumber) {
+            int? serviceAgreementId = null,
+            int? serviceAgreementItemId = null,
+            string poNumber = null) {
             // The single default is serviceAgreementPricingId; keep the argument order aligned
             // with the private constructor, because most neighbouring parameters share a type and
             // a swap would still compile.

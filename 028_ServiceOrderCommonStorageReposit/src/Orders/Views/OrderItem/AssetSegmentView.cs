@@ -10,6 +10,11 @@ namespace ServiceOrderCommon.Storage.Repositories.Orders.Views.OrderItem
     public int? ServiceOrderItemId { get; set; }
 
     /// <summary>
+    /// Set for an entry that is not to be added to the order.
+    /// </summary>
+    public bool Skip { get; set; }
+
+    /// <summary>
     /// Sets only the asset and segment. IsDeleted starts false and ServiceOrderItemId starts null.
     /// </summary>
     public static AssetSegmentView Create(int assetId, int? scheduleSegmentId)
@@ -33,5 +38,13 @@ namespace ServiceOrderCommon.Storage.Repositories.Orders.Views.OrderItem
         ScheduleSegmentId = item.AssetServiceRecord.ServiceScheduleSegmentId
       };
     }
+
+    /// <summary>
+    /// Two views are equal when they name the same asset and segment, whatever their other values.
+    /// </summary>
+    public override bool Equals(object obj) =>
+      obj is AssetSegmentView other && other.AssetId == AssetId && other.ScheduleSegmentId == ScheduleSegmentId;
+
+    public override int GetHashCode() => (AssetId, ScheduleSegmentId).GetHashCode();
   }
 }

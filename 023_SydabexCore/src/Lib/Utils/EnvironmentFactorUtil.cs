@@ -2,9 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Sydabex.Core.Lib.Enums;
-using Sydabex.Core.Lib.Utils;
 
-namespace Sydabex.Core.Utils
+namespace Sydabex.Core.Lib.Utils
 {
     public static class EnvironmentFactorUtil
     {
@@ -15,6 +14,32 @@ namespace Sydabex.Core.Utils
         public static List<EnvironmentFactors> ToEnvironmentFactors(this EnvironmentMask environmentMaskFlag)
         {
             return environmentMaskFlag.FlagsToList().Distinct().Select(item => item.ToEnvironmentFactor()).ToList();
+        }
+
+        /// <summary>
+        /// The union of the masks: every factor that any of them records.
+        /// </summary>
+        public static EnvironmentMask Combine(this IEnumerable<EnvironmentMask> environmentMasks)
+        {
+            return environmentMasks.Aggregate(EnvironmentMask.NONE, (combined, item) => combined | item);
+        }
+
+        /// <summary>
+        /// Temperature, pressure, humidity and N2 are the inputs the calculated factors are
+        /// derived from.
+        /// </summary>
+        public static bool IsUsedToCalculateFactors(this EnvironmentFactors factor)
+        {
+            switch (factor)
+            {
+                case EnvironmentFactors.Temperature:
+                case EnvironmentFactors.Pressure:
+                case EnvironmentFactors.Humidity:
+                case EnvironmentFactors.N2:
+                    return true;
+                default:
+                    return false;
+            }
         }
 
         /// <summary>

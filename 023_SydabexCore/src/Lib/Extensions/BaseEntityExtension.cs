@@ -4,7 +4,7 @@ using System.Reflection;
 using System.Collections.Generic;
 
 
-namespace Sydabex.Entities.Extensions.Base
+namespace Sydabex.Core.Lib.Extensions
 {
     public static class BaseEntityExtension
     {
