@@ -1,7 +1,7 @@
 using Sydabex.Core.Entities;
 using Sydabex.Core.Lib.Enums;
 using Sydabex.Core.Lib.Utils;
-using Sydabex.Core.Shared.Extensions;
+using Sydabex.Core.Lib.Extensions;
 using MeasurementCommon.Domain.Models.Orders;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using Sydabex.Core.DependencyInjection;
-using Sydabex.Data.Persistance.Infrastructure;
 using Sydabex.Mobile.Reporting.Storage.Persistance.Context;
 using Sydabex.Mobile.Reporting.Storage.Persistance.Uow;
 using Sydabex.Mobile.Reporting.Storage.Repositories;

@@ -4,7 +4,6 @@ using Sydabex.Core.Lib.Extensions;
 using Sydabex.Core.Lib.Models.Attributes;
 using Sydabex.Mobile.Reporting.Storage.Persistance.Uow;
 using Sydabex.Mobile.Reporting.Storage.Repositories.Interfaces;
-using Sydabex.Shared.DTOs.POCOs.Attributes;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;

@@ -8,7 +8,6 @@ using Sydabex.Core.Lib.Models.Shared;
 using Sydabex.Core.Lib.Models.Uncertainties;
 using Sydabex.Core.Lib.Specifications;
 using Sydabex.Core.Shared.Lib.Models.Shared;
-using Sydabex.Core.Shared.Models.Uncertainties;
 using System;
 using System.Collections.Generic;
 using System.Linq;

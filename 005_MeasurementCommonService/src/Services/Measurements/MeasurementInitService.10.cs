@@ -20,13 +20,9 @@ using MeasurementCommon.Domain.Models.Standards;
 using MeasurementCommon.Service.Mappers.Extensions;
 using MeasurementCommon.Storage.Repositories.Standards.Views;
 using Sydabex.Core.Lib.Extensions.ArrayExtension;
-using Sydabex.Core.Lib.Statements.MeasurementStatement.Extensions;
 using MeasurementCommon.Resources.LocalizedMessages;
-using Sydabex.Core.Lib.Measurements.MeasurementForm.SpecificationCalculation.Interfaces;
 using Sydabex.Core.Lib.ToleranceComparison.Models;
 using Sydabex.Core.Shared.Measurements.MeasurementForm.SpecificationCalculation.Models;
-using Sydabex.Core.Shared.Measurements.Point.Tolerance;
-using Sydabex.Core.Shared.Measurements.Select;
 
 namespace MeasurementCommon.Service.Services.Measurements
 {

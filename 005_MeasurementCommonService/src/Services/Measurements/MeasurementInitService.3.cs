@@ -19,8 +19,6 @@ using Sydabex.Core.Lib.Enums;
 using Sydabex.Core.Lib.Exceptions.Database;
 using Sydabex.Core.Lib.Exceptions.Reader;
 using Sydabex.Core.Lib.Extensions;
-using Sydabex.Core.Lib.Reader;
-using Sydabex.Core.Lib.Resources;
 using Sydabex.Core.Lib.ValueObjects;
 using Sydabex.Core.Shared.Extensions;
 using System;

@@ -11,8 +11,6 @@ using Sydabex.Core.Lib.Models.Measurements.Init;
 using Sydabex.Core.Lib.Models.Uncertainty;
 using Sydabex.Core.Lib.Specifications;
 using Sydabex.Core.Lib.Utils;
-using Sydabex.Core.Shared.Data;
-using Sydabex.Core.Shared.Data.ExternalServices;
 using Sydabex.Core.Shared.Reports.AutomaticReportService;
 using MeasurementCommon.Domain.Models;
 using MeasurementCommon.Domain.Models.Measurements;

@@ -29,7 +29,6 @@ using Sydabex.Core.Shared.Measurements.MeasurementForm.MeasurementCalculation;
 using Sydabex.Core.Shared.Measurements.MeasurementForm.MeasurementCalculation.Builders;
 using Sydabex.Core.Shared.Measurements.MeasurementForm.MeasurementCalculation.CalculatedResults;
 using Sydabex.Core.Shared.Measurements.MeasurementForm.MeasurementCalculation.ExpressionInterpreters;
-using Sydabex.Core.Shared.Measurements.MeasurementForm.MeasurementCalculation.Interfaces;
 using Sydabex.Core.Shared.Measurements.MeasurementForm.MeasurementCalculation.Models;
 using Sydabex.Core.Shared.Models.Measurements;
 using Sydabex.Core.Shared.Views;

@@ -15,9 +15,7 @@ using Sydabex.Core.Lib.Measurements.MeasurementForm;
 using Sydabex.Core.Lib.Measurements.MeasurementPoints;
 using Sydabex.Core.Lib.Measurements.Uncertainty;
 using Sydabex.Core.Lib.Models.Measurements;
-using Sydabex.Core.Lib.Qualibration.References;
 using Sydabex.Core.Lib.Specifications;
-using Sydabex.Core.Lib.Tools.References;
 using Sydabex.Core.Shared.Measurements.MeasurementForm.BaseCalculation.Utils;
 using Sydabex.Core.Shared.Measurements.MeasurementForm.UncertaintyCalculation.Builders;
 using Sydabex.Core.Shared.Measurements.MeasurementForm.UncertaintyCalculation.Models;
@@ -33,8 +31,6 @@ using MeasurementCommon.Service.Services.Measurements.Managements.Interfaces;
 using MeasurementCommon.Service.Services.Measurements.Managements.Performs.FetchPoints;
 using MeasurementCommon.Service.Services.Measurements.Managements.Performs.Readings;
 using MeasurementCommon.Storage.Helpers.Extensions;
-using Sydabex.Core.Lib.Giosg;
-using Sydabex.Core.Shared.Measurements.MeasurementForm.UncertaintyCalculation.Models.Converts;
 using Sydabex.Core.Shared.Models.Giosg;
 
 namespace MeasurementCommon.Service.Services.Measurements

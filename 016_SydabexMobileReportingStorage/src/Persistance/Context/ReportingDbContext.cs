@@ -63,14 +63,14 @@ namespace Sydabex.Mobile.Reporting.Storage.Persistance.Context
         {
             // These members have no column in the view, so they are left out of the mapping;
             // removing an Ignore makes queries ask for a column that is not there.
-            modelBuilder.Query<ServiceOrderReportView>()
+            modelBuilder.Entity<ServiceOrderReportView>().HasNoKey()
                 .Ignore(prop => prop.InterestRate)
                 .Ignore(prop => prop.GracePeriod);
 
-            modelBuilder.Query<MeasurementView>()
+            modelBuilder.Entity<MeasurementView>().HasNoKey()
                 .Ignore(prop => prop.ShippingMethod);
 
-            modelBuilder.Query<MeasurementFieldReport>()
+            modelBuilder.Entity<MeasurementFieldReport>().HasNoKey()
                 .Ignore(prop => prop.BatchFieldId)
                 .Ignore(prop => prop.PointFieldId);
 

@@ -1,6 +1,3 @@
-using Sydabex.Core.Entities.Orders;
-using Sydabex.Core.Entities.Products;
-using Sydabex.Core.Entities.Reports;
 using Sydabex.Mobile.Reporting.Domain.Models.Orders;
 using Sydabex.Mobile.Reporting.Domain.Models.Companies;
 using Sydabex.Mobile.Reporting.Storage.Persistance.Context;
@@ -8,15 +5,12 @@ using Sydabex.Mobile.Reporting.Storage.Repositories;
 using Sydabex.Mobile.Reporting.Storage.Repositories.Base;
 using Sydabex.Mobile.Reporting.Storage.Repositories.Interfaces;
 using Sydabex.Report.Datasets;
-using Sydabex.Report.Dto;
 using Sydabex.Report.Views;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Microsoft.EntityFrameworkCore;
 using System.Security.Policy;
 using Sydabex.Mobile.Reporting.Domain.Models.Reports;
-using Sydabex.Data.Dtos;
-using Sydabex.Data.Persistance.Uow;
 
 namespace Sydabex.Mobile.Reporting.Storage.Persistance.Uow
 {

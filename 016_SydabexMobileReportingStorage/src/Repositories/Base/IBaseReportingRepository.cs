@@ -1,5 +1,4 @@
 using Sydabex.Core.Entity;
-using Sydabex.Core.Objects;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;

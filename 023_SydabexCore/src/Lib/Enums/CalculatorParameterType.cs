@@ -5,6 +5,9 @@ namespace Sydabex.Core.Lib.Enums
     /// </summary>
     public enum CalculatorParameterType
     {
-        Time = 0
+        Time = 0,
+        TestMeasurement = 1,
+        InfluenceQuantity = 2,
+        Parameter = 3
     }
 }

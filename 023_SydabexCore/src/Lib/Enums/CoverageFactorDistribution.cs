@@ -5,5 +5,7 @@ namespace Sydabex.Core.Lib.Enums
     /// </summary>
     public enum CoverageFactorDistribution
     {
+        Normal = 0,
+        StudentT = 1
     }
 }

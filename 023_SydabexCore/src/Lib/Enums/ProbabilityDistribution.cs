@@ -5,5 +5,9 @@ namespace Sydabex.Core.Lib.Enums
     /// </summary>
     public enum ProbabilityDistribution
     {
+        Normal = 0,
+        Rectangular = 1,
+        Triangular = 2,
+        UShaped = 3
     }
 }

@@ -14,6 +14,7 @@ namespace Sydabex.Core.Lib.Enums
         IfSelected = 4,
         Mandatory = 5,
         None = 6,
+        NotAvailable = None,
         AsFound = 7,
         AsLeft = 8,
         Unselected = 9,

@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using Sydabex.Core.Lib.Enums;
+using Sydabex.Core.Lib.Extensions;
 
 namespace Sydabex.Core.Lib.Utils
 {
@@ -267,6 +268,35 @@ namespace Sydabex.Core.Lib.Utils
         private static bool IsTaken(MeasurementNotTakenResult? notTakenResult)
         {
             return notTakenResult.GetValueOrDefault() == MeasurementNotTakenResult.HasValue;
+        }
+
+        /// <summary>
+        /// The texts the expected value editor starts from: the test value and the base value it
+        /// is added to, both invariant so they parse back. A test value that still equals the
+        /// whole expected value (raw text first) has the base value taken off. The set's decimal
+        /// places win, then the places typed in the raw text, then significant figures.
+        /// </summary>
+        public static (string testValueText, string baseValueText) GetExpectedValuePartsAsString(decimal testValue,
+            decimal? baseValue, decimal? expectedValue, string expectedValueRaw, int? decimalPlaces, int? significantFigures)
+        {
+            var testPart = baseValue.GetValueOrDefault() != 0 && testValue == (expectedValueRaw.TryParseNullableDecimal() ?? expectedValue)
+                ? testValue - baseValue.Value
+                : testValue;
+
+            var places = decimalPlaces ?? DoubleUtil.GetNullableDecimalPlacesCount(expectedValueRaw);
+            var testValueText = places.HasValue || !significantFigures.HasValue
+                ? DoubleUtil.ApplyDecimalPlacesToExpectedValue(testPart, places)
+                : DoubleUtil.ApplyDecimalPlacesToMean((double)testPart, null, significantFigures);
+
+            return (testValueText, baseValue?.ToString(CultureInfo.InvariantCulture));
+        }
+
+        /// <summary>
+        /// A point is measured on at least one channel, whatever logic combines its channels.
+        /// </summary>
+        public static int GetChannelCount(int channelCount, MultipleChannelLogic channelsType)
+        {
+            return channelCount < 1 ? 1 : channelCount;
         }
 
         private static string Format(decimal value, int? decimalPlaces)

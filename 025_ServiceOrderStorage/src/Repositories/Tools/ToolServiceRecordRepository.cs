@@ -64,7 +64,7 @@ namespace ServiceOrder.Storage.Repositories.Tools
 				order by soi.AssetServiceRecordId, tool.Id",
 				new
 				{
-					AsLeftBatchType = (int)Sydabex.Core.Lib.Enums.BatchType.AsLeft,
+					AsLeftBatchType = (int)Sydabex.Core.Lib.Enums.MeasurementBatchType.AsLeft,
 					DefaultAvailability = (int)Sydabex.Core.Lib.Enums.ServiceTaskAvailability.Default
 				});
 		}

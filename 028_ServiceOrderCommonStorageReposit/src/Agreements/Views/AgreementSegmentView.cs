@@ -31,5 +31,15 @@ namespace ServiceOrderCommon.Storage.Repositories.Agreements.Views
     public string ServiceAgreementPoNumber { get; set; }
 
     public bool HourlyPrice { get; set; }
+
+    public string PONumber { get; set; }
+    public string SecondaryPoNumber { get; set; }
+    public CategoryView[] Categories { get; set; }
+
+    public sealed class CategoryView
+    {
+      public int CategoryId { get; set; }
+      public bool IsChecked { get; set; }
+    }
   }
 }

@@ -4,7 +4,6 @@ using MeasurementCommon.Storage.Views;
 using Sydabex.Core.Lib.Enums;
 using Sydabex.Core.Lib.Measurements.MeasurementForm;
 using Sydabex.Core.Shared.Measurements.MeasurementForm.UncertaintyCalculation.Models;
-using Sydabex.Core.Shared.Measurements.MeasurementForm.UncertaintyCalculation.Models.Reference;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 

@@ -4,7 +4,6 @@ using Sydabex.Core.Lib.Measurements.MeasurementForm;
 using Sydabex.Core.Lib.Measurements.Uncertainty;
 using Sydabex.Core.Lib.Models.Measurements;
 using Sydabex.Core.Shared.Measurements.MeasurementForm.UncertaintyCalculation.Models;
-using Sydabex.Core.Shared.Measurements.MeasurementForm.UncertaintyCalculation.Models.Reference;
 using Sydabex.Core.Shared.Models.Measurements;
 using System.Collections.Generic;
 using System.Threading.Tasks;

@@ -5,7 +5,7 @@ using MeasurementCommon.Storage.Repositories.Measurements.Views;
 using Sydabex.Core.Lib.Enums;
 using Sydabex.Core.Lib.Models.Measurements;
 using Sydabex.Core.Shared.Models.Measurements;
-using Sydabex.Core.Shared.Models.Views;
+using Sydabex.Core.Lib.Measurements.MeasurementForm;
 using Sydabex.Core.Shared.Views;
 using MeasurementCommon.Domain.Models.Measurements;
 using MeasurementCommon.Storage.Repositories.Base.Interfaces;

@@ -1,6 +1,5 @@
 using Sydabex.Core.Lib.Measurements.Uncertainty;
 using Sydabex.Core.Lib.Specifications;
-using Sydabex.Core.Shared.Models.Uncertainties;
 using MeasurementCommon.Domain.Models.Uncertainties;
 using MeasurementCommon.Storage.Repositories.Uncertainties.Views;
 using System.Collections.Generic;

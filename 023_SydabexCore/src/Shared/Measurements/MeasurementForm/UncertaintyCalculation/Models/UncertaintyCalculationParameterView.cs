@@ -1,5 +1,6 @@
 namespace Sydabex.Core.Shared.Measurements.MeasurementForm.UncertaintyCalculation.Models
 {
+    using Sydabex.Core.Lib.Enums;
     using Sydabex.Core.Shared.Measurements.MeasurementForm.BaseCalculation.Models;
 
     /// <summary>
@@ -7,5 +8,6 @@ namespace Sydabex.Core.Shared.Measurements.MeasurementForm.UncertaintyCalculatio
     /// </summary>
     public class UncertaintyCalculationParameterView : CalculationParameterView
     {
+        public CalculatorParameterType ParameterType { get; set; }
     }
 }

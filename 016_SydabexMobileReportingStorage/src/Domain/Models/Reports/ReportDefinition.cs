@@ -1,0 +1,20 @@
+using Sydabex.Core.Entity;
+using Sydabex.Core.Lib.Enums;
+using System.Collections.Generic;
+
+namespace Sydabex.Mobile.Reporting.Domain.Models.Reports
+{
+    /// <summary>
+    /// A report definition with its template variants and variable values.
+    /// </summary>
+    public class ReportDefinition : BaseEntity
+    {
+        public string ReportName { get; set; }
+
+        public ReportExportFormat ExportFormat { get; set; }
+
+        public virtual ICollection<ReportVariant> ReportVariants { get; set; }
+
+        public virtual ICollection<ReportVariableValue> ReportVariableValues { get; set; }
+    }
+}

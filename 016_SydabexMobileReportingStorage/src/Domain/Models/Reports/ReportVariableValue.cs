@@ -1,0 +1,20 @@
+using Sydabex.Core.Entity;
+
+namespace Sydabex.Mobile.Reporting.Domain.Models.Reports
+{
+    /// <summary>
+    /// The value of one variable for one report definition.
+    /// </summary>
+    public class ReportVariableValue : BaseEntity
+    {
+        public string VariableValue { get; set; }
+
+        public int ReportVariableId { get; set; }
+
+        public int ReportDefinitionId { get; set; }
+
+        public virtual ReportVariable ReportVariable { get; set; }
+
+        public virtual ReportDefinition ReportDefinition { get; set; }
+    }
+}
