@@ -8,6 +8,7 @@ using Sydabex.Core.Lib.Helpers;
 using Sydabex.Core.Lib.Measurements.ToolRange;
 using Sydabex.Core.Lib.Models.Measurements;
 using Sydabex.Core.Lib.ValueObjects;
+using Sydabex.Core.Shared.Views;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -254,7 +255,7 @@ namespace MeasurementCommon.Service.Extensions
         /// <summary>
         /// Sets the id and the navigation property together, so the two always stay in step.
         /// </summary>
-        public static void UpdateMeasurementTool(this MeasurementPoint measurementPoint, bool isPrimaryTool, MeasurementTool measurementTool)
+        public static void UpdateMeasurementTool(this MeasurementPoint measurementPoint, bool isPrimaryTool, Domain.Models.Measurements.MeasurementTool measurementTool)
         {
             if (isPrimaryTool)
             {
@@ -319,7 +320,7 @@ namespace MeasurementCommon.Service.Extensions
             int serviceOrderItemId,
             List<ToolPreferenceSelectionView> toolPreferenceSelectionViews,
             decimal? calculatedExpectedValue,
-            Func<int, MeasurementToolType, int, Task<MeasurementTool>> upsertMeasurementToolAsync)
+            Func<int, MeasurementToolType, int, Task<Domain.Models.Measurements.MeasurementTool>> upsertMeasurementToolAsync)
         {
             // With no preferences, or with no tool found for the expected value, nothing is
             // changed or upserted, and both ids come back null.

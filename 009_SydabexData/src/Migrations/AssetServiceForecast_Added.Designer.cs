@@ -10,5 +10,55 @@ namespace Sydabex.Data.Migrations
     [Migration("20220110121436_AssetServiceForecast_Added")]
     public partial class AssetServiceForecast_Added : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.CreateTable(
+                name: "AssetServiceForecast",
+                columns: table => new
+                {
+                    AssetId = table.Column<int>(type: "INTEGER", nullable: false),
+                    ServiceScheduleSegmentId = table.Column<int>(type: "INTEGER", nullable: false),
+                    AssetServiceRecordId = table.Column<int>(type: "INTEGER", nullable: true),
+                    NextServiceDate = table.Column<DateTime>(type: "TEXT", nullable: false),
+                    DueTriggerDate = table.Column<DateTime>(type: "TEXT", nullable: false),
+                    PastDueTriggerDate = table.Column<DateTime>(type: "TEXT", nullable: false),
+                    CreatedOnUtc = table.Column<DateTime>(type: "TEXT", nullable: false),
+                    Id = table.Column<int>(type: "INTEGER", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    IsDirty = table.Column<bool>(type: "INTEGER", nullable: false)
+                },
+                constraints: table =>
+                {
+                    table.PrimaryKey("PK_AssetServiceForecast", x => new { x.AssetId, x.ServiceScheduleSegmentId });
+                    table.ForeignKey(
+                        name: "FK_AssetServiceForecast_Asset_AssetId",
+                        column: x => x.AssetId,
+                        principalTable: "Asset",
+                        principalColumn: "Id",
+                        onDelete: ReferentialAction.Cascade);
+                    table.ForeignKey(
+                        name: "FK_AssetServiceForecast_AssetServiceRecord_AssetServiceRecordId",
+                        column: x => x.AssetServiceRecordId,
+                        principalTable: "AssetServiceRecord",
+                        principalColumn: "Id",
+                        onDelete: ReferentialAction.Cascade);
+                    table.ForeignKey(
+                        name: "FK_AssetServiceForecast_ServiceScheduleSegment_ServiceScheduleSegmentId",
+                        column: x => x.ServiceScheduleSegmentId,
+                        principalTable: "ServiceScheduleSegment",
+                        principalColumn: "Id",
+                        onDelete: ReferentialAction.Cascade);
+                });
+
+            migrationBuilder.CreateIndex(
+                name: "IX_AssetServiceForecast_AssetServiceRecordId",
+                table: "AssetServiceForecast",
+                column: "AssetServiceRecordId");
+
+            migrationBuilder.CreateIndex(
+                name: "IX_AssetServiceForecast_ServiceScheduleSegmentId",
+                table: "AssetServiceForecast",
+                column: "ServiceScheduleSegmentId");
+        }
     }
 }

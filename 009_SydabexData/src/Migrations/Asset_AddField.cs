@@ -9,5 +9,14 @@ namespace Sydabex.Data.Migrations
     [Migration("20200903143839_Asset_AddField")]
     public partial class Asset_AddField : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.AddColumn<bool>(
+                name: "IsDeleted",
+                table: "Asset",
+                type: "INTEGER",
+                nullable: false,
+                defaultValue: false);
+        }
     }
 }

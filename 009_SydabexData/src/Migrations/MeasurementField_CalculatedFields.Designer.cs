@@ -9,5 +9,14 @@ namespace Sydabex.Data.Migrations
     [Migration("20230307192227_MeasurementField_CalculatedFields")]
     public partial class MeasurementField_CalculatedFields : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.AddColumn<bool>(
+                name: "Calculated",
+                table: "MeasurementField",
+                type: "INTEGER",
+                nullable: false,
+                defaultValue: false);
+        }
     }
 }

@@ -12,5 +12,39 @@ namespace Sydabex.Data.Migrations
         public MeasurementPoint_Add()
         {
         }
+
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.AddColumn<int>(
+                name: "ExpectedValueDecimalPlaces",
+                table: "MeasurementPoint",
+                type: "INTEGER",
+                nullable: true);
+
+            migrationBuilder.AddColumn<int>(
+                name: "MeasurementPointType",
+                table: "MeasurementPoint",
+                type: "INTEGER",
+                nullable: false,
+                defaultValue: 0);
+
+            migrationBuilder.AddColumn<string>(
+                name: "NominalErrors",
+                table: "MeasurementPoint",
+                type: "TEXT",
+                nullable: true);
+
+            migrationBuilder.AddColumn<int>(
+                name: "ToleranceDecimalPlaces",
+                table: "MeasurementPoint",
+                type: "INTEGER",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "ToleranceErrors",
+                table: "MeasurementPoint",
+                type: "TEXT",
+                nullable: true);
+        }
     }
 }

@@ -6,7 +6,49 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace Sydabex.Data.Migrations
 {
+    [DbContext(typeof(DatabaseContext))]
+    [Migration("20210816100000_SegmentEmployee_Added")]
     public partial class SegmentEmployee_Added : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.CreateTable(
+                name: "SegmentEmployee",
+                columns: table => new
+                {
+                    Id = table.Column<int>(type: "INTEGER", nullable: false)
+                        .Annotation("Sqlite:Autoincrement", true),
+                    ServiceScheduleSegmentId = table.Column<int>(type: "INTEGER", nullable: false),
+                    EmployeeId = table.Column<int>(type: "INTEGER", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    IsDirty = table.Column<bool>(type: "INTEGER", nullable: false)
+                },
+                constraints: table =>
+                {
+                    table.PrimaryKey("PK_SegmentEmployee", x => x.Id);
+                    table.ForeignKey(
+                        name: "FK_SegmentEmployee_Employee_EmployeeId",
+                        column: x => x.EmployeeId,
+                        principalTable: "Employee",
+                        principalColumn: "Id",
+                        onDelete: ReferentialAction.Cascade);
+                    table.ForeignKey(
+                        name: "FK_SegmentEmployee_ServiceScheduleSegment_ServiceScheduleSegmentId",
+                        column: x => x.ServiceScheduleSegmentId,
+                        principalTable: "ServiceScheduleSegment",
+                        principalColumn: "Id",
+                        onDelete: ReferentialAction.Cascade);
+                });
+
+            migrationBuilder.CreateIndex(
+                name: "IX_SegmentEmployee_EmployeeId",
+                table: "SegmentEmployee",
+                column: "EmployeeId");
+
+            migrationBuilder.CreateIndex(
+                name: "IX_SegmentEmployee_ServiceScheduleSegmentId",
+                table: "SegmentEmployee",
+                column: "ServiceScheduleSegmentId");
+        }
     }
 }

@@ -8,6 +8,19 @@ namespace Sydabex.Data.Migrations
     [Migration("20220120155954_ServiceOrder_AddedWorkflowsFields")]
     public partial class ServiceOrder_AddedWorkflowsFields : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.AddColumn<int>(
+                name: "RequestWorkflowId",
+                table: "ServiceOrder",
+                type: "INTEGER",
+                nullable: true);
 
+            migrationBuilder.AddColumn<int>(
+                name: "WorkflowId",
+                table: "ServiceOrder",
+                type: "INTEGER",
+                nullable: true);
+        }
     }
 }

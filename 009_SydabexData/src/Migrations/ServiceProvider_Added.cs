@@ -15,5 +15,46 @@ namespace Sydabex.Data.Migrations
         public ServiceProvider_Added()
         {
         }
+
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.CreateTable(
+                name: "ServiceProvider",
+                columns: table => new
+                {
+                    Id = table.Column<int>(type: "INTEGER", nullable: false)
+                        .Annotation("Sqlite:Autoincrement", true),
+                    ProviderName = table.Column<string>(type: "TEXT", nullable: true),
+                    FirstServiceOrderNumber = table.Column<int>(type: "INTEGER", nullable: true),
+                    LastServiceOrderNumber = table.Column<int>(type: "INTEGER", nullable: true),
+                    FirstClientAccountNumber = table.Column<int>(type: "INTEGER", nullable: true),
+                    LastClientAccountNumber = table.Column<int>(type: "INTEGER", nullable: true),
+                    SyncPeriodDays = table.Column<int>(type: "INTEGER", nullable: false),
+                    SynchronizationStrategy = table.Column<int>(type: "INTEGER", nullable: false),
+                    WorkingDays = table.Column<int>(type: "INTEGER", nullable: false),
+                    WorkingHoursStart = table.Column<int>(type: "INTEGER", nullable: false),
+                    WorkingHoursEnd = table.Column<int>(type: "INTEGER", nullable: false),
+                    CreatedOnUtc = table.Column<DateTime>(type: "TEXT", nullable: false),
+                    UpdatedOnUtc = table.Column<DateTime>(type: "TEXT", nullable: false),
+                    CompanyId = table.Column<int>(type: "INTEGER", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    IsDirty = table.Column<bool>(type: "INTEGER", nullable: false)
+                },
+                constraints: table =>
+                {
+                    table.PrimaryKey("PK_ServiceProvider", x => x.Id);
+                    table.ForeignKey(
+                        name: "FK_ServiceProvider_Company_CompanyId",
+                        column: x => x.CompanyId,
+                        principalTable: "Company",
+                        principalColumn: "Id",
+                        onDelete: ReferentialAction.Cascade);
+                });
+
+            migrationBuilder.CreateIndex(
+                name: "IX_ServiceProvider_CompanyId",
+                table: "ServiceProvider",
+                column: "CompanyId");
+        }
     }
 }

@@ -9,5 +9,31 @@ namespace Sydabex.Data.Migrations
     [Migration("20220607132248_ToolRange_MeasurementPoint_Tool_Drift_Uniformity_Stability_Added")]
     public partial class ToolRange_MeasurementPoint_Tool_Drift_Uniformity_Stability_Added : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.AddColumn<decimal>(
+                name: "Drift",
+                table: "ToolRange",
+                type: "TEXT",
+                precision: 18,
+                scale: 6,
+                nullable: true);
+
+            migrationBuilder.AddColumn<decimal>(
+                name: "Stability",
+                table: "ToolRange",
+                type: "TEXT",
+                precision: 18,
+                scale: 6,
+                nullable: true);
+
+            migrationBuilder.AddColumn<decimal>(
+                name: "Uniformity",
+                table: "ToolRange",
+                type: "TEXT",
+                precision: 18,
+                scale: 6,
+                nullable: true);
+        }
     }
 }

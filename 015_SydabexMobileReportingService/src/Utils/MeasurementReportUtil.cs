@@ -4,7 +4,6 @@ using Sydabex.Core.Lib.Utils;
 using Sydabex.Report.Chart.Models;
 using Sydabex.Report.Core.Enums;
 using Sydabex.Report.Datasets;
-using Sydabex.Report.Validators;
 using Sydabex.Report.Views;
 using System;
 using System.Collections.Generic;

@@ -40,13 +40,13 @@ namespace Measurement.Storage.Repositories.Measurements
             return await _uow.MeasurementBatchRepository.Source.Where(item => item.ServiceOrderItemId == serviceOrderItemId).Where(item => (int)item.BatchType == (int)batchType).AnyAsync();
         }
 
-        public async Task<(int Id, int ServiceOrderItemId, MeasurementBatchType BatchType)> GetMeasurementBatchInfoAsync(int measurementBatchId)
+        public async Task<(int serviceOrderItemId, int serviceOrderId, MeasurementBatchType batchType)> GetMeasurementBatchInfoAsync(int measurementBatchId)
         {
             // FirstAsync throws when no batch has this id.
             var info = await Source.Where(item => item.Id == measurementBatchId)
-              .Select(item => new { item.Id, item.ServiceOrderItemId, item.BatchType })
+              .Select(item => new { item.ServiceOrderItemId, item.ServiceOrderItem.ServiceOrderId, item.BatchType })
               .FirstAsync();
-            return (info.Id, info.ServiceOrderItemId, info.BatchType);
+            return (info.ServiceOrderItemId, info.ServiceOrderId, info.BatchType);
         }
 
         public async Task<ChangeSpecificationView> GetChangeSpecificationViewAsync(int measurementBatchId)

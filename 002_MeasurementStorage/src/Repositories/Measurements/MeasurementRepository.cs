@@ -23,6 +23,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using MeasurementConditionView = MeasurementCommon.Storage.Repositories.Measurements.Views.MeasurementConditionView;
 
 namespace Measurement.Storage.Repositories.Measurements
 {

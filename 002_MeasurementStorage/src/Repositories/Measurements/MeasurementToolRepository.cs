@@ -156,7 +156,7 @@ namespace Measurement.Storage.Repositories.Measurements
                    .ToListAsync();
         }
 
-        public async Task<List<(bool IsPrimary, int? ToolId, ToolApplicationMode? toolApplicationMode)>> GetPrimaryMeasurementToolToolIdsAsync(int[] measurementPointIds)
+        public async Task<List<(bool enabled, int? toolId, ToolApplicationMode? applicationMode)>> GetPrimaryMeasurementToolToolIdsAsync(int[] measurementPointIds)
         {
             // Only points with a primary tool are read. Their additional tool's ids and mode come
             // through the same navigation and are null when no additional tool is set.
@@ -184,7 +184,7 @@ namespace Measurement.Storage.Repositories.Measurements
                 .ToList();
         }
 
-        public async Task<List<(bool IsPrimary, int? ToolId, ToolApplicationMode? toolApplicationMode)>> GetSecondaryMeasurementToolToolIdsAsync(int[] measurementPointIds)
+        public async Task<List<(bool enabled, int? toolId, ToolApplicationMode? applicationMode)>> GetSecondaryMeasurementToolToolIdsAsync(int[] measurementPointIds)
         {
             var items = await _uow.MeasurementPointRepository.Source
                 .Where(item => measurementPointIds.Contains(item.Id))
@@ -289,7 +289,7 @@ namespace Measurement.Storage.Repositories.Measurements
                    .ToArrayAsync();
         }
 
-        public async Task<(int? PrimaryToolId, int? SecondaryToolId)> GetToolIdsViewByMeasurementAsync(int measurementId)
+        public async Task<(int? primaryToolId, int? secondaryToolId)> GetToolIdsViewByMeasurementAsync(int measurementId)
         {
             var measurement = await _uow.MeasurementRepository.Source
                 .Where(item => item.Id == measurementId)

@@ -25,8 +25,10 @@ using Sydabex.Core.Shared.Measurements.MeasurementForm.MeasurementCalculation.Mo
 using Sydabex.Core.Shared.Measurements.ToolRange;
 using Sydabex.Core.Shared.Reports.Models;
 using Sydabex.Core.Shared.Reports.Views;
+using Sydabex.Core.Shared.Views;
 using Sydabex.Core.Shared.Utils.StringPattern.Containers;
 using Sydabex.Data.Views;
+using Sydabex.Data.Views.ToolRange;
 using Sydabex.Database.Context;
 using Sydabex.Database.Interfaces;
 using Sydabex.Entities.Commons;

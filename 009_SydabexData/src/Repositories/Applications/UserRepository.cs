@@ -58,7 +58,7 @@ namespace Sydabex.Data.Repositories.Applications {
             };
 
             // The entity is only staged here; CompleteAsync below is what writes it.
-            _uow.UserRepository.Add(newUserLogin, false);
+            _uow.UserRepository.Add(newUserLogin);
             await _uow.CompleteAsync();
         }
 

@@ -1,3 +1,4 @@
+using AutoMapper.QueryableExtensions;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;

@@ -1,3 +1,4 @@
+using AutoMapper.QueryableExtensions;
 using Microsoft.EntityFrameworkCore;
 using Sydabex.Core.Helpers;
 using Sydabex.Core.Lib.Models.Measurements;

@@ -1,3 +1,4 @@
+using AutoMapper.QueryableExtensions;
 using System.Linq;
 using System.Collections.Generic;
 using System.Threading.Tasks;

@@ -158,7 +158,7 @@ GROUP BY result.ServiceOrderItemId, result.ClientVendorId";
         {
             int assetId = await _context.AssetVendors
                 .AsNoTracking()
-                .Where(x => x.VendorTag == search && x.Asset.CompanyId == companyId).Select(x => x.AssetId).FirstOrDefaultAsync();
+                .Where(x => x.VendorTag == search && x.Asset.Site.CompanyId == companyId).Select(x => x.AssetId).FirstOrDefaultAsync();
 
 
             if (assetId == 0)
@@ -172,7 +172,7 @@ GROUP BY result.ServiceOrderItemId, result.ClientVendorId";
                 .Select(item => new ServiceOrderItemSearchView
                 {
                     ServiceOrderId = item.ServiceOrderId,
-                    ServiceOrderItemId = item.WorkStatus == WorkStatus.Pending ? null : item.Id
+                    ServiceOrderItemId = item.WorkStatus == WorkStatus.Pending ? 0 : item.Id
                 })
                 .OrderByDescending(item => item.ServiceOrderItemId)
                 .FirstOrDefaultAsync();
@@ -187,8 +187,7 @@ GROUP BY result.ServiceOrderItemId, result.ClientVendorId";
             .Where(x => x.Id == measurementBatchId)
             .Select(item => new AssetToolPreferenceView
             {
-                AssetId = item.ServiceOrderItem.AssetServiceRecord.AssetId,
-                PreferenceToolId = item.ToolId
+                AssetId = item.ServiceOrderItem.AssetServiceRecord.AssetId
             })
             .FirstOrDefaultAsync();
 

@@ -9,7 +9,6 @@ using Sydabex.Data.Persistence.Uow;
 using Sydabex.Data.Repositories.Interfaces.ServiceCharges;
 using Sydabex.Data.Views.ServiceCharges;
 using Sydabex.Entities.Orders;
-using Sydabex.Shared.Extensions;
 
 namespace Sydabex.Data.Repositories.ServiceCharges
 {

@@ -13,7 +13,6 @@ using Sydabex.Data.Views.ServiceGroupRequests;
 using Sydabex.Data.Views.ServiceOrderTemplate;
 using Sydabex.Entities.Levels;
 using Sydabex.Core.Lib.Enums;
-using Sydabex.Shared.Extensions;
 using Microsoft.Data.Sqlite;
 
 namespace Sydabex.Data.Repositories.Services

@@ -9,7 +9,6 @@ using Sydabex.Data.Persistence.Uow;
 using Sydabex.Data.Repositories.Interfaces.Services;
 using Sydabex.Data.Views.ServiceLevels;
 using Sydabex.Entities.Levels;
-using Sydabex.Shared.Extensions;
 
 namespace Sydabex.Data.Repositories.Services
 {

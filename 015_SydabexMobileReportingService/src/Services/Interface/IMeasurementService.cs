@@ -16,8 +16,8 @@ public interface IMeasurementService
     /// The tuple returns three lists: individual measurements, averaged measurements, and the full
     /// measurement set, all in one call.
     /// </summary>
-    Task<(List<MeasurementReport> measurementReports, List<MeasurementReport> measurementAverageReports, List<MeasurementAllReport> measurementAllReports)> GetMeasurementReportsByOrderAsync(int serviceOrderId);
-    Task<(List<MeasurementReport> measurementReports, List<MeasurementReport> measurementAverageReports, List<MeasurementAllReport> measurementAllReports)> GetMeasurementReportsByItemsAsync(int[] serviceOrderItemIds);
+    Task<(List<MeasurementReport> asFoundMeasurements, List<MeasurementReport> asLeftMeasurements, List<MeasurementAllReport> allMeasurements)> GetMeasurementReportsByOrderAsync(int serviceOrderId);
+    Task<(List<MeasurementReport> asFoundMeasurements, List<MeasurementReport> asLeftMeasurements, List<MeasurementAllReport> allMeasurements)> GetMeasurementReportsByItemsAsync(int[] serviceOrderItemIds);
     Task<List<MeasurementFieldReport>> GetMeasurementFieldsByOrderItemsAsync(int[] serviceOrderItemIds);
     Task<List<ReferenceStandardReport>> GetReferenceStandardsByOrderAsync(int serviceOrderId);
     Task<List<MeasurementFieldReport>> GetMeasurementFieldsByOrderAsync(int serviceOrderId);

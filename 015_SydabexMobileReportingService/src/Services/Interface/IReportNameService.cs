@@ -8,12 +8,12 @@ namespace Sydabex.Mobile.Reporting.Service.Services.Interface;
 /// </summary>
 public interface IReportNameService
 {
-    Task<(string reportDefinitionName, string serviceOrderNumber, string clientVendorNumber)>
+    Task<(string filename, string bookName, string fileNameWithoutExtension)>
         ComposeOrderReportFileNameAsync(int reportDefinitionId, int serviceOrderId);
 
-    Task<(string reportDefinitionName, string serviceOrderNumber, string clientVendorNumber)>
+    Task<(string filename, string bookName, string fileNameWithoutExtension)>
         ComposeOrderItemReportFileNameAsync(int reportDefinitionId, ItemVariableReportView variableView);
 
-    (string reportDefinitionName, string serviceOrderNumber, string clientVendorNumber) ComposeUploadFileName(int serviceOrderId,
+    (string filename, string bookName, string fileNameWithoutExtension) ComposeUploadFileName(int serviceOrderId,
         int? serviceOrderItemId, string fileName);
 }

@@ -5,5 +5,6 @@ namespace Sydabex.Core.Lib.Enums
     /// </summary>
     public enum ServiceAgreementStatus
     {
+        Accepted
     }
 }

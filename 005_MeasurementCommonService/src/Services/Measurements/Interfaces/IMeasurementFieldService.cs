@@ -26,8 +26,8 @@ namespace MeasurementCommon.Service.Services.Measurements.Interfaces
         Task RevertToOriginalValueAsync(int measurementFieldId);
 
         /// <summary>
-        /// Returns the computed value and its tolerance as a pair, without saving them.
+        /// Calculates and saves the field value; returns (errors, value), errors null on success.
         /// </summary>
-        Task<(string value, string tolerance)> CalculateValueAsync(int measurementFieldId);
+        Task<(string error, string result)> CalculateValueAsync(int measurementFieldId);
     }
 }

@@ -51,7 +51,7 @@ namespace MeasurementCommon.Service.Services.Measurements.Interfaces
         /// <summary>
         /// Each tuple pairs a point id with a range id; a null range id stands for no range.
         /// </summary>
-        Task UpdateMeasurementPointToolRangeAsync(List<(int id, int? toolRangeId)> preselectedPointToolViews);
+        Task UpdateMeasurementPointToolRangeAsync(List<(int measurementPointId, int? measurementTolId)> preselectedPointToolViews);
 
         /// <summary>
         /// By default the expected value is also taken from the chosen tool; pass false to keep the

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using Sydabex.Core.Lib.Enums;
 using Sydabex.Core.Lib.Extensions;
-using Sydabex.Core.Lib.Localization;
 using Sydabex.Data.Persistence.BaseRepository;
 using Sydabex.Data.Views.Measurements;
 using Sydabex.Entities.Assets;
