@@ -38,7 +38,9 @@ namespace Sydabex.Mobile
                 .Where(item => item != null);
 
 
-            var config = new MapperConfiguration(cfg =>
+            // The static Mapper gets the configuration, since services call Mapper.Instance; the
+            // Sydabex mapper shares the same configuration.
+            Mapper.Initialize(cfg =>
             {
                 // Built-in profiles are added before the discovered mappers register theirs.
                 cfg.AddProfile<MeasurementCommon.Service.Mapper.MappingRegister>();
@@ -49,7 +51,7 @@ namespace Sydabex.Mobile
                 }
             });
 
-            AutoMapperConfiguration.Init(config);
+            AutoMapperConfiguration.Init((MapperConfiguration)Mapper.Configuration);
         }
     }
 }

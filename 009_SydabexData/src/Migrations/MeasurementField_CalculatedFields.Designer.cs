@@ -17,6 +17,12 @@ namespace Sydabex.Data.Migrations
                 type: "INTEGER",
                 nullable: false,
                 defaultValue: false);
+
+            migrationBuilder.AddColumn<string>(
+                name: "Errors",
+                table: "MeasurementField",
+                type: "TEXT",
+                nullable: true);
         }
     }
 }

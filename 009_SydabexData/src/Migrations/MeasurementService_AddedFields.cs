@@ -10,11 +10,6 @@ namespace Sydabex.Data.Migrations
     {
         protected override void Up(MigrationBuilder migrationBuilder)
         {
-            migrationBuilder.RenameColumn(
-                name: "ConversionLogic",
-                table: "ServiceMeasurement",
-                newName: "TurConversionRuleId");
-
             migrationBuilder.AddColumn<bool>(
                 name: "CvInSpec",
                 table: "ServiceMeasurement",

@@ -20,11 +20,6 @@ using Microsoft.EntityFrameworkCore.Infrastructure;
 
         protected override void Up(MigrationBuilder migrationBuilder)
         {
-            migrationBuilder.RenameColumn(
-                name: "ConversionLogic",
-                table: "MeasurementSet",
-                newName: "TurRoundingType");
-
             migrationBuilder.AddColumn<bool>(
                 name: "CvInSpec",
                 table: "MeasurementSet",
@@ -90,12 +85,6 @@ using Microsoft.EntityFrameworkCore.Infrastructure;
                 type: "INTEGER",
                 nullable: false,
                 defaultValue: false);
-
-            migrationBuilder.AddColumn<int>(
-                name: "TurRoundingShift",
-                table: "MeasurementSet",
-                type: "INTEGER",
-                nullable: true);
         }
     }
 }

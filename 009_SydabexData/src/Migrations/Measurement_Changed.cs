@@ -11,6 +11,24 @@ namespace Sydabex.Data.Migrations
         protected override void Up(MigrationBuilder migrationBuilder)
         {
             migrationBuilder.AddColumn<decimal>(
+                name: "Fluctuation",
+                table: "MeasurementConditionFactor",
+                type: "TEXT",
+                nullable: true);
+
+            migrationBuilder.AddColumn<decimal>(
+                name: "Max",
+                table: "MeasurementConditionFactor",
+                type: "TEXT",
+                nullable: true);
+
+            migrationBuilder.AddColumn<decimal>(
+                name: "Min",
+                table: "MeasurementConditionFactor",
+                type: "TEXT",
+                nullable: true);
+
+            migrationBuilder.AddColumn<decimal>(
                 name: "AccuracyClassMax",
                 table: "Measurement",
                 type: "TEXT",

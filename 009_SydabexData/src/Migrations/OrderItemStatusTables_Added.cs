@@ -21,6 +21,41 @@ namespace Sydabex.Data.Migrations
         protected override void Up(MigrationBuilder migrationBuilder)
         {
             migrationBuilder.CreateTable(
+                name: "ServiceOrderItemStatus",
+                columns: table => new
+                {
+                    Id = table.Column<int>(type: "INTEGER", nullable: false)
+                        .Annotation("Sqlite:Autoincrement", true),
+                    CompanyId = table.Column<int>(type: "INTEGER", nullable: false),
+                    StatusType = table.Column<int>(type: "INTEGER", nullable: false),
+                    StatusTitle = table.Column<string>(type: "TEXT", nullable: true),
+                    IsReenterPassword = table.Column<bool>(type: "INTEGER", nullable: false),
+                    IsProvideExplanation = table.Column<bool>(type: "INTEGER", nullable: false),
+                    ServiceGroupId = table.Column<int>(type: "INTEGER", nullable: true),
+                    ServiceLevelId = table.Column<int>(type: "INTEGER", nullable: true),
+                    UpdatedOnUtc = table.Column<DateTime>(type: "TEXT", nullable: false),
+                    CreatedOnUtc = table.Column<DateTime>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    IsDirty = table.Column<bool>(type: "INTEGER", nullable: false)
+                },
+                constraints: table =>
+                {
+                    table.PrimaryKey("PK_ServiceOrderItemStatus", x => x.Id);
+                    table.ForeignKey(
+                        name: "FK_ServiceOrderItemStatus_ServiceGroup_ServiceGroupId",
+                        column: x => x.ServiceGroupId,
+                        principalTable: "ServiceGroup",
+                        principalColumn: "Id",
+                        onDelete: ReferentialAction.SetNull);
+                    table.ForeignKey(
+                        name: "FK_ServiceOrderItemStatus_ServiceLevel_ServiceLevelId",
+                        column: x => x.ServiceLevelId,
+                        principalTable: "ServiceLevel",
+                        principalColumn: "Id",
+                        onDelete: ReferentialAction.SetNull);
+                });
+
+            migrationBuilder.CreateTable(
                 name: "CurrentNextServiceOrderItemStatus",
                 columns: table => new
                 {
@@ -156,6 +191,16 @@ namespace Sydabex.Data.Migrations
                 name: "IX_PriorNextServiceOrderItemStatus_PriorStatusId",
                 table: "PriorNextServiceOrderItemStatus",
                 column: "PriorStatusId");
+
+            migrationBuilder.CreateIndex(
+                name: "IX_ServiceOrderItemStatus_ServiceGroupId",
+                table: "ServiceOrderItemStatus",
+                column: "ServiceGroupId");
+
+            migrationBuilder.CreateIndex(
+                name: "IX_ServiceOrderItemStatus_ServiceLevelId",
+                table: "ServiceOrderItemStatus",
+                column: "ServiceLevelId");
 
             migrationBuilder.CreateIndex(
                 name: "IX_ServiceOrderItemStatusAttribute_ServiceOrderItemStatusId",

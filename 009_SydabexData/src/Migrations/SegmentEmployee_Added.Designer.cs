@@ -12,6 +12,13 @@ namespace Sydabex.Data.Migrations
     {
         protected override void Up(MigrationBuilder migrationBuilder)
         {
+            migrationBuilder.AddColumn<int>(
+                name: "OriginalDueDateBasedOn",
+                table: "ServiceScheduleSegment",
+                type: "INTEGER",
+                nullable: false,
+                defaultValue: 0);
+
             migrationBuilder.CreateTable(
                 name: "SegmentEmployee",
                 columns: table => new

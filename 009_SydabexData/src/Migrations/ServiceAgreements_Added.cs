@@ -19,6 +19,24 @@ namespace Sydabex.Data.Migrations
 
         protected override void Up(MigrationBuilder migrationBuilder)
         {
+            migrationBuilder.AddColumn<int>(
+                name: "ServiceAgreementItemId",
+                table: "ServiceSchedule",
+                type: "INTEGER",
+                nullable: true);
+
+            migrationBuilder.AddColumn<int>(
+                name: "ServiceAgreementId",
+                table: "ServiceOrderItem",
+                type: "INTEGER",
+                nullable: true);
+
+            migrationBuilder.AddColumn<int>(
+                name: "ServicePricingId",
+                table: "ServiceOrderItem",
+                type: "INTEGER",
+                nullable: true);
+
             migrationBuilder.CreateTable(
                 name: "ServiceAgreement",
                 columns: table => new
@@ -31,7 +49,6 @@ namespace Sydabex.Data.Migrations
                     ExpirationDate = table.Column<DateTime>(type: "TEXT", nullable: false),
                     ClientVendorId = table.Column<int>(type: "INTEGER", nullable: false),
                     PoNumber = table.Column<string>(type: "TEXT", maxLength: 100, nullable: true),
-                    SecondaryPoNumber = table.Column<string>(type: "TEXT", nullable: true),
                     ServiceContractId = table.Column<int>(type: "INTEGER", nullable: true),
                     UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false)
@@ -71,10 +88,7 @@ namespace Sydabex.Data.Migrations
                     NumberOfUnits = table.Column<int>(type: "INTEGER", nullable: true),
                     ServicePricingId = table.Column<int>(type: "INTEGER", nullable: true),
                     CreatedOnUtc = table.Column<DateTime>(type: "TEXT", nullable: false),
-                    UpdatedOnUtc = table.Column<DateTime>(type: "TEXT", nullable: false),
-                    ServiceDescription = table.Column<string>(type: "TEXT", nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
-                    IsDirty = table.Column<bool>(type: "INTEGER", nullable: false)
+                    UpdatedOnUtc = table.Column<DateTime>(type: "TEXT", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -126,9 +140,7 @@ namespace Sydabex.Data.Migrations
                     ServiceAgreementItemId = table.Column<int>(type: "INTEGER", nullable: false),
                     ServiceOptionId = table.Column<int>(type: "INTEGER", nullable: false),
                     CreatedOnUtc = table.Column<DateTime>(type: "TEXT", nullable: false),
-                    UpdatedOnUtc = table.Column<DateTime>(type: "TEXT", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
-                    IsDirty = table.Column<bool>(type: "INTEGER", nullable: false)
+                    UpdatedOnUtc = table.Column<DateTime>(type: "TEXT", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -146,6 +158,11 @@ namespace Sydabex.Data.Migrations
                         principalColumn: "Id",
                         onDelete: ReferentialAction.SetNull);
                 });
+
+            migrationBuilder.CreateIndex(
+                name: "IX_ServiceSchedule_ServiceAgreementItemId",
+                table: "ServiceSchedule",
+                column: "ServiceAgreementItemId");
 
             migrationBuilder.CreateIndex(
                 name: "IX_ServiceAgreement_ClientVendorId",

@@ -27,6 +27,16 @@ namespace Sydabex.Data.Migrations
                 {
                     table.PrimaryKey("PK_Setting", x => x.Id);
                 });
+
+            migrationBuilder.CreateIndex(
+                name: "IX_StoreId",
+                table: "Setting",
+                column: "StoreId");
+
+            migrationBuilder.CreateIndex(
+                name: "IX_StoreId_Name",
+                table: "Setting",
+                columns: new[] { "StoreId", "Name" });
         }
     }
 }

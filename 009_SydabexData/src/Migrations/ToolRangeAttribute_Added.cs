@@ -52,6 +52,124 @@ namespace Sydabex.Data.Migrations
                 name: "IX_ToolRangeAttribute_ToolRangeId",
                 table: "ToolRangeAttribute",
                 column: "ToolRangeId");
+
+            migrationBuilder.AddColumn<Guid>(
+                name: "UniqueId",
+                table: "MeasurementPointToolRange",
+                type: "BLOB",
+                nullable: false,
+                defaultValue: new Guid("00000000-0000-0000-0000-000000000000"));
+
+            migrationBuilder.AddColumn<bool>(
+                name: "IsDirty",
+                table: "MeasurementPointToolRange",
+                type: "INTEGER",
+                nullable: false,
+                defaultValue: false);
+
+            migrationBuilder.AddColumn<int>(
+                name: "MeasurementToolType",
+                table: "MeasurementPointToolRange",
+                type: "INTEGER",
+                nullable: false,
+                defaultValue: 0);
+
+            migrationBuilder.AddColumn<decimal>(
+                name: "ToolResolution",
+                table: "MeasurementPointToolRange",
+                type: "decimal(21,9)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<decimal>(
+                name: "ToolRangeMin",
+                table: "MeasurementPointToolRange",
+                type: "decimal(18,9)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<decimal>(
+                name: "ToolRangeMax",
+                table: "MeasurementPointToolRange",
+                type: "decimal(18,9)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<decimal>(
+                name: "ToolUncertainty",
+                table: "MeasurementPointToolRange",
+                type: "decimal(18,9)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<int>(
+                name: "ToolToleranceType",
+                table: "MeasurementPointToolRange",
+                type: "INTEGER",
+                nullable: false,
+                defaultValue: 0);
+
+            migrationBuilder.AddColumn<bool>(
+                name: "UseErrorCorrection",
+                table: "MeasurementPointToolRange",
+                type: "INTEGER",
+                nullable: false,
+                defaultValue: false);
+
+            migrationBuilder.AddColumn<int>(
+                name: "TransformationType",
+                table: "MeasurementPointToolRange",
+                type: "INTEGER",
+                nullable: false,
+                defaultValue: 0);
+
+            migrationBuilder.AddColumn<decimal>(
+                name: "ToolToleranceMin",
+                table: "MeasurementPointToolRange",
+                type: "decimal(21,9)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<decimal>(
+                name: "ToolToleranceMax",
+                table: "MeasurementPointToolRange",
+                type: "decimal(21,9)",
+                nullable: true);
+
+            migrationBuilder.AddColumn<decimal>(
+                name: "ToolResolutionCount",
+                table: "MeasurementPointToolRange",
+                type: "decimal(21,9)",
+                nullable: false,
+                defaultValue: 0m);
+
+            migrationBuilder.AddColumn<string>(
+                name: "ToolPrecisionFormula",
+                table: "MeasurementPointToolRange",
+                type: "TEXT",
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "CreatedOnUtc",
+                table: "MeasurementPointToolRange",
+                type: "TEXT",
+                nullable: false,
+                defaultValue: new DateTime(1, 1, 1, 0, 0, 0, 0, DateTimeKind.Unspecified));
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "UpdatedOnUtc",
+                table: "MeasurementPointToolRange",
+                type: "TEXT",
+                nullable: false,
+                defaultValue: new DateTime(1, 1, 1, 0, 0, 0, 0, DateTimeKind.Unspecified));
+
+            migrationBuilder.AddColumn<byte[]>(
+                name: "DataVersion",
+                table: "MeasurementPointToolRange",
+                type: "BLOB",
+                nullable: true);
+
+            migrationBuilder.AddColumn<bool>(
+                name: "IsLocallyAdded",
+                table: "MeasurementPointToolRange",
+                type: "INTEGER",
+                nullable: false,
+                defaultValue: false);
         }
     }
 }

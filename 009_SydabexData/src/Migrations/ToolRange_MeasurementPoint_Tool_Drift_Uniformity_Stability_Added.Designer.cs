@@ -34,6 +34,45 @@ namespace Sydabex.Data.Migrations
                 precision: 18,
                 scale: 6,
                 nullable: true);
+
+            migrationBuilder.AddColumn<int>(
+                name: "SpecificationMode",
+                table: "MeasurementPoint",
+                type: "INTEGER",
+                nullable: false,
+                defaultValue: 0);
+
+            migrationBuilder.AddColumn<int>(
+                name: "ToleranceMode",
+                table: "MeasurementPoint",
+                type: "INTEGER",
+                nullable: false,
+                defaultValue: 0);
+
+            migrationBuilder.AddColumn<int>(
+                name: "ToleranceUnit",
+                table: "MeasurementPoint",
+                type: "INTEGER",
+                nullable: false,
+                defaultValue: 0);
+
+            migrationBuilder.AddColumn<decimal>(
+                name: "ToolDrift",
+                table: "MeasurementPoint",
+                type: "TEXT",
+                nullable: true);
+
+            migrationBuilder.AddColumn<decimal>(
+                name: "ToolUniformity",
+                table: "MeasurementPoint",
+                type: "TEXT",
+                nullable: true);
+
+            migrationBuilder.AddColumn<decimal>(
+                name: "ToolStability",
+                table: "MeasurementPoint",
+                type: "TEXT",
+                nullable: true);
         }
     }
 }

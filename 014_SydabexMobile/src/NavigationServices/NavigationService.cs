@@ -4,7 +4,6 @@ using Sydabex.Localization.Properties;
 using Sydabex.Mobile.Mvvm.NavigationModels;
 using Sydabex.Mobile.Mvvm.ViewModels.Alerts;
 using Sydabex.Mobile.Mvvm.ViewModels.Common;
-using Sydabex.Mobile.Mvvm.ViewModels.Workflows;
 using Sydabex.Mobile.Mvvm.Views.Common;
 using Rg.Plugins.Popup.Extensions;
 using Rg.Plugins.Popup.Pages;

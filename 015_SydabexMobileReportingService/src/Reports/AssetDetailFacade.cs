@@ -79,7 +79,7 @@ namespace Sydabex.Mobile.Reporting.Service.Reports
 
             // The order id goes into the serviceOrderItemId argument because this file belongs to
             // the order, under the "ServiceOrder" category.
-            await SaveReportAsync("ServiceOrder", bytes, serviceOrderItemId: serviceOrderId, fileName, reportDefinition);
+            await SaveReportAsync("ServiceOrder", bytes, id: serviceOrderId, fileName, reportDefinition);
         }
 
         /// <summary>
@@ -102,7 +102,7 @@ namespace Sydabex.Mobile.Reporting.Service.Reports
             var order = await _reportService.GetOrderItemVariableReportView(serviceOrderItemId);
             var (fileName, _, _) = await _reportNameService.ComposeOrderItemReportFileNameAsync(reportDefinition.Id, order);
 
-            await SaveReportAsync("ServiceOrderItem", reports[0].Report, serviceOrderItemId: serviceOrderItemId, fileName, reportDefinition);
+            await SaveReportAsync("ServiceOrderItem", reports[0].Report, id: serviceOrderItemId, fileName, reportDefinition);
         }
 
         /// <summary>

@@ -1,13 +1,11 @@
 namespace Sydabex.Mobile.Reporting.Service.Reports;
 
 using Core.Reports;
-using Core.Shared.Reports.Core.Enums;
 using Core.Utils;
 using Domain.Models.Reports;
 using Interfaces;
 using Report.Datasets;
 using Report.Extensions;
-using Report.Utils;
 using Services.Interface;
 
 using Core.Exceptions;
@@ -82,14 +80,19 @@ internal sealed class AssetSummaryFacade: BaseReportFacade, IAssetSummaryFacade
     }
     
     /// <summary>
-    /// Loads the definition's template, flattens the views, attribute reports and item templates
-    /// into a data set, and renders the PDF at the optional start position.
+    /// Renders each view with its item's template and lays the labels out on the definition's
+    /// sheet, starting at the optional position (X the column, Y the row, both from 1; the first
+    /// place when not given).
     /// </summary>
     private async Task<byte[]> GenerateAssetSummaryReport(ReportDefinition reportDefinition, int? startPositionX, int? startPositionY,
         IList<Core.Shared.Reports.Models.AssetSummaryReport> reports, IList<AssetAttributeReport> assetAttributeReports, ICollection<ServiceOrderItemTemplateView> soiTemplates)
     {
-        var rdlcTemplate = await _reportService.GetRdlcTemplateAsync(reportDefinition.RdlcId);
-        var pdfReports = ServiceReportUtil.GenerateAssetSummaryReportDataSet(reports, assetAttributeReports, soiTemplates);
-        return await _sydabexPdf.GeneratePdfAsync(rdlcTemplate, pdfReports, startPositionX, startPositionY);
+        return await new Report.Reports.AssetSummaryReport(_sydabexPdf).GenerateAssetSummaryReport(
+            reportDefinition.PageWidth.GetValueOrDefault(), reportDefinition.PageHeight.GetValueOrDefault(),
+            reportDefinition.PageLeftMargin.GetValueOrDefault(), reportDefinition.PageTopMargin.GetValueOrDefault(),
+            reportDefinition.ReportWidth.GetValueOrDefault(), reportDefinition.ReportHeight.GetValueOrDefault(),
+            reportDefinition.HorizontalCount.GetValueOrDefault(), reportDefinition.VerticalCount.GetValueOrDefault(),
+            reportDefinition.HorizontalSpacing.GetValueOrDefault(), reportDefinition.VerticalSpacing.GetValueOrDefault(),
+            startPositionY ?? 1, startPositionX ?? 1, reports, assetAttributeReports, soiTemplates);
     }
 }

@@ -3,7 +3,7 @@ namespace Sydabex.Mobile.Reporting.Service.Reports;
 using Core.Exceptions;
 using Core.Interfaces;
 using Core.Reports;
-using Core.Shared.Reports.Core.Enums;
+using Core.Lib.Enums;
 using Core.Utils;
 using Interfaces;
 using Report.Datasets;

@@ -5,6 +5,7 @@ using Sydabex.Core.Lib.Enums;
 using Sydabex.Core.Lib.Extensions;
 using Sydabex.Core.Shared.Reports.Views;
 using Sydabex.Data.Views.Orders;
+using ServiceOrderItemFieldView = Sydabex.Report.Views.ServiceOrderItemFieldView;
 using Sydabex.Mobile.Reporting.Domain.Models;
 using Sydabex.Mobile.Reporting.Domain.Models.Companies;
 using Sydabex.Mobile.Reporting.Domain.Models.Measurements;

@@ -9,5 +9,6 @@ namespace Sydabex.Report.Datasets
     [Serializable]
     public sealed class ExternalDataReport
     {
+        public int ServiceOrderItemId { get; set; }
     }
 }

@@ -4,6 +4,7 @@ using System.Linq.Expressions;
 using System.Reflection;
 using AutoMapper;
 using Sydabex.Core.Entity;
+using Sydabex.Core.Helpers;
 
 namespace Sydabex.Core.Extensions
 {
@@ -95,6 +96,14 @@ namespace Sydabex.Core.Extensions
             Expression<Func<TDestination, TMember>> destinationMember)
         {
             return expression.ForMember(destinationMember, options => options.MapFrom(sourceMember));
+        }
+
+        /// <summary>
+        /// Maps the object to a new TDestination with the app's mapper.
+        /// </summary>
+        public static TDestination Map<TDestination>(this object source)
+        {
+            return SydabexMapper.Map<TDestination>(source);
         }
 
         private static bool IsBaseEntityType(Type type)

@@ -3,7 +3,6 @@ using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
 using Dapper;
-using Measurement.Storage.Categories.Context;
 using Measurement.Storage.Persistence.Context;
 using MeasurementCommon.Domain.Models.Assets;
 using MeasurementCommon.Domain.Models.Attributes;
@@ -31,8 +30,6 @@ using MeasurementCommon.Storage.Repositories.Tools.Interfaces;
 using MeasurementCommon.Storage.Repositories.Uncertainties.Interfaces;
 using Sydabex.Core.DependencyInjection;
 using Sydabex.Core.Entity;
-using Sydabex.Shared.Interfaces.Models.Catalog;
-using Sydabex.Shared.Interfaces.Models.Companies;
 using Microsoft.EntityFrameworkCore;
 
 namespace Measurement.Storage.Persistence.Uow;
@@ -73,6 +70,11 @@ public class MeasurementUnitOfWork : IMeasurementUnitOfWork
     public async Task<List<T>> QueryAsync<T>(string sql, object param = null)
     {
         return (await _context.Connection.QueryAsync<T>(sql, param, commandTimeout: 500)).ToList();
+    }
+
+    public async Task<List<T>> StoredProcedureAsync<T>(string name, object param = null)
+    {
+        return (await _context.Connection.QueryAsync<T>(name, param, commandType: CommandType.StoredProcedure, commandTimeout: 500)).ToList();
     }
 
     /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using MeasurementCommon.Domain.Attributes;
 using MeasurementCommon.Storage.Repositories.Base.Interfaces;
 using Measurement.Storage.Persistence.Context;
 using Microsoft.EntityFrameworkCore;

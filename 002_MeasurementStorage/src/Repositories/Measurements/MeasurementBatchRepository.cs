@@ -12,7 +12,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Threading.Tasks;
-using MeasurementCommon.Domain.Models.Views;
 using MeasurementCommon.Storage.Repositories.Orders.Views;
 using Measurement.Storage.Persistence.Context;
 using Measurement.Storage.Repositories.Base;

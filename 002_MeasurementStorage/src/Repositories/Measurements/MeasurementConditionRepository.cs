@@ -1,5 +1,4 @@
 using MeasurementCommon.Domain.Models.Measurements;
-using MeasurementCommon.Storage.Persistence.EntityFrameworkCore;
 using MeasurementCommon.Storage.Persistence.Uow;
 using MeasurementCommon.Storage.Repositories.Measurements.Interfaces;
 using MeasurementCommon.Storage.Repositories.Measurements.Views.Conditions;

@@ -510,6 +510,12 @@ namespace Measurement.Storage.Repositories.Measurements
                 .Where(item => item.MeasurementAdditionalToolId == null).Where(item => item.Id != excludeMeasurementPointId).Where(item => item.MeasurementSet.ToolTypeId == toolTypeId).ToListAsync();
         }
 
+        public async Task<List<MeasurementPoint>> GetMeasurementPointsByBatchAndToolAsync(int measurementBatchId, int toolId)
+        {
+            // Tracked load of the batch's points whose main measurement tool is the given tool.
+            return await Source.Where(item => item.MeasurementSet.MeasurementBatchId == measurementBatchId).Where(item => item.MeasurementTool.ToolId == toolId).ToListAsync();
+        }
+
         public async Task<List<TarMeasurementFormModel>> GetTarMeasurementFormsAsync(int[] measurementPointIds)
         {
             // The ToolId > 0 filter also drops points without a main tool, which keeps the int

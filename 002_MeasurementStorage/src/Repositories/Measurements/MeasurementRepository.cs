@@ -11,13 +11,13 @@ using MeasurementCommon.Storage.Repositories.Measurements.Views.Conditions;
 using MeasurementCommon.Storage.Repositories.Uncertainties.Views;
 using Microsoft.EntityFrameworkCore;
 using Sydabex.Core.Lib.Enums;
+using Sydabex.Core.Lib.Measurements.MeasurementForm;
 using Sydabex.Core.Lib.Models;
 using Sydabex.Core.Lib.Models.Measurements;
 using Sydabex.Core.Lib.Specifications;
 using Sydabex.Core.Shared;
 using Sydabex.Core.Shared.Measurements.MeasurementForm.BaseCalculation.Models;
 using Sydabex.Core.Shared.Models.Measurements;
-using Sydabex.Core.Shared.Services.Measurements.Interfaces;
 using Sydabex.Core.Shared.Views;
 using System;
 using System.Collections.Generic;
@@ -1024,6 +1024,84 @@ namespace Measurement.Storage.Repositories.Measurements
                 .Where(item => item.Id == measurementId)
                 .Select(item => item.MeasurementPoint.MeasurementSet.Technique.TechniqueName)
                 .FirstOrDefaultAsync();
+        }
+
+        public Task<List<MeasurementPointView>> GetMeasurementPointViewsAsync(int measurementBatchId)
+        {
+            // A point has a measurement once any of its readings holds a value.
+            return _uow.MeasurementPointRepository.Source
+                .Where(item => item.MeasurementSet.MeasurementBatchId == measurementBatchId)
+                .OrderBy(item => item.DisplayOrder)
+                .Select(item => new MeasurementPointView
+                {
+                    MeasurementPointId = item.Id,
+                    LinkedMeasurementPointId = item.LinkedMeasurementPointId,
+                    MeasurementSetId = item.MeasurementSetId,
+                    StandardId = item.MeasurementSet.MeasurementBatch.StandardId,
+                    MeasurementName = item.MeasurementSet.MeasurementName,
+                    SpecificationName = item.SpecificationName,
+                    SpecificationMode = item.SpecificationMode,
+                    HasMeasurement = item.Measurements.Any(measurement => measurement.Values != null && measurement.Values != string.Empty),
+                    UseExpectedValue = item.MeasurementSet.UseExpectedValue,
+                    AssetRangeId = item.AssetRangeId,
+                    MeasurementToolId = item.MeasurementToolId,
+                    MeasurementAdditionalToolId = item.MeasurementAdditionalToolId,
+                    ToolRangeSelected = item.ToolRangeSelected,
+                    IsToolRangesAvailable = item.IsToolRangesAvailable,
+                    ToolSecondaryRangeSelected = item.ToolSecondaryRangeSelected,
+                    IsSecondaryToolRangesAvailable = item.IsSecondaryToolRangesAvailable,
+                    DisplayOrder = item.DisplayOrder,
+                    Nominal = item.Nominal,
+                    NominalString = item.NominalString,
+                    ParameterId = item.ParameterId,
+                    ParameterName = item.ParameterName,
+                    UnitOfMeasure = item.UnitOfMeasure,
+                    DisplayFormat = item.DisplayFormat,
+                    DecimalPlaces = item.DecimalPlaces,
+                    ConversionMultiplier = item.ConversionMultiplier,
+                    RangeMin = item.RangeMin,
+                    RangeMinString = item.RangeMinString,
+                    RangeMinFormula = item.RangeMinFormula,
+                    RangeMax = item.RangeMax,
+                    RangeMaxString = item.RangeMaxString,
+                    RangeMaxFormula = item.RangeMaxFormula,
+                    ToleranceType = item.ToleranceType,
+                    ToleranceMode = item.ToleranceMode,
+                    ToleranceUnit = item.ToleranceUnit,
+                    ToleranceMinimum = item.Tolerance.Minimum,
+                    ToleranceMinimumFormula = item.ToleranceMinimumFormula,
+                    ToleranceMaximum = item.Tolerance.Maximum,
+                    ToleranceMaximumFormula = item.ToleranceMaximumFormula,
+                    IsMultiTolerance = item.IsMultiTolerance,
+                    MeasurementPointToleranceViews = item.MeasurementPointTolerances
+                        .OrderBy(tolerance => tolerance.EvaluationOrder)
+                        .Select(tolerance => new MeasurementPointToleranceView
+                        {
+                            MeasurementPointToleranceId = tolerance.Id,
+                            MeasurementPointId = tolerance.MeasurementPointId,
+                            AccuracyClass = tolerance.AccuracyClass,
+                            EvaluationOrder = tolerance.EvaluationOrder,
+                            ToleranceMinimum = tolerance.Tolerance.Minimum,
+                            ToleranceMaximum = tolerance.Tolerance.Maximum,
+                            ToleranceMinimumRaw = tolerance.MinimumRaw,
+                            ToleranceMaximumRaw = tolerance.MaximumRaw,
+                            ToleranceMinimumFormula = tolerance.MinimumFormula,
+                            ToleranceMaximumFormula = tolerance.MaximumFormula,
+                            Precision = tolerance.Tolerance.Precision,
+                            PrecisionFormula = tolerance.PrecisionFormula,
+                            ResolutionCount = tolerance.Tolerance.ResolutionCount
+                        })
+                        .ToList(),
+                    PrecisionType = item.PrecisionType,
+                    Precision = item.Tolerance.Precision,
+                    PrecisionFormula = item.PrecisionFormula,
+                    Resolution = item.Resolution,
+                    ResolutionCount = item.Tolerance.ResolutionCount,
+                    Readings = item.Readings,
+                    ChannelsType = item.ChannelsType,
+                    ChannelCount = item.ChannelCount
+                })
+                .ToListAsync();
         }
     }
 }

@@ -3,7 +3,6 @@ using MeasurementCommon.Storage.Repositories.Base.Interfaces;
 using MeasurementCommon.Storage.Repositories.Measurements.Interfaces;
 using MeasurementCommon.Storage.Repositories.Measurements.Views;
 using MeasurementCommon.Storage.Repositories.Measurements.Views.Conditions;
-using MeasurementCommon.Storage.Uow;
 using Measurement.Storage.Repositories.Base;
 using Microsoft.EntityFrameworkCore;
 using Sydabex.Core.Lib;
@@ -16,12 +15,10 @@ using Sydabex.Core.Shared.Measurements.MeasurementForm.MeasurementCalculation.Mo
 using Sydabex.Core.Lib.Models.Measurements;
 using Sydabex.Core.Lib.Enums;
 using Sydabex.Core.Lib.Measurements.MeasurementForm;
-using Sydabex.Core.Lib.Measurements.MeasurementForm.Facades;
 using Measurement.Storage.Persistence.Context;
 using MeasurementCommon.Domain.Models.Assets;
 using Sydabex.Core.Lib.Measurements.DecimalPlaces;
 using MeasurementCommon.Storage.Persistence.Uow;
-using Sydabex.Core.Shared.Measurements.MeasurementForm.Models;
 
 namespace Measurement.Storage.Repositories.Measurements
 {

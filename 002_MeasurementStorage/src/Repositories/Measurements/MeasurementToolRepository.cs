@@ -15,7 +15,6 @@ using Measurement.Storage.Extensions;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Dapper;
-using MeasurementCommon.Storage.Repositories.Billing.Views;
 
 namespace Measurement.Storage.Repositories.Measurements
 {

@@ -4,7 +4,6 @@ using System.Linq.Expressions;
 using System.Threading.Tasks;
 using MeasurementCommon.Domain.Models.Tools;
 using MeasurementCommon.Storage.Persistence.Uow;
-using MeasurementCommon.Storage.Repositories.Tools.Dtos;
 using MeasurementCommon.Storage.Repositories.Tools.Filters;
 using MeasurementCommon.Storage.Repositories.Tools.Interfaces;
 using Measurement.Storage.Persistence.Context;

@@ -6,10 +6,7 @@ using System.Threading.Tasks;
 using Sydabex.Core.Lib.Extensions;
 using Sydabex.Core.Lib.Utils;
 using MeasurementCommon.Domain.Models.Measurements;
-using MeasurementCommon.Service.ModelView.Views.Measurements;
 using MeasurementCommon.Service.Services.Measurements.Interfaces;
-using MeasurementCommon.Service.Services.Measurements.Subservices.Interfaces;
-using MeasurementCommon.Service.Services.Measurements.Subservices.Results;
 using MeasurementCommon.Storage.Persistence.Uow;
 using MeasurementCommon.Storage.Repositories.Measurements.Views.Conditions;
 

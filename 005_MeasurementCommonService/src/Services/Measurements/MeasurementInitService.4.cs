@@ -28,8 +28,6 @@ using System.Threading.Tasks;
 using Sydabex.Core.Lib.Utils;
 using MeasurementCommon.Storage.Repositories.Measurements.Views;
 using MeasurementCommon.Storage.Repositories.Orders.Views;
-using MeasurementCommon.Service.Services.Infrastructure.Interfaces;
-using MeasurementCommon.Service.Services.FileStorage.Interfaces;
 using Microsoft.Extensions.Logging;
 using MeasurementCommon.Domain.Models.Measurements;
 using Sydabex.Core.Shared.Measurements.MeasurementForm.BaseCalculation.Extensions;

@@ -1,14 +1,9 @@
 using AutoMapper;
 using MeasurementCommon.Domain.Models.Measurements;
-using MeasurementCommon.Resources.Constants;
-using MeasurementCommon.Resources.Exceptions;
-using MeasurementCommon.Resources.Extensions;
 using MeasurementCommon.Service.Extensions;
-using MeasurementCommon.Service.Resources;
 using MeasurementCommon.Service.Services.Measurements.Interfaces;
 using MeasurementCommon.Storage.Persistence.Uow;
 using Sydabex.Core.Entities;
-using Sydabex.Core.Lib.Constants;
 using Sydabex.Core.Lib.Enums;
 using Sydabex.Core.Lib.Exceptions;
 using Sydabex.Core.Lib.Extensions;

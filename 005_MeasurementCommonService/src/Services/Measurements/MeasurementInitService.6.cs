@@ -11,22 +11,16 @@ using Sydabex.Core.Lib.Models.Measurements.Init;
 using Sydabex.Core.Lib.Models.Uncertainty;
 using Sydabex.Core.Lib.Specifications;
 using Sydabex.Core.Lib.Utils;
-using Sydabex.Core.Shared.Reports.AutomaticReportService;
 using MeasurementCommon.Domain.Models;
 using MeasurementCommon.Domain.Models.Measurements;
-using MeasurementCommon.Resources.DTOs;
 using MeasurementCommon.Service.Context;
 using MeasurementCommon.Service.Descriptors;
-using MeasurementCommon.Service.Enums;
 using MeasurementCommon.Service.Extensions;
 using MeasurementCommon.Service.Services.Measurements.Interfaces;
-using MeasurementCommon.Service.Utils;
 using MeasurementCommon.Storage.Persistence;
 using MeasurementCommon.Storage.Persistence.Uow;
 using MeasurementCommon.Storage.Repositories.Measurements.Views;
 using MeasurementCommon.Storage.Specifications.Measurements;
-using SettingsView = Sydabex.Core.Lib.Models.Measurements.SettingsView;
-using SpecificationView = Sydabex.Core.Lib.Models.Measurements.SpecificationView;
 
 namespace MeasurementCommon.Service.Services.Measurements
 {

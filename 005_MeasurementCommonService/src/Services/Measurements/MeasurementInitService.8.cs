@@ -6,14 +6,12 @@ using MeasurementCommon.Storage.Persistence.Uow;
 using Sydabex.Core.Lib.Enums;
 using Sydabex.Core.Lib.Extensions;
 using Sydabex.Core.Lib.Models.Measurements.Init;
-using Sydabex.Core.Lib.Models.ServiceOrders.Responses;
 using Sydabex.Core.Lib.Utils;
 using Sydabex.Core.Lib.ValueObjects;
 using Sydabex.Core.Shared.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Sydabex.Core.Lib.Models.ServiceOrders.Queries;
 using Sydabex.Core.Lib.Measurements.MeasurementForm;
 
 namespace MeasurementCommon.Service.Services.Measurements

@@ -17,6 +17,7 @@ using Microsoft.EntityFrameworkCore;
 using Sydabex.Core.Shared.Reports;
 using Sydabex.Mobile.Reporting.Storage.Repositories;
 using Sydabex.Data.Views.Orders;
+using ServiceOrderItemFieldView = Sydabex.Report.Views.ServiceOrderItemFieldView;
 
 namespace Sydabex.Mobile.Reporting.Storage.Repositories.Interfaces
 {

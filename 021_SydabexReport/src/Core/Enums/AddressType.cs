@@ -35,6 +35,36 @@ namespace Sydabex.Report.Core.Enums
         /// <summary>
         /// Type of vendor company shipping address.
         /// </summary>
-        VendorCompanyShipping = 5
+        VendorCompanyShipping = 5,
+
+        /// <summary>
+        /// The order's billing address.
+        /// </summary>
+        Billing = OrderBilling,
+
+        /// <summary>
+        /// The order's service (shipping) address.
+        /// </summary>
+        Service = OrderShipping,
+
+        /// <summary>
+        /// The vendor site's billing address.
+        /// </summary>
+        VendorBilling = VendorSiteBilling,
+
+        /// <summary>
+        /// The vendor site's shipping address.
+        /// </summary>
+        VendorShipping = VendorSiteShipping,
+
+        /// <summary>
+        /// The vendor service company's own (billing) address.
+        /// </summary>
+        VendorServiceCompany = VendorCompanyBilling,
+
+        /// <summary>
+        /// The vendor service company's shipping address.
+        /// </summary>
+        VendorServiceShipping = VendorCompanyShipping
     }
 }

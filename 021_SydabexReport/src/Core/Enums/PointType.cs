@@ -23,6 +23,21 @@ namespace Sydabex.Report.Core.Enums
         /// <summary>
         /// Point for other sources.
         /// </summary>
-        Other
+        Other,
+
+        /// <summary>
+        /// Point of the current measurement, drawn as the primary device.
+        /// </summary>
+        Current = Primary,
+
+        /// <summary>
+        /// Point from a previous service of the same item, drawn as the secondary device.
+        /// </summary>
+        SamePrevious = Secondary,
+
+        /// <summary>
+        /// Point from a previous service of a similar item, drawn as an other source.
+        /// </summary>
+        SimilarPrevious = Other
     }
 }

@@ -29,7 +29,7 @@ namespace Sydabex.Services.Services.Application
         /// </summary>
         public async Task<string> GetLastAvailableApplicationVersion()
         {
-            var versionUrl = ApplicationUtils.GetNewVersionUrl();
+            var versionUrl = UrlUtils.ComposeBaseByDomainUrl(Settings.DefaultHost) + "/apps/mobile/index.html";
             var indexContent = await DownloadFileContentAsync(versionUrl);
             var lastVersionNumber = GetLastVersionNumber(indexContent);
             return lastVersionNumber;

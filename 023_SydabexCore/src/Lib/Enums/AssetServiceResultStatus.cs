@@ -2,7 +2,8 @@ namespace Sydabex.Core.Lib.Enums
 {
     /// <summary>
     /// Result of an asset service record (overall, as found and as left). The "no result"
-    /// names share 0 and NA__INCOMPLETE__ESCALATED has the same value as in ServiceResultStatus.
+    /// names share 0 and NA__INCOMPLETE__ESCALATED and the pass/fail results have the same values as in
+    /// ServiceResultStatus.
     /// </summary>
     public enum AssetServiceResultStatus
     {
@@ -14,6 +15,10 @@ namespace Sydabex.Core.Lib.Enums
         Serviced = 2,
         Inspected = 3,
         DoNotService = 4,
-        NotAvailable = DoNotService
+        NotAvailable = DoNotService,
+        Pass = 5,
+        Fail = 6,
+        Adjusted = 7,
+        FailSignificant = 8
     }
 }

@@ -5,5 +5,9 @@ namespace Sydabex.Core.Lib.Enums
     /// </summary>
     public enum ReportExportFormat
     {
+        Pdf = 0,
+        PdfImage = 1,
+        Excel = 2,
+        Doc = 3
     }
 }

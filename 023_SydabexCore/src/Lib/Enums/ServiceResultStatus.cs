@@ -13,6 +13,10 @@ namespace Sydabex.Core.Lib.Enums
         NotServiced = None,
         NotPerformed = None,
         NA__INCOMPLETE__ESCALATED = 1,
-        UnReportableWithCode = 2
+        UnReportableWithCode = 2,
+        Pass = 5,
+        Fail = 6,
+        Adjusted = 7,
+        FailSignificant = 8
     }
 }

@@ -74,6 +74,28 @@ namespace Sydabex.Core.Lib.Extensions
             return string.Join(Environment.NewLine, values);
         }
 
+        public static string JoinBySemicolon(this IEnumerable<string> values)
+        {
+            return string.Join(";", values);
+        }
+
+        /// <summary>
+        /// The value, or the fallback when the value is null or blank.
+        /// </summary>
+        public static string Coalesce(this string value, string fallback)
+        {
+            return string.IsNullOrWhiteSpace(value) ? fallback : value;
+        }
+
+        /// <summary>
+        /// The channel count held in an attribute value; null when there is none or it is not a
+        /// whole number.
+        /// </summary>
+        public static int? ParseChannelCount(this string value)
+        {
+            return value?.Trim().TryParseNullableInt();
+        }
+
         public static bool IsNumber(this string value)
         {
             return value.TryParseNullableDecimal().HasValue;

@@ -29,6 +29,17 @@ namespace Sydabex.Core.Lib.Utils
             return $"{customOrderNumber}-{orderItemNumber}";
         }
 
+        /// <summary>
+        /// The same item number for an item number that may be missing; without one it is the
+        /// order's number alone.
+        /// </summary>
+        public static string ServiceOrderItemFullNumber(string customOrderNumber, int? orderItemNumber)
+        {
+            return orderItemNumber.HasValue
+                ? ServiceOrderItemFullNumber(customOrderNumber, orderItemNumber.Value)
+                : customOrderNumber;
+        }
+
         public static bool IsOrderNew(ServiceOrderStatus orderStatus)
         {
             return orderStatus.IsOrderNew();

@@ -24,6 +24,14 @@ namespace Sydabex.Core.Shared.Extensions
             return source.Select(selector).Distinct().ToArray();
         }
 
+        /// <summary>
+        /// Distinct values the selector gives, nulls left out.
+        /// </summary>
+        public static int[] SelectUniqueAsArray<T>(this IEnumerable<T> source, Func<T, int?> selector)
+        {
+            return source.Select(selector).Where(item => item.HasValue).Select(item => item.Value).Distinct().ToArray();
+        }
+
         public static TKey[] SelectUniqueAsArray<T, TKey>(this IEnumerable<T> source, Func<T, TKey> selector)
         {
             return source.Select(selector).Distinct().ToArray();

@@ -42,5 +42,14 @@ namespace Sydabex.Core.Shared.Views
         /// segment.
         /// </summary>
         public bool ForwardNextService { get; set; }
+
+        /// <summary>
+        /// True when the next service moves forward: the flag is set and both a target segment and a
+        /// next date exist, as on the asset service record.
+        /// </summary>
+        public bool IsForward()
+        {
+            return ForwardNextService && ForwardSegmentId != null && NextServiceDate != null;
+        }
     }
 }

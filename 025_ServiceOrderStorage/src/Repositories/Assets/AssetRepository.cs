@@ -61,7 +61,8 @@ namespace ServiceOrder.Storage.Repositories.Assets
                 SerialNumber = h.asset.SerialNumber,
                 ManufacturerPartNumber = h.asset.Product.ManufacturerPartNumber,
                 ProductId = h.asset.ProductId,
-                VendorTag = assetVendor.VendorTag
+                VendorTag = assetVendor.VendorTag,
+                VendorSiteId = (int?)assetVendor.VendorSiteId
             }).ToListAsync();
 
         /// <summary>

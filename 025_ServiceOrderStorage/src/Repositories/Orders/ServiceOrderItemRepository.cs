@@ -408,7 +408,7 @@ soi.Id IN (" + serviceOrderItemIds.AsSqlArray() + ")", new
             // DefaultEngineeringUnits is split on ';' to undo GROUP_CONCAT, so a unit containing
             // ';' would be split too. A row counts as input or output either by its link name text
             // or by its port link type id.
-            return (await _uow.QueryAsync<OrderItemChannelsView>(@"SELECT DISTINCT
+            return (await _uow.QueryAsync<OrderItemChannelRowView>(@"SELECT DISTINCT
 soi.Id as OrderItemId,
 GROUP_CONCAT(asi.DefaultEngineeringUnits, ';') as DefaultEngineeringUnits,
 s.IsPort as IsProtocol,

@@ -13,6 +13,7 @@ using System.Threading.Tasks;
 using Sydabex.Core.Helpers;
 using Microsoft.EntityFrameworkCore;
 using System.Linq;
+using AutoMapper.QueryableExtensions;
 
 namespace ServiceOrder.Storage.Repositories.Schedules
 {

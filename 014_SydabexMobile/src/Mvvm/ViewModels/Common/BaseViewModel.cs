@@ -214,7 +214,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Common
                 // Only the outer message is shown; inner exceptions are not listed.
                 await NavigationService.AlertAsync(ex.Message, "");
             }
-            catch (Core.Lib.Exceptions.BusinessException businessException)
+            catch (Sydabex.Core.Lib.Exceptions.BusinessException businessException)
             {
                 // Two distinct BusinessException types, from Core.Lib and Core, are both caught
                 // and shown the same way.
@@ -224,7 +224,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Common
             {
                 await NavigationService.AlertAsync($"{Resources.OperationInterpreterException_ErrorInFormula}: \"{operationInterpreter.InterpreterCondition}\"{Environment.NewLine}{operationInterpreter.Message}", "");
             }
-            catch (Core.Exceptions.BusinessException businessException)
+            catch (Sydabex.Core.Exceptions.BusinessException businessException)
             {
                 await NavigationService.AlertAsync(businessException.Message, "");
             }
@@ -270,7 +270,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Common
                     await function;
                 }
             }
-            catch (Core.Exceptions.BusinessException businessException)
+            catch (Sydabex.Core.Exceptions.BusinessException businessException)
             {
                 await NavigationService.AlertAsync(businessException.Message, "");
             }
@@ -309,7 +309,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Common
                     action();
                 }
             }
-            catch (Core.Exceptions.BusinessException businessException)
+            catch (Sydabex.Core.Exceptions.BusinessException businessException)
             {
                 // Alerts are posted to the main thread, so they appear after Execute has returned
                 // and IsBusy is already false.

@@ -12,6 +12,7 @@ namespace Sydabex.Core.Lib.Measurements.MeasurementForm
     public class MeasurementPointView
     {
         public int MeasurementPointId { get; set; }
+        public int? LinkedMeasurementPointId { get; set; }
         public int MeasurementSetId { get; set; }
         public int? PointId { get; set; }
         public int? StandardId { get; set; }

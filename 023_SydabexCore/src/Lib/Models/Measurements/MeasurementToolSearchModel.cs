@@ -1,6 +1,4 @@
-using Sydabex.Core.Lib.Models.Measurements;
-
-namespace Sydabex.Services.Models
+namespace Sydabex.Core.Lib.Models.Measurements
 {
     public sealed class MeasurementToolSearchModel : MeasurementToolView
     {

@@ -16,5 +16,6 @@ namespace Sydabex.Core.Shared.Models.Assets
         public int? BillingAddressId { get; set; }
         public int ProductId { get; set; }
         public string VendorTag { get; set; }
+        public int? VendorSiteId { get; set; }
     }
 }

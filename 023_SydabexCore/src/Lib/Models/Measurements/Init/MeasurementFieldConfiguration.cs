@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Sydabex.Core.Lib.Enums;
 
 namespace Sydabex.Core.Lib.Models.Measurements.Init
@@ -20,5 +21,17 @@ namespace Sydabex.Core.Lib.Models.Measurements.Init
         public bool Calculated { get; set; }
         public IEnumerable<ServiceOptionFieldConfiguration> ServiceOptionFieldConfigurations { get; set; }
         public string LinkedAttribute { get; set; }
+
+        /// <summary>
+        /// The value a new field starts with: the value selected for the service option when one
+        /// is set, otherwise the field's default value.
+        /// </summary>
+        public string GetValue()
+        {
+            var selectedValue = ServiceOptionFieldConfigurations?
+                .Select(item => item.SelectedValue)
+                .FirstOrDefault(item => !string.IsNullOrWhiteSpace(item));
+            return selectedValue ?? DefaultValue;
+        }
     }
 }

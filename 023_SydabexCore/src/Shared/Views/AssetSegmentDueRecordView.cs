@@ -1,7 +1,6 @@
-using Sydabex.Core.Shared.Views;
 using System;
 
-namespace Sydabex.Data.Views.Assets
+namespace Sydabex.Core.Shared.Views
 {
     /// <summary>
     /// Due-date record for one schedule segment of an asset. Most members are get-only and fixed by

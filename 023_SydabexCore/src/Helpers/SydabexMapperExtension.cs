@@ -1,0 +1,10 @@
+namespace Sydabex.Core.Helpers
+{
+    public static class SydabexMapperExtension
+    {
+        public static TDestination ToModel<TDestination>(this object source)
+        {
+            return SydabexMapper.ToModel<TDestination>(source);
+        }
+    }
+}

@@ -1,0 +1,48 @@
+using Sydabex.Core.Lib.Enums;
+using Sydabex.Core.Shared.Models.Measurements;
+
+namespace Sydabex.Core.Lib.Models.Measurements
+{
+    /// <summary>
+    /// State after a reading was entered and the measurement recalculated.
+    /// </summary>
+    public class MeasurementCalculateResult
+    {
+        public int MeasurementBatchId { get; private set; }
+
+        public int MeasurementSetId { get; private set; }
+
+        public int? MeasurementConditionId { get; private set; }
+
+        public int? DecimalPlaces { get; private set; }
+
+        public int Reading { get; private set; }
+
+        public int ActualEntryCount { get; private set; }
+
+        public MeasurementBatchResult MeasurementBatchResult { get; private set; }
+
+        public MeasurementBatchResult MeasurementPointResult { get; private set; }
+
+        public void UpdateDecimalPlaces(int decimalPlaces)
+        {
+            DecimalPlaces = decimalPlaces;
+        }
+
+        public static MeasurementCalculateResult Create(MeasurementModel measurement, MeasurementFormInfo measurementForm,
+            MeasurementBatchResult measurementBatchResult, int actualEntryCount, int reading, MeasurementBatchResult measurementPointResult)
+        {
+            return new MeasurementCalculateResult
+            {
+                MeasurementBatchId = measurement.MeasurementBatchId,
+                MeasurementSetId = measurementForm.MeasurementSetId,
+                MeasurementConditionId = measurement.MeasurementConditionId,
+                DecimalPlaces = measurementForm.DecimalPlaces,
+                Reading = reading,
+                ActualEntryCount = actualEntryCount,
+                MeasurementBatchResult = measurementBatchResult,
+                MeasurementPointResult = measurementPointResult
+            };
+        }
+    }
+}
