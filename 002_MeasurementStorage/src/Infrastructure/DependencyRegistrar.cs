@@ -10,6 +10,7 @@ using MeasurementCommon.Service.Services.Orders.Interfaces;
 using MeasurementCommon.Service.Services.Settings;
 using MeasurementCommon.Service.Services.Settings.Interfaces;
 using MeasurementCommon.Service.Services.Tools;
+using MeasurementCommon.Service.Services.Tools.Interfaces;
 using MeasurementCommon.Storage.Persistence.Uow;
 using MeasurementCommon.Storage.Repositories.Base.Interfaces;
 using Measurement.Storage.Repositories.Measurements;

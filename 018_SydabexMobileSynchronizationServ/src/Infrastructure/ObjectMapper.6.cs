@@ -33,7 +33,7 @@ namespace Sydabex.Mobile.Synchronization.Services.Infrastructure
             // IgnoreAllVirtual, then Bidirectional(cfg), whose returned expression takes the final
             // IgnoreAllVirtual. Calls placed after Bidirectional act on that returned expression,
             // so keep that position when adding members to ignore.
-            cfg.CreateMap<MeasurementResponse, Measurement>()
+            cfg.CreateMap<MeasurementResponse, Domain.Models.Measurements.Measurement>()
                 .IgnoreBaseEntityMembers()
                 .IgnoreAllVirtual()
                 .Bidirectional(cfg)

@@ -6,6 +6,7 @@ using MeasurementCommon.Storage.Repositories.Measurements.Views;
 using Sydabex.Core.Lib.Exceptions;
 using Sydabex.Core.Lib.Models.Measurements;
 using Sydabex.Core.Lib.Specifications;
+using Sydabex.Core.Shared.Models.Measurements;
 using System.Linq;
 using System;
 using Sydabex.Core.Lib.Enums;
@@ -438,6 +439,43 @@ tool.ServiceDate", new { ServiceOrderItemId = serviceOrderItemId });
                 .Where(item => item.Tool.ToolTypeId == toolTypeId)
                 .Select(item => item.ToolId)
                 .FirstOrDefaultAsync();
+        }
+
+        public async Task<List<MeasurementToolFormView>> GetMeasurementToolFormViewsAsync(int measurementBatchId)
+        {
+            // The tools of the batch's order item. Linked tool and asset data is preferred; the
+            // value stored on the measurement tool is used where the linked value is null.
+            var serviceOrderItemIdQuery = _uow.MeasurementBatchRepository.Source
+                .Where(item => item.Id == measurementBatchId)
+                .Select(item => item.ServiceOrderItemId);
+
+            return await Source
+                .Where(item => serviceOrderItemIdQuery.Contains(item.ServiceOrderItemId))
+                .Select(item => new MeasurementToolFormView
+                {
+                    MeasurementToolId = item.Id,
+                    ToolId = item.ToolId,
+                    ServiceOrderItemId = item.ServiceOrderItemId,
+                    IsAuxiliary = item.IsAuxiliary,
+                    ToolName = item.Tool.Name ?? item.ToolName,
+                    ToolSite = item.Tool.Asset.Site.SiteName ?? item.ToolSite,
+                    ToolRoom = item.Tool.Asset.Environment.RoomNumber ?? item.ToolRoom,
+                    ToolStation = item.Tool.Asset.Station.StationName ?? item.ToolStation,
+                    ToolLocation = item.Tool.Asset.Location ?? item.ToolLocation,
+                    ToolTypeName = item.Tool.ToolType.ToolTypeName ?? item.ToolTypeName,
+                    ToolDescription = item.Tool.Description ?? item.ToolDescription,
+                    Manufacturer = item.Tool.Asset.Product.Manufacturer.Name ?? item.Manufacturer,
+                    ManufacturerPartNumber = item.Tool.Asset.Product.ManufacturerPartNumber ?? item.ManufacturerPartNumber,
+                    SerialNumber = item.Tool.Asset.SerialNumber ?? item.SerialNumber,
+                    AssetTag = item.Tool.Asset.AssetTag ?? item.AssetTag,
+                    EquipmentId = item.Tool.Asset.EquipmentId ?? item.EquipmentId,
+                    AssetUser = item.Tool.Asset.AssetUser ?? item.AssetUser,
+                    LastServiceDate = item.Tool.LastServiceDate ?? item.LastServiceDate,
+                    NextServiceDate = item.Tool.NextServiceDate ?? item.NextServiceDate,
+                    CalibratedBy = item.Tool.CalibratedBy ?? item.CalibratedBy,
+                    CertificateNumber = item.Tool.CertificateNumber ?? item.CertificateNumber
+                })
+                .ToListAsync();
         }
 
         #endregion

@@ -142,5 +142,57 @@ where @ServiceOrderItemId = soit.ServiceOrderItemId";
             });
             return result;
         }
+
+        /// <summary>
+        /// The conversion settings of the service measurements that set up the item's
+        /// measurements of the given batch type, one row per service measurement.
+        /// </summary>
+        public async Task<List<ServiceMeasurementConversionsView>> GetServiceMeasurementConversionsViewsAsync(int serviceOrderItemId, MeasurementBatchType batchType)
+        {
+            var sql = @"SELECT DISTINCT
+        serviceMeasurement.Id as ServiceMeasurementId,
+        serviceMeasurement.ReadingConversionRuleId as ReadingConversionRuleId,
+        serviceMeasurement.NominalConversionLogic as NominalConversionLogic,
+        serviceMeasurement.NominalConversionRuleId as NominalConversionRuleId,
+        serviceMeasurement.SpecificationConversionLogic as SpecificationConversionLogic,
+        serviceMeasurement.SpecificationConversionRuleId as SpecificationConversionRuleId,
+        serviceMeasurement.MeanValueConversionLogic as MeanValueConversionLogic,
+        serviceMeasurement.MeanValueConversionRuleId as MeanValueConversionRuleId,
+        serviceMeasurement.SdValueConversionLogic as SdValueConversionLogic,
+        serviceMeasurement.SdValueConversionRuleId as SdValueConversionRuleId,
+        serviceMeasurement.CvValueConversionLogic as CvValueConversionLogic,
+        serviceMeasurement.CvValueConversionRuleId as CvValueConversionRuleId,
+        serviceMeasurement.TolConversionLogic as TolConversionLogic,
+        serviceMeasurement.TolConversionRuleId as TolConversionRuleId,
+        serviceMeasurement.TarConversionLogic as TarConversionLogic,
+        serviceMeasurement.TarConversionRuleId as TarConversionRuleId,
+        serviceMeasurement.TurConversionLogic as TurConversionLogic,
+        serviceMeasurement.TurConversionRuleId as TurConversionRuleId
+
+from ServiceOrderItemTask soit   
+join ServiceTask serviceTask on soit.ServiceTaskId = serviceTask.Id and serviceTask.IsDeleted = 0               
+join ServiceLevel serviceLevel on serviceTask.ServiceLevelId = serviceLevel.Id and serviceLevel.IsDeleted = 0        
+join ServiceMeasurement serviceMeasurement on serviceLevel.ServiceGroupId = serviceMeasurement.ServiceGroupId   
+where @ServiceOrderItemId = soit.ServiceOrderItemId";
+
+            switch (batchType)
+            {
+                case MeasurementBatchType.AsFound:
+                    sql += " and serviceMeasurement.IsAsFound = 1";
+                    break;
+
+                case MeasurementBatchType.AsLeft:
+                    sql += " and serviceMeasurement.IsAsLeft = 1";
+                    break;
+
+                default:
+                    throw new InvalidEnumArgumentException(batchType.ToString());
+            }
+
+            return await _uow.QueryAsync<ServiceMeasurementConversionsView>(sql, new
+            {
+                serviceOrderItemId
+            });
+        }
     }
 }

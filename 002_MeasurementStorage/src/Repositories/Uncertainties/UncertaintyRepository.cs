@@ -3,6 +3,7 @@ using MeasurementCommon.Storage.Persistence.Uow;
 using MeasurementCommon.Storage.Repositories.Uncertainties.Interfaces;
 using MeasurementCommon.Storage.Repositories.Uncertainties.Views;
 using Microsoft.EntityFrameworkCore;
+using Sydabex.Core.Lib.Enums;
 using Sydabex.Core.Lib.Measurements.Uncertainty;
 using Sydabex.Core.Lib.Models.Uncertainties;
 using Sydabex.Core.Lib.Specifications;

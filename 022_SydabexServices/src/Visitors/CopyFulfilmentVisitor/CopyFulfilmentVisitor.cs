@@ -254,7 +254,7 @@ namespace Sydabex.Services.Visitors.CopyFulfilmentVisitor
         public List<MeasurementBatch> MeasurementBatches = new List<MeasurementBatch>();
         public List<MeasurementSet> MeasurementSets = new List<MeasurementSet>();
         public List<MeasurementPoint> MeasurementPoints = new List<MeasurementPoint>();
-        public List<Measurement> Measurements = new List<Measurement>();
+        public List<Entities.Measurements.Measurement> Measurements = new List<Entities.Measurements.Measurement>();
         public List<MeasurementField> MeasurementFields = new List<MeasurementField>();
         public List<MeasurementPointTolerance> MeasurementPointTolerances = new List<MeasurementPointTolerance>();
         public List<MeasurementTool> MeasurementTools = new List<MeasurementTool>();
