@@ -289,7 +289,7 @@ namespace MeasurementCommon.Domain.Models.Measurements
         /// <summary>
         /// Update the given reading being saved.
         /// </summary>
-        public void UpdateReadings(string values, int? channel, string updatedBy, int? updatedById)
+        public void UpdateReadings(string values, int? channel, string updatedBy, int? updatedById = null)
         {
             // UpdatedOn is not changed here; only the values, the channel and the user are set.
             Values = values;

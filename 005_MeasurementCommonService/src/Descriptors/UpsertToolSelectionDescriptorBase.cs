@@ -22,5 +22,5 @@ public class UpsertToolSelectionDescriptorBase
     /// True when nothing should be upserted: auxiliary tools, no new tool id, or a scope that
     /// creates no rule. Any one condition is enough.
     /// </summary>
-    public bool IsNotAvailableToUpsert => IsAuxiliaryTool || NewToolId.HasValue is false || RuleSelectionScope.ShouldNotCreateRule();
+    public bool IsNotAvailableToUpsert => IsAuxiliaryTool || NewToolId.HasValue is false || RuleSelectionScope == RuleSelectionScope.ShouldNotCreateRule;
 }

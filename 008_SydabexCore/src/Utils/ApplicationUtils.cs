@@ -2,7 +2,7 @@ namespace Sydabex.Core.Utils
 {
     public static class ApplicationUtils
     {
-        public static string GetNewVersionUrl() => "https://downloads.example/apps/mobile/index.html";
+        public static string GetNewVersionUrl() => UrlUtils.ComposeBaseByDomainUrl(Core.Helpers.Settings.DefaultHost) + "/apps/mobile/index.html";
 
         /// <summary>
         /// Always returns true, so callers see update checking as enabled.

@@ -28,5 +28,12 @@ namespace Sydabex.Core.Utils
         public static int SessionCountTimerInterval = 300000;
         public static int SessionUpdateTimerInterval = 240000;
         public static int ExtraOverlapValue = 10000;
+
+        public static class Numbers
+        {
+            public const int ONE = 1;
+            public const int TWO = 2;
+            public const int TEN = 10;
+        }
     }
 }

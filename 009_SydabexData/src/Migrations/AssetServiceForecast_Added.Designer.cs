@@ -24,7 +24,7 @@ namespace Sydabex.Data.Migrations
                     PastDueTriggerDate = table.Column<DateTime>(type: "TEXT", nullable: false),
                     CreatedOnUtc = table.Column<DateTime>(type: "TEXT", nullable: false),
                     Id = table.Column<int>(type: "INTEGER", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false)
                 },
                 constraints: table =>

@@ -22,8 +22,8 @@ namespace Sydabex.Data.Migrations
                     IsDirty = table.Column<bool>(nullable: false),
                     CompanyId = table.Column<int>(nullable: false),
                     Name = table.Column<string>(nullable: true),
-                    AddedDateUTC = table.Column<DateTime>(nullable: false),
-                    UpdatedDateUTC = table.Column<DateTime>(nullable: false)
+                    CreatedOnUtc = table.Column<DateTime>(nullable: false),
+                    UpdatedOnUtc = table.Column<DateTime>(nullable: false)
                 },
                 constraints: table =>
                 {

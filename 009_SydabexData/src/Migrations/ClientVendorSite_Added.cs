@@ -24,8 +24,8 @@ namespace Sydabex.Data.Migrations
                 {
                     Id = table.Column<int>(nullable: false)
                         .Annotation("Sqlite:Autoincrement", true),
-                    UId = table.Column<Guid>(nullable: false),
-                    Disabled = table.Column<bool>(nullable: false),
+                    UniqueId = table.Column<Guid>(nullable: false),
+                    IsDirty = table.Column<bool>(nullable: false),
                     ClientSiteId = table.Column<int>(nullable: false),
                     VendorSiteId = table.Column<int>(nullable: false),
                     CreatedOnUtc = table.Column<DateTime>(nullable: false),

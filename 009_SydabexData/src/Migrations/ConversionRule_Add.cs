@@ -254,7 +254,7 @@ namespace Sydabex.Data.Migrations
             // and RoundingMethod are required here, while the matching columns on MeasurementSet
             // stay nullable. No foreign keys link the *ConversionRuleId columns to this table, so
             // the database does not enforce that they point at an existing rule.
-            migrationBuilder.CreateTable(name: "ConversionRule", columns: table => new { Id = table.Column<int>(nullable: false).Annotation("Sqlite:Autoincrement", true), UID = table.Column<Guid>(nullable: false), Deleted = table.Column<bool>(nullable: false), SuppliedCoefficients = table.Column<string>(nullable: true), RuleExpression = table.Column<string>(nullable: true), RoundingType = table.Column<int>(nullable: false), RoundingMethod = table.Column<int>(nullable: false), RoundingParameter = table.Column<string>(nullable: true), RoundingShift = table.Column<int>(nullable: true) }, constraints: table => { table.PrimaryKey("PK_ConversionRule", x => x.Id); });
+            migrationBuilder.CreateTable(name: "ConversionRule", columns: table => new { Id = table.Column<int>(nullable: false).Annotation("Sqlite:Autoincrement", true), UniqueId = table.Column<Guid>(nullable: false), IsDirty = table.Column<bool>(nullable: false), RuleName = table.Column<string>(nullable: true), RuleExpression = table.Column<string>(nullable: true), RoundingType = table.Column<int>(nullable: false), RoundingMethod = table.Column<int>(nullable: false), RoundingParameter = table.Column<string>(nullable: true), RoundingShift = table.Column<int>(nullable: true) }, constraints: table => { table.PrimaryKey("PK_ConversionRule", x => x.Id); });
         }
     }
 }

@@ -25,7 +25,7 @@ namespace Sydabex.Data.Migrations
                         .Annotation("Sqlite:Autoincrement", true),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
                     Name = table.Column<string>(type: "TEXT", nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -43,7 +43,7 @@ namespace Sydabex.Data.Migrations
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
                     Name = table.Column<string>(type: "TEXT", maxLength: 400, nullable: false),
                     ParentCategoryId = table.Column<int>(type: "INTEGER", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -59,7 +59,7 @@ namespace Sydabex.Data.Migrations
                     ClassificationName = table.Column<string>(type: "TEXT", nullable: true),
                     CompanyId = table.Column<int>(type: "INTEGER", nullable: false),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -75,7 +75,7 @@ namespace Sydabex.Data.Migrations
                     ClientCompanyId = table.Column<int>(type: "INTEGER", nullable: false),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
                     NeedSynchronize = table.Column<bool>(type: "INTEGER", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     VendorCompanyId = table.Column<int>(type: "INTEGER", nullable: false)
                 },
                 constraints: table =>
@@ -93,7 +93,7 @@ namespace Sydabex.Data.Migrations
                     Name = table.Column<string>(type: "TEXT", maxLength: 100, nullable: false),
                     ThreeLetterIsoCode = table.Column<string>(type: "TEXT", maxLength: 3, nullable: true),
                     TwoLetterIsoCode = table.Column<string>(type: "TEXT", maxLength: 2, nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -110,7 +110,7 @@ namespace Sydabex.Data.Migrations
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
                     IsoSymbol = table.Column<string>(type: "TEXT", maxLength: 5, nullable: true),
                     Name = table.Column<string>(type: "TEXT", maxLength: 100, nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -126,7 +126,7 @@ namespace Sydabex.Data.Migrations
                     EntityId = table.Column<int>(type: "INTEGER", nullable: false),
                     EntityName = table.Column<string>(type: "TEXT", maxLength: 200, nullable: true),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -142,7 +142,7 @@ namespace Sydabex.Data.Migrations
                     CompanyId = table.Column<int>(type: "INTEGER", nullable: true),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
                     Name = table.Column<string>(type: "TEXT", maxLength: 400, nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -157,7 +157,7 @@ namespace Sydabex.Data.Migrations
                         .Annotation("Sqlite:Autoincrement", true),
                     CategoryName = table.Column<string>(type: "TEXT", nullable: true),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -193,7 +193,7 @@ namespace Sydabex.Data.Migrations
                     ServiceDiscount = table.Column<decimal>(type: "TEXT", nullable: true),
                     Status = table.Column<int>(type: "INTEGER", nullable: false),
                     Title = table.Column<string>(type: "TEXT", maxLength: 100, nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -211,7 +211,7 @@ namespace Sydabex.Data.Migrations
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
                     LastSyncOnUtc = table.Column<DateTime>(type: "TEXT", nullable: false),
                     TableName = table.Column<string>(type: "TEXT", nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -230,7 +230,7 @@ namespace Sydabex.Data.Migrations
                     Password = table.Column<string>(type: "TEXT", nullable: true),
                     SynchronizationConfigured = table.Column<bool>(type: "INTEGER", nullable: false),
                     SynchronizationRequired = table.Column<bool>(type: "INTEGER", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     Username = table.Column<string>(type: "TEXT", nullable: true)
                 },
                 constraints: table =>
@@ -248,7 +248,7 @@ namespace Sydabex.Data.Migrations
                     EmployeeId = table.Column<int>(type: "INTEGER", nullable: false),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
                     SynchronizationConfigured = table.Column<bool>(type: "INTEGER", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -264,7 +264,7 @@ namespace Sydabex.Data.Migrations
                     CategoryId = table.Column<int>(type: "INTEGER", nullable: true),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
                     ToolTypeName = table.Column<string>(type: "TEXT", nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -285,7 +285,7 @@ namespace Sydabex.Data.Migrations
                     ClassificationId = table.Column<int>(type: "INTEGER", nullable: false),
                     AreaName = table.Column<string>(type: "TEXT", nullable: true),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -308,7 +308,7 @@ namespace Sydabex.Data.Migrations
                     Abbreviation = table.Column<string>(type: "TEXT", maxLength: 100, nullable: true),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
                     Name = table.Column<string>(type: "TEXT", maxLength: 100, nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -341,7 +341,7 @@ namespace Sydabex.Data.Migrations
                     ParentGroupedProductId = table.Column<int>(type: "INTEGER", nullable: true),
                     ProductTypeId = table.Column<int>(type: "INTEGER", nullable: false),
                     ShortDescription = table.Column<string>(type: "TEXT", nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -378,7 +378,7 @@ namespace Sydabex.Data.Migrations
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
                     Key = table.Column<string>(type: "TEXT", nullable: true),
                     ParameterName = table.Column<string>(type: "TEXT", nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     UnitOfMeasure = table.Column<string>(type: "TEXT", nullable: true)
                 },
                 constraints: table =>
@@ -412,7 +412,7 @@ namespace Sydabex.Data.Migrations
                     IsLocallyAdded = table.Column<bool>(type: "INTEGER", nullable: false),
                     LastName = table.Column<string>(type: "TEXT", nullable: true),
                     PhoneNumber = table.Column<string>(type: "TEXT", nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     ZipPostalCode = table.Column<string>(type: "TEXT", nullable: true)
                 },
                 constraints: table =>
@@ -441,7 +441,7 @@ namespace Sydabex.Data.Migrations
                     AttributeId = table.Column<int>(type: "INTEGER", nullable: false),
                     ProductId = table.Column<int>(type: "INTEGER", nullable: false),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     Value = table.Column<string>(type: "TEXT", nullable: true)
                 },
                 constraints: table =>
@@ -510,7 +510,7 @@ namespace Sydabex.Data.Migrations
                     SerialNumber = table.Column<string>(type: "TEXT", maxLength: 200, nullable: true),
                     StandardId = table.Column<int>(type: "INTEGER", nullable: true),
                     SuppressWarrantyAlert = table.Column<bool>(type: "INTEGER", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -532,7 +532,7 @@ namespace Sydabex.Data.Migrations
                     AreaId = table.Column<int>(type: "INTEGER", nullable: false),
                     AssetId = table.Column<int>(type: "INTEGER", nullable: false),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -560,7 +560,7 @@ namespace Sydabex.Data.Migrations
                     AssetId = table.Column<int>(type: "INTEGER", nullable: false),
                     AttributeId = table.Column<int>(type: "INTEGER", nullable: false),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     Value = table.Column<string>(type: "TEXT", nullable: true)
                 },
                 constraints: table =>
@@ -625,7 +625,7 @@ namespace Sydabex.Data.Migrations
                     ServiceNotes = table.Column<string>(type: "TEXT", nullable: true),
                     ServiceOrderNumber = table.Column<int>(type: "INTEGER", nullable: true),
                     ServiceScheduleSegmentId = table.Column<int>(type: "INTEGER", nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -648,7 +648,7 @@ namespace Sydabex.Data.Migrations
                     ClientVendorId = table.Column<int>(type: "INTEGER", nullable: false),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
                     IsLocallyAdded = table.Column<bool>(type: "INTEGER", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     VendorSiteId = table.Column<int>(type: "INTEGER", nullable: false),
                     VendorTag = table.Column<string>(type: "TEXT", nullable: true)
                 },
@@ -675,7 +675,7 @@ namespace Sydabex.Data.Migrations
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
                     Name = table.Column<string>(type: "TEXT", nullable: true),
                     SopId = table.Column<int>(type: "INTEGER", nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -694,7 +694,7 @@ namespace Sydabex.Data.Migrations
                     InitialSegmentId = table.Column<int>(type: "INTEGER", nullable: true),
                     InitialServiceDate = table.Column<DateTime>(type: "TEXT", nullable: true),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -710,7 +710,7 @@ namespace Sydabex.Data.Migrations
                     AssetId = table.Column<int>(type: "INTEGER", nullable: false),
                     StandardId = table.Column<int>(type: "INTEGER", nullable: false),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -741,7 +741,7 @@ namespace Sydabex.Data.Migrations
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
                     IsForAllSites = table.Column<bool>(type: "INTEGER", nullable: false),
                     IsPubliclyVisible = table.Column<bool>(type: "INTEGER", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -762,7 +762,7 @@ namespace Sydabex.Data.Migrations
                     Offset = table.Column<double>(type: "REAL", nullable: true),
                     RangeMax = table.Column<double>(type: "REAL", nullable: true),
                     RangeMin = table.Column<double>(type: "REAL", nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -792,7 +792,7 @@ namespace Sydabex.Data.Migrations
                     ServiceParameterId = table.Column<int>(type: "INTEGER", nullable: false),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
                     SelectedValue = table.Column<string>(type: "TEXT", nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -808,7 +808,7 @@ namespace Sydabex.Data.Migrations
                     ClientId = table.Column<int>(type: "INTEGER", nullable: false),
                     ServicePricingId = table.Column<int>(type: "INTEGER", nullable: false),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -847,7 +847,7 @@ namespace Sydabex.Data.Migrations
                     OrdersStickerColor = table.Column<string>(type: "TEXT", maxLength: 6, nullable: true),
                     OrdersStickerNote = table.Column<string>(type: "TEXT", nullable: true),
                     SiteId = table.Column<int>(type: "INTEGER", nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     VendorLastInvitationDateUtc = table.Column<DateTime>(type: "TEXT", nullable: true)
                 },
                 constraints: table =>
@@ -925,7 +925,7 @@ namespace Sydabex.Data.Migrations
                     Reputation = table.Column<int>(type: "INTEGER", nullable: true),
                     ServiceTermsDocumentNumber = table.Column<string>(type: "TEXT", nullable: true),
                     TermsOfUseDocumentNumber = table.Column<string>(type: "TEXT", nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     UseNewToolSelectionRule = table.Column<bool>(type: "INTEGER", nullable: false),
                     UseNewUncertaintyBudget = table.Column<bool>(type: "INTEGER", nullable: false)
                 },
@@ -963,7 +963,7 @@ namespace Sydabex.Data.Migrations
                     Desctiption = table.Column<string>(type: "TEXT", nullable: true),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
                     Name = table.Column<string>(type: "TEXT", nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -1000,7 +1000,7 @@ namespace Sydabex.Data.Migrations
                     SubscriptionEmail = table.Column<string>(type: "TEXT", maxLength: 100, nullable: true),
                     SubscriptionPhone = table.Column<string>(type: "TEXT", maxLength: 100, nullable: true),
                     Title = table.Column<string>(type: "TEXT", maxLength: 100, nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     VendorSignature = table.Column<byte[]>(type: "BLOB", nullable: true)
                 },
                 constraints: table =>
@@ -1023,7 +1023,7 @@ namespace Sydabex.Data.Migrations
                     CompanyId = table.Column<int>(type: "INTEGER", nullable: false),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
                     OrderNumber = table.Column<int>(type: "INTEGER", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -1049,7 +1049,7 @@ namespace Sydabex.Data.Migrations
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
                     QuantityOnHand = table.Column<int>(type: "INTEGER", nullable: false),
                     SupplierInformation = table.Column<string>(type: "TEXT", nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     UnitSalePrice = table.Column<decimal>(type: "TEXT", nullable: true)
                 },
                 constraints: table =>
@@ -1092,7 +1092,7 @@ namespace Sydabex.Data.Migrations
                     ReportType = table.Column<int>(type: "INTEGER", nullable: false),
                     ReportVisibility = table.Column<int>(type: "INTEGER", nullable: false),
                     ReportWidth = table.Column<int>(type: "INTEGER", nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     VerticalCount = table.Column<int>(type: "INTEGER", nullable: true),
                     VerticalSpacing = table.Column<int>(type: "INTEGER", nullable: true)
                 },
@@ -1115,7 +1115,7 @@ namespace Sydabex.Data.Migrations
                         .Annotation("Sqlite:Autoincrement", true),
                     CompanyId = table.Column<int>(type: "INTEGER", nullable: false),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     VariableName = table.Column<string>(type: "TEXT", nullable: true)
                 },
                 constraints: table =>
@@ -1140,7 +1140,7 @@ namespace Sydabex.Data.Migrations
                     EstimatedUnits = table.Column<int>(type: "INTEGER", nullable: false),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
                     Name = table.Column<string>(type: "TEXT", maxLength: 100, nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     UnitName = table.Column<string>(type: "TEXT", maxLength: 50, nullable: true)
                 },
                 constraints: table =>
@@ -1174,7 +1174,7 @@ namespace Sydabex.Data.Migrations
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
                     OnSiteService = table.Column<bool>(type: "INTEGER", nullable: false),
                     ServiceGroupName = table.Column<string>(type: "TEXT", nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     Visibility = table.Column<int>(type: "INTEGER", nullable: false)
                 },
                 constraints: table =>
@@ -1209,7 +1209,7 @@ namespace Sydabex.Data.Migrations
                     CompanyId = table.Column<int>(type: "INTEGER", nullable: false),
                     CustomWorkStatus = table.Column<string>(type: "TEXT", nullable: true),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     WorkStatus = table.Column<int>(type: "INTEGER", nullable: false)
                 },
                 constraints: table =>
@@ -1239,7 +1239,7 @@ namespace Sydabex.Data.Migrations
                     PartsDiscountPercent = table.Column<decimal>(type: "TEXT", nullable: true),
                     PricingName = table.Column<string>(type: "TEXT", nullable: true),
                     RepairDiscountPercent = table.Column<decimal>(type: "TEXT", nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -1269,7 +1269,7 @@ namespace Sydabex.Data.Migrations
                     IsDeleted = table.Column<bool>(type: "INTEGER", nullable: false),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
                     ScheduleName = table.Column<string>(type: "TEXT", nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -1292,7 +1292,7 @@ namespace Sydabex.Data.Migrations
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
                     ParentSopTypeId = table.Column<int>(type: "INTEGER", nullable: true),
                     Title = table.Column<string>(type: "TEXT", nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -1314,7 +1314,7 @@ namespace Sydabex.Data.Migrations
                     CompanyId = table.Column<int>(type: "INTEGER", nullable: false),
                     GroupName = table.Column<string>(type: "TEXT", nullable: true),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -1340,7 +1340,7 @@ namespace Sydabex.Data.Migrations
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
                     TechniqueDescription = table.Column<string>(type: "TEXT", nullable: true),
                     TechniqueName = table.Column<string>(type: "TEXT", nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -1369,7 +1369,7 @@ namespace Sydabex.Data.Migrations
                     EmployeeId = table.Column<int>(type: "INTEGER", nullable: false),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
                     Position = table.Column<string>(type: "TEXT", nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -1409,7 +1409,7 @@ namespace Sydabex.Data.Migrations
                     SiteName = table.Column<string>(type: "TEXT", maxLength: 200, nullable: false),
                     TimeZoneId = table.Column<string>(type: "TEXT", nullable: true),
                     TimeZoneOffsetMinutes = table.Column<int>(type: "INTEGER", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -1450,7 +1450,7 @@ namespace Sydabex.Data.Migrations
                     ProductId = table.Column<int>(type: "INTEGER", nullable: true),
                     ProductPartId = table.Column<int>(type: "INTEGER", nullable: false),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -1493,7 +1493,7 @@ namespace Sydabex.Data.Migrations
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
                     RdlcFileName = table.Column<string>(type: "TEXT", nullable: true),
                     RdlcTemplate = table.Column<byte[]>(type: "BLOB", nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -1521,7 +1521,7 @@ namespace Sydabex.Data.Migrations
                     ReportDefinitionId = table.Column<int>(type: "INTEGER", nullable: false),
                     ReportVariableId = table.Column<int>(type: "INTEGER", nullable: false),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     VariableValue = table.Column<string>(type: "TEXT", nullable: true)
                 },
                 constraints: table =>
@@ -1558,7 +1558,7 @@ namespace Sydabex.Data.Migrations
                     Name = table.Column<string>(type: "TEXT", maxLength: 200, nullable: false),
                     ServiceLevelCode = table.Column<string>(type: "TEXT", maxLength: 5, nullable: true),
                     SystemMode = table.Column<int>(type: "INTEGER", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -1588,7 +1588,7 @@ namespace Sydabex.Data.Migrations
                     PriceByCategory = table.Column<bool>(type: "INTEGER", nullable: false),
                     PriceByChannel = table.Column<bool>(type: "INTEGER", nullable: false),
                     SystemMode = table.Column<int>(type: "INTEGER", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -1611,7 +1611,7 @@ namespace Sydabex.Data.Migrations
                     ServiceGroupId = table.Column<int>(type: "INTEGER", nullable: false),
                     IsDeleted = table.Column<bool>(type: "INTEGER", nullable: false),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -1642,7 +1642,7 @@ namespace Sydabex.Data.Migrations
                     FreeUnits = table.Column<int>(type: "INTEGER", nullable: false),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
                     PerUnitCharge = table.Column<decimal>(type: "money", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -1696,7 +1696,7 @@ namespace Sydabex.Data.Migrations
                     ServiceLevelId = table.Column<int>(type: "INTEGER", nullable: true),
                     ServiceNotes = table.Column<string>(type: "TEXT", nullable: true),
                     TaskNotes = table.Column<string>(type: "TEXT", nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     UsePeriodInReports = table.Column<int>(type: "INTEGER", nullable: false),
                     WeekdayOfMonth = table.Column<int>(type: "INTEGER", nullable: false)
                 },
@@ -1733,7 +1733,7 @@ namespace Sydabex.Data.Migrations
                     RevisionNotes = table.Column<string>(type: "TEXT", maxLength: 1024, nullable: true),
                     Status = table.Column<int>(type: "INTEGER", nullable: false),
                     Title = table.Column<string>(type: "TEXT", maxLength: 100, nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -1771,7 +1771,7 @@ namespace Sydabex.Data.Migrations
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
                     StandardSubtitle = table.Column<string>(type: "TEXT", nullable: true),
                     StandardTitle = table.Column<string>(type: "TEXT", nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -1856,7 +1856,7 @@ namespace Sydabex.Data.Migrations
                     RequireAdjustment = table.Column<bool>(type: "INTEGER", nullable: false),
                     SdInSpec = table.Column<bool>(type: "INTEGER", nullable: false),
                     SignificantFigures = table.Column<int>(type: "INTEGER", nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     UseExpectedValue = table.Column<bool>(type: "INTEGER", nullable: false),
                     UseGuardBand = table.Column<bool>(type: "INTEGER", nullable: false)
                 },
@@ -1896,10 +1896,10 @@ namespace Sydabex.Data.Migrations
                     Id = table.Column<int>(type: "INTEGER", nullable: false)
                         .Annotation("Sqlite:Autoincrement", true),
                     SiteId = table.Column<int>(type: "INTEGER", nullable: false),
-                    EnvironmentId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    EnvironmentId = table.Column<Guid>(type: "BLOB", nullable: false),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
                     RoomNumber = table.Column<string>(type: "TEXT", nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -1932,7 +1932,7 @@ namespace Sydabex.Data.Migrations
                     ExpirationDate = table.Column<DateTime>(type: "TEXT", nullable: true),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
                     SignificantDigits = table.Column<int>(type: "INTEGER", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -1973,7 +1973,7 @@ namespace Sydabex.Data.Migrations
                     ReportDefinitionId = table.Column<int>(type: "INTEGER", nullable: true),
                     ServiceLevelId = table.Column<int>(type: "INTEGER", nullable: true),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -2011,7 +2011,7 @@ namespace Sydabex.Data.Migrations
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
                     ServiceCode = table.Column<string>(type: "TEXT", nullable: true),
                     TextValue = table.Column<string>(type: "TEXT", nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -2078,7 +2078,7 @@ namespace Sydabex.Data.Migrations
                     DiscountWithoutOptions = table.Column<bool>(type: "INTEGER", nullable: false),
                     EffectiveTaxRate = table.Column<decimal>(type: "decimal(10,6)", nullable: true),
                     GrandTotal = table.Column<decimal>(type: "TEXT", nullable: true),
-                    Guid = table.Column<Guid>(type: "TEXT", nullable: false),
+                    Guid = table.Column<Guid>(type: "BLOB", nullable: false),
                     Instructions = table.Column<string>(type: "TEXT", nullable: true),
                     Internal = table.Column<bool>(type: "INTEGER", nullable: false),
                     InvoicedOn = table.Column<DateTime>(type: "TEXT", nullable: true),
@@ -2132,7 +2132,7 @@ namespace Sydabex.Data.Migrations
                     TrackingNumber = table.Column<string>(type: "TEXT", nullable: true),
                     TradeInCredit = table.Column<decimal>(type: "TEXT", nullable: true),
                     TravelCharge = table.Column<decimal>(type: "TEXT", nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     VendorSignOffOn = table.Column<DateTime>(type: "TEXT", nullable: true),
                     VendorSignature = table.Column<byte[]>(type: "BLOB", nullable: true),
                     VendorSignedOn = table.Column<DateTime>(type: "TEXT", nullable: true)
@@ -2294,7 +2294,7 @@ namespace Sydabex.Data.Migrations
                     ServiceOptionId = table.Column<int>(type: "INTEGER", nullable: false),
                     ServiceScheduleSegmentId = table.Column<int>(type: "INTEGER", nullable: false),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -2322,7 +2322,7 @@ namespace Sydabex.Data.Migrations
                     ProductId = table.Column<int>(type: "INTEGER", nullable: false),
                     StandardId = table.Column<int>(type: "INTEGER", nullable: false),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -2364,7 +2364,7 @@ namespace Sydabex.Data.Migrations
                     ResolutionCount = table.Column<int>(type: "INTEGER", nullable: false),
                     SpecificationName = table.Column<string>(type: "TEXT", nullable: true),
                     ToleranceType = table.Column<int>(type: "INTEGER", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -2398,7 +2398,7 @@ namespace Sydabex.Data.Migrations
                     LineBreakAfter = table.Column<bool>(type: "INTEGER", nullable: false),
                     Name = table.Column<string>(type: "TEXT", maxLength: 100, nullable: true),
                     Type = table.Column<int>(type: "INTEGER", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     ValidValues = table.Column<string>(type: "TEXT", nullable: true),
                     Visibility = table.Column<int>(type: "INTEGER", nullable: false),
                     Width = table.Column<int>(type: "INTEGER", nullable: false)
@@ -2425,7 +2425,7 @@ namespace Sydabex.Data.Migrations
                     IsDeleted = table.Column<bool>(type: "INTEGER", nullable: false),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
                     ParameterType = table.Column<int>(type: "INTEGER", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -2448,7 +2448,7 @@ namespace Sydabex.Data.Migrations
                     Description = table.Column<string>(type: "TEXT", nullable: true),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
                     StationName = table.Column<string>(type: "TEXT", nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -2491,7 +2491,7 @@ namespace Sydabex.Data.Migrations
                     StopBits = table.Column<int>(type: "INTEGER", nullable: false),
                     StopToken = table.Column<string>(type: "TEXT", nullable: true),
                     ToolRole = table.Column<int>(type: "INTEGER", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -2548,7 +2548,7 @@ namespace Sydabex.Data.Migrations
                     UncertaintyRepresentation = table.Column<int>(type: "INTEGER", nullable: false),
                     UncertaintyVaryOnInfluenceQuantity = table.Column<bool>(type: "INTEGER", nullable: false),
                     UncertaintyVaryOnMeasuredValue = table.Column<bool>(type: "INTEGER", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     UseParameterFromPoint = table.Column<bool>(type: "INTEGER", nullable: false)
                 },
                 constraints: table =>
@@ -2587,7 +2587,7 @@ namespace Sydabex.Data.Migrations
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
                     IsHourly = table.Column<bool>(type: "INTEGER", nullable: false),
                     Price = table.Column<decimal>(type: "TEXT", nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -2622,7 +2622,7 @@ namespace Sydabex.Data.Migrations
                     EmployeeId = table.Column<int>(type: "INTEGER", nullable: false),
                     ServiceOrderId = table.Column<int>(type: "INTEGER", nullable: false),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -2704,7 +2704,7 @@ namespace Sydabex.Data.Migrations
                     ServiceName = table.Column<string>(type: "TEXT", nullable: true),
                     ServiceTotal = table.Column<decimal>(type: "TEXT", nullable: true),
                     ServiceType = table.Column<string>(type: "TEXT", nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     UpdatedBy = table.Column<string>(type: "TEXT", nullable: true),
                     WorkStatus = table.Column<int>(type: "INTEGER", nullable: false)
                 },
@@ -2772,7 +2772,7 @@ namespace Sydabex.Data.Migrations
                     TaskName = table.Column<string>(type: "TEXT", nullable: true),
                     TaskOrder = table.Column<int>(type: "INTEGER", nullable: false),
                     TimeSpent = table.Column<decimal>(type: "decimal(18,10)", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -2796,7 +2796,7 @@ namespace Sydabex.Data.Migrations
                     CustomFieldBatchType = table.Column<int>(type: "INTEGER", nullable: false),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
                     SelectedValue = table.Column<string>(type: "TEXT", nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -2825,7 +2825,7 @@ namespace Sydabex.Data.Migrations
                     ServiceParameterId = table.Column<int>(type: "INTEGER", nullable: false),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
                     SelectedValue = table.Column<string>(type: "TEXT", nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -2854,7 +2854,7 @@ namespace Sydabex.Data.Migrations
                     ServiceParameterId = table.Column<int>(type: "INTEGER", nullable: false),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
                     SelectedValue = table.Column<string>(type: "TEXT", nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -2895,7 +2895,7 @@ namespace Sydabex.Data.Migrations
                     ToolName = table.Column<string>(type: "TEXT", nullable: true),
                     ToolSerialNumber = table.Column<string>(type: "TEXT", nullable: true),
                     ToolTag = table.Column<string>(type: "TEXT", nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     UpdatedOnUtc = table.Column<DateTime>(type: "TEXT", nullable: false),
                     ValidRangeMax = table.Column<decimal>(type: "decimal(12,5)", nullable: true),
                     ValidRangeMin = table.Column<decimal>(type: "decimal(12,5)", nullable: true),
@@ -2945,7 +2945,7 @@ namespace Sydabex.Data.Migrations
                     SelectionDate = table.Column<DateTime>(type: "TEXT", nullable: true),
                     SelectionScope = table.Column<int>(type: "INTEGER", nullable: false),
                     SessionToken = table.Column<string>(type: "TEXT", nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -2991,7 +2991,7 @@ namespace Sydabex.Data.Migrations
                     AttributeId = table.Column<int>(type: "INTEGER", nullable: false),
                     ToolId = table.Column<int>(type: "INTEGER", nullable: false),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     Value = table.Column<string>(type: "TEXT", nullable: true)
                 },
                 constraints: table =>
@@ -3034,7 +3034,7 @@ namespace Sydabex.Data.Migrations
                     ToleranceType = table.Column<int>(type: "INTEGER", nullable: false),
                     TransformationType = table.Column<int>(type: "INTEGER", nullable: false),
                     Uncertainty = table.Column<decimal>(type: "decimal(18,6)", nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     UseToolErrorCorrection = table.Column<bool>(type: "INTEGER", nullable: false)
                 },
                 constraints: table =>
@@ -3072,7 +3072,7 @@ namespace Sydabex.Data.Migrations
                     ParameterName = table.Column<string>(type: "TEXT", maxLength: 100, nullable: true),
                     RangeMax = table.Column<double>(type: "REAL", nullable: true),
                     RangeMin = table.Column<double>(type: "REAL", nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     UnitsId = table.Column<int>(type: "INTEGER", nullable: true),
                     Value = table.Column<double>(type: "REAL", nullable: true),
                     ValueRange = table.Column<int>(type: "INTEGER", nullable: false)
@@ -3098,7 +3098,7 @@ namespace Sydabex.Data.Migrations
                     AttributeValue = table.Column<string>(type: "TEXT", maxLength: 200, nullable: true),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
                     Price = table.Column<decimal>(type: "decimal(18,2)", nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -3128,7 +3128,7 @@ namespace Sydabex.Data.Migrations
                     StandardId = table.Column<int>(type: "INTEGER", nullable: true),
                     StandardSubtitle = table.Column<string>(type: "TEXT", nullable: true),
                     StandardTitle = table.Column<string>(type: "TEXT", nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -3159,7 +3159,7 @@ namespace Sydabex.Data.Migrations
                     IsLocallyAdded = table.Column<bool>(type: "INTEGER", nullable: false),
                     IsSandbox = table.Column<bool>(type: "INTEGER", nullable: false),
                     LastModifiedOnUtc = table.Column<DateTime>(type: "TEXT", nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -3199,7 +3199,7 @@ namespace Sydabex.Data.Migrations
                     ToolSite = table.Column<string>(type: "TEXT", nullable: true),
                     ToolStation = table.Column<string>(type: "TEXT", nullable: true),
                     ToolTypeName = table.Column<string>(type: "TEXT", nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -3233,7 +3233,7 @@ namespace Sydabex.Data.Migrations
                     Price = table.Column<decimal>(type: "decimal(12,2)", nullable: false),
                     Quantity = table.Column<int>(type: "INTEGER", nullable: true),
                     TimeSpentInMinutes = table.Column<decimal>(type: "TEXT", nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     UnitName = table.Column<string>(type: "TEXT", nullable: true)
                 },
                 constraints: table =>
@@ -3277,7 +3277,7 @@ namespace Sydabex.Data.Migrations
                     TaskName = table.Column<string>(type: "TEXT", nullable: true),
                     TextValue = table.Column<string>(type: "TEXT", nullable: true),
                     TimeSpent = table.Column<decimal>(type: "TEXT", nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     UpdatedBy = table.Column<string>(type: "TEXT", nullable: true)
                 },
                 constraints: table =>
@@ -3307,7 +3307,7 @@ namespace Sydabex.Data.Migrations
                     ClientServiceLevelParameterId = table.Column<int>(type: "INTEGER", nullable: true),
                     ServiceLevelParameterId = table.Column<int>(type: "INTEGER", nullable: true),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     Value = table.Column<string>(type: "TEXT", maxLength: 10, nullable: true)
                 },
                 constraints: table =>
@@ -3344,7 +3344,7 @@ namespace Sydabex.Data.Migrations
                     Input = table.Column<double>(type: "REAL", nullable: false),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
                     Output = table.Column<double>(type: "REAL", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false)
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false)
                 },
                 constraints: table =>
                 {
@@ -3419,7 +3419,7 @@ namespace Sydabex.Data.Migrations
                     SdInSpec = table.Column<bool>(type: "INTEGER", nullable: false),
                     SignificantFigures = table.Column<int>(type: "INTEGER", nullable: true),
                     SignificantOot = table.Column<decimal>(type: "TEXT", nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     UseExpectedValue = table.Column<bool>(type: "INTEGER", nullable: false)
                 },
                 constraints: table =>
@@ -3467,7 +3467,7 @@ namespace Sydabex.Data.Migrations
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false),
                     IsLocallyAdded = table.Column<bool>(type: "INTEGER", nullable: false),
                     LastModifiedOnUtc = table.Column<DateTime>(type: "TEXT", nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     UpdatedOnUtc = table.Column<DateTime>(type: "TEXT", nullable: false),
                     ValidRangeMax = table.Column<decimal>(type: "decimal(12,5)", nullable: true),
                     ValidRangeMin = table.Column<decimal>(type: "decimal(12,5)", nullable: true),
@@ -3497,7 +3497,7 @@ namespace Sydabex.Data.Migrations
                     Name = table.Column<string>(type: "TEXT", maxLength: 150, nullable: false),
                     Template = table.Column<string>(type: "TEXT", nullable: true),
                     Type = table.Column<int>(type: "INTEGER", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     Value = table.Column<string>(type: "TEXT", nullable: true)
                 },
                 constraints: table =>
@@ -3528,7 +3528,7 @@ namespace Sydabex.Data.Migrations
                     LineBreakAfter = table.Column<bool>(type: "INTEGER", nullable: false),
                     Name = table.Column<string>(type: "TEXT", maxLength: 100, nullable: true),
                     Type = table.Column<int>(type: "INTEGER", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     ValidValues = table.Column<string>(type: "TEXT", maxLength: 200, nullable: true),
                     Value = table.Column<string>(type: "TEXT", nullable: true),
                     Visibility = table.Column<int>(type: "INTEGER", nullable: false),
@@ -3595,7 +3595,7 @@ namespace Sydabex.Data.Migrations
                     ToolToleranceType = table.Column<int>(type: "INTEGER", nullable: false),
                     ToolUncertainty = table.Column<decimal>(type: "TEXT", nullable: true),
                     TransformationType = table.Column<int>(type: "INTEGER", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     UnitOfMeasure = table.Column<string>(type: "TEXT", nullable: true),
                     UseErrorCorrection = table.Column<bool>(type: "INTEGER", nullable: false)
                 },
@@ -3662,7 +3662,7 @@ namespace Sydabex.Data.Migrations
                     SD = table.Column<double>(type: "REAL", nullable: true),
                     TAR = table.Column<double>(type: "REAL", nullable: true),
                     TUR = table.Column<double>(type: "REAL", nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     UpdatedBy = table.Column<string>(type: "TEXT", nullable: true),
                     UpdatedOn = table.Column<DateTime>(type: "TEXT", nullable: true),
                     UpdatedOnUtc = table.Column<DateTime>(type: "TEXT", nullable: false),

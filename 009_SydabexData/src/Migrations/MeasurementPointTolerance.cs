@@ -58,19 +58,19 @@ namespace Sydabex.Data.Migrations
                 {
                     Id = table.Column<int>(nullable: false)
                         .Annotation("Sqlite:Autoincrement", true),
-                    DateCreated = table.Column<Guid>(nullable: false),
-                    Active = table.Column<bool>(nullable: false),
+                    UniqueId = table.Column<Guid>(nullable: false),
+                    IsDirty = table.Column<bool>(nullable: false),
+                    IsLocallyAdded = table.Column<bool>(nullable: false),
+                    DataVersion = table.Column<byte[]>(nullable: true),
+                    CreatedOnUtc = table.Column<DateTime>(nullable: false),
+                    UpdatedOnUtc = table.Column<DateTime>(nullable: false),
                     AccuracyClass = table.Column<string>(maxLength: 100, nullable: true),
-                    EntryOrder = table.Column<int>(nullable: false),
-                    DateCreatedOnBackEnd = table.Column<DateTime>(nullable: false),
-                    DateRealRecord = table.Column<DateTime>(nullable: false),
-                    Image = table.Column<byte[]>(nullable: true),
-                    Nominal = table.Column<decimal>(nullable: true),
-                    ToleranceDeviation = table.Column<decimal>(nullable: true),
-                    ValueIN = table.Column<decimal>(nullable: true),
-                    DeviceReadingUncertainty = table.Column<decimal>(nullable: false),
-                    MeasurementPointId = table.Column<int>(nullable: false),
-                    EntryForDeviationCalculation = table.Column<bool>(nullable: false)
+                    EvaluationOrder = table.Column<int>(nullable: false),
+                    Minimum = table.Column<decimal>(nullable: true),
+                    Maximum = table.Column<decimal>(nullable: true),
+                    Precision = table.Column<decimal>(nullable: true),
+                    ResolutionCount = table.Column<decimal>(nullable: false),
+                    MeasurementPointId = table.Column<int>(nullable: false)
                 },
                 constraints: table =>
                 {
@@ -91,18 +91,18 @@ namespace Sydabex.Data.Migrations
                 {
                     Id = table.Column<int>(nullable: false)
                         .Annotation("Sqlite:Autoincrement", true),
-                    DateCreated = table.Column<Guid>(nullable: false),
-                    Active = table.Column<bool>(nullable: false),
+                    UniqueId = table.Column<Guid>(nullable: false),
+                    IsDirty = table.Column<bool>(nullable: false),
+                    IsLocallyAdded = table.Column<bool>(nullable: false),
+                    DataVersion = table.Column<byte[]>(nullable: true),
+                    CreatedOnUtc = table.Column<DateTime>(nullable: false),
+                    UpdatedOnUtc = table.Column<DateTime>(nullable: false),
                     AccuracyClass = table.Column<string>(maxLength: 100, nullable: true),
-                    TotalSoftCorrect = table.Column<int>(nullable: false),
-                    DateCreatedOnBackEnd = table.Column<DateTime>(nullable: false),
-                    DateRealRecord = table.Column<DateTime>(nullable: false),
-                    IsMultiTolerance = table.Column<bool>(nullable: false),
-                    Image = table.Column<byte[]>(nullable: true),
-                    Nominal = table.Column<decimal>(nullable: true),
-                    Tolerance = table.Column<decimal>(nullable: true),
-                    ToleranceDeviation = table.Column<decimal>(nullable: true),
-                    ToleranceDeviationMultiplier = table.Column<decimal>(nullable: false),
+                    EvaluationOrder = table.Column<int>(nullable: false),
+                    Minimum = table.Column<decimal>(nullable: true),
+                    Maximum = table.Column<decimal>(nullable: true),
+                    Precision = table.Column<decimal>(nullable: true),
+                    ResolutionCount = table.Column<decimal>(nullable: true),
                     SpecificationId = table.Column<int>(nullable: false)
                 },
                 constraints: table =>

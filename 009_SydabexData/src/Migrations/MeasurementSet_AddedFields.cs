@@ -69,7 +69,7 @@ using Microsoft.EntityFrameworkCore.Infrastructure;
             migrationBuilder.AddColumn<Guid>(
                 name: "SectionGuid",
                 table: "MeasurementSet",
-                type: "TEXT",
+                type: "BLOB",
                 nullable: true);
 
             migrationBuilder.AddColumn<bool>(

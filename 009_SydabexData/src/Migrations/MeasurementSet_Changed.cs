@@ -8,5 +8,9 @@ namespace Sydabex.Data.Migrations
     [Migration("20221117135924_MeasurementSet_Changed")]
     public partial class MeasurementSet_Changed : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            // The MeasurementSet columns of this change are added by MeasurementSet_AddedFields.
+        }
     }
 }

@@ -204,7 +204,7 @@ namespace Sydabex.Data.Migrations
                     AssetId = table.Column<int>(type: "INTEGER", nullable: false),
                     EmployeeId = table.Column<int>(type: "INTEGER", nullable: false),
                     IsLocallyAdded = table.Column<bool>(type: "INTEGER", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false)
                 },
                 constraints: table =>
@@ -224,7 +224,7 @@ namespace Sydabex.Data.Migrations
                     IsHidden = table.Column<bool>(type: "INTEGER", nullable: false),
                     UpdatedOnUtc = table.Column<DateTime>(type: "TEXT", nullable: false),
                     CreatedOnUtc = table.Column<DateTime>(type: "TEXT", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false)
                 },
                 constraints: table =>
@@ -254,7 +254,7 @@ namespace Sydabex.Data.Migrations
                     CategoryId = table.Column<int>(type: "INTEGER", nullable: false),
                     UpdatedOnUtc = table.Column<DateTime>(type: "TEXT", nullable: false),
                     CreatedOnUtc = table.Column<DateTime>(type: "TEXT", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false)
                 },
                 constraints: table =>
@@ -289,7 +289,7 @@ namespace Sydabex.Data.Migrations
                     ServiceOrderNoteType = table.Column<int>(type: "INTEGER", nullable: false),
                     CreatedOnUtc = table.Column<DateTime>(type: "TEXT", nullable: false),
                     IsLocallyAdded = table.Column<bool>(type: "INTEGER", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false)
                 },
                 constraints: table =>
@@ -319,7 +319,7 @@ namespace Sydabex.Data.Migrations
                     SiteId = table.Column<int>(type: "INTEGER", nullable: false),
                     CreatedOnUtc = table.Column<DateTime>(type: "TEXT", nullable: false),
                     UpdatedOnUtc = table.Column<DateTime>(type: "TEXT", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false)
                 },
                 constraints: table =>
@@ -347,7 +347,7 @@ namespace Sydabex.Data.Migrations
                         .Annotation("Sqlite:Autoincrement", true),
                     ServiceGroupId = table.Column<int>(type: "INTEGER", nullable: false),
                     SiteId = table.Column<int>(type: "INTEGER", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false)
                 },
                 constraints: table =>

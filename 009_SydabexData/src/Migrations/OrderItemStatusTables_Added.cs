@@ -35,7 +35,7 @@ namespace Sydabex.Data.Migrations
                     ServiceLevelId = table.Column<int>(type: "INTEGER", nullable: true),
                     UpdatedOnUtc = table.Column<DateTime>(type: "TEXT", nullable: false),
                     CreatedOnUtc = table.Column<DateTime>(type: "TEXT", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false)
                 },
                 constraints: table =>
@@ -65,7 +65,7 @@ namespace Sydabex.Data.Migrations
                     NextAfterCurrentStatusId = table.Column<int>(type: "INTEGER", nullable: false),
                     UpdatedOnUtc = table.Column<DateTime>(type: "TEXT", nullable: false),
                     CreatedOnUtc = table.Column<DateTime>(type: "TEXT", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false)
                 },
                 constraints: table =>
@@ -95,7 +95,7 @@ namespace Sydabex.Data.Migrations
                     NextAfterPriorStatusId = table.Column<int>(type: "INTEGER", nullable: false),
                     UpdatedOnUtc = table.Column<DateTime>(type: "TEXT", nullable: false),
                     CreatedOnUtc = table.Column<DateTime>(type: "TEXT", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false)
                 },
                 constraints: table =>
@@ -128,7 +128,7 @@ namespace Sydabex.Data.Migrations
                     CompareRule = table.Column<int>(type: "INTEGER", nullable: false),
                     UpdatedOnUtc = table.Column<DateTime>(type: "TEXT", nullable: false),
                     CreatedOnUtc = table.Column<DateTime>(type: "TEXT", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false)
                 },
                 constraints: table =>
@@ -152,7 +152,7 @@ namespace Sydabex.Data.Migrations
                     EmployeeId = table.Column<int>(type: "INTEGER", nullable: false),
                     UpdatedOnUtc = table.Column<DateTime>(type: "TEXT", nullable: false),
                     CreatedOnUtc = table.Column<DateTime>(type: "TEXT", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false)
                 },
                 constraints: table =>
@@ -216,6 +216,43 @@ namespace Sydabex.Data.Migrations
                 name: "IX_ServiceOrderItemStatusEmployee_ServiceOrderItemStatusId",
                 table: "ServiceOrderItemStatusEmployee",
                 column: "ServiceOrderItemStatusId");
+
+            // The status history from MergedMigration_20200713 has none of the entity's status
+            // columns, so it is created again in the entity's shape.
+            migrationBuilder.DropTable(name: "ServiceOrderItemStatusHistory");
+
+            migrationBuilder.CreateTable(
+                name: "ServiceOrderItemStatusHistory",
+                columns: table => new
+                {
+                    Id = table.Column<int>(type: "INTEGER", nullable: false)
+                        .Annotation("Sqlite:Autoincrement", true),
+                    DataVersion = table.Column<byte[]>(type: "BLOB", nullable: true),
+                    IsLocallyAdded = table.Column<bool>(type: "INTEGER", nullable: false),
+                    PreviousStatusName = table.Column<string>(type: "TEXT", nullable: true),
+                    SelectedStatusName = table.Column<string>(type: "TEXT", nullable: true),
+                    ServiceOrderItemId = table.Column<int>(type: "INTEGER", nullable: false),
+                    EmployeeId = table.Column<int>(type: "INTEGER", nullable: false),
+                    Explanation = table.Column<string>(type: "TEXT", nullable: true),
+                    IsPasswordReentered = table.Column<bool>(type: "INTEGER", nullable: false),
+                    CreatedOn = table.Column<DateTime>(type: "TEXT", nullable: false),
+                    UpdatedOnUtc = table.Column<DateTime>(type: "TEXT", nullable: false),
+                    CreatedOnUtc = table.Column<DateTime>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
+                    IsDirty = table.Column<bool>(type: "INTEGER", nullable: false)
+                },
+                constraints: table =>
+                {
+                    table.PrimaryKey("PK_ServiceOrderItemStatusHistory", x => x.Id);
+                    table.ForeignKey(
+                        name: "FK_ServiceOrderItemStatusHistory_ServiceOrderItem_ServiceOrderItemId",
+                        column: x => x.ServiceOrderItemId,
+                        principalTable: "ServiceOrderItem",
+                        principalColumn: "Id",
+                        onDelete: ReferentialAction.Cascade);
+                });
+
+            migrationBuilder.CreateIndex(name: "IX_ServiceOrderItemStatusHistory_ServiceOrderItemId", table: "ServiceOrderItemStatusHistory", column: "ServiceOrderItemId");
         }
     }
 }

@@ -27,7 +27,7 @@ namespace Sydabex.Data.Migrations
                         .Annotation("Sqlite:Autoincrement", true),
                     ServiceScheduleSegmentId = table.Column<int>(type: "INTEGER", nullable: false),
                     EmployeeId = table.Column<int>(type: "INTEGER", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false)
                 },
                 constraints: table =>

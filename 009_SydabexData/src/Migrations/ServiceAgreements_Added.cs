@@ -50,7 +50,7 @@ namespace Sydabex.Data.Migrations
                     ClientVendorId = table.Column<int>(type: "INTEGER", nullable: false),
                     PoNumber = table.Column<string>(type: "TEXT", maxLength: 100, nullable: true),
                     ServiceContractId = table.Column<int>(type: "INTEGER", nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false)
                 },
                 constraints: table =>

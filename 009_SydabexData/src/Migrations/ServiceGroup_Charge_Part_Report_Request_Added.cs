@@ -20,7 +20,7 @@ namespace Sydabex.Data.Migrations
                     ServiceGroupId = table.Column<int>(type: "INTEGER", nullable: false),
                     Quantity = table.Column<decimal>(type: "TEXT", nullable: false),
                     ChargeCombination = table.Column<int>(type: "INTEGER", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false)
                 },
                 constraints: table =>
@@ -50,7 +50,7 @@ namespace Sydabex.Data.Migrations
                     ProductId = table.Column<int>(type: "INTEGER", nullable: false),
                     Quantity = table.Column<decimal>(type: "TEXT", precision: 18, scale: 4, nullable: false),
                     IsItemCharge = table.Column<bool>(type: "INTEGER", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false)
                 },
                 constraints: table =>
@@ -79,7 +79,7 @@ namespace Sydabex.Data.Migrations
                     CompanyId = table.Column<int>(type: "INTEGER", nullable: false),
                     ServiceGroupId = table.Column<int>(type: "INTEGER", nullable: false),
                     ReportDefinitionId = table.Column<int>(type: "INTEGER", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false)
                 },
                 constraints: table =>
@@ -117,7 +117,7 @@ namespace Sydabex.Data.Migrations
                     Price = table.Column<decimal>(type: "TEXT", nullable: false),
                     IsHourly = table.Column<bool>(type: "INTEGER", nullable: false),
                     TaskOrder = table.Column<int>(type: "INTEGER", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false)
                 },
                 constraints: table =>

@@ -19,17 +19,10 @@ namespace Sydabex.Data.Migrations
                 {
                     Id = table.Column<int>(nullable: false)
                         .Annotation("Sqlite:Autoincrement", true),
-                    CompanyId = table.Column<Guid>(nullable: false),
-                    IsDefault = table.Column<bool>(nullable: false),
-                    SortNumber = table.Column<int>(nullable: false),
-                    StepTitle = table.Column<string>(maxLength: 100, nullable: true),
-                    StatusFrom = table.Column<int>(nullable: false),
-                    StatusTo = table.Column<int>(nullable: false),
-                    RequiresComment = table.Column<int>(nullable: true),
-                    RequiredNextService = table.Column<bool>(nullable: false),
-                    UpdateCommentIfSpecified = table.Column<bool>(nullable: false),
-                    PartsReplacementAvailability = table.Column<DateTime>(nullable: false),
-                    ShowPricingToCustomer = table.Column<DateTime>(nullable: false)
+                    UniqueId = table.Column<Guid>(nullable: false),
+                    IsDirty = table.Column<bool>(nullable: false),
+                    CompanyId = table.Column<int>(nullable: false),
+                    WorkflowName = table.Column<string>(nullable: true)
                 },
                 constraints: table =>
                 {

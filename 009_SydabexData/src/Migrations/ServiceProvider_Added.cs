@@ -89,7 +89,7 @@ namespace Sydabex.Data.Migrations
                     CreatedOnUtc = table.Column<DateTime>(type: "TEXT", nullable: false),
                     UpdatedOnUtc = table.Column<DateTime>(type: "TEXT", nullable: false),
                     CompanyId = table.Column<int>(type: "INTEGER", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false)
                 },
                 constraints: table =>

@@ -275,10 +275,10 @@ PRAGMA foreign_keys = 1;", suppressTransaction: true);
                 {
                     Id = table.Column<int>(nullable: false)
                         .Annotation("Sqlite:Autoincrement", true),
-                    CertificationId = table.Column<Guid>(nullable: false),
-                    TechnicianAccount = table.Column<bool>(nullable: false),
-                    EmployeeId = table.Column<int>(nullable: false),
-                    AccountUserId = table.Column<int>(nullable: false)
+                    UniqueId = table.Column<Guid>(nullable: false),
+                    IsDirty = table.Column<bool>(nullable: false),
+                    CertificationId = table.Column<int>(nullable: false),
+                    SiteId = table.Column<int>(nullable: false)
                 },
                 constraints: table =>
                 {

@@ -424,12 +424,9 @@ CREATE INDEX IX_Measurement_UncertaintyBudgetId ON Measurement (
 PRAGMA foreign_keys = 1;
 ", false);
 
-            // A new table, so no existing data has to be carried over. Every row must belong to a
-            // ClientVendor and must carry a FirmaId. CustomerId, ParameterId, SpecificationId and
-            // ProcedureId are nullable and have no foreign keys, so the database does not check
-            // them against any table. The names stored next to them (ParameterName,
-            // SpecificationName, ProcedureName, ToolName, UnitOfMeasure) are plain text copies.
-            // They are not updated when the rows those ids point at change. RangeMin and RangeMax
+            // A new table, so no existing data has to be carried over. ToolId, ServiceGroupId,
+            // ServiceLevelId and ParameterId have no foreign keys, so the database does not check
+            // them against any table. RangeMin and RangeMax
             // are both nullable, and nothing here requires RangeMin to be at most RangeMax. The
             // Sqlite:Autoincrement annotation means ids of deleted rows are not handed out again.
             migrationBuilder.CreateTable(
@@ -440,22 +437,22 @@ PRAGMA foreign_keys = 1;
                     Id = table.Column<int>(nullable: false)
                         .Annotation("Sqlite:Autoincrement", true),
                     IsDirty = table.Column<bool>(nullable: false),
-                    ClientVendorId = table.Column<int>(nullable: false),
-                    FirmaId = table.Column<int>(nullable: false),
-                    IsDefault = table.Column<bool>(nullable: false),
-                    IsForeign = table.Column<bool>(nullable: false),
-                    IsLocallyAdded = table.Column<bool>(nullable: false),
-                    CustomerId = table.Column<int>(nullable: true),
-                    ParameterId = table.Column<int>(nullable: true),
+                    ToolId = table.Column<int>(nullable: false),
+                    AutoSelect = table.Column<int>(nullable: false),
+                    EmployeeToolOnly = table.Column<bool>(nullable: false),
+                    InPreviousOrder = table.Column<bool>(nullable: false),
+                    IsCalibrationCurrent = table.Column<bool>(nullable: false),
+                    ServiceGroupId = table.Column<int>(nullable: true),
+                    ServiceLevelId = table.Column<int>(nullable: true),
                     RangeMin = table.Column<decimal>(nullable: true),
                     RangeMax = table.Column<decimal>(nullable: true),
-                    SpecificationId = table.Column<int>(nullable: true),
-                    ProcedureId = table.Column<int>(nullable: true),
-                    ParameterName = table.Column<string>(nullable: true),
-                    SpecificationName = table.Column<string>(nullable: true),
-                    ProcedureName = table.Column<string>(nullable: true),
-                    UnitOfMeasure = table.Column<string>(nullable: true),
-                    ToolName = table.Column<string>(nullable: true)
+                    ParameterId = table.Column<int>(nullable: true),
+                    ClientVendorId = table.Column<int>(nullable: true),
+                    AssetTag = table.Column<string>(nullable: true),
+                    AssetSerialNumber = table.Column<string>(nullable: true),
+                    AssetAttributeName = table.Column<string>(nullable: true),
+                    AssetAttributeValue = table.Column<string>(nullable: true),
+                    AssetVendorTag = table.Column<string>(nullable: true)
                 },
                 constraints: table =>
                 {

@@ -23,7 +23,7 @@ namespace Sydabex.Data.Migrations
                     ToolRangeId = table.Column<int>(type: "INTEGER", nullable: false),
                     AttributeId = table.Column<int>(type: "INTEGER", nullable: false),
                     Value = table.Column<string>(type: "TEXT", nullable: true),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false)
                 },
                 constraints: table =>

@@ -21,7 +21,7 @@ namespace Sydabex.Data.Migrations
                     AssetServiceRecordId = table.Column<int>(type: "INTEGER", nullable: true),
                     UpdatedOnUtc = table.Column<DateTime>(type: "TEXT", nullable: false),
                     CreatedOnUtc = table.Column<DateTime>(type: "TEXT", nullable: false),
-                    UniqueId = table.Column<Guid>(type: "TEXT", nullable: false),
+                    UniqueId = table.Column<Guid>(type: "BLOB", nullable: false),
                     IsDirty = table.Column<bool>(type: "INTEGER", nullable: false)
                 },
                 constraints: table =>

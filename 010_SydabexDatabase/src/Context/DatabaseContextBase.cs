@@ -85,7 +85,19 @@ namespace Sydabex.Database.Context
             // Custom mappings run last so they can override the scanned configurations.
             SetupCustomMappings(modelBuilder);
 
+            // Query views are read with raw SQL only, so (as query types were) they map to no table.
+            foreach (var queryType in modelBuilder.Model.GetEntityTypes().Where(item => item.IsKeyless).ToList())
+            {
+                modelBuilder.Entity(queryType.ClrType).ToTable((string)null);
+            }
+
             base.OnModelCreating(modelBuilder);
+        }
+
+        protected override void ConfigureConventions(ModelConfigurationBuilder configurationBuilder)
+        {
+            // Guids are stored as their 16 bytes, which is how the Dapper queries read and write them.
+            configurationBuilder.Properties<Guid>().HaveConversion<byte[]>();
         }
 
         public DbConnection Connection => this.Database.GetDbConnection();

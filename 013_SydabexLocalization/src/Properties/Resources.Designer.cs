@@ -1537,5 +1537,47 @@ namespace Sydabex.Localization.Properties {
                 return ResourceManager.GetString("Tools_ToolIsOutdate", resourceCulture);
             }
         }
+
+        public static string MeasurementForm_AcclimationRequirements {
+            get {
+                return ResourceManager.GetString("MeasurementForm_AcclimationRequirements", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Asset_SerialNumber_Short {
+            get {
+                return ResourceManager.GetString("Sydabex_Asset_SerialNumber_Short", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Asset_Tag {
+            get {
+                return ResourceManager.GetString("Sydabex_Asset_Tag", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Asset_User {
+            get {
+                return ResourceManager.GetString("Sydabex_Asset_User", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Asset_EquipmentId {
+            get {
+                return ResourceManager.GetString("Sydabex_Asset_EquipmentId", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Asset_LegacyId {
+            get {
+                return ResourceManager.GetString("Sydabex_Asset_LegacyId", resourceCulture);
+            }
+        }
+
+        public static string Login_AnotherUserAuthorized {
+            get {
+                return ResourceManager.GetString("Login_AnotherUserAuthorized", resourceCulture);
+            }
+        }
     }
 }

@@ -4,6 +4,15 @@ namespace Sydabex.Mobile.DataModels
 {
     public class DisplayAssetPriorityDataModel : BaseDataModel
     {
+        /// <summary>
+        /// Names of the asset fields that the priority keys can list.
+        /// </summary>
+        public const string SerialNumber = nameof(SerialNumber);
+        public const string AssetTag = nameof(AssetTag);
+        public const string AssetUser = nameof(AssetUser);
+        public const string LegacyIdentifier = nameof(LegacyIdentifier);
+        public const string EquipmentId = nameof(EquipmentId);
+
         private string _header;
         private List<KeyValuePair<string, bool> > _keys;
 

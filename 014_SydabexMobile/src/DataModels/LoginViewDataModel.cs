@@ -1,7 +1,6 @@
 using System.Collections.ObjectModel;
 using Sydabex.Authorization.Enums;
 using Sydabex.Core.Helpers;
-using Sydabex.Mobile.Exceptions;
 using Sydabex.Mobile.Mvvm.Validation.Rules;
 using Sydabex.Mobile.Mvvm.Models.Logins;
 using Sydabex.Mobile.Mvvm.Validation.Base;

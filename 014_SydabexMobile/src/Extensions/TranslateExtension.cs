@@ -25,6 +25,13 @@ namespace Sydabex.Mobile.Extensions
             set { SetValue(TextProperty, value); }
         }
 
+        public string StringFormat { get; set; }
+
+        /// <summary>
+        /// Applied to the translated text, e.g. a StringCaseConverter for headers.
+        /// </summary>
+        public IValueConverter Converter { get; set; }
+
         public object ProvideValue(IServiceProvider serviceProvider)
         {
             if (Text == null)
@@ -37,7 +44,11 @@ namespace Sydabex.Mobile.Extensions
             var culture = App.CultureInfo ?? CultureInfo.CurrentUICulture;
 
             // A key the resources do not hold is shown as the key itself.
-            return Resources.ResourceManager.GetString(Text, culture) ?? Text;
+            var text = Resources.ResourceManager.GetString(Text, culture) ?? Text;
+
+            // StringFormat places the translated text into a pattern, e.g. "/ {0}".
+            var value = StringFormat == null ? text : string.Format(StringFormat, text);
+            return Converter == null ? value : Converter.Convert(value, typeof(string), null, culture);
         }
     }
 }

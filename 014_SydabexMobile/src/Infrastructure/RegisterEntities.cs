@@ -10,6 +10,8 @@ using Sydabex.Entities.Measurements;
 
 namespace Sydabex.Mobile.Infrastructure
 {
+    using Measurement = Sydabex.Entities.Measurements.Measurement;
+
     /// <summary>
     /// Registers the measurement mappings between stored entities and mobile models, and from form
     /// views back to entities.

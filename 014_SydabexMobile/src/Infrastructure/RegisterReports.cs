@@ -30,7 +30,7 @@ namespace Sydabex.Mobile.Infrastructure
             // and last names.
             cfg.CreateMap<MeasurementView, MeasurementReport>()
                 .ForMember(d => d.CommencedBy,
-                    mo => mo.MapFrom(item => item.CommencedFirstName.ComposeFullName(item.CommencedLastName)));
+                    mo => mo.MapFrom(item => StringUtils.ComposeFullName(item.CommencedFirstName, item.CommencedLastName)));
 
             cfg.CreateMap<MeasurementConditionFactorView, MeasurementConditionFactorReport>();
             cfg.CreateMap<OrderSummaryView, ServiceOrderItemReport>();

@@ -16,6 +16,9 @@ using Sydabex.Entities.Standards;
 
 namespace Sydabex.Mobile.Infrastructure
 {
+    using Measurement = Sydabex.Entities.Measurements.Measurement;
+    using ServiceOrder = Sydabex.Entities.Orders.ServiceOrder;
+
     /// <summary>
     /// Registers the two-way mappings between the server entities and the offline sync models. Each
     /// entity type is paired with the sync model of the same name, chosen by the namespace under

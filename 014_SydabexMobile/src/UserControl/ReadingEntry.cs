@@ -1,8 +1,6 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using SimpleInjector;
-using Sydabex.Mobile.Models;
-using Sydabex.Mobile.Services.Abstraction;
 
 namespace Sydabex.Mobile.UserControl
 {

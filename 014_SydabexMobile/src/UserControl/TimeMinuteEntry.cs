@@ -88,15 +88,15 @@ namespace Sydabex.Mobile.UserControl
 
             if (days > 0)
             {
-                return string.Format(Resources.Sydabex_OrderTask_TimeSpent_HoursAndMinutes, hours + days * 24, minutes);
+                return string.Format(Sydabex.Localization.Properties.Resources.Sydabex_OrderTask_TimeSpent_HoursAndMinutes, hours + days * 24, minutes);
             }
 
             if (hours > 0)
             {
-                return string.Format(Resources.Sydabex_OrderTask_TimeSpent_HoursAndMinutes, hours, minutes);
+                return string.Format(Sydabex.Localization.Properties.Resources.Sydabex_OrderTask_TimeSpent_HoursAndMinutes, hours, minutes);
             }
 
-            return string.Format(Resources.Sydabex_OrderTask_TimeSpent_Minutes, minutes);
+            return string.Format(Sydabex.Localization.Properties.Resources.Sydabex_OrderTask_TimeSpent_Minutes, minutes);
         }
 
         private void OnUnfocused(object sender, FocusEventArgs focusEventArgs)

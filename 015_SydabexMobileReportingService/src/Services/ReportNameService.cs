@@ -7,6 +7,7 @@ using Sydabex.Mobile.Reporting.Service.Utils;
 using Sydabex.Report.Extensions;
 using Sydabex.Report.Utils;
 using Sydabex.Services.Services.Reports.Interfaces;
+using IReportService = Sydabex.Mobile.Reporting.Service.Services.Interface.IReportService;
 using Sydabex.Core.Lib.Extensions;
 using Sydabex.Core.Lib.Utils;
 using Newtonsoft.Json.Linq;

@@ -1,5 +1,7 @@
 using System;
+using Sydabex.Core.Helpers;
 using Sydabex.Core.Interfaces;
+using Sydabex.Core.Utils;
 using Windows.Security.Authentication.Web;
 
 namespace Sydabex.Mobile.UWP.Utils
@@ -12,7 +14,7 @@ namespace Sydabex.Mobile.UWP.Utils
         {
             get
             {
-                return "https://identity.example/";
+                return UrlUtils.ComposeBaseByDomainUrl(Settings.DefaultHost) + "/";
             }
         }
         public string Scopes => "app_domains openid profile email sync_api offline_access";

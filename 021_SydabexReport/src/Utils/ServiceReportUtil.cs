@@ -247,7 +247,7 @@ namespace Sydabex.Report.Utils
 			return serviceOrders;
 		}
 
-		public static string GetVariableValue(XmlDocument xmlDoc, string tagName, string attributeName)
+		public static string GetVariableValue(this XmlDocument xmlDoc, string tagName, string attributeName)
 		{
 			return xmlDoc.GetValueByAttribute(tagName, attributeName);
 		}

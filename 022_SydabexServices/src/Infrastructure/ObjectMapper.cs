@@ -78,7 +78,7 @@ namespace Sydabex.Services.Infrastructure
         }
         private static void Models(IProfileExpression cfg)
         {
-            cfg.CreateMap<Sydabex.Core.Lib.Models.Measurements.MeasurementToolView, MeasurementToolSearchModel>()
+            cfg.CreateMap<Sydabex.Core.Lib.Models.Measurements.MeasurementToolView, Sydabex.Core.Lib.Models.Measurements.MeasurementToolSearchModel>()
                 .ForMember(dest => dest.ErrorMessage, mo => mo.Ignore());
             cfg.CreateMap<Sydabex.Core.Lib.Models.Measurements.MeasurementToolView, MeasurementToolModel>();
 

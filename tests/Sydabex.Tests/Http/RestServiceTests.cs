@@ -15,16 +15,6 @@ namespace Sydabex.Tests.Http
 {
     public class RestServiceTests
     {
-        private sealed class SilentLog : ILoggingUtils
-        {
-            public void Init() { }
-            public void LogError(string message, string stackTrace) { }
-            public void LogError(Exception ex, string message) { }
-            public void LogInfo(string message) { }
-            public void LogWarn(string message) { }
-            public string LogFilePath() => null;
-        }
-
         [Fact]
         public async Task A_busy_server_is_retried_and_the_token_is_sent_as_api_token()
         {

@@ -66,12 +66,12 @@ namespace Measurement.Storage.Repositories.Measurements
 
         public async Task<List<BatchAvailabilityView>> GetBatchAvailabilitiesAsync(IEnumerable<int> serviceOrderItemIds)
         {
-            return await Source.Where(item => serviceOrderItemIds.Contains(item.ServiceOrderItemId))
+            return await _uow.ServiceOrderItemRepository.Source.Where(item => serviceOrderItemIds.Contains(item.Id))
               .Select(item => new BatchAvailabilityView
               {
-                  ServiceOrderItemId = item.ServiceOrderItemId,
-                  BatchType = item.BatchType,
-                  BatchResult = item.BatchResult
+                  ServiceOrderItemId = item.Id,
+                  AsFoundExist = item.MeasurementBatches.Any(batch => batch.BatchType == MeasurementBatchType.AsFound),
+                  AsLeftExist = item.MeasurementBatches.Any(batch => batch.BatchType == MeasurementBatchType.AsLeft)
               })
               .ToListAsync();
         }
@@ -264,6 +264,33 @@ LIMIT 1";
             return await GetEntityAsSource(measurementBatchId)
               .Select(item => item.BatchType)
               .FirstAsync();
+        }
+
+        /// <summary>
+        /// Batches of the same asset and client from other orders that have a standard applied,
+        /// newest first.
+        /// </summary>
+        private IQueryable<PreviouslyUsedSpecificationView> GetPreviouslyUsedSpecificationsQuery(int clientVendorId, int assetId, int currentServiceOrderId)
+        {
+            return Source
+              .Where(item => item.StandardId != null)
+              .Where(item => item.ServiceOrderItem.AssetServiceRecord.AssetId == assetId)
+              .Where(item => item.ServiceOrderItem.ServiceOrder.ClientVendor.Id == clientVendorId)
+              .Where(item => item.ServiceOrderItem.ServiceOrderId != currentServiceOrderId)
+              .OrderByDescending(item => item.CreatedOnUtc)
+              .Select(item => new PreviouslyUsedSpecificationView
+              {
+                  MeasurementBatchId = item.Id,
+                  StandardId = item.StandardId,
+                  StandardTitle = item.StandardTitle,
+                  StandardSubtitle = item.StandardSubtitle,
+                  StandardGroup = item.StandardGroup,
+                  BatchType = item.BatchType,
+                  SpecificationCount = item.MeasurementSets.SelectMany(set => set.MeasurementPoints).Count(),
+                  ServiceGroupId = item.ServiceOrderItem.ServiceGroupId,
+                  ServiceOrderId = item.ServiceOrderItem.ServiceOrderId,
+                  CustomOrderNumber = item.ServiceOrderItem.ServiceOrder.CustomOrderNumber
+              });
         }
 
         public async Task<List<PreviouslyUsedSpecificationView>> GetPreviouslyUsedSpecificationsAsync(int clientVendorId,

@@ -120,6 +120,33 @@ public partial class ToolRepository : BaseMeasurementRepository<Tool>, IToolRepo
         return await GetMeasurementToolViews(toolIds, companyId).ToListAsync();
     }
 
+    /// <summary>
+    /// The given tools whose asset site belongs to the company, or to the client company when
+    /// one is given.
+    /// </summary>
+    private IQueryable<MeasurementToolView> GetMeasurementToolViews(int[] toolIds, int companyId, int? clientCompanyId = null)
+    {
+        return Source
+            .Where(item => toolIds.Contains(item.Id))
+            .Where(item => item.Asset.Site.CompanyId == companyId || item.Asset.Site.CompanyId == clientCompanyId)
+            .Select(tool => new MeasurementToolView
+            {
+                ToolId = tool.Id,
+                Manufacturer = tool.Asset.AssetMaker ?? tool.Asset.Product.Manufacturer.Name,
+                ManufacturerPartNumber = tool.Asset.Product.ManufacturerPartNumber,
+                SerialNumber = tool.Asset.SerialNumber,
+                ToolTypeName = tool.ToolType.ToolTypeName,
+                NextServiceDate = tool.NextServiceDate,
+                ToolName = tool.Name ?? tool.Asset.AssetDescription ?? tool.Asset.Product.Name,
+                ToolDescription = tool.Description ?? tool.Asset.AssetName ?? tool.Asset.Product.ParentProduct.Name,
+                CalibratedBy = tool.CalibratedBy,
+                LastServiceDate = tool.LastServiceDate,
+                CertificateNumber = tool.CertificateNumber,
+                AssetUser = tool.Asset.AssetUser,
+                AssetTag = tool.Asset.AssetTag,
+            });
+    }
+
     public async Task<int?> GetSpecificationToolIdSingleOrDefaultAsync(int toolTypeId, int employeeId)
     {
         var query = Source

@@ -83,5 +83,5 @@ public sealed class UpdateMeasurementPointDescriptor
     /// Both flags are required: a Limited result alone counts only when IsMeasurementNotTaken is
     /// set.
     /// </summary>
-    public bool HasIsLimited => IsMeasurementNotTaken && MeasurementNotTakenResult is MeasurementNotTakenResult.Limited;
+    public bool HasIsLimited => IsMeasurementNotTaken && MeasurementNotTakenResult is Sydabex.Core.Lib.Enums.MeasurementNotTakenResult.Limited;
 }

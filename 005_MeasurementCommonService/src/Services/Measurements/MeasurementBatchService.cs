@@ -78,7 +78,7 @@ namespace MeasurementCommon.Service.Services.Measurements
 
             // All recalculated batches are saved in one CompleteAsync call, so either the whole
             // set is committed or none of it; audit info is not written for these saves.
-            await _uow.CompleteAsync(saveAuditInfo: false);
+            await _uow.CompleteAsync(false);
         }
 
         public async Task<ChangeSpecificationView> GetChangeSpecificationViewAsync(int measurementBatchId)  =>
@@ -93,7 +93,7 @@ namespace MeasurementCommon.Service.Services.Measurements
             measurementBatch.ResetResult();
             measurementBatch.ResetEntryData();
 
-            await _uow.CompleteAsync(saveAuditInfo: false);
+            await _uow.CompleteAsync(false);
         }
 
         /// <summary>
@@ -109,7 +109,7 @@ namespace MeasurementCommon.Service.Services.Measurements
             measurementBatch.StandardSubtitle = standardSubtitle;
             measurementBatch.StandardGroup = standardGroup;
 
-            await _uow.CompleteAsync(saveAuditInfo: false);
+            await _uow.CompleteAsync(false);
         }
 
         public async Task CommenceWorkAsync(int measurementBatchId)
@@ -133,7 +133,7 @@ namespace MeasurementCommon.Service.Services.Measurements
             measurementBatch.CommencedById = employeeId;
             measurementBatch.CommencedOn = _measurementContext.ClientLocalTime;
 
-            await _uow.CompleteAsync(saveAuditInfo: false);
+            await _uow.CompleteAsync(false);
         }
 
         public async Task<MeasurementBatchResult> GetMeasurementBatchResultAsync(int measurementBatchId) =>
@@ -163,7 +163,7 @@ namespace MeasurementCommon.Service.Services.Measurements
 
             measurementBatch.LastEntryOn = _measurementContext.ClientLocalTime;
 
-            await _uow.CompleteAsync(saveAuditInfo: false);
+            await _uow.CompleteAsync(false);
         }
     }
 }

@@ -11,6 +11,8 @@ using Sydabex.Core.Lib.Utils;
 using Sydabex.Core.Shared.Extensions;
 using Sydabex.Core.Shared.Measurements.MeasurementForm.MeasurementCalculation.CalculationRounding.RoundingTypeParameters;
 using Sydabex.Core.Shared.Measurements.MeasurementForm.MeasurementCalculation.Models;
+using Sydabex.Core.Shared.Measurements.MeasurementForm.MeasurementCalculation.Builders;
+using Sydabex.Core.Shared.Measurements.MeasurementForm.MeasurementCalculation.ExpressionInterpreters;
 using Sydabex.Core.Shared.Measurements.MeasurementForm.UncertaintyCalculation.Models;
 using Sydabex.Core.Shared.Models.Measurements;
 using Sydabex.Data.Views.ToolRange;
@@ -37,6 +39,7 @@ using MeasurementCommon.Storage.Views;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 
@@ -530,7 +533,14 @@ namespace MeasurementCommon.Service.Services.Measurements
 
             // Save failures are not thrown here, so a failed merge does not stop the reading
             // calculation that follows in CalculateAsync.
-            await _uow.CompleteAsync(throwException: false);
+            try
+            {
+                await _uow.CompleteAsync();
+            }
+            catch (Exception)
+            {
+                // Not thrown, see above.
+            }
         }
 
         /// <summary>
@@ -1375,6 +1385,88 @@ namespace MeasurementCommon.Service.Services.Measurements
 
             await _measurementService.RecalculateMeasurementsByPointsAsync(measurementPointIds, updateTechnician: false);
             await RecalculateBatchesAndRelatedAsync(descriptor.ServiceOrderItemId);
+        }
+            /// <summary>
+        /// Stores the entered readings on the model through the reading conversion rule. The
+        /// entry of one reading sends all readings, so all are stored again.
+        /// </summary>
+        private Task SerializeSingleValuesAsync(IReadingEntryLogic readingEntryLogic, MeasurementModel measurementModel, MeasurementFormInfo measurementForm,
+            string[] newValues, int reading, RoundingTypeParameters roundingTypeParameters, List<MeasurementCalculationParameterView> parameters)
+        {
+            return SerializeMultipleValuesAsync(readingEntryLogic, measurementModel, measurementForm, newValues, roundingTypeParameters, parameters);
+        }
+
+        /// <summary>
+        /// Each reading is stored as "entered=converted" when the reading conversion rule gives a
+        /// value, otherwise as entered; the decimal places are the most any entered reading has.
+        /// </summary>
+        private Task SerializeMultipleValuesAsync(IReadingEntryLogic readingEntryLogic, MeasurementModel measurementModel, MeasurementFormInfo measurementForm,
+            string[] values, RoundingTypeParameters roundingTypeParameters, List<MeasurementCalculationParameterView> parameters)
+        {
+            var interpreter = new MeasurementExpressionInterpreter(new MeasurementExpressionSettingBuilder(roundingTypeParameters, parameters)
+                .SetCalculatedExpectedValue(measurementForm.CalculatedExpectedValue)
+                .Build());
+
+            var errors = readingEntryLogic.Validate(values.Select(item => MeasurementValueUtil.GetValue(item, false)).ToArray());
+            var texts = new string[values.Length];
+
+            for (int index = 0; index < values.Length; index++)
+            {
+                string entered = MeasurementValueUtil.GetValue(values[index], false);
+                if (string.IsNullOrWhiteSpace(entered))
+                {
+                    texts[index] = string.Empty;
+                    continue;
+                }
+
+                double? value = readingEntryLogic.Deserialize(entered, 1).FirstOrDefault();
+                InterpretExpressionResultView result = interpreter.InterpretExpression(measurementForm.ReadingConversionRule, value);
+                if (result.EmptyVariables.IsNotNullOrWhiteSpace()) errors.Add(result.EmptyVariables);
+
+                texts[index] = result.Evaluated && result.Value.HasValue
+                    ? $"{entered}={result.Value.Value.ToString(CultureInfo.InvariantCulture)}"
+                    : entered;
+            }
+
+            measurementModel.Values = MeasurementValueUtil.ValuesToString(texts, measurementForm.Readings);
+            measurementModel.ValuesDecimalPlaces = texts
+                .Select(item => DoubleUtil.GetNullableDecimalPlacesCount(MeasurementValueUtil.GetValue(item, false)))
+                .Max();
+            measurementModel.ValuesErrors = errors.Any() ? string.Join(Environment.NewLine, errors.Distinct()) : null;
+
+            return Task.CompletedTask;
+        }
+            /// <summary>
+        /// Takes the given tools off the order item's points, as primary and as secondary tool,
+        /// in one save; the event then resets the points' ranges and removes the tools no point
+        /// uses any more.
+        /// </summary>
+        public async Task DeleteReferenceStandardsAsync(int[] toolIds, int serviceOrderItemId)
+        {
+            List<MeasurementTool> measurementTools = await _uow.MeasurementToolRepository.GetMeasurementToolsAsync(
+                new OrderItemMeasurementToolSpecification(serviceOrderItemId).And(new MeasurementToolByToolsSpecification(toolIds)));
+            int[] measurementToolIds = measurementTools.Select(item => item.Id).ToArray();
+            if (!measurementToolIds.Any()) { return; }
+
+            List<MeasurementPoint> measurementPoints = await _uow.MeasurementPointRepository.GetMeasurementPointsAsync(
+                new OrderItemMeasurementPointSpecification(serviceOrderItemId).And(
+                    new MeasurementPointsByPrimaryToolsSpecification(measurementToolIds).Or(new MeasurementPointsBySecondaryToolsSpecification(measurementToolIds))));
+
+            foreach (MeasurementPoint measurementPoint in measurementPoints)
+            {
+                if (measurementPoint.MeasurementToolId.HasValue && measurementToolIds.Contains(measurementPoint.MeasurementToolId.Value))
+                {
+                    measurementPoint.MeasurementToolId = null;
+                }
+
+                if (measurementPoint.MeasurementAdditionalToolId.HasValue && measurementToolIds.Contains(measurementPoint.MeasurementAdditionalToolId.Value))
+                {
+                    measurementPoint.MeasurementAdditionalToolId = null;
+                }
+            }
+
+            await _uow.CompleteAsync();
+            await _mediator.Publish(new ReferenceStandardsDeletedEvent(serviceOrderItemId, measurementPoints.Select(item => item.Id).Distinct().ToArray()));
         }
     }
 }

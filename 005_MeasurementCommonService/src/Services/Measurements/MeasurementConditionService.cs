@@ -54,7 +54,7 @@ namespace MeasurementCommon.Service.Services.Measurements
 
             var sandboxCondition = await _uow.MeasurementConditionRepository.GetSandboxConditionByItemAsync(
                 serviceOrderItemId,
-                hasReadOnlyMode: true);
+                true);
             if (sandboxCondition == null)
             {
                 return;
@@ -75,7 +75,7 @@ namespace MeasurementCommon.Service.Services.Measurements
         {
             var measurementConditions = await _uow.MeasurementConditionRepository.GetMeasurementConditionsByPointAsync(
                 measurementPointId,
-                hasReadOnlyMode: true);
+                true);
 
             // Only conditions never modified (no LastModifiedOnUtc) are filled in; edited
             // conditions keep their values.
@@ -89,7 +89,7 @@ namespace MeasurementCommon.Service.Services.Measurements
 
             var sandboxCondition = await _uow.MeasurementConditionRepository.GetSandboxConditionByItemAsync(
                 serviceOrderItemId,
-                hasReadOnlyMode: true);
+                true);
             // Stops when the sandbox is missing or has never been edited, so empty sandbox values
             // are not copied.
             if (!sandboxCondition?.LastModifiedOnUtc.HasValue ?? true)
@@ -180,7 +180,7 @@ namespace MeasurementCommon.Service.Services.Measurements
         {
             var measurementConditions = await _uow.MeasurementConditionRepository.GetMeasurementConditionsByBatchesAsync(
                 new[] { measurementBatchId },
-                hasReadOnlyMode: true);
+                true);
             if (!measurementConditions.Any()) 
             {
                 return;
@@ -208,7 +208,7 @@ namespace MeasurementCommon.Service.Services.Measurements
         {
             var measurementCondition = await _uow.MeasurementConditionRepository.GetSandboxConditionByItemAsync(
                 serviceOrderItemId,
-                hasReadOnlyMode: true);
+                true);
 
             if (measurementCondition == null)
             {
@@ -548,7 +548,7 @@ namespace MeasurementCommon.Service.Services.Measurements
         {
             var measurementConditions = await _uow.MeasurementConditionRepository.GetMeasurementConditionsByBatchesAsync(
                 new[] { measurementBatchId },
-                hasReadOnlyMode: true);
+                true);
 
             foreach (var measurementCondition in measurementConditions)
             {

@@ -19,11 +19,15 @@ using Sydabex.Core.Lib.Measurements.MeasurementForm;
 using Sydabex.Core.Lib.Models.Measurements;
 using Sydabex.Core.Lib.Models.Measurements.Init;
 using Sydabex.Core.Lib.OperationInterpreters;
+using Sydabex.Core.Shared.Measurements.MeasurementForm.BaseCalculation.Interpreters;
 using Sydabex.Core.Shared.Extensions;
 using Sydabex.Core.Shared.Measurements.MeasurementForm.SpecificationCalculation.Models;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Sydabex.Core.Lib.Calculation;
+using Sydabex.Core.Shared.Measurements.ToolRange;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Sydabex.Core.Lib.Utils;
 using MeasurementCommon.Storage.Repositories.Measurements.Views;
@@ -421,6 +425,244 @@ namespace MeasurementCommon.Service.Services.Measurements
                 }
 
             }
+        }
+            /// <summary>
+        /// An interpreter failure gives its message and default(T); other exceptions propagate.
+        /// </summary>
+        private static (string errors, T result) EvaluateExpression<T>(string expressionFormula, List<OperationInterpreterParameter> interpreterParameters)
+        {
+            try
+            {
+                return (null, new ParameterInterpreter<T>(expressionFormula, interpreterParameters).Evaluate());
+            }
+            catch (Sydabex.Core.Lib.OperationInterpreters.OperationInterpreterException exception)
+            {
+                return (exception.Message, default);
+            }
+        }
+
+        /// <summary>
+        /// Removes the batch's points that are left without a nominal, with their related rows.
+        /// </summary>
+        private async Task ClearEmptyMeasurementPointsAsync(int measurementBatchId)
+        {
+            int[] emptyMeasurementPointIds = (await _uow.MeasurementPointRepository.GetMeasurementPointsByBatchAsync(measurementBatchId))
+                .Where(item => !item.Nominal.HasValue)
+                .Select(item => item.Id)
+                .ToArray();
+
+            if (emptyMeasurementPointIds.Any())
+            {
+                await DeleteMeasurementPointsAndRelatedAsync(measurementBatchId, emptyMeasurementPointIds);
+            }
+        }
+
+        /// <summary>
+        /// Removes the batch's sets that have no point left, with their related rows.
+        /// </summary>
+        private async Task ClearEmptyMeasurementSetsAsync(int measurementBatchId)
+        {
+            int[] usedMeasurementSetIds = (await _uow.MeasurementPointRepository.GetMeasurementPointsByBatchAsync(measurementBatchId))
+                .Select(item => item.MeasurementSetId)
+                .Distinct()
+                .ToArray();
+
+            int[] emptyMeasurementSetIds = (await _uow.MeasurementSetRepository.GetMeasurementSetsIdsByBatchAsync(measurementBatchId))
+                .Except(usedMeasurementSetIds)
+                .ToArray();
+
+            await DeleteMeasurementSetsAndRelatedAsync(measurementBatchId, emptyMeasurementSetIds);
+        }
+            /// <summary>
+        /// The values the specification's formulas name: the asset's attributes of those names
+        /// (with the usual fallbacks) and the specification's nominal.
+        /// </summary>
+        private Task<List<SpecificationCalculationParameterView>> ComposeSpecificationParametersAsync(ApplySpecificationView specificationView, int assetId)
+        {
+            var formulas = new[]
+                {
+                    specificationView.RangeMinFormula, specificationView.RangeMaxFormula, specificationView.PrecisionFormula,
+                    specificationView.ResolutionFormula, specificationView.ToleranceMinimumFormula, specificationView.ToleranceMaximumFormula
+                }
+                .Concat((specificationView.ApplySpecificationToleranceViews ?? new List<ApplySpecificationToleranceView>())
+                    .SelectMany(item => new[] { item.PrecisionFormula, item.ToleranceMinimumFormula, item.ToleranceMaximumFormula }));
+
+            return ComposeFormulaParametersAsync(formulas, assetId, specificationView.Nominal, specificationView.RangeMin);
+        }
+
+        private async Task<List<SpecificationCalculationParameterView>> ComposeFormulaParametersAsync(IEnumerable<string> formulas, int assetId, decimal? nominal, decimal? rangeMin)
+        {
+            var parameters = new List<SpecificationCalculationParameterView>
+            {
+                new SpecificationCalculationParameterView { ParameterName = "@Nominal", Value = nominal },
+                new SpecificationCalculationParameterView { ParameterName = "@RangeMin", Value = rangeMin }
+            };
+
+            var attributeNames = formulas
+                .Where(item => item.ContainsVariableOrFormula())
+                .SelectMany(item => Regex.Matches(item, @"@(\w+)").Select(match => match.Groups[1].Value))
+                .Where(item => parameters.All(parameter => !string.Equals(parameter.ParameterName, $"@{item}", StringComparison.OrdinalIgnoreCase)))
+                .Distinct(StringComparer.OrdinalIgnoreCase)
+                .ToList();
+
+            if (attributeNames.Empty()) return parameters;
+
+            parameters.AddRange((await _uow.AssetAttributeRepository.GetAssetFallbackAttributeViewsAsync(assetId, attributeNames))
+                .Select(item => new SpecificationCalculationParameterView
+                {
+                    ParameterName = $"@{item.Name}",
+                    Text = item.Value,
+                    Value = item.Value.ToNullableDecimal(),
+                    ValueType = item.Value.ToNullableDecimal().HasValue ? CustomFieldType.NumericDecimal : CustomFieldType.Text
+                }));
+
+            return parameters;
+        }
+
+        private static List<OperationInterpreterParameter> ToInterpreterParameters(IEnumerable<SpecificationCalculationParameterView> parameters)
+        {
+            return parameters
+                .Select(parameter => parameter.ValueType.IsText()
+                    ? OperationInterpreterParameter.Create<string>(parameter.ParameterName, parameter.Text ?? string.Empty)
+                    : OperationInterpreterParameter.Create<double?>(parameter.ParameterName, parameter.Value))
+                .ToList();
+        }
+
+        /// <summary>
+        /// Works out each point's range from its formulas (a literal is taken as written) and
+        /// from it the nominal; formula errors go to the point's nominal errors and clear the
+        /// nominal. Saves once at the end.
+        /// </summary>
+        private async Task CalculateSpecificationRangeAsync(int measurementBatchId, IReadOnlyCollection<MeasurementPoint> measurementPoints,
+            IReadOnlyCollection<MeasurementPointView> measurementPointViews, List<MeasurementSetView> measurementSetViews, int assetId)
+        {
+            if (measurementPoints.Empty()) return;
+
+            foreach (MeasurementPoint measurementPoint in measurementPoints)
+            {
+                List<OperationInterpreterParameter> parameters = ToInterpreterParameters(await ComposeFormulaParametersAsync(
+                    new[] { measurementPoint.RangeMinFormula, measurementPoint.RangeMaxFormula }, assetId, measurementPoint.Nominal, measurementPoint.RangeMin));
+
+                var errors = new List<string>();
+                bool hasFormula = false;
+
+                if (measurementPoint.RangeMinFormula.ContainsVariableOrFormula())
+                {
+                    hasFormula = true;
+                    (string error, decimal? rangeMin) = EvaluateExpression<decimal?>(measurementPoint.RangeMinFormula, parameters);
+                    measurementPoint.RangeMin = rangeMin;
+                    measurementPoint.RangeMinString = rangeMin?.ToString("0.########");
+                    if (error.IsNotNullOrWhiteSpace()) errors.Add($"{measurementPoint.RangeMinFormula}: {error}");
+                }
+                else
+                {
+                    measurementPoint.RangeMin = measurementPoint.RangeMinFormula.ToNullableDecimal();
+                    measurementPoint.RangeMinString = measurementPoint.RangeMinFormula;
+                }
+
+                if (measurementPoint.RangeMaxFormula.ContainsVariableOrFormula())
+                {
+                    hasFormula = true;
+                    (string error, decimal? rangeMax) = EvaluateExpression<decimal?>(measurementPoint.RangeMaxFormula, parameters);
+                    measurementPoint.RangeMax = rangeMax;
+                    measurementPoint.RangeMaxString = rangeMax?.ToString("0.########");
+                    if (error.IsNotNullOrWhiteSpace()) errors.Add($"{measurementPoint.RangeMaxFormula}: {error}");
+                }
+                else
+                {
+                    measurementPoint.RangeMax = measurementPoint.RangeMaxFormula.ToNullableDecimal();
+                    measurementPoint.RangeMaxString = measurementPoint.RangeMaxFormula;
+                }
+
+                measurementPoint.UpdateNominalErrors(string.Join(System.Environment.NewLine, errors.Distinct()), true);
+
+                if (measurementPoint.NominalErrors.IsNullOrWhiteSpace())
+                {
+                    measurementPoint.NominalRaw = hasFormula ? measurementPoint.Range() ?? measurementPoint.Nominal : measurementPoint.GetNominal();
+                    measurementPoint.Nominal = measurementPoint.NominalRaw;
+                    measurementPoint.NominalString = hasFormula ? measurementPoint.RangeString().Coalesce(measurementPoint.NominalString) : measurementPoint.GetNominalString();
+                }
+                else
+                {
+                    measurementPoint.Nominal = null;
+                    measurementPoint.NominalString = null;
+                }
+            }
+
+            await _uow.CompleteAsync();
+        }
+
+        /// <summary>
+        /// Works out each point's precision and tolerance limits, and those of its additional
+        /// tolerances, from their formulas after the range pass; errors go to the point's
+        /// tolerance formula error. Saves once at the end.
+        /// </summary>
+        private async Task CalculateSpecificationToleranceAsync(int measurementBatchId, IReadOnlyCollection<MeasurementPoint> measurementPoints,
+            IReadOnlyCollection<MeasurementPointView> measurementPointViews, List<MeasurementSetView> measurementSetViews, int assetId)
+        {
+            if (measurementPoints.Empty()) return;
+
+            foreach (MeasurementPoint measurementPoint in measurementPoints)
+            {
+                var tolerances = measurementPoint.MeasurementPointTolerances ?? new List<MeasurementPointTolerance>();
+                List<OperationInterpreterParameter> parameters = ToInterpreterParameters(await ComposeFormulaParametersAsync(
+                    new[] { measurementPoint.PrecisionFormula, measurementPoint.ToleranceMinimumFormula, measurementPoint.ToleranceMaximumFormula }
+                        .Concat(tolerances.SelectMany(item => new[] { item.PrecisionFormula, item.MinimumFormula, item.MaximumFormula })),
+                    assetId, measurementPoint.Nominal, measurementPoint.RangeMin));
+
+                var errors = new List<string>();
+
+                decimal? Evaluate(string formula, decimal? fallback)
+                {
+                    if (!formula.ContainsVariableOrFormula()) return formula.ToNullableDecimal() ?? fallback;
+
+                    (string error, decimal? value) = EvaluateExpression<decimal?>(formula, parameters);
+                    if (error.IsNotNullOrWhiteSpace()) errors.Add($"{formula}: {error}");
+                    return value;
+                }
+
+                measurementPoint.Tolerance.Precision = Evaluate(measurementPoint.PrecisionFormula, null);
+                measurementPoint.Tolerance.Maximum = Evaluate(measurementPoint.ToleranceMaximumFormula, null);
+                measurementPoint.ToleranceMaximumRaw = measurementPoint.Tolerance.Maximum;
+                measurementPoint.Tolerance.Minimum = Evaluate(measurementPoint.ToleranceMinimumFormula, null);
+                measurementPoint.ToleranceMinimumRaw = measurementPoint.Tolerance.Minimum;
+
+                foreach (MeasurementPointTolerance tolerance in tolerances)
+                {
+                    tolerance.Tolerance.Minimum = Evaluate(tolerance.MinimumFormula, tolerance.MinimumRaw);
+                    tolerance.MinimumRaw = tolerance.Tolerance.Minimum;
+                    tolerance.Tolerance.Maximum = Evaluate(tolerance.MaximumFormula, tolerance.MaximumRaw);
+                    tolerance.MaximumRaw = tolerance.Tolerance.Maximum;
+                    tolerance.Tolerance.Precision = Evaluate(tolerance.PrecisionFormula, tolerance.Tolerance.Precision);
+                }
+
+                measurementPoint.ToleranceFormulaError = errors.Any() ? string.Join(System.Environment.NewLine, errors) : null;
+            }
+
+            await _uow.CompleteAsync();
+        }
+            /// <summary>
+        /// Gives each point of the batch without an asset range the range of the asset, for the
+        /// point's parameter, that holds its expected value, else the narrowest one; saves once.
+        /// </summary>
+        public async Task PreSelectAssetRangesAsync(int measurementBatchId)
+        {
+            int assetId = await _uow.MeasurementBatchRepository.GetAssetIdByBatchAsync(measurementBatchId);
+            List<ToolRangeAccuracyFieldsView> assetRangeViews = await _uow.ToolRangeRepository.GetAssetRangeViewsAsync(assetId);
+            if (assetRangeViews.Empty()) return;
+
+            List<MeasurementPoint> measurementPoints = await _uow.MeasurementPointRepository.GetMeasurementPointsByBatchAsync(measurementBatchId);
+
+            foreach (MeasurementPoint measurementPoint in measurementPoints.Where(item => item.AssetRangeId == null))
+            {
+                List<ToolRangeAccuracyFieldsView> parameterRangeViews = assetRangeViews.Where(item => item.ParameterId == measurementPoint.ParameterId).ToList();
+                decimal? expectedValue = MeasurementMath.GetExpectedValue(measurementPoint.Nominal, measurementPoint.ExpectedValue ?? measurementPoint.Nominal, measurementPoint.MeasurementSet.UseExpectedValue);
+
+                measurementPoint.AssetRangeId = (MeasurementUtil.FindInPointToolRangeAccuracyFieldsView(parameterRangeViews, expectedValue)
+                    ?? MeasurementUtil.FindNarrowestToolRangeAccuracyFieldsView(parameterRangeViews, expectedValue))?.ToolRangeId;
+            }
+
+            await _uow.CompleteAsync();
         }
     }
 }

@@ -82,7 +82,7 @@ namespace MeasurementCommon.Service.Services.Measurements
             var measurementPointViews = MeasurementSpecificationUtils.CopySpecifications(measurementSets, protocols, attributes, configurations, measurementBatch.BatchType);
 
             //Get ServiceOrderItem's Sandbox Condition
-            var sandboxCondition = await _uow.MeasurementConditionRepository.GetSandboxConditionByItemAsync(measurementBatch.ServiceOrderItemId, isTemporary: true);
+            var sandboxCondition = await _uow.MeasurementConditionRepository.GetSandboxConditionByItemAsync(measurementBatch.ServiceOrderItemId, true);
 
             //Create Measurement Points in DB
             var newMeasurementPoints = new List<(int measurementSetId, List<MeasurementPoint> measurementPoints)>();
@@ -152,7 +152,7 @@ namespace MeasurementCommon.Service.Services.Measurements
             
             // The standard is copied after the points are regenerated, so it is also applied when
             // the regeneration returns no points.
-            return newMeasurementPoints.ToApplySpecificationResult(success: true);
+            return newMeasurementPoints.ToApplySpecificationResult();
         }
 
         private async Task UpdateStandardAsync(int standardId, int measurementBatchId)
@@ -198,7 +198,7 @@ namespace MeasurementCommon.Service.Services.Measurements
             var measurementFields = await _uow.MeasurementFieldRepository.GetMeasurementFieldsByPointsAsync(measurementPointIdsToDelete);
 
             //Get Obsolete Measurement Points
-            var mPoints = await _uow.MeasurementPointRepository.GetMeasurementPointsAsync(measurementPointIdsToDelete, includeDetails: false, includeHidden: false);
+            var mPoints = await _uow.MeasurementPointRepository.GetMeasurementPointsAsync(measurementPointIdsToDelete, false, false);
 
             //Retrieve Measurement Point Tool Ranges
             var measurementPointToolRanges = await _uow.MeasurementPointToolRangeRepository.GetByMeasurementPointIdsAsync(measurementPointIdsToDelete);

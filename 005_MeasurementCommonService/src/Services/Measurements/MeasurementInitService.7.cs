@@ -238,5 +238,31 @@ namespace MeasurementCommon.Service.Services.Measurements
             // exist.
             await this._mediator.Publish(new MeasurementFormCreatedEvent(itemConfigurationView.AssetId, itemConfigurationView.ServiceOrderItemId));
         }
+            /// <summary>
+        /// Matches the specifications of the service level standard against the point count.
+        /// </summary>
+        private async Task<MatchStandardResult> GetServiceLevelMatchStandardResultAsync(int? serviceLevelStandardId, int measurementPointCounts)
+        {
+            var specificationStandardViews = await this._uow.StandardRepository.GetSpecificationStandardViewsAsync(serviceLevelStandardId.GetValueOrDefault());
+
+            return await specificationStandardViews.MatchStandardByPointsCountAsync(this._uow.StandardRepository.GetMeasurementStandardViewAsync, measurementPointCounts);
+        }
+
+        /// <summary>
+        /// Matches the standards of the batch type's standard group (as left for an as-left batch,
+        /// as found otherwise) for the asset's product and the client and vendor companies
+        /// against the point count; no group gives a not-matched result.
+        /// </summary>
+        private async Task<MatchStandardResult> GetAppropriateStandardAsync(int assetId, int? asFoundStandardGroupId, int? asLeftStandardGroupId, int serviceOrderItemId,
+            int clientCompanyId, int vendorCompanyId, int measurementPointCounts, MeasurementBatchType batchType)
+        {
+            var standardGroupId = batchType == MeasurementBatchType.AsLeft ? asLeftStandardGroupId : asFoundStandardGroupId;
+            if (!standardGroupId.HasValue) return MatchStandardResult.CreateNotMatched();
+
+            var asset = await this._uow.AssetRepository.FindAsync(assetId);
+            var specificationStandardViews = await this._uow.StandardRepository.GetSpecificationStandardViewsAsync(standardGroupId.Value, new[] { clientCompanyId, vendorCompanyId }, asset?.ProductId ?? 0);
+
+            return await specificationStandardViews.MatchStandardByPointsCountAsync(this._uow.StandardRepository.GetMeasurementStandardViewAsync, measurementPointCounts);
+        }
     }
 }

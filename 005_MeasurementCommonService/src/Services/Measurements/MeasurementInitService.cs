@@ -81,7 +81,7 @@ namespace MeasurementCommon.Service.Services.Measurements
             var measurementSets = await _uow.MeasurementSetRepository.GetMeasurementSetsAsync(measurementSetIdsToDelete, measurementBatchId);
             _uow.MeasurementSetRepository.RemoveRange(measurementSets);
             // A single save writes every queued removal, without history.
-            await _uow.CompleteAsync(saveHistory: false);
+            await _uow.CompleteAsync(false);
         }
         public async Task DeleteMeasurementsAndRelatedAsync(int[] serviceOrderItemIds)
         {
@@ -115,7 +115,7 @@ namespace MeasurementCommon.Service.Services.Measurements
             _uow.MeasurementToolRepository.RemoveRange(measurementTools);
 
             // History is not saved for these deletes.
-            await _uow.CompleteAsync(saveHistory: false);
+            await _uow.CompleteAsync(false);
         }
         public async Task DeleteMeasurementBatchesAndRelatedAsync(int[] measurementBatchIds)
         {
@@ -137,12 +137,12 @@ namespace MeasurementCommon.Service.Services.Measurements
 
                 // Deletes run in chunks of 1000 ids, so 2500 measurement ids become three calls of
                 // 1000, 1000 and 500, all inside the same transaction.
-                foreach (var measurementIdsBatch in measurementIds.Split(1000))
+                foreach (var measurementIdsBatch in CollectionExtension.Split(measurementIds, 1000))
                 {
                     await _uow.MeasurementRepository.DeleteMeasurementsAsync(measurementIdsBatch.ToArray());
                 }
 
-                foreach (var measurementConditionIdsBatch in measurementConditionIds.Split(1000))
+                foreach (var measurementConditionIdsBatch in CollectionExtension.Split(measurementConditionIds, 1000))
                 {
                     await _uow.MeasurementConditionRepository
                         .DeleteMeasurementConditionsAsync(measurementConditionIdsBatch.ToArray());
@@ -153,7 +153,7 @@ namespace MeasurementCommon.Service.Services.Measurements
                 var measurementFieldIds = await _uow.MeasurementFieldRepository
                     .GetMeasurementFieldIdsByBatchesAsync(measurementBatchIds);
 
-                foreach (var batch in measurementBatchIds.Split(1000))
+                foreach (var batch in CollectionExtension.Split(measurementBatchIds, 1000))
                 {
                     await _uow.MeasurementFieldRepository
                         .DeleteMeasurementFieldsByBatchAsync(batch.ToArray());
@@ -163,7 +163,7 @@ namespace MeasurementCommon.Service.Services.Measurements
                 var measurementPointToolRangeIds = await _uow.MeasurementPointToolRangeRepository
                     .GetMeasurementPointToolRangeIdsByBatchesAsync(measurementBatchIds);
 
-                foreach (var batch in measurementBatchIds.Split(1000))
+                foreach (var batch in CollectionExtension.Split(measurementBatchIds, 1000))
                 {
                     await _uow.MeasurementPointToolRangeRepository
                         .DeleteMeasurementPointToolRangeByBatchAsync(batch.ToArray());
@@ -179,17 +179,17 @@ namespace MeasurementCommon.Service.Services.Measurements
 
                 // Points are deleted before sets, and both before batches; keep this order of
                 // dependent rows first when adding new steps.
-                foreach (var batch in measurementBatchIds.Split(1000))
+                foreach (var batch in CollectionExtension.Split(measurementBatchIds, 1000))
                 {
                     await _uow.MeasurementPointRepository.DeleteMeasurementPointsByBatchAsync(batch.ToArray());
                 }
 
-                foreach (var batch in measurementBatchIds.Split(1000))
+                foreach (var batch in CollectionExtension.Split(measurementBatchIds, 1000))
                 {
                     await _uow.MeasurementSetRepository.DeleteMeasurementSetsByBatchAsync(batch.ToArray());
                 }
 
-                foreach (var batch in measurementBatchIds.Split(1000))
+                foreach (var batch in CollectionExtension.Split(measurementBatchIds, 1000))
                 {
                     await _uow.MeasurementBatchRepository.DeleteMeasurementBatchesAsync(batch.ToArray());
                 }
@@ -231,13 +231,13 @@ namespace MeasurementCommon.Service.Services.Measurements
         {
             var auxiliaryTools = await _uow.MeasurementToolRepository.GetRedundantAuxiliaryToolsAsync(serviceOrderItemIds);
             _uow.MeasurementToolRepository.RemoveRange(auxiliaryTools);
-            await _uow.CompleteAsync(saveHistory: false);
+            await _uow.CompleteAsync(false);
         }
         private async Task CleanUpMeasurementToolsAsync(int[] serviceOrderItemIds)
         {
             var measurementTools = await _uow.MeasurementToolRepository.GetNotAssignedMeasurementToolsAsync(serviceOrderItemIds);
             _uow.MeasurementToolRepository.RemoveRange(measurementTools); 
-            await _uow.CompleteAsync(saveHistory: false);
+            await _uow.CompleteAsync(false);
         }
         private async Task CleanUpLostConditionsAsync(int[] serviceOrderItemIds)
         {

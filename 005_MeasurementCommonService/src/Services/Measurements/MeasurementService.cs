@@ -30,6 +30,9 @@ using Sydabex.Core.Shared.Measurements.MeasurementForm.MeasurementCalculation.Bu
 using Sydabex.Core.Shared.Measurements.MeasurementForm.MeasurementCalculation.CalculatedResults;
 using Sydabex.Core.Shared.Measurements.MeasurementForm.MeasurementCalculation.ExpressionInterpreters;
 using Sydabex.Core.Shared.Measurements.MeasurementForm.MeasurementCalculation.Models;
+using Sydabex.Core.Shared.Measurements.MeasurementForm.MeasurementCalculation.CalculationRounding.RoundingTypeParameters;
+using Sydabex.Core.Shared.Measurements.MeasurementForm.BaseCalculation.Model;
+using Sydabex.Core.Lib.Measurements.ReadingEntryLogics;
 using Sydabex.Core.Shared.Models.Measurements;
 using Sydabex.Core.Shared.Views;
 using AutoMapper;
@@ -40,7 +43,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using MeasurementCommon.Resources;
 using MeasurementCommon.Service.Services.Measurements.Interfaces;
-using MeasurementCommon.Storage.Specifications.Measurements.Standards;
 
 namespace MeasurementCommon.Service.Services.Measurements
 {
@@ -992,6 +994,270 @@ namespace MeasurementCommon.Service.Services.Measurements
         {
             var specification = new MeasurementInMeasurementBatchSpecification(measurementBatchId);
             return _uow.MeasurementRepository.HasMeasurementsAsync(specification);
+        }
+            /// <summary>
+        /// Calculates a measurement from its stored readings: the statistics of the readings, each
+        /// one passed through its conversion rule, the hysteresis, the CMC, the uncertainty, the
+        /// matching tolerance with its accuracy class, the guard band and the result; then saves
+        /// the model onto the measurement.
+        /// </summary>
+        public async Task CalculateMeasurementAsync(
+            MeasurementModel measurementModel,
+            MeasurementFormInfo measurementForm,
+            RoundingTypeParameters roundingTypeParameters,
+            List<MeasurementCalculationParameterView> parameters,
+            UncertaintyModel uncertaintyModel = null,
+            bool updateTechnician = true)
+        {
+            var readingEntryLogic = ReadingEntryLogicFactory.Create(measurementForm.ReadingEntryLogic, measurementForm.ReadingEntryMath, measurementForm.DoubleSubstitutionSequence);
+            var values = readingEntryLogic.Deserialize(measurementModel.Values, measurementForm.Readings);
+            var entries = values.GetActualEntries(measurementForm.Readings);
+
+            var expectedValue = measurementForm.CalculatedExpectedValue
+                ?? (double?)MeasurementMath.GetExpectedValue(measurementForm.Nominal, measurementForm.ExpectedValue, measurementForm.UseExpectedValue);
+
+            double? mean = entries.Any() ? entries.Average() : (double?)null;
+            // Sample standard deviation; one reading has no spread.
+            double? sd = entries.Count > 1 ? Math.Sqrt(entries.Sum(item => Math.Pow(item - mean.Value, 2)) / (entries.Count - 1)) : (double?)null;
+            double? cv = sd.HasValue && mean.GetValueOrDefault() != 0 ? sd / Math.Abs(mean.Value) * 100 : null;
+
+            measurementModel.MaxValue = entries.Any() ? entries.Max() : (double?)null;
+            measurementModel.MinValue = entries.Any() ? entries.Min() : (double?)null;
+            measurementModel.Range = measurementModel.MaxValue - measurementModel.MinValue;
+            // Delta is the largest difference between two successive readings.
+            measurementModel.Delta = entries.Count > 1 ? entries.Zip(entries.Skip(1), (first, second) => Math.Abs(second - first)).Max() : (double?)null;
+            measurementModel.Error = mean - expectedValue;
+
+            var interpreter = new MeasurementExpressionInterpreter(new MeasurementExpressionSettingBuilder(roundingTypeParameters, parameters)
+                .SetCalculatedExpectedValue(expectedValue)
+                .SetMean(mean)
+                .SetStandardDeviation(sd)
+                .SetError(measurementModel.Error)
+                .SetValues(values)
+                .Build());
+
+            var meanResult = interpreter.InterpretExpression(measurementForm.MeanValueConversionRule, mean);
+            measurementModel.MeanRaw = mean;
+            measurementModel.Mean = meanResult.Value;
+            measurementModel.MeanDecimalPlaces = meanResult.DecimalPlaces;
+            measurementModel.MeanErrors = meanResult.EmptyVariables;
+
+            var sdResult = interpreter.InterpretExpression(measurementForm.StandardDeviationConversionRule, sd);
+            measurementModel.SDRaw = sd;
+            measurementModel.SD = sdResult.Value;
+            measurementModel.SDDecimalPlaces = sdResult.DecimalPlaces;
+            measurementModel.SDErrors = sdResult.EmptyVariables;
+
+            var cvResult = interpreter.InterpretExpression(measurementForm.CoefficientOfVariationConversionRule, cv);
+            measurementModel.CVRaw = cv;
+            measurementModel.CV = cvResult.Value;
+            measurementModel.CVDecimalPlaces = cvResult.DecimalPlaces;
+            measurementModel.CVErrors = cvResult.EmptyVariables;
+
+            measurementModel.Hysteresis = (decimal?)(await CalculateHysteresisAsync(measurementForm, measurementModel.Channel.GetValueOrDefault(), measurementModel.Mean)).Value;
+
+            var (cmcValue, cmcComment) = await FindCmcAsync(measurementForm, measurementModel, _measurementContext.ClientLocalTime);
+            measurementModel.CMC = cmcValue;
+            measurementModel.CMCComments = cmcComment;
+
+            if (uncertaintyModel == null && mean.HasValue)
+            {
+                var uncertaintyBudgetId = measurementModel.UncertaintyBudgetId ?? measurementForm.UncertaintyBudgetId
+                    ?? await _uncertaintyService.FindUncertaintyBudgetAsync(measurementForm.ReferenceStandardToolId, measurementForm, measurementModel);
+                measurementModel.UncertaintyBudgetId = uncertaintyBudgetId;
+                uncertaintyModel = await _uncertaintyService.CalculateUncertaintyAsync(measurementModel, measurementForm, uncertaintyBudgetId, measurementModel.Mean, (decimal?)expectedValue, measurementModel.SD);
+            }
+
+            measurementModel.DisplayUncertainty = uncertaintyModel?.DisplayUncertainty;
+            measurementModel.MU = uncertaintyModel?.DisplayUncertainty.ToNullableDouble();
+            measurementModel.CalculatedUncertainty = measurementModel.MU;
+
+            ApplyTolerance(measurementModel, measurementForm, interpreter);
+
+            if (updateTechnician)
+            {
+                measurementModel.UpdatedById = _measurementContext.Employee.Id;
+                measurementModel.UpdatedBy = _measurementContext.Employee.AliasFullName;
+                measurementModel.UpdatedOn = _measurementContext.ClientLocalTime;
+            }
+
+            await UpdateMeasurementModelAsync(measurementModel);
+        }
+
+        /// <summary>
+        /// Tolerances are tried in their evaluation order; the first whose limits hold the mean
+        /// gives the accuracy class and the pass, otherwise the first one is reported and the
+        /// measurement fails. The guard band narrows the limits by the uncertainty on each side.
+        /// </summary>
+        private static void ApplyTolerance(MeasurementModel measurementModel, MeasurementFormInfo measurementForm, MeasurementExpressionInterpreter interpreter)
+        {
+            var tolerances = (measurementForm.MeasurementFormTolerances ?? new List<MeasurementPointToleranceModel>())
+                .Where(item => item.ToleranceMinimum.HasValue || item.ToleranceMaximum.HasValue)
+                .OrderBy(item => item.EvaluationOrder)
+                .ToList();
+
+            if (!measurementModel.Mean.HasValue || !tolerances.Any())
+            {
+                measurementModel.Result = MeasurementResult.Pending;
+                return;
+            }
+
+            var mean = measurementModel.Mean.Value;
+            var tolerance = tolerances.FirstOrDefault(item => MeasurementMath.IsValidMean(mean, item.ToleranceMinimum ?? decimal.MinValue, item.ToleranceMaximum ?? decimal.MaxValue));
+            var passed = tolerance != null;
+            tolerance ??= tolerances.First();
+
+            measurementModel.AccuracyClass = tolerance.AccuracyClass;
+            measurementModel.AccuracyClassMin = tolerance.ToleranceMinimum;
+            measurementModel.AccuracyClassMax = tolerance.ToleranceMaximum;
+
+            // TOL is the half width of the tolerance band; TUR compares the whole band with the
+            // expanded uncertainty on both sides.
+            double? tol = (double?)(tolerance.ToleranceMaximum - tolerance.ToleranceMinimum) / 2;
+            var tolResult = interpreter.InterpretExpression(measurementForm.TolConversionRule, tol);
+            measurementModel.TOLRaw = tol;
+            measurementModel.TOL = tolResult.Value;
+            measurementModel.TOLDecimalPlaces = tolResult.DecimalPlaces;
+            measurementModel.TOLErrors = tolResult.EmptyVariables;
+
+            double? tur = measurementModel.MU > 0 ? tol / measurementModel.MU : null;
+            var turResult = interpreter.InterpretExpression(measurementForm.TurConversionRule, tur);
+            measurementModel.TURRaw = tur;
+            measurementModel.TUR = turResult.Value;
+            measurementModel.TURDecimalPlaces = turResult.DecimalPlaces;
+            measurementModel.TURErrors = turResult.EmptyVariables;
+
+            var mu = (decimal?)measurementModel.MU;
+            measurementModel.GuardBandIsValid = mu.HasValue && tolerance.ToleranceMinimum.HasValue && tolerance.ToleranceMaximum.HasValue
+                && tolerance.ToleranceMinimum + mu <= tolerance.ToleranceMaximum - mu;
+            if (measurementModel.GuardBandIsValid == true)
+            {
+                measurementModel.GuardBandMin = tolerance.ToleranceMinimum + mu;
+                measurementModel.GuardBandMax = tolerance.ToleranceMaximum - mu;
+                measurementModel.GuardBandResult = MeasurementMath.IsValidMean(mean, measurementModel.GuardBandMin.Value, measurementModel.GuardBandMax.Value);
+                measurementModel.GuardBandString = MeasurementMath.GetMinMaxString(measurementModel.GuardBandMin.Value, measurementModel.GuardBandMax.Value, measurementModel.MeanDecimalPlaces);
+            }
+            else
+            {
+                measurementModel.GuardBandMin = null;
+                measurementModel.GuardBandMax = null;
+                measurementModel.GuardBandResult = null;
+                measurementModel.GuardBandString = null;
+            }
+
+            measurementModel.Result = passed ? MeasurementResult.Passed : MeasurementResult.Failed;
+        }
+
+        /// <summary>
+        /// The rounding parameters a conversion rule may name: the point's decimal places (or its
+        /// set's) and the tool resolution; reading rounding also gets the unit scale factor.
+        /// </summary>
+        public async Task<RoundingTypeParameters> PullRoundingTypeParametersAsync(MeasurementFormInfo measurementForm, bool includeReadingRoundingTypeParameters = false)
+        {
+            var result = await PullRoundingTypeParametersAsync(measurementForm.MeasurementPointId);
+
+            if (includeReadingRoundingTypeParameters)
+            {
+                result.Parameters.Add(new MeasurementCalculationParameterView
+                {
+                    ParameterName = "@ScaleFactor",
+                    Value = await _uow.MeasurementPointRepository.GetParameterConversionScaleFactorAsync(measurementForm.MeasurementPointId)
+                });
+            }
+
+            return result;
+        }
+
+        public Task<RoundingTypeParameters> GetRoundingTypeParametersAsync<T>(T model) where T : BaseConversionModel
+        {
+            return PullRoundingTypeParametersAsync(model.MeasurementPointId);
+        }
+
+        private async Task<RoundingTypeParameters> PullRoundingTypeParametersAsync(int measurementPointId)
+        {
+            var result = new RoundingTypeParameters();
+            result.Parameters.Add(new MeasurementCalculationParameterView
+            {
+                ParameterName = "@DecimalPlaces",
+                Value = await _uow.MeasurementPointRepository.GetDecimalPlacesWithFallbackToSetAsync(measurementPointId)
+            });
+            result.Parameters.Add(new MeasurementCalculationParameterView
+            {
+                ParameterName = "@ToolResolution",
+                Value = await _uow.MeasurementPointRepository.GetToolResolutionAsync(measurementPointId)
+            });
+            return result;
+        }
+
+        /// <summary>
+        /// The values a measurement formula may name: the point's measurement fields, the
+        /// environment conditions, the tool ranges' resolution and uncertainty and, for reading
+        /// conversion, the tool range attributes.
+        /// </summary>
+        public async Task<List<MeasurementCalculationParameterView>> ComposeMeasurementParametersAsync(MeasurementFormInfo measurementForm, bool includeReadingConversionRule = false)
+        {
+            var parameters = (measurementForm.MeasurementFormFields ?? new List<MeasurementFieldView>())
+                .Select(item => new MeasurementCalculationParameterView
+                {
+                    ParameterName = $"@{item.FieldId}",
+                    Text = item.Value,
+                    Value = DoubleUtil.ToNullableDecimal(item.Value),
+                    ValueType = DoubleUtil.ToNullableDecimal(item.Value).HasValue || item.Value.IsNullOrWhiteSpace() ? CustomFieldType.NumericDecimal : CustomFieldType.Text
+                })
+                .ToList();
+
+            parameters.AddRange(await ComposePointParametersAsync(measurementForm.MeasurementPointId, includeReadingConversionRule));
+
+            return parameters;
+        }
+
+        public Task<List<MeasurementCalculationParameterView>> GetMeasurementParametersAsync<T>(T model) where T : BaseConversionModel
+        {
+            return ComposePointParametersAsync(model.MeasurementPointId, false);
+        }
+
+        private async Task<List<MeasurementCalculationParameterView>> ComposePointParametersAsync(int measurementPointId, bool includeAttributes)
+        {
+            var parameters = (await _uow.MeasurementConditionRepository.GetConditionFactorViewsByPointAsync(measurementPointId))
+                .Select(item => new MeasurementCalculationParameterView { ParameterName = $"@{item.FactorId}", Value = item.FactorValue })
+                .ToList();
+
+            foreach (var toolRange in await _uow.MeasurementPointToolRangeRepository.GetToolRangeParameterViewsAsync(measurementPointId))
+            {
+                var prefix = toolRange.MeasurementToolType == MeasurementToolType.Secondary ? "@Tool2" : "@Tool";
+                parameters.Add(new MeasurementCalculationParameterView { ParameterName = $"{prefix}Resolution", Value = toolRange.ToolResolution });
+                parameters.Add(new MeasurementCalculationParameterView { ParameterName = $"{prefix}Uncertainty", Value = toolRange.ToolUncertainty });
+            }
+
+            if (includeAttributes)
+            {
+                parameters.AddRange((await _uow.MeasurementPointToolRangeRepository.GetPointToolRangeAttributeViewsAsync(measurementPointId))
+                    .Select(item => new MeasurementCalculationParameterView
+                    {
+                        ParameterName = $"@{item.Name}",
+                        Text = item.Value,
+                        Value = DoubleUtil.ToNullableDecimal(item.Value),
+                        ValueType = DoubleUtil.ToNullableDecimal(item.Value).HasValue ? CustomFieldType.NumericDecimal : CustomFieldType.Text
+                    }));
+            }
+
+            return parameters;
+        }
+
+        /// <summary>
+        /// The measurement's parameters plus its own results, so CMC expressions and
+        /// clarifications can name the mean, deviation, error and expected value.
+        /// </summary>
+        private async Task<List<MeasurementCalculationParameterView>> ComposeCmcParametersAsync(MeasurementFormInfo measurementForm, MeasurementModel measurementModel, List<CmcView> cmcViews)
+        {
+            var parameters = await ComposeMeasurementParametersAsync(measurementForm);
+
+            parameters.Add(new MeasurementCalculationParameterView { ParameterName = MeasurementExpressionInterpreter.MeanVariable, Value = (decimal?)measurementModel.Mean });
+            parameters.Add(new MeasurementCalculationParameterView { ParameterName = MeasurementExpressionInterpreter.StandardDeviationVariable, Value = (decimal?)measurementModel.SD });
+            parameters.Add(new MeasurementCalculationParameterView { ParameterName = MeasurementExpressionInterpreter.ErrorVariable, Value = (decimal?)measurementModel.Error });
+            parameters.Add(new MeasurementCalculationParameterView { ParameterName = MeasurementExpressionInterpreter.CalculatedExpectedValueVariable, Value = (decimal?)measurementForm.CalculatedExpectedValue });
+
+            return parameters;
         }
     }
 }

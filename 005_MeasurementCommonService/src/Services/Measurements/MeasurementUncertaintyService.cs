@@ -1,10 +1,7 @@
 using AutoMapper;
-using MeasurementCommon.Domain.Models.Accreditations;
 using MeasurementCommon.Service.Context;
-using MeasurementCommon.Service.Services.Emails.Services.Interfaces;
 using MeasurementCommon.Service.Services.Measurements.Descriptors;
 using MeasurementCommon.Service.Services.Measurements.Interfaces;
-using MeasurementCommon.Service.ValuesObjects.Emails;
 using MeasurementCommon.Storage.Repositories.Uncertainties.Views;
 using MeasurementCommon.Storage.Specifications.Measurements;
 using MeasurementCommon.Storage.Specifications.UncertaintyBudgets;
@@ -21,17 +18,12 @@ using Sydabex.Core.Shared.Measurements.MeasurementForm.UncertaintyCalculation.Bu
 using Sydabex.Core.Shared.Measurements.MeasurementForm.UncertaintyCalculation.Models;
 using Sydabex.Core.Shared.Models.Measurements;
 using Sydabex.Core.Shared.Models.Tools;
-using Sydabex.Core.Shared.Models.Uncertainties;
 using Sydabex.Core.Shared.Views;
-using Sydabex.Core.Shared.Views.Accreditations;
+using System;
 using System.Collections.Generic;
+using Sydabex.Core.Lib.Enums;
 using System.Linq;
 using System.Threading.Tasks;
-using MeasurementCommon.Service.Services.Measurements.Managements.Interfaces;
-using MeasurementCommon.Service.Services.Measurements.Managements.Performs.FetchPoints;
-using MeasurementCommon.Service.Services.Measurements.Managements.Performs.Readings;
-using MeasurementCommon.Storage.Helpers.Extensions;
-using Sydabex.Core.Shared.Models.Giosg;
 
 namespace MeasurementCommon.Service.Services.Measurements
 {
@@ -280,6 +272,85 @@ namespace MeasurementCommon.Service.Services.Measurements
             var items = await _uow.UncertaintyRepository.GetUncertaintyComponentParametersAsync(uncertaintyBudgetId);
             var result = CalculationUtil.ComposeCalculationParameter<UncertaintyCalculationParameters, UncertaintyCalculationParametersBuilder, UncertaintyComponentParameterView>(items);
             return result;
+        }
+            /// <summary>
+        /// Takes the budget's parameters and fills each from the measurement: the tested value
+        /// from the mean (callers then write the expected value into it), influence quantities
+        /// from the point's environment conditions, and the other parameters from the
+        /// measurement's own values, the tool ranges and the values stored on the point.
+        /// </summary>
+        public async Task<List<UncertaintyCalculationParameterView>> ComposeUncertaintyParametersAsync(UncertaintyParametersView view)
+        {
+            var parameters = (await GetUncertaintyCalculatorParametersAsync(view.UncertaintyBudgetId)).Parameters;
+
+            var values = new Dictionary<string, decimal?>(StringComparer.OrdinalIgnoreCase)
+            {
+                ["Mean"] = (decimal?)view.Mean,
+                ["SD"] = (decimal?)view.SD,
+                ["Range"] = (decimal?)view.Range,
+                ["Delta"] = (decimal?)view.Delta,
+                ["Readings"] = view.Readings,
+                ["CalculatedExpectedValue"] = (decimal?)view.CalculatedExpectedValue,
+                ["DecimalPlaces"] = view.DecimalPlaces,
+                ["MaxHysteresis"] = view.MaxHysteresis,
+                ["MinHysteresis"] = view.MinHysteresis
+            };
+
+            foreach (var factor in await _uow.MeasurementConditionRepository.GetConditionFactorViewsByPointAsync(view.MeasurementPointId))
+            {
+                values[factor.FactorId.ToString()] = factor.FactorValue;
+            }
+
+            foreach (var toolRange in await _uow.MeasurementPointToolRangeRepository.GetToolRangeParameterViewsAsync(view.MeasurementPointId))
+            {
+                var prefix = toolRange.MeasurementToolType == MeasurementToolType.Secondary ? "Tool2" : "Tool";
+                values[$"{prefix}Resolution"] = toolRange.ToolResolution;
+                values[$"{prefix}Uncertainty"] = toolRange.ToolUncertainty;
+            }
+
+            var storedParameters = view.MuParameters.ParseMeasUncertaintyParameters();
+
+            foreach (var parameter in parameters)
+            {
+                var stored = storedParameters.FirstOrDefault(item => item.ParameterName == parameter.ParameterName && item.ParameterType == parameter.ParameterType);
+                if (stored != null)
+                {
+                    parameter.Value = stored.Value;
+                    parameter.Text = stored.Text;
+                    continue;
+                }
+
+                if (parameter.ParameterType == CalculatorParameterType.TestMeasurement)
+                {
+                    parameter.Value = (decimal?)view.Mean;
+                    continue;
+                }
+
+                values.TryGetValue(parameter.ParameterName?.TrimStart('@') ?? string.Empty, out var value);
+                parameter.Value = value;
+            }
+
+            return parameters;
+        }
+
+        /// <summary>
+        /// The reference standard's budget, when the calculator finds a value for at least one of
+        /// its components for this measurement as it is now.
+        /// </summary>
+        public async Task<int?> FindUncertaintyBudgetAsync(int? referenceStandardToolId, MeasurementFormInfo measurementForm, MeasurementModel measurementModel)
+        {
+            if (!referenceStandardToolId.HasValue) return null;
+
+            var uncertaintyBudgetId = await _uow.UncertaintyRepository.GetUncertaintyBudgetIdByToolIdAsync(referenceStandardToolId.Value);
+            if (!uncertaintyBudgetId.HasValue) return null;
+
+            var uncertaintyBudgetViewModel = await _uow.UncertaintyRepository.GetUncertaintyBudgetViewAsync(uncertaintyBudgetId.Value);
+            var uncertaintyComponentsViewModel = await _uow.UncertaintyRepository.GetUncertaintyComponentViewsAsync(uncertaintyBudgetId.Value);
+            var parameters = await GetCalculatorParametersAsync(measurementForm, measurementModel, uncertaintyBudgetId.Value);
+            var parameterUoms = await _uow.ParameterRepository.GetUnitOfMeasureConversionViewsAsync();
+            var uncertaintyCalculator = new UncertaintyCalculator(uncertaintyBudgetViewModel, uncertaintyComponentsViewModel, parameters, parameterUoms);
+
+            return uncertaintyCalculator.IsAvailableAnyUncertaintyComponentsValues() ? uncertaintyBudgetId : null;
         }
     }
 }

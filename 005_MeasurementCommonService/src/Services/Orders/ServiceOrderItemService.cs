@@ -141,7 +141,7 @@ public sealed class ServiceOrderItemService(
     {
         var serviceOrderItemStatusName = await uow.ServiceOrderItemStatusRepository.GetServiceOrderItemStatusNameAsync(measurementContextContext.Company.Id, statusType, statusName);
         // No matching company status name means no history entry is written.
-        var isNullOrWhiteSpace = StringsExtension.IsNullOrWhiteSpace(serviceOrderItemStatusName);
+        var isNullOrWhiteSpace = StringExtension.IsNullOrWhiteSpace(serviceOrderItemStatusName);
         if (isNullOrWhiteSpace)
         {
             return;

@@ -10,6 +10,7 @@ using MeasurementCommon.Service.Extensions;
 using MeasurementCommon.Service.Services.Tools.Interfaces;
 using MeasurementCommon.Storage.Persistence.Uow;
 using Sydabex.Core.Lib.Enums;
+using Sydabex.Core.Lib.Extensions;
 using Sydabex.Core.Shared.Extensions;
 
 namespace MeasurementCommon.Service.Services.Tools;
@@ -279,8 +280,8 @@ public sealed class EmployeeToolSelectionService(IMeasurementUnitOfWork uow, IMa
 
             var oldEmployeeToolSelections = await _uow.EmployeeToolSelectionRepository.GetEmployeeToolSelectionAsync(
                 employeeId: employeeId,
-                isPrimary: descriptor.MeasurementToolType == MeasurementToolType.Primary,
-                measurementParameterIds: measurementParameterIds);
+                isPrimaryTool: descriptor.MeasurementToolType == MeasurementToolType.Primary,
+                parameterIds: measurementParameterIds);
 
             _uow.EmployeeToolSelectionRepository.RemoveRange(oldEmployeeToolSelections);
             await _uow.CompleteAsync();

@@ -12,7 +12,6 @@ using Sydabex.Core.Lib.Measurements.ErrorCorrection;
 using Sydabex.Core.Lib.Measurements.Tar;
 using Sydabex.Core.Lib.Measurements.Uncertainty;
 using Sydabex.Core.Lib.Models;
-using Sydabex.Core.Lib.Models.Assets;
 using Sydabex.Core.Lib.Models.Measurements;
 using Sydabex.Core.Lib.Models.Measurements.Init;
 using Sydabex.Core.Lib.Models.OrderItems;
@@ -173,6 +172,23 @@ namespace Sydabex.Data.Persistence.Context
                 .Ignore(item => item.TotalPrice)
                 .Ignore(item => item.Subtotal)
                 .Ignore(item => item.DiscountPrice);
+
+            modelBuilder.Entity<ServiceOrderItemPartDeliveryView>().HasNoKey()
+                .Ignore(item => item.ServiceOrderId)
+                .Ignore(item => item.Name);
+
+            modelBuilder.Entity<AssetSummaryReport>().HasNoKey()
+                .Ignore(item => item.EquipmentId)
+                .Ignore(item => item.LegacyIdentifier)
+                .Ignore(item => item.PartNumber)
+                .Ignore(item => item.DisplayPartNumber)
+                .Ignore(item => item.Station)
+                .Ignore(item => item.Room)
+                .Ignore(item => item.Class)
+                .Ignore(item => item.Condition)
+                .Ignore(item => item.Criticality)
+                .Ignore(item => item.AssetPool)
+                .Ignore(item => item.NextSegmentName);
 
             modelBuilder.Entity<Sydabex.Core.Lib.Measurements.MeasurementForm.ApplySpecificationView>().HasNoKey()
                 .Ignore(item => item.ApplySpecificationToleranceViews);

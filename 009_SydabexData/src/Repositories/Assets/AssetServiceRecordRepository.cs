@@ -6,6 +6,8 @@ using Sydabex.Data.Persistence.Uow;
 using Sydabex.Data.Repositories.Interfaces.Assets;
 using Sydabex.Data.Views.AssetServiceRecords;
 using Sydabex.Entities.Assets;
+using Sydabex.Entities.Companies;
+using Sydabex.Core.Lib.Enums;
 using Sydabex.Core.Shared.Views;
 using Sydabex.Data.Views.Assets;
 using System;
@@ -95,18 +97,24 @@ internal sealed class AssetServiceRecordRepository : Repository<AssetServiceReco
     /// </summary>
     public async Task<AssetServiceRecordInfoView> GetAssetServiceRecordInfoViewAsync(int assetServiceRecordId)
     {
+        // The order fields come from the record's latest order item, the schedule vendor from the
+        // client vendor of the segment's schedule.
         return await _uow.AssetServiceRecordRepository.Source.Where(item => item.Id == assetServiceRecordId).Select(item =>
             new AssetServiceRecordInfoView
             {
-                ClientVendorId = item.Asset.Site.Company.ClientVendorId,
+                AsrId = item.Id,
                 AssetId = item.AssetId,
-                ServiceDate = item.ServiceDate,
-                CompanyId = item.Asset.Site.CompanyId,
-                CompanyName = item.Asset.Site.Company.Name,
-                SiteName = item.Asset.Site.Name,
-                CompanyImageId = item.Asset.Site.Company.CompanyImageIconId,
-                ScheduleDescription = item.ServiceScheduleSegment == null ? null : item.ServiceScheduleSegment.ServiceSchedule.Title 
-                                      ?? item.ServiceScheduleSegment.ServiceSchedule.Description
+                AssetCompanyId = item.Asset.Site.CompanyId,
+                AssetSiteId = item.Asset.SiteId,
+                CompanyIsSponsored = item.Asset.Site.Company.IsSponsored,
+                CreatorCompanyId = item.Asset.CreatedByCompanyId,
+                ServiceScheduleSegmentId = item.ServiceScheduleSegmentId,
+                ServiceOrderItemId = item.ServiceOrderItems.OrderByDescending(orderItem => orderItem.Id).Select(orderItem => (int?)orderItem.Id).FirstOrDefault(),
+                OrderStatus = item.ServiceOrderItems.OrderByDescending(orderItem => orderItem.Id).Select(orderItem => (ServiceOrderStatus?)orderItem.ServiceOrder.OrderStatus).FirstOrDefault(),
+                VendorCompanyId = item.ServiceOrderItems.OrderByDescending(orderItem => orderItem.Id).Select(orderItem => (int?)orderItem.ServiceOrder.ClientVendor.VendorCompanyId).FirstOrDefault(),
+                ScheduleVendorCompanyId = _uow.ServiceScheduleSegmentRepository.Source.Where(segment => segment.Id == item.ServiceScheduleSegmentId)
+                    .SelectMany(segment => _context.Set<ClientVendor>().Where(clientVendor => clientVendor.Id == segment.ServiceSchedule.ClientVendorId))
+                    .Select(clientVendor => (int?)clientVendor.VendorCompanyId).FirstOrDefault()
             }).FirstAsync();
     }
 

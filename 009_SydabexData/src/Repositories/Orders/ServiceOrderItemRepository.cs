@@ -1,16 +1,10 @@
 using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
 using Sydabex.Core.Extensions;
-using Sydabex.Core.Lib.Constants;
-using Sydabex.Core.Lib.DataStructures;
 using Sydabex.Core.Lib.Enums;
 using Sydabex.Core.Lib.Extensions;
 using Sydabex.Core.Lib.Models;
 using Sydabex.Core.Lib.Models.OrderItems;
-using Sydabex.Core.Lib.Models.ServiceTasks.Sponsored;
-using Sydabex.Core.Lib.Services.CustomWorkStatus.Views;
-using Sydabex.Core.Lib.Services.PricingCalculate.Interfaces;
-using Sydabex.Core.Lib.Services.PricingCalculate.Models;
 using Sydabex.Core.Shared.Extensions;
 using Sydabex.Core.Shared.Reports.Models;
 using Sydabex.Core.Shared.Reports.Views;
@@ -29,6 +23,7 @@ using Sydabex.Data.Views.Orders.Items;
 using Sydabex.Data.Views.Schedules;
 using Sydabex.Data.Views.ServiceLevels;
 using Sydabex.Entities.Assets;
+using Sydabex.Entities.Levels;
 using Sydabex.Entities.Orders;
 using System;
 using System.Collections.Generic;
@@ -446,35 +441,30 @@ soi.Id = @ServiceOrderItemId",
         /// <returns></returns>
         public async Task<FulfilmentLabelsReportsView> GetFulfilmentLabelsReportsViewAsync(int serviceOrderItemId, int companyId)
         {
-            // AssetVendorId is filled from the asset id, the same value as AssetId. ToolIds
-            // gathers the tools of every visible task, so a tool shared by two tasks appears
-            // twice.
+            // EnableOneTimeService comes from the service group the item was created from (false
+            // without one); IsSponsored is the client company's flag.
             var result = await _uow.ServiceOrderItemRepository
                 .Source
                 .Where(item => item.Id == serviceOrderItemId)
                 .Select(item => new FulfilmentLabelsReportsView
                 {
+                    DocumentNumber = item.AssetServiceRecord.Asset.DocumentNumber,
+                    DocumentSection = item.AssetServiceRecord.Asset.DocumentSection,
+                    CertificateProviderReportDefinitionId = item.CertificateProviderReportDefinitionId,
+                    LabelProviderReportDefinitionId = item.LabelProviderReportDefinitionId,
+                    AssetServiceRecordId = item.AssetServiceRecordId,
+                    ClientVendorId = item.ServiceOrder.VendorId ?? 0,
+                    EnableOneTimeService = _context.Set<ServiceGroup>().Where(group => group.Id == item.ServiceGroupId).Select(group => group.EnableOneTimeService).FirstOrDefault(),
                     ServiceOrderId = item.ServiceOrderId,
-                    ClientVendorId = item.ServiceOrder.ClientVendorId,
-                    ClientCompanyId = item.ServiceOrder.ClientVendor.ClientCompanyId,
-                    VendorCompanyId = item.ServiceOrder.ClientVendor.VendorCompanyId,
-                    AssetId = item.AssetServiceRecord.AssetId,
-                    AssetVendorId = item.AssetServiceRecord.AssetId,
-                    SerialNumber = item.AssetServiceRecord.SerialNumber,
-                    OrderItemNumber = item.OrderItemNumber,
-                    CertificateNumber = item.CertificateNumber,
-                    CustomOrderNumber = item.ServiceOrder.CustomOrderNumber,
-                    ServiceOrderNumber = item.ServiceOrder.OrderNumber,
-                    AssetVendorTag = item.AssetServiceRecord.Asset.VendorTag,
-                    AssetClientTag = item.AssetServiceRecord.Asset.LegacyIdentifier,
-                    SerialNumberChange = item.AssetServiceRecord.SerialNumberChange,
-                    AssetTagChange = item.AssetServiceRecord.AssetTagChange,
-                    AssetUserChange = item.AssetServiceRecord.AssetUserChange,
-                    ToolIds = item.ServiceOrderItemTasks
-                        .Where(orderItemTask => orderItemTask.ServiceTask.Availability == ServiceTaskAvailability.Visible)
-                            .SelectMany(orderItemTask => orderItemTask.ServiceTask.ServiceTaskTools)
-                            .Select(serviceTaskTool => serviceTaskTool.ToolId)
-                            .ToArray()
+                    IsSubcontractorItems = item.SubcontractorOrderItems.Any(),
+                    IsSponsored = item.ServiceOrder.ClientVendor.ClientCompany.IsSponsored,
+                    NextServiceDate = item.AssetServiceRecord.NextServiceDate,
+                    NextServiceLevel = item.AssetServiceRecord.NextServiceLevel,
+                    ServiceOrderGuid = item.ServiceOrder.Guid,
+                    CompletedOn = item.CompletedOn,
+                    ReceivedDate = item.ReceivedOn,
+                    DueDate = item.AssetServiceRecord.DueDate,
+                    DocumentNumberValues = item.DocumentNumberValues
                 })
                 .FirstOrDefaultAsync();
 
@@ -724,6 +714,23 @@ soi.Id = @ServiceOrderItemId
             return result;
         }
 
+        /// <summary>
+        /// The rooms (environments) of the company's sites and of the item's asset site; Value is
+        /// the environment id.
+        /// </summary>
+        private IQueryable<CoreListItem<string, int>> GetVendorAndAssetSiteRooms(int companyId, int serviceOrderItemId)
+        {
+            var assetSiteIds = Source.Where(item => item.Id == serviceOrderItemId).Select(item => item.AssetServiceRecord.Asset.SiteId);
+
+            return _context.Set<Sydabex.Entities.Sites.Environment>()
+                .Where(environment => environment.Site.CompanyId == companyId || assetSiteIds.Contains(environment.SiteId))
+                .Select(environment => new CoreListItem<string, int>
+                {
+                    Text = environment.RoomNumber,
+                    Value = environment.Id
+                });
+        }
+
         public async Task<List<CoreListItem<string, int>>> GetVendorAndAssetSiteRoomsAsync(int currentCompanyId, int serviceOrderItemId)
         {
             var query = GetVendorAndAssetSiteRooms(currentCompanyId, serviceOrderItemId);
@@ -744,7 +751,7 @@ soi.Id = @ServiceOrderItemId
                 .Where(x => x.Id == measurementPointId)
                 .Select(y => new CoreListItem<string, int>()
                 {
-                    Text = y.RoomNumber,
+                    Text = y.MeasurementTool.ToolRoom,
                     Value = 0
                 });
 

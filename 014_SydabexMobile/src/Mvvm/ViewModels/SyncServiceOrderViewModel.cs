@@ -25,7 +25,6 @@ using Sydabex.Mobile.Mvvm.ViewModels.Alerts;
 using Sydabex.Mobile.Mvvm.ViewModels.Clients;
 using Sydabex.Mobile.Mvvm.ViewModels.Common;
 using Sydabex.Mobile.NavigationServices;
-using Sydabex.Mobile.Synchronization.Domain.Managers.Commons.Interfaces;
 using Sydabex.Mobile.Synchronization.Services.Events;
 using Sydabex.Mobile.Synchronization.Services.Managers;
 using Sydabex.Mobile.Synchronization.Services.Services.DataRequest.Interfaces;
@@ -34,6 +33,7 @@ using Sydabex.Mobile.Synchronization.Storage.Views;
 using Sydabex.Services.Services.Application.Interfaces;
 using Sydabex.Services.Services.Commons.Interfaces;
 using Sydabex.Services.Services.Companies.Interfaces;
+using ICompanyService = Sydabex.Services.Services.Companies.Interfaces.ICompanyService;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 
@@ -262,7 +262,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels
                                     ? Settings.AccessToken
                                     : App.AuthToken.ToString());
                             }
-                        }, showLoadingIndicator: false);
+                        });
                         MessagingCenter.Send<BaseViewModel, object>(this,
                             MessagingEnum.ScheduledSynchronizationDue.ToString("G"), null);
                     });
@@ -283,7 +283,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels
             {
                 await NavigationService.PopPopupAsync(true);
                 await NavigationService.NavigateToAsync<ClientManagerViewModel>();
-            }, showLoadingIndicator: false);
+            });
         });
 
         public SydabexCommand CopyTextCommand => _copyTextCommand ??= new SydabexCommand(async () =>
@@ -317,7 +317,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels
                         ? Settings.AccessToken
                         : App.AuthToken.ToString());
                 }
-            }, showLoadingIndicator: false);
+            });
         });
 
         /// <summary>
@@ -900,7 +900,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels
                                 App.CurrentCompanyId, App.CurrentEmployeeId,
                                 companies.Select(item => item.ClientCompanyId).ToList());
                         }
-                    }, showLoadingIndicator: false);
+                    });
                 });
 
             MessagingCenter.Subscribe<BaseViewModel, bool>(this,
@@ -910,13 +910,11 @@ namespace Sydabex.Mobile.Mvvm.ViewModels
                     // and download everything.
                     if (isFullSyncType)
                     {
-                        await ExecuteAsync(async () => { await FullSynchronizationAttemptAsync(); },
-                            showLoadingIndicator: false);
+                        await ExecuteAsync(async () => { await FullSynchronizationAttemptAsync(); });
                     }
                     else
                     {
-                        await ExecuteAsync(async () => { await PartialSynchronizationAttemptAsync(); },
-                            showLoadingIndicator: false);
+                        await ExecuteAsync(async () => { await PartialSynchronizationAttemptAsync(); });
                     }
                 });
 

@@ -1,4 +1,3 @@
-using Sydabex.Mobile.Mvvm.ViewModel;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,7 +1,6 @@
 using Sydabex.Mobile.Mvvm.ViewModels.Behavior;
 using Sydabex.Mobile.UserControl.FontAwesome;
 using Sydabex.Mobile.UserControl.SydabexControls;
-using Sydabex.Mobile.UserControl.ServiceOrder.Helpers;
 using Xamarin.Forms;
 
 namespace Sydabex.Mobile.UserControl.ServiceOrderItemField

@@ -1,4 +1,3 @@
-using Sydabex.Mobile.ModelViewModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -29,7 +29,7 @@ namespace Sydabex.Mobile.UserControl.SydabexControls
         /// </summary>
         public SydabexSign()
         {
-            CaptionText = Resources.ServiceOrder_Signature_PleaseSignHere_Hint;
+            CaptionText = Sydabex.Localization.Properties.Resources.ServiceOrder_Signature_PleaseSignHere_Hint;
 
             SignaturePrompt.IsVisible = false;
             ClearLabel.Text = string.Empty;

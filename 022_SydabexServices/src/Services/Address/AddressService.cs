@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
 
-using Sydabex.Core.Extensions;
+using Sydabex.Core.Lib.Extensions;
 using Sydabex.Data.Persistence.Uow;
 using Sydabex.Services.Services.Address.Interfaces;
 

@@ -31,7 +31,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using ServiceOrderCommon.Service.Extensions;
 using MeasurementCommon.Service.Services.Measurements.Interfaces;
-using Sydabex.Entities.Inventory;
 using Microsoft.EntityFrameworkCore;
 
 
@@ -416,7 +415,8 @@ namespace Sydabex.Services.Services.Orders
                      entity.Id,
                      string.Empty,
                      WorkStatusExtension.ToText(WorkStatusEx.Pending),
-                     (WorkStatus)WorkStatusEx.Pending));
+                     (WorkStatus)WorkStatusEx.Pending,
+                     false));
             }
             // One save stores the work status changes together with whatever the history service
             // added to the same context.

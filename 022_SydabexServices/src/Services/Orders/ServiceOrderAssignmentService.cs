@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 
-using Sydabex.Core.Extensions;
+using Sydabex.Core.Lib.Extensions;
 
 using Sydabex.Data.Persistence.Uow;
 

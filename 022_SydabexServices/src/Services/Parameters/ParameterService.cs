@@ -4,7 +4,6 @@ using Sydabex.Core.Lib.Extensions;
 using Sydabex.Core.Lib.Models;
 using Sydabex.Core.Shared;
 using Sydabex.Data.Repositories.Interfaces.Parameters;
-using Sydabex.Data.Views.Parameters;
 using Sydabex.Data.Views.Tools;
 using Sydabex.Services.Services.Parameters.Interfaces;
 using System.Collections.Generic;

@@ -5,10 +5,8 @@ using Sydabex.Core.Lib.Extensions;
 using Sydabex.Core.Lib.Logic;
 using Sydabex.Core.Lib.Models;
 using Sydabex.Data.Persistence.Uow;
-using Sydabex.Data.Specifications.Parameters;
 using Sydabex.Data.Specifications.ServiceOrders;
 using Sydabex.Data.Views.Levels;
-using Sydabex.Data.Views.Parameters;
 using Sydabex.Data.Views.Reports;
 using Sydabex.Services.Services.Parameters.Interfaces;
 using Sydabex.Services.Services.Reports.Interfaces;
@@ -36,7 +34,7 @@ internal sealed class ReportDefinitionService : IReportDefinitionService
         _uow = uow;       
     }
 
-    public async Task<(int? Size, int? Orientation)> GetReportDefinitionPageSetupAsync(int reportDefinitionId)
+    public async Task<(int? pageSetupId, int? socStyleTypeId)> GetReportDefinitionPageSetupAsync(int reportDefinitionId)
     {
         return await _uow.ReportDefinitionRepository.GetReportDefinitionPageSetupAsync(reportDefinitionId);
     }

@@ -196,7 +196,7 @@ namespace Sydabex.Services.Visitors.CopyFulfilmentVisitor
                 // New empty measurements are created, one set per point, sized by ChannelCount,
                 // and stamped with the current employee and create time. Source measurement values
                 // are not copied.
-                measurementPoint.Measurements = Measurement.CreateMeasurements(_employeeContext.Id, _employeeContext.FullName, _createDateTime
+                measurementPoint.Measurements = Sydabex.Entities.Measurements.Measurement.CreateMeasurements(_employeeContext.Id, _employeeContext.FullName, _createDateTime
                     , destinationItem.Id, measurementPointView.ChannelCount);
 
                 // This looks up the source point itself, which is where the tool ids live. It is

@@ -17,7 +17,7 @@ namespace Sydabex.Core.Lib.Utils
         /// Digits after the decimal point as typed, trailing zeros included ("1.250" gives 3).
         /// Blank or unparseable text gives 0.
         /// </summary>
-        public static int GetDecimalPointPlacesCount(string value)
+        public static int GetDecimalPointPlacesCount(this string value)
         {
             return GetNullableDecimalPlacesCount(value) ?? 0;
         }
@@ -59,7 +59,7 @@ namespace Sydabex.Core.Lib.Utils
         /// <summary>
         /// A formula text that is a plain number, as a number; null for an expression or a blank.
         /// </summary>
-        public static decimal? ToNullableDecimal(string value)
+        public static decimal? ToNullableDecimal(this string value)
         {
             return decimal.TryParse(value?.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out var result)
                 ? result
@@ -71,12 +71,12 @@ namespace Sydabex.Core.Lib.Utils
             return ApplyDecimalPlaces(value, decimalPlaces);
         }
 
-        public static string ApplyDecimalPlacesToExpectedValue(decimal? value, int? decimalPlaces)
+        public static string ApplyDecimalPlacesToExpectedValue(this decimal? value, int? decimalPlaces)
         {
             return ApplyDecimalPlaces(value, decimalPlaces);
         }
 
-        public static string ApplyDecimalPlacesToExpectedValue(double? value, int? decimalPlaces)
+        public static string ApplyDecimalPlacesToExpectedValue(this double? value, int? decimalPlaces)
         {
             return ApplyDecimalPlaces(ToDecimal(value), decimalPlaces);
         }
@@ -140,6 +140,14 @@ namespace Sydabex.Core.Lib.Utils
         public static string ApplyDecimalPlacesToCv(double? value, int? decimalPlaces, int? significantFigures)
         {
             return ApplyPrecision(value, decimalPlaces, significantFigures, significantFiguresFirst: true);
+        }
+
+        /// <summary>
+        /// A TAR is a ratio: only significant figures apply, without them it is kept as is.
+        /// </summary>
+        public static string ApplyDecimalPlacesToTar(this double? value, int? significantFigures)
+        {
+            return ApplyPrecision(value, null, significantFigures, significantFiguresFirst: true);
         }
 
         private static string ApplyPrecision(double? value, int? decimalPlaces, int? significantFigures, bool significantFiguresFirst)

@@ -17,6 +17,14 @@ namespace Sydabex.Core.Lib.Utils
         }
 
         /// <summary>
+        /// The factors that any of the masks records, each once.
+        /// </summary>
+        public static List<EnvironmentFactors> ToEnvironmentFactors(this IEnumerable<EnvironmentMask> environmentMasks)
+        {
+            return environmentMasks.Combine().ToEnvironmentFactors();
+        }
+
+        /// <summary>
         /// The union of the masks: every factor that any of them records.
         /// </summary>
         public static EnvironmentMask Combine(this IEnumerable<EnvironmentMask> environmentMasks)

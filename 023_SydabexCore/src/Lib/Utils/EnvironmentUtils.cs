@@ -17,7 +17,7 @@ namespace Sydabex.Core.Lib.Utils
         /// <summary>
         /// True when none of the masks records an environment factor.
         /// </summary>
-        public static bool IsEnvironmentLess(IEnumerable<EnvironmentMask> environmentMasks)
+        public static bool IsEnvironmentLess(this IEnumerable<EnvironmentMask> environmentMasks)
         {
             return environmentMasks.All(IsEnvironmentLess);
         }

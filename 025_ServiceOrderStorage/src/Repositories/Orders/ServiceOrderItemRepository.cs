@@ -431,7 +431,7 @@ AND soi.Id IN (" + serviceOrderItemIds.AsSqlArray() + ")" + $"  AND (acot.EndDat
     ServiceOrderId = orderItem.ServiceOrderId
 })).GroupBy(item => item.OrderItemId).Select(item => new OrderItemChannelsView
 {
-    OrderItemId = item.Key,
+    ServiceOrderItemId = item.Key,
     HasReadback = item.First().HasReadback,
     HasCabinetPurge = item.First().HasCabinetPurge,
     IsProtocol = item.First().IsProtocol,

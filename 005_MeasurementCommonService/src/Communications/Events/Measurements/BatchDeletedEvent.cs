@@ -17,7 +17,7 @@ namespace MeasurementCommon.Service.Communications.Events.Measurements
 
         public MeasurementBatchType BatchType { get; }
 
-        public BatchDeletedEvent(int serviceOrderItemId, int orderId, MeasurementBatchType batchType, string notes)
+        public BatchDeletedEvent(int serviceOrderItemId, int orderId, MeasurementBatchType batchType, string notes = null)
         {
             OrderId = orderId;
             Notes = notes;

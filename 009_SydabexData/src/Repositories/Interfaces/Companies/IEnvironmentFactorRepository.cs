@@ -8,5 +8,6 @@ namespace Sydabex.Data.Repositories.Interfaces.Companies
 {
     public interface IEnvironmentFactorRepository : IRepository<EnvironmentFactor>
     {
+        Task<List<EnvironmentFactorView>> GetEnvironmentFactorViewsByEnvironmentAsync(int environmentId);
     }
 }

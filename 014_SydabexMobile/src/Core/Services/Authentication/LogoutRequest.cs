@@ -1,4 +1,4 @@
-using IdentityModel.OidcClient.Results;
+using IdentityModel.OidcClient;
 using System.Threading.Tasks;
 
 namespace Sydabex.Mobile.Core.Services.Authentication

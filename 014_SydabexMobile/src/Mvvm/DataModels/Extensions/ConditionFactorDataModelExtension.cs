@@ -15,7 +15,7 @@ namespace Sydabex.Mobile.Mvvm.DataModels.Extensions
         /// </summary>
         public static ConditionFactorDataModel GetAirBuoyancyFactor(this IEnumerable<ConditionFactorDataModel> models)
         {
-            return models.FirstOrDefault(item => item.FactorId == Core.Lib.Enums.EnvironmentFactors.AirBuoyancy);
+            return models.FirstOrDefault(item => item.FactorId == Sydabex.Core.Lib.Enums.EnvironmentFactors.AirBuoyancy);
         }
         
         /// <summary>
@@ -23,14 +23,14 @@ namespace Sydabex.Mobile.Mvvm.DataModels.Extensions
         /// </summary>
         public static ConditionFactorDataModel GetZFactorFactor(this IEnumerable<ConditionFactorDataModel> models)
         {
-            return models.FirstOrDefault(item => item.FactorId == Core.Lib.Enums.EnvironmentFactors.ZFactor);
+            return models.FirstOrDefault(item => item.FactorId == Sydabex.Core.Lib.Enums.EnvironmentFactors.ZFactor);
         }
 
-        public static List<Core.Lib.Measurements.Conditions.Models.ConditionFactorModel> ToConditionFactorModels(this IEnumerable<ConditionFactorDataModel> models)
+        public static List<Sydabex.Core.Lib.Measurements.Conditions.Models.ConditionFactorModel> ToConditionFactorModels(this IEnumerable<ConditionFactorDataModel> models)
         {
             // FactorValue.Value throws when any factor has no value. All values must be filled in
             // before this conversion.
-            return models.Select(item => new Core.Lib.Measurements.Conditions.Models.ConditionFactorModel(){FactorId = item.FactorId, FactorUom  = item.FactorUom, FactorValue = item.FactorValue.Value}).ToList();
+            return models.Select(item => new Sydabex.Core.Lib.Measurements.Conditions.Models.ConditionFactorModel(){FactorId = item.FactorId, FactorUom  = item.FactorUom, FactorValue = item.FactorValue.Value}).ToList();
         }
     }
 }

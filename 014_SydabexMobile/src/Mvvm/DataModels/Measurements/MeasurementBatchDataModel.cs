@@ -40,6 +40,7 @@ namespace Sydabex.Mobile.Mvvm.DataModels.Measurements
         private int _assetId;
         private bool _isOverlayVisible;
         private bool _isDataOnlyForm;
+        private bool _isSelected;
 
         /// <summary>
         /// Clears through the setters so bound views are told the collections and condition are
@@ -72,6 +73,25 @@ namespace Sydabex.Mobile.Mvvm.DataModels.Measurements
             {
                 if (value == _id) { return; }
                 _id = value;
+                OnPropertyChanged();
+            }
+        }
+
+        /// <summary>
+        /// Id of the batch as listed in the navigation panel.
+        /// </summary>
+        public int MeasurementBatchId { get; set; }
+
+        /// <summary>
+        /// Whether the batch is the one shown, for the navigation panel.
+        /// </summary>
+        public bool IsSelected
+        {
+            get => _isSelected;
+            set
+            {
+                if (value == _isSelected) { return; }
+                _isSelected = value;
                 OnPropertyChanged();
             }
         }

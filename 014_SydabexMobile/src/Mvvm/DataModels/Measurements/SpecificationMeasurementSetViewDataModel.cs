@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using Sydabex.Mobile.Annotations;
 using Sydabex.Mobile.DataModels;
 using Sydabex.Mobile.Mvvm.ViewModels.Specifications;
 using Sydabex.Core.Lib.Enums;

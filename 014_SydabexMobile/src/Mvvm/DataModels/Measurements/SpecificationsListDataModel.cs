@@ -3,7 +3,6 @@ using Sydabex.Core.Helpers;
 using Sydabex.Core.Lib.Enums;
 using Sydabex.Core.Lib.Extensions;
 using Sydabex.Localization.Properties;
-using Sydabex.Mobile.Annotations;
 using Sydabex.Mobile.DataModels;
 using Sydabex.Mobile.Enums;
 using Sydabex.Mobile.Extensions;

@@ -12,8 +12,6 @@ using Sydabex.Mobile.Synchronization.Services.Managers;
 using Sydabex.Services.Services.Application.Interfaces;
 using Sydabex.Services.Services.Companies;
 using Sydabex.Services.Services.Companies.Interfaces;
-using Sydabex.Services.Services.Security;
-using Sydabex.Services.Services.Security.Interfaces;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
@@ -168,7 +166,7 @@ namespace Sydabex.Mobile.Mvvm.Models.Logins
             if (employee != null)
             {
                 var alias = employee.Alias;
-                var fullName = Core.Lib.Utils.StringUtils.ComposeFullName(employee.FirstName, employee.LastName);
+                var fullName = Sydabex.Core.Lib.Utils.StringUtils.ComposeFullName(employee.FirstName, employee.LastName);
                 // The alias is shown when present, otherwise the full name.
                 App.EmployeeAliasFullName = (string.IsNullOrWhiteSpace(alias) ? fullName : alias);
                 App.EmployeeFullName = fullName;

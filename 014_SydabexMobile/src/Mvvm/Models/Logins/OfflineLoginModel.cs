@@ -7,8 +7,6 @@ using Sydabex.Localization.Properties;
 using Sydabex.Services.Services.Application.Interfaces;
 using Sydabex.Services.Services.Companies;
 using Sydabex.Services.Services.Companies.Interfaces;
-using Sydabex.Services.Services.Security;
-using Sydabex.Services.Services.Security.Interfaces;
 using Sydabex.Mobile.Extensions;
 using System;
 using System.Linq;

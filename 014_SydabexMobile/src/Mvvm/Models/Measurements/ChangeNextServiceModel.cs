@@ -1,7 +1,6 @@
 using Sydabex.Core.DependencyInjection;
 using Sydabex.Core.Lib.Models;
 using Sydabex.Mobile.DataViews.LabelReports;
-using Sydabex.Mobile.Mvvm.DataModels.MeasurementCommon;
 using Sydabex.Services.Descriptors.Assets;
 using Sydabex.Services.Services.Assets.Interfaces;
 using Sydabex.Services.Services.Schedules.Interfaces;

@@ -2,7 +2,6 @@ using Sydabex.Core.DependencyInjection;
 using Sydabex.Mobile.DataViews.AssetAsLeft;
 using Sydabex.Mobile.Mvvm.DataModels.AssetAsLeft;
 using Sydabex.Services.Descriptors.Measurements;
-using Sydabex.Services.Exceptions;
 using Sydabex.Services.Services.Assets.Interfaces;
 
 namespace Sydabex.Mobile.Mvvm.Models.Measurements

@@ -1,7 +1,6 @@
 using Sydabex.Mobile.DataViews.LabelReports;
 using Sydabex.Mobile.Mvvm.DataModels;
 using Sydabex.Mobile.Reporting.Service.Reports.Interfaces;
-using Sydabex.Services.Exceptions;
 using Sydabex.Services.Services.Assets.Interfaces;
 using Sydabex.Core.DependencyInjection;
 using Sydabex.Services.Services.Orders.Interfaces;

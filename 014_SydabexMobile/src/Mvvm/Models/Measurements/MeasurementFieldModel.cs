@@ -331,7 +331,7 @@ namespace Sydabex.Mobile.Mvvm.Models.Measurements
 
         }
 
-        public MeasurementFieldModel(Core.Lib.Models.Measurements.MeasurementFieldModel measurementFieldModel)
+        public MeasurementFieldModel(Sydabex.Core.Lib.Models.Measurements.MeasurementFieldModel measurementFieldModel)
         {
             MeasurementFieldId = measurementFieldModel.MeasurementFieldId;
             Type = measurementFieldModel.Type;

@@ -39,7 +39,7 @@ namespace Sydabex.Mobile.Mvvm.Models.Measurements
             return decimalPlaces;
         }
 
-        public async Task<Core.Lib.Models.Measurements.MeasurementModel> GetMeasurementCalculatedViewAsync(int measurementId) =>
+        public async Task<Sydabex.Core.Lib.Models.Measurements.MeasurementModel> GetMeasurementCalculatedViewAsync(int measurementId) =>
             await DependencyResolver.Resolve<IMeasurementRepository>().GetMeasurementModelAsync(measurementId);
 
         public async Task<int?> GetUncertaintyBudgetIdByMeasurementAsync(int measurementId) =>

@@ -74,7 +74,7 @@ namespace Sydabex.Mobile.Mvvm.Models.Measurements
 
         public async Task InitializeMeasurementNotTakenPopupModelAsync()
         {
-            var notTakenView = await DependencyResolver.Resolve<IMeasurementInitService>().GetMeasurementNotTakenViewAsync(MeasurementPointId);
+            var notTakenView = await DependencyResolver.Resolve<Sydabex.Services.Services.Measurements.Interfaces.IMeasurementInitService>().GetMeasurementNotTakenViewAsync(MeasurementPointId);
             // When no not-taken record exists, the current popup values are kept.
             if (notTakenView == null)
                 return;

@@ -8,10 +8,8 @@ using Sydabex.Core.Lib.Measurements.Uncertainty;
 using Sydabex.Core.Lib.Models.Uncertainties;
 
 using Sydabex.Core.Lib.Utils;
-using Sydabex.Core.Models.Common;
 using Sydabex.Core.Shared.Measurements.MeasurementForm.BaseCalculation.Models;
 using Sydabex.Core.Shared.Measurements.MeasurementForm.UncertaintyCalculation.Models;
-using Sydabex.Entities.Common;
 using Sydabex.Entities.Measurements;
 using Sydabex.Mobile.Extensions;
 using Sydabex.Mobile.Mvvm.Models.Measurements.UncertaintyBudgets;
@@ -25,11 +23,7 @@ using System.Windows.Input;
 using Xamarin.Forms;
 using Sydabex.Mobile.Mvvm.DataModels.Measurements;
 
-using Sydabex.Storage.Measurements.Repositories;
-using Sydabex.Core.Models.Measurements;
-using Sydabex.Core.Models.Common.Views;
 
-using Sydabex.Core.Models.Measurements.Views;
 using Sydabex.Localization.Properties;
 using MeasurementCommon.Service.Services.Measurements.Interfaces;
 using MeasurementCommon.Service.Services.Measurements.Descriptors;
@@ -374,7 +368,7 @@ namespace Sydabex.Mobile.Mvvm.Models.Measurements
             if (DataModel.MeasurementPointModel.MeasurementTool != null)
             {
                 var toolId = DataModel.MeasurementPointModel.MeasurementTool.ToolId;
-                var deviceUncertainty = await DependencyResolver.Resolve<IMeasurementUncertaintyService>().GetMeasurementUncertaintyByToolAsync(MeasurementId, toolId);
+                var deviceUncertainty = await DependencyResolver.Resolve<IMeasurementUncertaintyService>().GetMeasurementUncertaintyByToolAsync(MeasurementId, toolId.GetValueOrDefault());
 
                 if (deviceUncertainty != null)
                 {

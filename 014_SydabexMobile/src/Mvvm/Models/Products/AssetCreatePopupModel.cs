@@ -8,7 +8,6 @@ using Sydabex.Data.Views.Companies;
 using Sydabex.Data.Views.Products;
 using Sydabex.Entities.Assets;
 using Sydabex.Mobile.Extensions;
-using Sydabex.Mobile.Mvvm.Contracts.Popups;
 using Sydabex.Services.Descriptors.Assets;
 using Sydabex.Services.Services.Assets.Interfaces;
 using Sydabex.Services.Services.Companies.Interfaces;

@@ -48,9 +48,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Common
                                                                             await DependencyResolver.Resolve<ISydabexFileSystem>().LaunchUriAsync(_url);
 
                                                                             await this.NavigationService.PopPopupAsync();
-                                                                        },
-                                                                        isRetry: false,
-                                                                        isValidateConnection: false)));
+                                                                        })));
 
         public SydabexCommand IgnoreUntilNextVersionCommand => _ignoreUntilNextVersionCommand ??
                                                             (_ignoreUntilNextVersionCommand =

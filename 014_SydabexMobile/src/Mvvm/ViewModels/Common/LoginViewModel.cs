@@ -7,7 +7,6 @@ using Sydabex.Core.Exceptions;
 using Sydabex.Core.Helpers;
 using Sydabex.Core.Lib.Enums;
 using Sydabex.Core.Lib.Extensions;
-using Sydabex.Core.Models.Logins;
 using Sydabex.Core.Utils;
 using Sydabex.Data.Views.Orders;
 using Sydabex.Localization.Properties;
@@ -248,7 +247,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Common
             if (hasSyncConfigured)
             {
                 Settings.IsOrderListOpenedFirst = true;
-                await NavigationService.NavigateWithoutHistoryAsync<OrdersListViewModel>(enableAuthorization: true);
+                await NavigationService.NavigateWithoutHistoryAsync<OrdersListViewModel>();
                 return;
             }
 
@@ -256,7 +255,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Common
             {
                 FirstTimeConfiguration = true,
             };
-            await NavigationService.NavigateWithoutHistoryAsync<ClientManagerViewModel>(navigationModels, enableAuthorization: true);
+            await NavigationService.NavigateWithoutHistoryAsync<ClientManagerViewModel>(navigationModels);
         }
 
         /// <summary>

@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using Sydabex.Core.Exceptions;
 using Sydabex.Core.Helpers;
 using Sydabex.Core.Lib.Enums;
-using Sydabex.Core.Models.Storage.Measurements;
 using Sydabex.Localization.Properties;
 using Sydabex.Mobile.DataModels;
 using Sydabex.Mobile.Enums;

@@ -3,7 +3,6 @@ using Microsoft.AppCenter.Analytics;
 using Sydabex.Entities;
 using Sydabex.Etos;
 using Sydabex.Mobile.Extensions;
-using Sydabex.Mobile.Services;
 using Sydabex.Mobile.Services.Data;
 using Sydabex.Mobile.Utilities;
 using Sydabex.Services;

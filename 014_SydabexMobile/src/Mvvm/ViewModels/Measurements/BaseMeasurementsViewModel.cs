@@ -11,7 +11,7 @@ using Sydabex.Core.Helpers;
 using Sydabex.Mobile.Enums;
 using Sydabex.Mobile.Extensions;
 using Sydabex.Mobile.Mvvm.Command;
-using Sydabex.Mobile.Mvvm.DataModels.NavigationPanel;
+using Sydabex.Mobile.Mvvm.DataModels.Measurements;
 using Sydabex.Mobile.Mvvm.NavigationModels;
 using Sydabex.Mobile.Mvvm.NavigationModels.Base;
 using Sydabex.Mobile.Mvvm.ViewModels.Common;

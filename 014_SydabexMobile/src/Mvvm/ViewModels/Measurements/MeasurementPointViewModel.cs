@@ -13,15 +13,12 @@ using Sydabex.Core.Lib.Extensions;
 using Sydabex.Core.Lib.Models;
 using Sydabex.Core.Lib.Models.Measurements;
 using Sydabex.Core.Lib.Utils;
-using Sydabex.Core.Models.Measurements;
 using Sydabex.Core.Shared.Extensions;
 using Sydabex.Data.Repositories.Interfaces.Measurements;
 using Sydabex.Mobile.DataModels;
 using Sydabex.Mobile.Enums;
 using Sydabex.Mobile.Extensions;
 using Sydabex.Mobile.Mvvm.Command;
-using Sydabex.Mobile.Mvvm.Resources;
-using Sydabex.Mobile.Mvvm.Messages.Common;
 using Sydabex.Mobile.Mvvm.NavigationModels;
 using Sydabex.Mobile.Mvvm.ViewModels.Common;
 using Sydabex.Mobile.Mvvm.ViewModels.Alerts;
@@ -33,6 +30,7 @@ using Sydabex.Mobile.NavigationServices;
 using Sydabex.Services.Services.Measurements.Interfaces;
 using Xamarin.Forms;
 using Sydabex.Localization.Properties;
+using IMeasurementInitService = Sydabex.Services.Services.Measurements.Interfaces.IMeasurementInitService;
 
 namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements
 {

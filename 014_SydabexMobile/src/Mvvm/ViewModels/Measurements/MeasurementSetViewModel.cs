@@ -5,12 +5,10 @@ using Sydabex.Core.Lib.Exceptions;
 using Sydabex.Core.Lib.Extensions;
 using Sydabex.Core.Lib.Measurements.ReadingEntryLogics;
 using Sydabex.Core.Lib.Models.Measurements;
-using Sydabex.Core.Lib.Models.ServiceOrders;
 using Sydabex.Core.Shared.Extensions;
 using Rg.Plugins.Popup.Services;
 using MeasurementCommon.Service.Services.Measurements.Interfaces;
 using Sydabex.Localization.Properties;
-using Sydabex.Mobile.Authentication.Services.Interfaces;
 using Sydabex.Mobile.DataModels;
 using Sydabex.Mobile.Enums;
 using Sydabex.Mobile.Extensions;
@@ -20,16 +18,12 @@ using Sydabex.Mobile.Mvvm.DataModels.Measurements;
 using Sydabex.Mobile.Mvvm.NavigationModels;
 using Sydabex.Mobile.Mvvm.ViewModels.Common;
 using Sydabex.Mobile.NavigationServices;
-using Sydabex.Mobile.Services.Localization.Interfaces;
-using Sydabex.Mobile.Synchronization.Services.Services.Synchronization.Interfaces;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Forms;
-using Sydabex.Mobile.Services.ServiceOrders.Interfaces;
-using Sydabex.Mobile.Models;
 
 namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements
 {

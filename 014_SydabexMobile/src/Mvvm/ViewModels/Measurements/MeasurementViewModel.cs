@@ -14,7 +14,6 @@ using Sydabex.Core.Lib.Models.Measurements;
 using Sydabex.Core.Lib.Utils;
 using Sydabex.Core.Shared.Extensions;
 using Sydabex.Core.Helpers;
-using Sydabex.Entities.Entities.Measurements;
 using Sydabex.Localization.Properties;
 using Sydabex.Mobile.Enums;
 using Sydabex.Mobile.Extensions;
@@ -359,7 +358,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements
             // same text. A missing or unparsable display uncertainty counts as 0 here.
             DataModel.DisplayCMCMUText = measurementModel.CMC.HasValue
                 && Math.Abs(measurementModel.CMC.Value - measurementModel.DisplayUncertainty.ToNullableDouble().GetValueOrDefault()) <= 1e-9;
-            var decimalPlaceCount = measurementModel.DisplayUncertainty.GetNullableDecimalPlacesCount();
+            var decimalPlaceCount = DoubleUtil.GetNullableDecimalPlacesCount(measurementModel.DisplayUncertainty);
             // The mask keeps the display uncertainty's own number of decimals, e.g. "0.0150" has 4
             // places, so the mask is "N4" and a CMC of 0.015 shows as "0.0150". Without a count,
             // up to ten decimals are shown and trailing zeros are dropped.

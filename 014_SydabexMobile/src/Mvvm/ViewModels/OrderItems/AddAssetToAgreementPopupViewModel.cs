@@ -1,4 +1,3 @@
-using MeasurementCommon.Service.Services.MeasurementTemplates.Interfaces;
 using Sydabex.Core.DependencyInjection;
 using Sydabex.Core.Helpers;
 using Sydabex.Data.Views.Agreements;

@@ -11,7 +11,6 @@ using Sydabex.Mobile.Extensions;
 using Sydabex.Mobile.Mvvm.Command;
 using Sydabex.Mobile.Mvvm.Models.OrderItems;
 using Sydabex.Mobile.Mvvm.NavigationModels;
-using Sydabex.Mobile.Mvvm.Services.Dialogs;
 using Sydabex.Mobile.Mvvm.ViewModels.Common;
 using Sydabex.Mobile.NavigationServices;
 using ServiceOrderCommon.Storage.Repositories.Orders.Interfaces;

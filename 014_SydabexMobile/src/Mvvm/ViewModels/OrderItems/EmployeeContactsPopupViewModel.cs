@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using Sydabex.Core.DependencyInjection;
 using Sydabex.Core.Lib.Extensions;
 using Sydabex.Entities.Companies;
-using Sydabex.Entities.Users;
 using Sydabex.Localization.Properties;
 using Sydabex.Mobile.Extensions;
 using Sydabex.Mobile.Mvvm.Command;
@@ -17,6 +16,7 @@ using Sydabex.Services.Services.Companies.Interfaces;
 using Sydabex.Services.Services.Orders.Interfaces;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
+using DependencyResolver = Sydabex.Core.DependencyInjection.DependencyResolver;
 
 namespace Sydabex.Mobile.Mvvm.ViewModels.OrderItems
 {

@@ -6,7 +6,6 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.OrderItems
     using Sydabex.Core.DependencyInjection;
     using Sydabex.Core.Helpers;
     using Sydabex.Core.Interfaces;
-    using Sydabex.Core.Lib.Constants;
     using Sydabex.Core.Lib.Enums;
     using Sydabex.Core.Lib.Exceptions;
     using Sydabex.Core.Lib.Extensions;
@@ -16,7 +15,6 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.OrderItems
     using Sydabex.Data.Views.Reports;
     using Sydabex.Mobile.DataModels;
     using Sydabex.Mobile.Enums;
-    using Sydabex.Mobile.Exceptions;
     using Sydabex.Mobile.Extensions;
     using Sydabex.Mobile.Mvvm.Command;
     using Sydabex.Mobile.Mvvm.DataModels.OrderParts;
@@ -30,9 +28,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.OrderItems
     using Sydabex.Mobile.NavigationServices;
     using Sydabex.Mobile.Reporting.Service.Reports.Interfaces;
     using Sydabex.Mobile.Reporting.Service.Services.Interface;
-    using Sydabex.Mobile.Services;
     using Sydabex.Mobile.Services.Interfaces;
-    using Sydabex.Mobile.Utility;
     using Sydabex.Services.Services.Assets.Interfaces;
     using Sydabex.Services.Services.Commons.Interfaces;
     using System;
@@ -45,6 +41,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.OrderItems
     using Xamarin.Forms.Internals;
     using Resource = Sydabex.Localization.Properties.Resources;
     using EnumerableExtensions = Sydabex.Core.Shared.Extensions.EnumerableExtensions;
+    using DependencyResolver = Sydabex.Core.DependencyInjection.DependencyResolver;
 
     /// <summary>
     /// OrderItemsListViewModel
@@ -1625,7 +1622,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.OrderItems
                 {
                     await ExecuteAsync(async () =>
                     {
-                        await _model.UpdateOrderTaskAsync(view, updateDetails: true);
+                        await _model.UpdateOrderTaskAsync(view, recalculateOrderPrices: true);
                     });
                 }));
             }
@@ -1671,7 +1668,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.OrderItems
                         // written back at once.
                         if (view.ServiceOrderTaskId != default(int))
                         {
-                            await _model.UpdateOrderTaskAsync(view, updateDetails: true);
+                            await _model.UpdateOrderTaskAsync(view, recalculateOrderPrices: true);
                         }
                     });
                 }));

@@ -1,4 +1,4 @@
-using Sydabex.Core.Lib.Extensions.StringsExtension;
+using Sydabex.Core.Lib.Extensions;
 using Sydabex.Data.Views.ServiceCharges;
 using Sydabex.Mobile.Mvvm.Command;
 using Sydabex.Mobile.Mvvm.Models.Orders;

@@ -16,6 +16,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Sydabex.Core.DependencyInjection;
 using Sydabex.Authorization.Interfaces;
+using DependencyResolver = Sydabex.Core.DependencyInjection.DependencyResolver;
 
 namespace Sydabex.Mobile.Mvvm.ViewModels.Orders
 {
@@ -247,7 +248,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Orders
         public override void Subscribe()
         {
             MessagingCenter.Subscribe<BaseViewModel, bool>(
-                 sender: this,
+                 subscriber: this,
                  message: nameof(MessagingEnum.ServiceOrdersUpdated),
                  callback: async (BaseViewModel sender, bool argument) =>
                  {
@@ -265,7 +266,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Orders
                  });
 
             MessagingCenter.Subscribe<BaseViewModel, (System.Collections.Generic.List<DayOfWeek>, TimeSpan)>(
-                sender: this,
+                subscriber: this,
                 message: nameof(MessagingEnum.SynchronizationScheduleUpdated),
                 callback: (BaseViewModel sender, (System.Collections.Generic.List<DayOfWeek>, TimeSpan) argument) =>
                 {
@@ -278,7 +279,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Orders
                 });
 
             MessagingCenter.Subscribe<BaseViewModel, int>(
-                sender: this,
+                subscriber: this,
                 message: nameof(MessagingEnum.ServiceOrderSelected),
                 callback: async (BaseViewModel sender, int argument) =>
                 {
@@ -296,7 +297,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Orders
                 });
 
             MessagingCenter.Subscribe<BaseViewModel, object>(
-                sender: this,
+                subscriber: this,
                 message: nameof(MessagingEnum.ScheduledSynchronizationDue),
                 callback: (BaseViewModel sender, object argument) =>
                 {
@@ -307,7 +308,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Orders
                 });
 
             MessagingCenter.Subscribe<BaseViewModel, object>(
-                sender: this,
+                subscriber: this,
                 message: nameof(MessagingEnum.SynchronizationSuccess),
                 callback: (BaseViewModel sender, object argument) =>
                 {
@@ -336,23 +337,23 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Orders
         public override void UnSubscribe()
         {
             MessagingCenter.Unsubscribe<BaseViewModel, bool>(
-                 sender: this,
+                 subscriber: this,
                  message: nameof(MessagingEnum.ServiceOrdersUpdated));
 
             MessagingCenter.Unsubscribe<BaseViewModel, int>(
-                sender: this,
+                subscriber: this,
                 message: nameof(MessagingEnum.ServiceOrderSelected));
 
             MessagingCenter.Unsubscribe<BaseViewModel, object>(
-                sender: this,
+                subscriber: this,
                 message: nameof(MessagingEnum.SynchronizationSuccess));
 
             MessagingCenter.Unsubscribe<BaseViewModel, object>(
-                sender: this,
+                subscriber: this,
                 message: nameof(MessagingEnum.ScheduledSynchronizationDue));
 
             MessagingCenter.Unsubscribe<BaseViewModel, (System.Collections.Generic.List<DayOfWeek>, TimeSpan)>(
-                sender: this,
+                subscriber: this,
                 message: nameof(MessagingEnum.SynchronizationScheduleUpdated));
 
             // Disposing the subject also ends its throttle subscription; SearchOrderNumberCommand

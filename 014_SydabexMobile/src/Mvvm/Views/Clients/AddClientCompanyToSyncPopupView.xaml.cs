@@ -3,7 +3,6 @@ using Rg.Plugins.Popup.Pages;
 using Xamarin.Forms.Xaml;
 
 namespace Sydabex.Mobile.Mvvm.Views.Clients {
-    [XamlFilePath("Mvvm\\Views\\Clients\\AddClientCompanyToSyncPopupView.xaml")]
     public partial class AddClientCompanyToSyncPopupView : PopupPage {
         public AddClientCompanyToSyncPopupView() {
             // The XAML sets the view model through ViewModelLocator auto-wiring, not here.

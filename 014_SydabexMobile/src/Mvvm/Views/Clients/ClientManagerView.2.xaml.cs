@@ -4,6 +4,7 @@ using Sydabex.Mobile.Mvvm.ViewModels.Behavior;
 using Sydabex.Mobile.UserControl;
 using Sydabex.Mobile.UserControl.FontAwesome;
 using Xamarin.Forms;
+using Xamarin.Forms.Internals;
 using Xamarin.Forms.Xaml;
 
 namespace Sydabex.Mobile.Mvvm.Views.Clients
@@ -12,17 +13,15 @@ namespace Sydabex.Mobile.Mvvm.Views.Clients
     {
         private ClientManagerView ClientManagerViewPage;
 
-        public ClientManagerView()
-        {
-            InitializeComponent();
-        }
-
         private void InitializeComponent()
         {
             var booleanNotConverter = new BooleanNotConverter();
 
             StyleId = "ClientManagerViewPage";
             ClientManagerViewPage = this;
+            // The row template finds the page by this name to bind its commands.
+            NameScope.SetNameScope(this, new NameScope());
+            NameScope.GetNameScope(this).RegisterName("ClientManagerViewPage", this);
             Resources = new ResourceDictionary();
             Resources.Add("BooleanNotConverter", booleanNotConverter);
             SetValue(ViewModelLocator.AutoWireViewModelProperty, true);
@@ -241,7 +240,7 @@ namespace Sydabex.Mobile.Mvvm.Views.Clients
             headerGrid.Children.Add(CreateHeaderLabel(6, "ClientManager_LastOrder"));
 
             clientsList.Header = headerGrid;
-            clientsList.ItemTemplate = new DataTemplate(new ClientItemTemplate { root = this }.LoadDataTemplate);
+            clientsList.ItemTemplate = new DataTemplate(new CompanyRowTemplate { parentValues = new object[] { this } }.LoadDataTemplate);
             contentGrid.Children.Add(clientsList);
 
             frame.Content = contentGrid;

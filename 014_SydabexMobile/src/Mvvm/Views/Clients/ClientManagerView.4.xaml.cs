@@ -9,6 +9,11 @@ namespace Sydabex.Mobile.Mvvm.Views.Clients
         private sealed partial class CompanyRowTemplate
         {
             /// <summary>
+            /// The page and its parents, nearest first, where names and resources are looked up.
+            /// </summary>
+            internal object[] parentValues;
+
+            /// <summary>
             /// Builds one company row; the cell's binding context is the company item, so
             /// page-level commands must be reached through the page itself.
             /// </summary>

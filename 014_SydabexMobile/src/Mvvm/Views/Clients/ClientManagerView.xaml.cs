@@ -1,13 +1,5 @@
 using Sydabex.Mobile.Mvvm.Models;
-using Sydabex.Mobile.Mvvm.Models.Clients;
-using Sydabex.Mobile.Mvvm.ViewModels.Measurement;
-using Sydabex.Mobile.Mvvm.ViewModels.Report;
-using Sydabex.Mobile.Mvvm.ViewModels.ServiceOrder;
-using Sydabex.Mobile.Mvvm.Views.Clients.Form;
 using Sydabex.Mobile.Mvvm.Views.Common;
-using Sydabex.Mobile.Mvvm.Views.Measurement;
-using Sydabex.Mobile.Mvvm.Views.ServiceOrder;
-using Sydabex.Mobile.Mvvm.Views.ServiceOrder.Components;
 using Sydabex.Mobile.Mvvm.ViewModels.Common;
 using Sydabex.Mobile.Mvvm.ViewModels.Clients;
 using Rg.Plugins.Popup.Services;

@@ -12,6 +12,8 @@ namespace Sydabex.Mobile.Mvvm.Views.Measurements
 {
   public partial class ReferenceStandardView : ContentPage
   {
+    private ContentPage ReferenceStandardViewPage;
+
     /// <summary>
     /// Builds the whole page in code rather than loading XAML; InitializeComponent below does all
     /// layout and binding wiring.
@@ -32,6 +34,10 @@ namespace Sydabex.Mobile.Mvvm.Views.Measurements
         StyleId = "ReferenceStandardViewPage";
       }
       ReferenceStandardViewPage = this;
+      // The rows find the page by this name for their command source.
+      var nameScope = Xamarin.Forms.Internals.NameScope.GetNameScope(this) ?? new Xamarin.Forms.Internals.NameScope();
+      Xamarin.Forms.Internals.NameScope.SetNameScope(this, nameScope);
+      nameScope.RegisterName("ReferenceStandardViewPage", this);
 
       Resources = new ResourceDictionary
       {
@@ -170,7 +176,7 @@ namespace Sydabex.Mobile.Mvvm.Views.Measurements
       headerGrid.Children.Add(headerLine);
 
       referenceStandardList.Header = headerGrid;
-      referenceStandardList.ItemTemplate = new DataTemplate(LoadReferenceStandardTemplate);
+      referenceStandardList.ItemTemplate = new DataTemplate(CreateReferenceStandardCell);
       frameGrid.Children.Add(referenceStandardList);
 
       var buttonGrid = new Grid();

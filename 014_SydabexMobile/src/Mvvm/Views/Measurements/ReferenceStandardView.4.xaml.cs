@@ -8,11 +8,6 @@ namespace Sydabex.Mobile.Mvvm.Views.Measurements
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ReferenceStandardView : ContentPage
     {
-        public ReferenceStandardView()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Looks in the page's own resources first, so a page-level key overrides an
         /// application-level key of the same name. If neither has the key, the application

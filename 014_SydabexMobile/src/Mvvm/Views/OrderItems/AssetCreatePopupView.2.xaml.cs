@@ -136,14 +136,7 @@ namespace Sydabex.Mobile.Mvvm.Views.OrderItems
 			itemTappedBehavior.SetBinding(EventToCommandBehavior.CommandProperty, "SelectProductCommand");
 			itemTappedBehavior.SetValue(EventToCommandBehavior.EventNameProperty, "ItemTapped");
 			productListView.Behaviors.Add(itemTappedBehavior);
-			var productItemTemplate = new DataTemplate();
-			var productTemplateLoader = new ProductTemplateLoader
-			{
-				parentValues = new object[] { productItemTemplate, productListView, productSearchGrid, mainGrid, frame, this },
-				root = this,
-			};
-			((IDataTemplate)productItemTemplate).LoadTemplate = productTemplateLoader.LoadDataTemplate;
-			productListView.ItemTemplate = productItemTemplate;
+			productListView.ItemTemplate = CreateProductItemTemplate();
 			productSearchGrid.Children.Add(productListView, 0, 4);
 
 			mainGrid.Children.Add(productSearchGrid, 0, 1);

@@ -1,5 +1,4 @@
 using Sydabex.Mobile.Extensions;
-using Sydabex.Mobile.Mvvm.ViewModels.Asset;
 using Rg.Plugins.Popup.Animations;
 using Rg.Plugins.Popup.Pages;
 using System;

@@ -1,7 +1,6 @@
 using System;
 using Microsoft.AppCenter.Crashes;
 using Sydabex.Mobile.Extensions;
-using Sydabex.Mobile.Services;
 using Rg.Plugins.Popup.Navigation;
 using Rg.Plugins.Popup.Pages;
 using Sydabex.Mobile.Util.Extensions;

@@ -1,4 +1,3 @@
-using Sydabex.Mobile.ViewModels.OrderItem;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -8,7 +7,6 @@ using Sydabex.Mobile.Converter;
 using Rg.Plugins.Popup.Animations;
 using Sydabex.Sync;
 using Sydabex.Sync.Models;
-using Sydabex.Mobile.Services;
 
 namespace Sydabex.Mobile.Mvvm.Views.OrderItems {
     [XamlCompilation(XamlCompilationOptions.Compile)]

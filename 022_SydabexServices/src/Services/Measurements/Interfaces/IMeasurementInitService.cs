@@ -39,7 +39,7 @@ namespace Sydabex.Services.Services.Measurements.Interfaces
         /// <summary>
         /// Takes many condition ids and returns one model.
         /// </summary>
-        Task<MeasurementConditionModel> GetMeasurementConditionModelsAsync(int[] measurementConditionIds);
+        Task<MeasurementConditionModel> GetMeasurementConditionModelsAsync(params int[] measurementConditionIds);
 
         Task<MeasurementNotTakenView> GetMeasurementNotTakenViewAsync(int measurementPointId);
 

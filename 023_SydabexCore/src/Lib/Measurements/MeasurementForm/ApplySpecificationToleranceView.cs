@@ -17,8 +17,10 @@ namespace Sydabex.Core.Lib.Measurements.MeasurementForm
         public int SpecificationToleranceId { get; set; }
         public SelectSpecificationType SpecificationType { get; set; }
         public decimal? ToleranceMaximum { get; set; }
+        public decimal? ToleranceMaximumRaw { get; set; }
         public string ToleranceMaximumFormula { get; set; }
         public decimal? ToleranceMinimum { get; set; }
+        public decimal? ToleranceMinimumRaw { get; set; }
         public string ToleranceMinimumFormula { get; set; }
     }
 }

@@ -15,6 +15,7 @@ namespace Sydabex.Core.Lib.Measurements.MeasurementForm
         public string UnitOfMeasure { get; set; }
         public string SpecificationName { get; set; }
         public decimal? Nominal { get; set; }
+        public string NominalString { get; set; }
         public decimal? RangeMin { get; set; }
         public string RangeMinString { get; set; }
         public string RangeMinFormula { get; set; }

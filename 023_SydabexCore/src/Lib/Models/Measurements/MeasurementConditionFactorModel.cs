@@ -15,5 +15,13 @@ namespace Sydabex.Core.Lib.Models.Measurements
         public decimal? Min { get; set; }
         public decimal? Fluctuation { get; set; }
         public DateTime? LastModifiedOnUtc { get; set; }
+
+        /// <summary>
+        /// True while no value has been recorded for the factor.
+        /// </summary>
+        public bool IsEmptyValue()
+        {
+            return !Value.HasValue;
+        }
     }
 }

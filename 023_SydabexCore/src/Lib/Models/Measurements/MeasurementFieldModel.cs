@@ -13,6 +13,8 @@ namespace Sydabex.Core.Lib.Models.Measurements
         public bool IsRequired { get; set; }
         public string Value { get; set; }
         public string OriginalValue { get; set; }
+        public bool IsValueChanged { get; set; }
+        public string LinkedAttribute { get; set; }
         public string DefaultValue { get; set; }
         public bool LineBreakAfter { get; set; }
         public CustomFieldType Type { get; set; }

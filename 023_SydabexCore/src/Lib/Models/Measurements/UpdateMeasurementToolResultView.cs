@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace Sydabex.Core.Lib.Models.Measurements
 {
     /// <summary>
@@ -14,5 +16,11 @@ namespace Sydabex.Core.Lib.Models.Measurements
         public bool IsPrimaryToolApplied { get; }
 
         public bool IsSecondaryToolApplied { get; }
+
+        public List<int> MeasurementPointIds { get; set; } = new List<int>();
+
+        public bool IsToolRangesAvailable { get; set; }
+
+        public bool AllMeasurementPointsHasNominalOrExpectedValue { get; set; }
     }
 }

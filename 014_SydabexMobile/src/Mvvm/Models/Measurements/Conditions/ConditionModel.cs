@@ -8,7 +8,6 @@ using Sydabex.Core.Lib.Enums;
 using Sydabex.Core.Lib.Extensions;
 using Sydabex.Core.Lib.Measurements.Sandbox;
 using Sydabex.Core.Lib.Models;
-using Sydabex.Entities.Views.Measurements.Assets;
 using Sydabex.Mobile.Mvvm.DataModels.Measurements;
 using Sydabex.Services.Services.Application;
 using Sydabex.Services.Services.Application.Interfaces;

@@ -1,5 +1,4 @@
 using Sydabex.Core.Lib.Extensions;
-using Sydabex.Mobile.CustomControls.PopupPage;
 using Sydabex.Mobile.DataViews.LabelReports;
 using Sydabex.Mobile.Enums;
 using Sydabex.Mobile.Mvvm.Command;

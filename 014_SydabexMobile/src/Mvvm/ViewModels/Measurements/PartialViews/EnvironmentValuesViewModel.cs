@@ -1,15 +1,12 @@
 using Sydabex.Core.Interfaces;
 using Sydabex.Core.Lib.Models.Measurements;
 using Sydabex.Core.Lib.Utils;
-using Sydabex.Mobile.Interfaces;
 using Sydabex.Mobile.Mvvm.DataModels.Measurements;
 using Sydabex.Mobile.Mvvm.NavigationModels;
 using Sydabex.Mobile.Mvvm.ViewModels.Common;
 using Sydabex.Mobile.Mvvm.ViewModels.OrderItems;
 using Sydabex.Mobile.NavigationServices;
-using Sydabex.Mobile.NavigationServices.Services;
 using Sydabex.Mobile.Synchronization.Services;
-using Sydabex.Mobile.Utils;
 using Rg.Plugins.Popup.Services;
 using SimpleInjector;
 using System.Collections.Generic;
@@ -41,11 +38,11 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements.PartialViews
         private ObservableCollection<MeasurementConditionFactorDataModel> _measurementConditionFactors;
         private OrderItemInfoViewModel _orderItemInfoViewModel;
         private bool _isEvironmentLess;
-        private List<Core.Lib.Enums.EnvironmentFactors> _measurementSetEnvironmentFactors;
+        private List<Sydabex.Core.Lib.Enums.EnvironmentFactors> _measurementSetEnvironmentFactors;
         private DisplayAssetPriorityDataModel _displayAssetPriorityModel;
         private int _serviceOrderItemId;
         private int _measurementBatchId;
-        private Core.Lib.Enums.MeasurementBatchType _batchType;
+        private Sydabex.Core.Lib.Enums.MeasurementBatchType _batchType;
         private int? _measurementConditionId;
         private int _sandboxConditionId;
         private MeasurementConditionModel _sandboxCondition;
@@ -90,7 +87,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements.PartialViews
             }
         }
 
-        public Core.Lib.Enums.MeasurementBatchType BatchType
+        public Sydabex.Core.Lib.Enums.MeasurementBatchType BatchType
         {
             get => _batchType;
             set
@@ -264,7 +261,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements.PartialViews
             }
         }
 
-        public List<Core.Lib.Enums.EnvironmentFactors> MeasurementSetEnvironmentFactors
+        public List<Sydabex.Core.Lib.Enums.EnvironmentFactors> MeasurementSetEnvironmentFactors
         {
             get => _measurementSetEnvironmentFactors;
             set

@@ -6,7 +6,6 @@ using Sydabex.Mobile.Mvvm.Models.Measurements.PartialViews;
 using Sydabex.Mobile.Mvvm.NavigationModels;
 using Sydabex.Mobile.Mvvm.ViewModels.Common;
 using Sydabex.Mobile.NavigationServices;
-using Sydabex.Mobile.NavigationServices.Services;
 using SimpleInjector;
 using System.Threading.Tasks;
 using Xamarin.Forms;

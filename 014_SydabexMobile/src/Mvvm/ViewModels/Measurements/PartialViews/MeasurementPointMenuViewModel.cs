@@ -3,7 +3,6 @@ using Sydabex.Mobile.Mvvm.DataModels.Measurements;
 using Sydabex.Mobile.Mvvm.NavigationModels;
 using Sydabex.Mobile.Mvvm.ViewModels.Common;
 using Sydabex.Mobile.NavigationServices;
-using Sydabex.Mobile.NavigationServices.Services;
 using SimpleInjector;
 using System;
 using System.Threading.Tasks;

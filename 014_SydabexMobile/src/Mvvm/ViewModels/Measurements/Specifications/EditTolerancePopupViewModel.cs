@@ -5,7 +5,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Sydabex.Core.Lib.Enums;
 using Sydabex.Core.Lib.Extensions;
-using Sydabex.Core.Lib.Tolerances;
 using Sydabex.Localization.Properties;
 using Sydabex.Mobile.Extensions;
 using Sydabex.Mobile.Mvvm.Command;

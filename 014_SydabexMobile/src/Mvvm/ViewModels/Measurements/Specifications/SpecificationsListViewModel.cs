@@ -2,7 +2,6 @@ using MeasurementCommon.Storage.Views;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using Sydabex.Core.DependencyInjection;
 using Sydabex.Core.Lib.Enums;
-using Sydabex.Core.Lib.Custom.MeasurementViewPageParameters;
 using Sydabex.Core.Lib.Extensions;
 using Sydabex.Core.Lib.Models;
 using Sydabex.Core.Lib.Models.Measurements;

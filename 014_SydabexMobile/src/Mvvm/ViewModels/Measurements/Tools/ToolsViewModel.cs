@@ -2,12 +2,8 @@ using Sydabex.Core.Helpers;
 using Sydabex.Core.Lib.Enums;
 using Sydabex.Core.Lib.Models.Measurements;
 using Sydabex.Data.Views.Tools;
-using Sydabex.Measurement.Storage.Analyzers.Tools.AddAuxiliaryTools.Models;
-using Sydabex.Measurement.Storage.Identity.Claims;
-using Sydabex.Measurement.Storage.ToolRanges.GetToolRanges.Models;
 using Sydabex.Mobile.Enums;
 using Sydabex.Mobile.Extensions;
-using Sydabex.Mobile.Interfaces;
 using Sydabex.Mobile.Mvvm.Command;
 using Sydabex.Mobile.Mvvm.DataModels.Measurements;
 using Sydabex.Mobile.Mvvm.DataModels.Tools;
@@ -25,11 +21,7 @@ using Xamarin.Forms;
 using Sydabex.Core.Lib.Extensions;
 using Sydabex.Core.Shared.Models.Measurements;
 using Sydabex.Localization.Properties;
-using Sydabex.Mobile.Mvvm.Pages.Utils.Popup;
-using Sydabex.Mobile.Mvvm.ViewModels.Common.Camera;
 using Sydabex.Sync.Models;
-using Sydabex.Mobile.Mvvm.NavigationModels.Tools;
-using Sydabex.Mobile.Mvvm.ViewModels.Tools;
 using MeasurementCommon.Service.Descriptors;
 using Sydabex.Core.DependencyInjection;
 using Sydabex.Services.Services.BugReport.Interfaces;
@@ -445,7 +437,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements.Tools
         private readonly IGlobalizationService _translateService;
         private int? _vendorSiteId;
 
-        public ToolsViewModel(IGlobalizationService globalizationService, Core.Interfaces.ISydabexContext sydabexContext)
+        public ToolsViewModel(IGlobalizationService globalizationService, Sydabex.Core.Interfaces.ISydabexContext sydabexContext)
         {
             _translateService = globalizationService;
             Model = new ToolModel(sydabexContext);
@@ -901,7 +893,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements.Tools
                 {
                     var navigationModel = new UnassignPrimaryToolPopupViewNavigationModel
                     {
-                        ToolId             = MeasurementPointViewModel.MeasurementTool.ToolId,
+                        ToolId             = MeasurementPointViewModel.MeasurementTool.ToolId.Value,
                         MeasurementPointId = MeasurementPointViewModel.Id,
                         MeasurementBatchId = MeasurementPointViewModel.MeasurementSetModel.MeasurementBatchModel.Id
                     };

@@ -1,5 +1,3 @@
-using Sydabex.Mobile.MeasurementModelView;
-using Sydabex.Mobile.Services.Measurement;
 using Rg.Plugins.Popup.Animations;
 using Rg.Plugins.Popup.Enums;
 using Rg.Plugins.Popup.Pages;

@@ -193,7 +193,7 @@ namespace Sydabex.Mobile.Mvvm.Views.Measurements.PartialViews
             Grid.SetRow(parametersScrollView, 1);
             var parametersStack = new ItemsStack();
             parametersStack.SetBinding(ItemsStack.ItemsSourceProperty, new Binding("Model.Parameters"));
-            parametersStack.SetValue(ItemsStack.ItemTemplateProperty, new DataTemplate(LoadParameterTemplate));
+            parametersStack.SetValue(ItemsStack.ItemTemplateProperty, new DataTemplate(CreateCalculatorParameterView));
             parametersScrollView.Content = parametersStack;
             bodyGrid.Children.Add(parametersScrollView);
 

@@ -53,11 +53,11 @@ namespace Sydabex.Mobile.Mvvm.Views.Measurements.PartialViews
 
             var items = new ItemsStack();
             Grid.SetRow(items, 1);
-            items.SetValue(MarginProperty, new Thickness(0));
-            items.SetValue(Layout.PaddingProperty, new Thickness(0));
+            items.SetValue(View.MarginProperty, new Thickness(0));
+            items.SetValue(Xamarin.Forms.Layout.PaddingProperty, new Thickness(0));
             items.SetBinding(ItemsStack.ItemsSourceProperty, "CalculatorParameterView");
             // Each entry in the group gets its own view from CreateCalculatorParameterItemView.
-            items.SetValue(ItemsStack.ItemTemplateProperty, new DataTemplate(CreateCalculatorParameterItemView));
+            items.SetValue(ItemsStack.ItemTemplateProperty, new DataTemplate(LoadDataTemplate));
             grid.Children.Add(items);
 
             frame.Content = grid;

@@ -1,6 +1,5 @@
 using Sydabex.Mobile.Extensions;
 using Sydabex.Mobile.Mvvm.ViewModels.Behavior;
-using Sydabex.Mobile.Mvvm.ViewModels.Measurements.Measurement.Specifications;
 using Sydabex.Mobile.UserControl;
 using Sydabex.Mobile.UserControl.SydabexControls;
 using Rg.Plugins.Popup.Pages;
@@ -12,6 +11,9 @@ using Xamarin.Forms.Xaml;
 namespace Sydabex.Mobile.Mvvm.Views.Measurements.Specifications {
 	public partial class EditTolerancePopupView : PopupPage {
 		private sealed partial class ci {
+			// The template's parents, innermost first, for name and resource look-ups.
+			internal object[] parentValues;
+
 			/// <summary>
 			/// Name looked up in the enclosing name scopes; the three automation ids and the unit
 			/// label bind through this element's BindingContext rather than the row's own context.

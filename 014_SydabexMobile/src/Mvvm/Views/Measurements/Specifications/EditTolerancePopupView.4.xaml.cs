@@ -4,6 +4,9 @@ namespace Sydabex.Mobile.Mvvm.Views.Measurements.Specifications
     {
         private sealed partial class cj
         {
+            // The template's parents, innermost first, for name and resource look-ups.
+            internal object[] parentValues;
+
             /// <summary>
             /// Builds one tolerance row as a four-column grid: accuracy (fixed 350 wide), then
             /// resolution, accuracy class and precision sharing the remaining width equally.
@@ -287,8 +290,8 @@ namespace Sydabex.Mobile.Mvvm.Views.Measurements.Specifications
             {
                 foreach (object parent in parentValues)
                 {
-                    if (parent is global::Xamarin.Forms.Internals.IResourcesProvider provider
-                        && provider.IsResourcesCreated
+                    if (parent is global::Xamarin.Forms.VisualElement provider
+                        && provider.Resources != null
                         && provider.Resources.TryGetValue(key, out object resource))
                     {
                         return resource;

@@ -1,7 +1,5 @@
-using Sydabex.Mobile._Bases.Views;
 using Sydabex.Mobile.Mvvm.ViewModels.Measurements.Specifications;
 using Sydabex.Mobile.Mvvm.Views.OrderItems;
-using Sydabex.Mobile.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -11,6 +11,9 @@ namespace Sydabex.Mobile.Mvvm.Views.Measurements.Specifications
     {
         private sealed partial class cm
         {
+            // The template's parents, innermost first, for name and resource look-ups.
+            internal object[] parentValues;
+
             /// <summary>
             /// Builds a fresh visual tree for one measurement set on each call, so every templated
             /// item gets its own controls and its own name scope. The bindings below resolve

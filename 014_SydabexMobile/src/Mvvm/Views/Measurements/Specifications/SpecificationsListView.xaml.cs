@@ -1,6 +1,5 @@
 using Sydabex.Mobile.Helpers;
 using Sydabex.Core.Shared;
-using Sydabex.Domain;
 using Sydabex.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,6 +1,5 @@
 using Sydabex.Mobile.Extensions;
 using Sydabex.Mobile.Mvvm.ViewModels;
-using Sydabex.Mobile.Mvvm.ViewModels.Measurements.MeasurementInstruments;
 using Rg.Plugins.Popup.Pages;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

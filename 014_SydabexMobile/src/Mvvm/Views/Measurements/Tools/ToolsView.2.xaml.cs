@@ -1,11 +1,5 @@
 using System.Linq;
-using Sydabex.Mobile.Delegates;
 using Sydabex.Mobile.Helpers;
-using Sydabex.Mobile.Mobile.Synchronization.Enums;
-using Sydabex.Mobile.Mobile.Synchronization.Services;
-using Sydabex.Mobile.Mvvm.Filters;
-using Sydabex.Mobile.Mvvm.ViewModels.Tools;
-using Sydabex.Mobile.Services;
 using Rg.Plugins.Popup.Extensions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,0 +1,6 @@
+namespace Sydabex.Mobile.UserControl
+{
+    public class Span : Xamarin.Forms.Span
+    {
+    }
+}
