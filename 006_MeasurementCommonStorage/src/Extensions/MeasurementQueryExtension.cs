@@ -72,6 +72,7 @@ namespace MeasurementCommon.Storage.Extensions
                 UpdatedOnUtc = item.UpdatedOnUtc,
                 MeasurementBatchId = item.MeasurementBatchId,
                 MeasurementPointId = item.MeasurementPointId,
+                MeasurementSetId = item.MeasurementPoint.MeasurementSetId,
                 ServiceOrderItemId = item.ServiceOrderItemId,
                 MeasurementConditionId = item.MeasurementConditionId,
                 UncertaintyBudgetId = item.UncertaintyBudgetId
@@ -107,6 +108,8 @@ namespace MeasurementCommon.Storage.Extensions
                     ? (double?)item.MeasurementPoint.ExpectedValue
                     : (double?)item.MeasurementPoint.Nominal,
                 DecimalPlaces = item.MeasurementPoint.DecimalPlaces ?? item.MeasurementPoint.MeasurementSet.DecimalPlaces,
+                DecimalPlacesLogic = item.MeasurementPoint.MeasurementSet.DecimalPlacesLogic,
+                Precision = item.MeasurementPoint.Tolerance.Precision,
                 MaxHysteresis = item.MeasurementPoint.MeasurementSet.MaxHysteresis,
                 MinHysteresis = item.MeasurementPoint.MeasurementSet.MinHysteresis,
                 ReadingEntryLogic = item.MeasurementPoint.MeasurementSet.ReadingEntryLogic,

@@ -1,10 +1,12 @@
 namespace MeasurementCommon.Storage.Views
 {
     /// <summary>
-    /// Sandbox factor; it adds nothing to the base, so GetActualFactor can compare it directly with
-    /// stored factors.
+    /// Sandbox factor with the channel of the measurement it was read for; GetActualFactor can
+    /// compare it directly with stored factors.
     /// </summary>
     public sealed class SandboxFactorView : FactorViewBase
     {
+        public int? MeasurementBatchItemNumber { get; set; }
+        public bool IsCalculated { get; set; }
     }
 }

@@ -90,6 +90,15 @@ namespace Sydabex.Mobile.Infrastructure
 
             cfg.CreateMap<Data.Views.Assets.AssetInfoBlock, AssetInfoBlockDataModel>();
 
+            cfg.CreateMap<Data.Views.Tools.AuxilityToolView, AuxilityToolDataModel>();
+            cfg.CreateMap<Data.Views.Measurements.MeasurementBatchView, MeasurementBatchDataModel>();
+            cfg.CreateMap<Sydabex.Core.Lib.Models.Measurements.MeasurementBatchModel, MeasurementBatchDataModel>();
+            cfg.CreateMap<MeasurementCommon.Storage.Repositories.Measurements.Views.SelectSpecificationView, SelectSpecificationDataModel>();
+            cfg.CreateMap<ConditionFactorDataModel, MeasurementCommon.Service.Descriptors.ConditionFactorDescriptor>()
+                .ForMember(d => d.FactorValue, o => o.MapFrom(s => s.FactorValue.Value));
+            cfg.CreateMap<ConditionFactorDataModel, Sydabex.Core.Models.LastEnvironmentConditionModel>()
+                .ForMember(d => d.FactorValue, o => o.MapFrom(s => s.FactorValue.Value));
+
             // The form maps are registered in the same profile expression as the view maps above.
             ItemMeasurementForm(cfg);
         }
@@ -113,7 +122,7 @@ namespace Sydabex.Mobile.Infrastructure
 
             cfg.CreateMap<MeasurementField, MeasurementFieldFormView>();
 
-            cfg.CreateMap<Core.Lib.Models.Measurements.MeasurementOverlayModel, MeasurementOverlayDataModel>();
+            cfg.CreateMap<Sydabex.Core.Lib.Models.Measurements.MeasurementOverlayModel, MeasurementOverlayDataModel>();
 
             cfg.CreateMap<MeasurementPointTolerance, MeasurementPointToleranceFormView>();
 

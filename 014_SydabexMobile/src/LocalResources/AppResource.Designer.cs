@@ -553,5 +553,455 @@ namespace Sydabex.Mobile.LocalResources {
                 return ResourceManager.GetString("Sydabex_Sync_Orders_Title", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Busca una cadena traducida similar a Search master agreement assets.
+        /// </summary>
+        public static string AssetSearch_AgreementAssets {
+            get {
+                return ResourceManager.GetString("AssetSearch_AgreementAssets", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Busca una cadena traducida similar a Add task.
+        /// </summary>
+        public static string OrderItems_AddTask {
+            get {
+                return ResourceManager.GetString("OrderItems_AddTask", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Busca una cadena traducida similar a Hide items assigned to others.
+        /// </summary>
+        public static string OrderItems_HideAssignedToOthers {
+            get {
+                return ResourceManager.GetString("OrderItems_HideAssignedToOthers", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Busca una cadena traducida similar a Hide completed items.
+        /// </summary>
+        public static string OrderItems_HideCompleted {
+            get {
+                return ResourceManager.GetString("OrderItems_HideCompleted", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Busca una cadena traducida similar a Private comment.
+        /// </summary>
+        public static string OrderItems_PrivateComment {
+            get {
+                return ResourceManager.GetString("OrderItems_PrivateComment", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Busca una cadena traducida similar a Search assets.
+        /// </summary>
+        public static string OrderItems_SearchAssets {
+            get {
+                return ResourceManager.GetString("OrderItems_SearchAssets", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Busca una cadena traducida similar a Charge date.
+        /// </summary>
+        public static string OrderPart_ChargeDate {
+            get {
+                return ResourceManager.GetString("OrderPart_ChargeDate", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Busca una cadena traducida similar a Delivery charge.
+        /// </summary>
+        public static string OrderPart_DeliveryCharge {
+            get {
+                return ResourceManager.GetString("OrderPart_DeliveryCharge", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Busca una cadena traducida similar a Taxable.
+        /// </summary>
+        public static string OrderPart_Taxable {
+            get {
+                return ResourceManager.GetString("OrderPart_Taxable", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Busca una cadena traducida similar a Client orders.
+        /// </summary>
+        public static string OrdersList_ClientOrders {
+            get {
+                return ResourceManager.GetString("OrdersList_ClientOrders", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Busca una cadena traducida similar a New order.
+        /// </summary>
+        public static string OrdersList_NewOrder {
+            get {
+                return ResourceManager.GetString("OrdersList_NewOrder", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Busca una cadena traducida similar a Search order number.
+        /// </summary>
+        public static string OrdersList_SearchOrderNumber {
+            get {
+                return ResourceManager.GetString("OrdersList_SearchOrderNumber", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Busca una cadena traducida similar a Commence work.
+        /// </summary>
+        public static string MeasurementForm_CommenceWork {
+            get {
+                return ResourceManager.GetString("MeasurementForm_CommenceWork", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Busca una cadena traducida similar a Compact form.
+        /// </summary>
+        public static string MeasurementForm_Compact {
+            get {
+                return ResourceManager.GetString("MeasurementForm_Compact", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Busca una cadena traducida similar a Copy from As Found.
+        /// </summary>
+        public static string MeasurementForm_CopyFromAsFound {
+            get {
+                return ResourceManager.GetString("MeasurementForm_CopyFromAsFound", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Busca una cadena traducida similar a Data only.
+        /// </summary>
+        public static string MeasurementForm_DataOnly {
+            get {
+                return ResourceManager.GetString("MeasurementForm_DataOnly", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Busca una cadena traducida similar a Last service data.
+        /// </summary>
+        public static string MeasurementForm_OverlayLastService {
+            get {
+                return ResourceManager.GetString("MeasurementForm_OverlayLastService", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Busca una cadena traducida similar a Not taken, can't be fixed.
+        /// </summary>
+        public static string MeasurementNotTaken_CantBeFixed {
+            get {
+                return ResourceManager.GetString("MeasurementNotTaken_CantBeFixed", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Busca una cadena traducida similar a Hide from certificate.
+        /// </summary>
+        public static string MeasurementNotTaken_HideFromCertificate {
+            get {
+                return ResourceManager.GetString("MeasurementNotTaken_HideFromCertificate", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Busca una cadena traducida similar a Measurements incomplete.
+        /// </summary>
+        public static string MeasurementNotTaken_Incomplete {
+            get {
+                return ResourceManager.GetString("MeasurementNotTaken_Incomplete", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Busca una cadena traducida similar a Limited.
+        /// </summary>
+        public static string MeasurementNotTaken_Limited {
+            get {
+                return ResourceManager.GetString("MeasurementNotTaken_Limited", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Busca una cadena traducida similar a Not limited.
+        /// </summary>
+        public static string MeasurementNotTaken_NotLimited {
+            get {
+                return ResourceManager.GetString("MeasurementNotTaken_NotLimited", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Busca una cadena traducida similar a Retake measurement.
+        /// </summary>
+        public static string MeasurementNotTaken_Retake {
+            get {
+                return ResourceManager.GetString("MeasurementNotTaken_Retake", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Busca una cadena traducida similar a Measurement not taken.
+        /// </summary>
+        public static string MeasurementNotTaken_Title {
+            get {
+                return ResourceManager.GetString("MeasurementNotTaken_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Busca una cadena traducida similar a Asset ({0}).
+        /// </summary>
+        public static string Specifications_Filter_Asset {
+            get {
+                return ResourceManager.GetString("Specifications_Filter_Asset", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Busca una cadena traducida similar a Generic for category ({0}).
+        /// </summary>
+        public static string Specifications_Filter_GenericCategory {
+            get {
+                return ResourceManager.GetString("Specifications_Filter_GenericCategory", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Busca una cadena traducida similar a Generic for product type ({0}).
+        /// </summary>
+        public static string Specifications_Filter_GenericProductType {
+            get {
+                return ResourceManager.GetString("Specifications_Filter_GenericProductType", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Busca una cadena traducida similar a Previously used ({0}).
+        /// </summary>
+        public static string Specifications_Filter_PreviouslyUsed {
+            get {
+                return ResourceManager.GetString("Specifications_Filter_PreviouslyUsed", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Busca una cadena traducida similar a Product ({0}).
+        /// </summary>
+        public static string Specifications_Filter_Product {
+            get {
+                return ResourceManager.GetString("Specifications_Filter_Product", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Busca una cadena traducida similar a Group.
+        /// </summary>
+        public static string Specifications_Group {
+            get {
+                return ResourceManager.GetString("Specifications_Group", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Busca una cadena traducida similar a Source.
+        /// </summary>
+        public static string Specifications_Source {
+            get {
+                return ResourceManager.GetString("Specifications_Source", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Busca una cadena traducida similar a Specs.
+        /// </summary>
+        public static string Specifications_Specs {
+            get {
+                return ResourceManager.GetString("Specifications_Specs", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Busca una cadena traducida similar a Subtitle.
+        /// </summary>
+        public static string Specifications_Subtitle {
+            get {
+                return ResourceManager.GetString("Specifications_Subtitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Busca una cadena traducida similar a Title.
+        /// </summary>
+        public static string Specifications_Title {
+            get {
+                return ResourceManager.GetString("Specifications_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Busca una cadena traducida similar a Compliance.
+        /// </summary>
+        public static string Tools_Compliance {
+            get {
+                return ResourceManager.GetString("Tools_Compliance", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Busca una cadena traducida similar a All ({0}).
+        /// </summary>
+        public static string Tools_Filter_All {
+            get {
+                return ResourceManager.GetString("Tools_Filter_All", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Busca una cadena traducida similar a Enter reagent.
+        /// </summary>
+        public static string Tools_Filter_EnterReagent {
+            get {
+                return ResourceManager.GetString("Tools_Filter_EnterReagent", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Busca una cadena traducida similar a Find tool.
+        /// </summary>
+        public static string Tools_Filter_FindTool {
+            get {
+                return ResourceManager.GetString("Tools_Filter_FindTool", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Busca una cadena traducida similar a Groups ({0}).
+        /// </summary>
+        public static string Tools_Filter_Groups {
+            get {
+                return ResourceManager.GetString("Tools_Filter_Groups", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Busca una cadena traducida similar a My tools ({0}).
+        /// </summary>
+        public static string Tools_Filter_My {
+            get {
+                return ResourceManager.GetString("Tools_Filter_My", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Busca una cadena traducida similar a Previously used ({0}).
+        /// </summary>
+        public static string Tools_Filter_PreviouslyUsed {
+            get {
+                return ResourceManager.GetString("Tools_Filter_PreviouslyUsed", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Busca una cadena traducida similar a Find asset.
+        /// </summary>
+        public static string Tools_FindAsset {
+            get {
+                return ResourceManager.GetString("Tools_FindAsset", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Busca una cadena traducida similar a Last service date.
+        /// </summary>
+        public static string Tools_LastServiceDate {
+            get {
+                return ResourceManager.GetString("Tools_LastServiceDate", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Busca una cadena traducida similar a Manufacturer.
+        /// </summary>
+        public static string Tools_Manufacturer {
+            get {
+                return ResourceManager.GetString("Tools_Manufacturer", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Busca una cadena traducida similar a Multiple.
+        /// </summary>
+        public static string Tools_MultipleSelect {
+            get {
+                return ResourceManager.GetString("Tools_MultipleSelect", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Busca una cadena traducida similar a Tool name.
+        /// </summary>
+        public static string Tools_Name {
+            get {
+                return ResourceManager.GetString("Tools_Name", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Busca una cadena traducida similar a Next service date.
+        /// </summary>
+        public static string Tools_NextServiceDate {
+            get {
+                return ResourceManager.GetString("Tools_NextServiceDate", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Busca una cadena traducida similar a Select all.
+        /// </summary>
+        public static string Tools_SelectAll {
+            get {
+                return ResourceManager.GetString("Tools_SelectAll", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Busca una cadena traducida similar a Site.
+        /// </summary>
+        public static string Tools_Site {
+            get {
+                return ResourceManager.GetString("Tools_Site", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Busca una cadena traducida similar a Unassign tool.
+        /// </summary>
+        public static string Tools_Unassign {
+            get {
+                return ResourceManager.GetString("Tools_Unassign", resourceCulture);
+            }
+        }
     }
 }

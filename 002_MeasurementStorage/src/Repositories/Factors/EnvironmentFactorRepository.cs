@@ -34,7 +34,7 @@ namespace Measurement.Storage.Repositories.Factors
             // out of the result.
             return await Source
                 .Where(item => item.StationId == null)
-                .Where(item => toolIds.Contains(item.Tool.Id))
+                .Where(item => _uow.ToolRepository.Source.Any(tool => toolIds.Contains(tool.Id) && tool.Asset.EnvironmentId == item.EnvironmentId))
                 .Where(item => factors.Contains(item.FactorId))
                 .Select(
                     item => new FactorView()
@@ -60,7 +60,7 @@ namespace Measurement.Storage.Repositories.Factors
         {
             return await Source
                 .Where(item => item.StationId == null)
-                .Where(item => environmentIds.Contains(item.Environment.Id))
+                .Where(item => environmentIds.Contains(item.EnvironmentId))
                 .Where(item => factors.Contains(item.FactorId))
                 .Select(
                     item => new FactorView()

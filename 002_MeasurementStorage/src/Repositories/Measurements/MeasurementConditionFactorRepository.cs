@@ -101,12 +101,10 @@ namespace Measurement.Storage.Repositories.Measurements
             // Joins each case of the batch through its item and condition to every factor of that
             // condition, giving one row per case and factor. Two cases sharing a condition repeat
             // that condition's factors.
-            return await (from caseTable in _uow.MeasurementCaseRepository.Source
+            return await (from caseTable in _uow.MeasurementRepository.Source
                 where caseTable.MeasurementBatchId == measurementBatchId
-                join itemTable in _uow.MeasurementItemRepository.Source on caseTable.MeasurementItemId equals itemTable
-                    .Id
-                join conditionTable in _uow.MeasurementConditionRepository.Source on itemTable.MeasurementConditionId
-                    equals conditionTable.Id
+                join conditionTable in _uow.MeasurementConditionRepository.Source on caseTable.MeasurementConditionId
+                    equals (int?)conditionTable.Id
                 join factorTable in _uow.MeasurementConditionFactorRepository.Source on conditionTable.Id equals
                     factorTable.MeasurementConditionId
                 where factorTable.MeasurementCondition.IsSandbox
@@ -114,7 +112,8 @@ namespace Measurement.Storage.Repositories.Measurements
                 {
                     // The case's Order is carried so each factor row can be matched back to its
                     // position in the batch.
-                    MeasurementBatchItemNumber = caseTable.Order,
+                    MeasurementBatchItemNumber = caseTable.Channel,
+                    FactorId = factorTable.FactorId,
                     FactorUom = factorTable.FactorUom,
                     FactorValue = factorTable.FactorValue,
                     IsCalculated = factorTable.IsCalculated

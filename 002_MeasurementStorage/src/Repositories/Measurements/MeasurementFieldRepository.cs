@@ -137,5 +137,19 @@ namespace Measurement.Storage.Repositories.Measurements
             return r1.Where(item => item.LinkedAttribute.IsNotNullOrWhiteSpace() && item.FieldValue.IsNotNullOrWhiteSpace() && item.FieldName.IsNotNullOrWhiteSpace())
                      .ToList();
         }
+
+        public async Task<List<MeasurementField>> GetByServiceOrderIdHavingAssetCustomFieldAsync(int serviceOrderItemId)
+        {
+            return await Source.Where(item => item.MeasurementSet.MeasurementBatch.ServiceOrderItemId == serviceOrderItemId)
+                                .Where(item => item.LinkedAttribute != null && item.LinkedAttribute != "")
+                                .ToListAsync();
+        }
+
+        public async Task<string> GetAssetCustomFieldValueAsync(int assetId, string linkedAttribute)
+        {
+            var attributeViews = await _uow.AssetAttributeRepository.GetAssetFallbackAttributeViewsAsync(assetId, new List<string> { linkedAttribute });
+
+            return attributeViews.Select(item => item.Value).FirstOrDefault();
+        }
     }
 }

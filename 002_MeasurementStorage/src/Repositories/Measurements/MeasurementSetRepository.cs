@@ -398,23 +398,16 @@ where mBatch.Id=@MeasurementBatchId";
 					UseBaseValue = item.UseBaseValue,
 					UseExpectedValue = item.UseExpectedValue,
 					IsAccredited = item.IsAccredited,
-					IsCmcAutomaticCalculationAllowed = item.IsCmcAutomaticCalculationAllowed,
 					MeanInSpec = item.MeanInSpec,
 					CvInSpec = item.CvInSpec,
 					SdInSpec = item.SdInSpec,
 					DeltaInSpec = item.DeltaInSpec,
 					RangeInSpec = item.RangeInSpec,
-					CheckAmbiguousPF = item.CheckAmbiguousPF,
+					CheckAmbiguousPF = item.DisplayAmbiguousPassFail,
 					CustomFieldsDescription = item.CustomFieldsDescription,
 					MeasurementPointsCount = item.MeasurementPoints.Count,
-					MeasurementPointsCompletedCount = item.MeasurementPoints
-						.Where(point => point.IsCompleted)
-						.Count(),
-					OrderByStatusCompleted = item.OrderByStatusCompleted,
 					EnvironmentMask = item.EnvironmentMask,
 					ReadingRoundingType = item.ReadingRoundingType,
-					MeasurementNotTakenMaxAttempts = item.MeasurementNotTakenMaxAttempts,
-					MeasurementNotTakenRemainingAttempts = item.MeasurementNotTakenRemainingAttempts,
 					TrackEnvironmentConditionsSeparately = item.TrackEnvironmentConditionsSeparately,
 					Metadata = item.Metadata
 
@@ -585,7 +578,17 @@ where mBatch.Id=@MeasurementBatchId";
 
 			// Only the first conditioned view for the parameter is used. When none matches the
 			// client date, an empty list is returned rather than null.
-			var cmcViewsResult = await this._uow.CmcRepository.GetCmcConditionedViewsByIdsAsync(new List<int> { parameterId }, clientDate);
+			var cmcViewsResult = await this._uow.CertificationCapabilityRepository.Source
+				.Where(item => item.ParameterId == parameterId)
+				.Join(this._uow.CertificationRepository.Source.Where(item => item.InitialDate <= clientDate && clientDate <= item.ExpirationDate),
+					capability => capability.CertificationId, certification => certification.Id, (capability, certification) => capability)
+				.Select(item => new CmcView
+				{
+					CmcExpression = item.CmcExpression,
+					CmcClarification = item.CmcClarification,
+					CmcComment = item.CmcComment
+				})
+				.ToListAsync();
 
 			var cmcView = cmcViewsResult.FirstOrDefault();
 

@@ -156,7 +156,7 @@ namespace Measurement.Storage.Repositories.Measurements
                    .ToListAsync();
         }
 
-        public async Task<List<(bool enabled, int? toolId, ToolApplicationMode? applicationMode)>> GetPrimaryMeasurementToolToolIdsAsync(int[] measurementPointIds)
+        public async Task<List<(bool UseRangeMode, int? ToolId, ToolApplicationMode? ToolApplicationMode)>> GetPrimaryMeasurementToolToolIdsAsync(int[] measurementPointIds)
         {
             // Only points with a primary tool are read. Their additional tool's ids and mode come
             // through the same navigation and are null when no additional tool is set.
@@ -184,7 +184,7 @@ namespace Measurement.Storage.Repositories.Measurements
                 .ToList();
         }
 
-        public async Task<List<(bool enabled, int? toolId, ToolApplicationMode? applicationMode)>> GetSecondaryMeasurementToolToolIdsAsync(int[] measurementPointIds)
+        public async Task<List<(bool UseRangeMode, int? ToolId, ToolApplicationMode? ToolApplicationMode)>> GetSecondaryMeasurementToolToolIdsAsync(int[] measurementPointIds)
         {
             var items = await _uow.MeasurementPointRepository.Source
                 .Where(item => measurementPointIds.Contains(item.Id))

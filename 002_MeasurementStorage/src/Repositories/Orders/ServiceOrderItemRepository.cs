@@ -35,35 +35,16 @@ namespace Measurement.Storage.Repositories.Orders
             var query = Source.Where(item => !item.IsDeleted && item.Id == serviceOrderItemId)
                 .Select(item => new OrderItemAssetView
                 {
-                    ServiceOrderItemId = item.Id,
-                    AssetServiceRecordId = item.AssetServiceRecord.Id,
                     AssetId = item.AssetServiceRecord.AssetId,
                     StandardId = item.AssetServiceRecord.Asset.StandardId,
-                    Quantity = item.Quantity,
-                    ValortariffId = item.Valortariff,
-                    OrderAssetCode = item.AssetServiceRecord.AssetCode,
-                    ServiceCategory = item.ServiceCategory
+                    ProductId = item.AssetServiceRecord.Asset.ProductId,
+                    AssetCompanyId = item.AssetServiceRecord.Asset.Site.CompanyId,
+                    ClientCompanyId = item.ServiceOrder.ClientVendor.ClientCompanyId,
+                    ClientVendorId = item.ServiceOrder.ClientVendor.Id,
+                    ServiceOrderId = item.ServiceOrderId,
+                    ServiceGroupId = item.ServiceGroupId
                 });
             return await query.FirstOrDefaultAsync();
-        }
-
-        /// <summary>
-        /// Takes the first environment from a capability scope of the given company whose
-        /// client-vendor pairs a company with itself; returns null when the item or such a scope is
-        /// missing.
-        /// </summary>
-        public async Task<CoreListItem<string, int>> GetFirstEnvironmentAsync(int companyId, int serviceOrderItemId)
-        {
-            // The inner lambdas reuse the name item, so each filter refers to the nearest
-            // enclosing element, not the order item.
-            var query = Source.Where(item => item.Id == serviceOrderItemId).Select(item =>
-                    item.ClientVendor.Vendor.Company.CompanyCapabilityScopes.Where(item => item.CompanyId == companyId)
-                        .SelectMany(item => item.CapabilityScope.CapabilityScopeEnvironments)
-                        .Where(item => item.CapabilityScope.ClientVendor.ClientCompanyId == item.CapabilityScope.ClientVendor.VendorCompanyId)
-                        .Select(item => new CoreListItem<string, int>(item.Environment.Name, item.Id)).FirstOrDefault())
-                .FirstOrDefaultAsync();
-
-            return await query;
         }
         #endregion
 

@@ -13,7 +13,8 @@ using Sydabex.Core.Lib.OperationInterpreters;
 using Sydabex.Core.Shared.Extensions;
 using Sydabex.Core.Shared.Measurements.MeasurementForm.BaseCalculation.Extensions;
 using Sydabex.Core.Shared.Measurements.MeasurementForm.BaseCalculation.Interpreters;
-using Sydabex.Core.Shared.Measurements.MeasurementForm.MeasurementFieldCalculation.Models;
+using Sydabex.Core.Shared.Measurements.MeasurementForm.MeasurementCalculation.ExpressionInterpreters;
+using Sydabex.Core.Shared.Measurements.MeasurementForm.MeasurementCalculation.Models;
 using Sydabex.Core.Shared.Models.Measurements;
 
 namespace MeasurementCommon.Service.Services.Measurements
@@ -22,11 +23,13 @@ namespace MeasurementCommon.Service.Services.Measurements
     {
         private readonly IMeasurementUnitOfWork _uow;
         private readonly IMeasurementContext _measurementContext;
+        private readonly IMeasurementService _measurementService;
 
-        public MeasurementFieldService(IMeasurementUnitOfWork uow, IMeasurementContext measurementContext)
+        public MeasurementFieldService(IMeasurementUnitOfWork uow, IMeasurementContext measurementContext, IMeasurementService measurementService)
         {
             _uow = uow;
             _measurementContext = measurementContext;
+            _measurementService = measurementService;
         }
 
         public async Task UpsertDefaultValueByUutAttributeAsync(int serviceOrderItemId, int assetId)
@@ -36,7 +39,7 @@ namespace MeasurementCommon.Service.Services.Measurements
 
             foreach (var measurementField in measurementFieldByAssetCustomFields)
             {
-                var value = await _uow.MeasurementFieldRepository.GetAssetCustomFieldValueAsync(assetId, measurementField.LinkedId);
+                var value = await _uow.MeasurementFieldRepository.GetAssetCustomFieldValueAsync(assetId, measurementField.LinkedAttribute);
 
                 // A missing attribute value leaves the field's existing default untouched.
                 if (value != null)
@@ -59,7 +62,7 @@ namespace MeasurementCommon.Service.Services.Measurements
 
             foreach (var measurementField in measurementFieldByAssetCustomFields)
             {
-                var value = await _uow.MeasurementFieldRepository.GetAssetCustomFieldValueAsync(toolId, measurementField.LinkedId);
+                var value = await _uow.MeasurementFieldRepository.GetAssetCustomFieldValueAsync(toolId, measurementField.LinkedAttribute);
 
                 if (value != null)
                 {
@@ -193,25 +196,21 @@ namespace MeasurementCommon.Service.Services.Measurements
             }
         }
 
-        private async Task<List<MeasurementFieldCalculationParameterView>> ComposeMeasurementFieldParametersAsync(
+        private async Task<List<MeasurementCalculationParameterView>> ComposeMeasurementFieldParametersAsync(
             MeasurementFormInfo measurementForm,
             MeasurementModel measurementModel,
             Domain.Models.Measurements.MeasurementField measurementField)
         {
-            var calculator =
-                await _uow.MeasurementSetCalculatorRepository.FindAsync(measurementField.MeasurementSetCalculatorId);
+            // The values a measurement formula may name (the point's fields, conditions and tool
+            // ranges) and, when the point has a measurement, its mean, standard deviation and error.
+            var parameterViews = await _measurementService.ComposeMeasurementParametersAsync(measurementForm);
 
-            var parameterViews = await _uow.MeasurementFieldCalculationParameterRepository
-                .GetSourceParameterViewsAsync(measurementField.MeasurementFieldId);
-
-            // Fills the values of parameterViews in place from the form fields, measurement values
-            // and calculator. The same list is then returned.
-            MeasurementFormFieldNameExtension.ComposeMeasurementFieldParameters(
-                measurementForm.MeasurementFormFields,
-                measurementModel?.MeasurementValues ?? new List<Assets.MeasurementValuesModel>(),
-                calculator,
-                parameterViews
-            );
+            if (measurementModel != null)
+            {
+                parameterViews.Add(new MeasurementCalculationParameterView { ParameterName = MeasurementExpressionInterpreter.MeanVariable, Value = (decimal?)measurementModel.Mean });
+                parameterViews.Add(new MeasurementCalculationParameterView { ParameterName = MeasurementExpressionInterpreter.StandardDeviationVariable, Value = (decimal?)measurementModel.SD });
+                parameterViews.Add(new MeasurementCalculationParameterView { ParameterName = MeasurementExpressionInterpreter.ErrorVariable, Value = (decimal?)measurementModel.Error });
+            }
 
             return parameterViews;
         }

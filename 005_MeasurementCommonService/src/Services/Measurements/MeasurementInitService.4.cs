@@ -435,7 +435,7 @@ namespace MeasurementCommon.Service.Services.Measurements
             {
                 return (null, new ParameterInterpreter<T>(expressionFormula, interpreterParameters).Evaluate());
             }
-            catch (Sydabex.Core.Lib.OperationInterpreters.OperationInterpreterException exception)
+            catch (Sydabex.Core.Lib.Exceptions.OperationInterpreterException exception)
             {
                 return (exception.Message, default);
             }

@@ -264,5 +264,167 @@ namespace MeasurementCommon.Service.Services.Measurements
 
             return await specificationStandardViews.MatchStandardByPointsCountAsync(this._uow.StandardRepository.GetMeasurementStandardViewAsync, measurementPointCounts);
         }
+            /// <summary>
+        /// One configuration per service measurement that sets up the item's measurements of the
+        /// batch type, with its point and reading counts for that type, its conversion rules and
+        /// its fields.
+        /// </summary>
+        private async Task<List<MeasurementSetConfiguration>> GetMeasurementInitConfigurationsAsync(int serviceOrderItemId, int assetId, MeasurementBatchType batchType, int clientCompanyId, int categoryId)
+        {
+            // The settings come one row per service parameter; the measurement's own values repeat.
+            var settingsViews = (await this._uow.ServiceMeasurementRepository.GetServiceMeasurementViewsAsync(serviceOrderItemId, batchType))
+                .GroupBy(item => item.ServiceMeasurementId)
+                .Select(item => item.First())
+                .ToList();
+            if (settingsViews.Empty()) return new List<MeasurementSetConfiguration>();
+
+            var conversions = await this._uow.ServiceMeasurementRepository.GetServiceMeasurementConversionsViewsAsync(serviceOrderItemId, batchType);
+            var ruleIds = conversions.SelectMany(item => new[]
+                {
+                    item.ReadingConversionRuleId, item.NominalConversionRuleId, item.SpecificationConversionRuleId, item.MeanValueConversionRuleId,
+                    item.SdValueConversionRuleId, item.CvValueConversionRuleId, item.TolConversionRuleId, item.TarConversionRuleId, item.TurConversionRuleId
+                })
+                .Where(item => item.HasValue)
+                .Select(item => item.Value)
+                .Distinct()
+                .ToArray();
+            var rules = ruleIds.Any() ? await this._uow.ConversionRuleRepository.GetEntitiesAsync(ruleIds) : new List<MeasurementCommon.Domain.Models.ServiceCapabilities.ConversionRule>();
+            var fields = await this._uow.ServiceMeasurementFieldRepository.GetMeasurementFieldConfigurationsAsync(settingsViews.Select(item => item.ServiceMeasurementId).ToArray());
+
+            var configurations = new List<MeasurementSetConfiguration>();
+            foreach (var settings in settingsViews)
+            {
+                var conversion = conversions.FirstOrDefault(item => item.ServiceMeasurementId == settings.ServiceMeasurementId);
+                var configuration = new MeasurementSetConfiguration
+                {
+                    Color = settings.BackgroundColor,
+                    MeasurementName = settings.MeasurementName,
+                    IsAccredited = settings.IsAccredited,
+                    ExcelFormName = settings.ExcelFormName,
+                    TechniqueId = settings.TechniqueId,
+                    EnvironmentMask = settings.EnvironmentMask,
+                    EnvironmentMaskFluctuation = settings.EnvironmentMaskFluctuation,
+                    TrackEnvironmentConditionsSeparately = settings.TrackEnvironmentConditionsSeparately,
+                    ToolTypeId = settings.ToolTypeId,
+                    DefaultParameterId = settings.DefaultParameterId,
+                    DisplayOrder = settings.DisplayOrder,
+                    UseExpectedValue = settings.UseExpectedValue,
+                    UseBaseValue = settings.UseBaseValue,
+                    SetExpectedValueFromTool = settings.SetExpectedValueFromTool,
+                    AllowManualPassFail = settings.AllowManualPassFail,
+                    IsPrimaryToolEnabled = settings.IsPrimaryToolEnabled,
+                    IsSecondaryToolEnabled = settings.IsSecondaryToolEnabled,
+                    IsReagentEnabled = settings.IsReagentEnabled,
+                    IsManualEntryProhibited = settings.IsManualEntryProhibited,
+                    DecimalPlacesLogic = settings.DecimalPlacesLogic,
+                    DecimalPlacesValue = settings.DecimalPlacesValue,
+                    SignificantFigures = settings.SignificantFigures,
+                    DisplayAmbiguousPassFail = settings.DisplayAmbiguousPassFail,
+                    GuardBandLogic = settings.UseGuardBand ? settings.GuardBandLogic : (GuardBandLogic?)null,
+                    DisplayMeasurementError = settings.DisplayMeasurementError,
+                    DisplaySelectedSpecification = settings.DisplaySelectedSpecification,
+                    RequireAdjustment = settings.RequireAdjustment,
+                    DisplayMean = settings.DisplayMean,
+                    MeanInSpec = settings.MeanInSpec,
+                    CvInSpec = settings.CvInSpec,
+                    DisplayMax = settings.DisplayMax,
+                    DisplayMin = settings.DisplayMin,
+                    DisplaySd = settings.DisplaySd,
+                    SdInSpec = settings.SdInSpec,
+                    DisplayCv = settings.DisplayCv,
+                    DisplayTar = settings.DisplayTar,
+                    DisplayTur = settings.DisplayTur,
+                    DisplayMu = settings.DisplayMu,
+                    DisplayCmc = settings.DisplayCmc,
+                    DisplayTol = settings.DisplayTol,
+                    DisplayRange = settings.DisplayRange,
+                    DisplayDelta = settings.DisplayDelta,
+                    RangeInSpec = settings.RangeInSpec,
+                    DeltaInSpec = settings.DeltaInSpec,
+                    MeasuredValueTitle = settings.MeasuredValueTitle,
+                    ChannelTitle = settings.ChannelTitle,
+                    SubtitlesToReadings = settings.SubtitlesToReadings,
+                    CustomFieldsDescription = settings.CustomFieldsDescription,
+                    AllowCustomFieldPassFail = settings.AllowCustomFieldPassFail,
+                    MeasurementPointsNames = settings.MeasurementPointsNames,
+                    MeasurementFields = fields.Where(item => item.ServiceMeasurementId == settings.ServiceMeasurementId).ToList(),
+                    AsFoundPoints = settings.IsAsFound ? settings.MeasurementPointCount : null,
+                    AsLeftPoints = settings.IsAsLeft ? settings.MeasurementPointCount : null,
+                    AsFoundReadings = settings.ReadingCount.GetValueOrDefault(),
+                    AsLeftReadings = settings.ReadingCount.GetValueOrDefault(),
+                    AsFoundChannelLogic = settings.MultiChannelLogic,
+                    AsLeftChannelLogic = settings.MultiChannelLogic,
+                    AsFoundAcclimationTime = settings.AcclimationTime,
+                    AsLeftAcclimationTime = settings.AcclimationTime
+                };
+
+                var readingRule = rules.FirstOrDefault(rule => rule.Id == conversion?.ReadingConversionRuleId);
+                configuration.ReadingRuleExpression = readingRule?.RuleExpression;
+                configuration.ReadingRoundingType = readingRule?.RoundingType;
+                configuration.ReadingRoundingMethod = readingRule?.RoundingMethod;
+                configuration.ReadingRoundingParameter = readingRule?.RoundingParameter;
+                configuration.ReadingRoundingShift = readingRule?.RoundingShift;
+                var nominalRule = rules.FirstOrDefault(rule => rule.Id == conversion?.NominalConversionRuleId);
+                configuration.NominalRuleExpression = nominalRule?.RuleExpression;
+                configuration.NominalRoundingType = nominalRule?.RoundingType;
+                configuration.NominalRoundingMethod = nominalRule?.RoundingMethod;
+                configuration.NominalRoundingParameter = nominalRule?.RoundingParameter;
+                configuration.NominalRoundingShift = nominalRule?.RoundingShift;
+                configuration.NominalConversionLogic = conversion?.NominalConversionLogic;
+                var specificationRule = rules.FirstOrDefault(rule => rule.Id == conversion?.SpecificationConversionRuleId);
+                configuration.SpecificationRuleExpression = specificationRule?.RuleExpression;
+                configuration.SpecificationRoundingType = specificationRule?.RoundingType;
+                configuration.SpecificationRoundingMethod = specificationRule?.RoundingMethod;
+                configuration.SpecificationRoundingParameter = specificationRule?.RoundingParameter;
+                configuration.SpecificationRoundingShift = specificationRule?.RoundingShift;
+                configuration.SpecificationConversionLogic = conversion?.SpecificationConversionLogic;
+                var meanValueRule = rules.FirstOrDefault(rule => rule.Id == conversion?.MeanValueConversionRuleId);
+                configuration.MeanValueRuleExpression = meanValueRule?.RuleExpression;
+                configuration.MeanValueRoundingType = meanValueRule?.RoundingType;
+                configuration.MeanValueRoundingMethod = meanValueRule?.RoundingMethod;
+                configuration.MeanValueRoundingParameter = meanValueRule?.RoundingParameter;
+                configuration.MeanValueRoundingShift = meanValueRule?.RoundingShift;
+                configuration.MeanValueConversionLogic = conversion?.MeanValueConversionLogic;
+                var sdValueRule = rules.FirstOrDefault(rule => rule.Id == conversion?.SdValueConversionRuleId);
+                configuration.SdValueRuleExpression = sdValueRule?.RuleExpression;
+                configuration.SdValueRoundingType = sdValueRule?.RoundingType;
+                configuration.SdValueRoundingMethod = sdValueRule?.RoundingMethod;
+                configuration.SdValueRoundingParameter = sdValueRule?.RoundingParameter;
+                configuration.SdValueRoundingShift = sdValueRule?.RoundingShift;
+                configuration.SdValueConversionLogic = conversion?.SdValueConversionLogic;
+                var cvValueRule = rules.FirstOrDefault(rule => rule.Id == conversion?.CvValueConversionRuleId);
+                configuration.CvValueRuleExpression = cvValueRule?.RuleExpression;
+                configuration.CvValueRoundingType = cvValueRule?.RoundingType;
+                configuration.CvValueRoundingMethod = cvValueRule?.RoundingMethod;
+                configuration.CvValueRoundingParameter = cvValueRule?.RoundingParameter;
+                configuration.CvValueRoundingShift = cvValueRule?.RoundingShift;
+                configuration.CvValueConversionLogic = conversion?.CvValueConversionLogic;
+                var tolRule = rules.FirstOrDefault(rule => rule.Id == conversion?.TolConversionRuleId);
+                configuration.TolRuleExpression = tolRule?.RuleExpression;
+                configuration.TolRoundingType = tolRule?.RoundingType;
+                configuration.TolRoundingMethod = tolRule?.RoundingMethod;
+                configuration.TolRoundingParameter = tolRule?.RoundingParameter;
+                configuration.TolRoundingShift = tolRule?.RoundingShift;
+                configuration.TolConversionLogic = conversion?.TolConversionLogic;
+                var tarRule = rules.FirstOrDefault(rule => rule.Id == conversion?.TarConversionRuleId);
+                configuration.TarRuleExpression = tarRule?.RuleExpression;
+                configuration.TarRoundingType = tarRule?.RoundingType;
+                configuration.TarRoundingMethod = tarRule?.RoundingMethod;
+                configuration.TarRoundingParameter = tarRule?.RoundingParameter;
+                configuration.TarRoundingShift = tarRule?.RoundingShift;
+                configuration.TarConversionLogic = conversion?.TarConversionLogic;
+                var turRule = rules.FirstOrDefault(rule => rule.Id == conversion?.TurConversionRuleId);
+                configuration.TurRuleExpression = turRule?.RuleExpression;
+                configuration.TurRoundingType = turRule?.RoundingType;
+                configuration.TurRoundingMethod = turRule?.RoundingMethod;
+                configuration.TurRoundingParameter = turRule?.RoundingParameter;
+                configuration.TurRoundingShift = turRule?.RoundingShift;
+                configuration.TurConversionLogic = conversion?.TurConversionLogic;
+
+                configurations.Add(configuration);
+            }
+
+            return configurations;
+        }
     }
 }

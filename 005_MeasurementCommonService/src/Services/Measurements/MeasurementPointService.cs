@@ -39,6 +39,7 @@ using Sydabex.Core.Shared.Views;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 
 namespace MeasurementCommon.Service.Services.Measurements
@@ -48,13 +49,15 @@ namespace MeasurementCommon.Service.Services.Measurements
         private readonly IMeasurementUnitOfWork _uow;
         private readonly IMeasurementContext _measurementContext;
         private readonly IMediator _mediator;
+        private readonly IMeasurementService _measurementService;
 
         public MeasurementPointService(IMeasurementUnitOfWork uow, IMeasurementContext measurementContext,
-            IMediator mediator)
+            IMediator mediator, IMeasurementService measurementService)
         {
             _uow = uow;
             _measurementContext = measurementContext;
             _mediator = mediator;
+            _measurementService = measurementService;
         }
 
         public async Task<List<MeasurementSetView>> GetMeasurementSetViewsByBatchAsync(int measurementBatchId)
@@ -319,9 +322,9 @@ namespace MeasurementCommon.Service.Services.Measurements
             CreateConversionFormulaCalculatorAsync<T>(T model) where T : BaseConversionModel
         {
             var roundingTypeParameters =
-                await this.GetRoundingTypeParametersAsync(model);
+                await _measurementService.GetRoundingTypeParametersAsync(model);
             var parameters =
-                await this.GetMeasurementParametersAsync(model);
+                await _measurementService.GetMeasurementParametersAsync(model);
 
             var options = new MeasurementExpressionSettingBuilder(roundingTypeParameters, parameters).Build();
 
@@ -718,44 +721,42 @@ namespace MeasurementCommon.Service.Services.Measurements
         }
 
         /// <summary>
-        /// Only the first non-blank formula of each kind across the views is used to build the
-        /// calculator. The composed parameters are therefore shared by every view of this point.
+        /// The values the views' formulas name: the point's nominal and the tool's attributes of
+        /// those names (with the usual fallbacks). The composed parameters are shared by every
+        /// view of this point.
         /// </summary>
         private async Task<List<SpecificationCalculationParameterView>> ComposeSpecificationParametersAsync(
             IReadOnlyCollection<ToolRangeAccuracyFieldsView> toolAccuracyViews, int toolId,
             MeasurementPoint measurementPoint)
         {
-            string? toolMaxFormula =
-                toolAccuracyViews.Select(view => view.ToolToleranceMaxFormula).FirstOrDefault(item =>
-                    item.IsText());
-            string? toolMinFormula =
-                toolAccuracyViews.Select(view => view.ToolToleranceMinFormula).FirstOrDefault(item =>
-                    item.IsText());
-            string? precisionFormula =
-                toolAccuracyViews.Select(view => view.ToolPrecisionFormula).FirstOrDefault(item =>
-                    item.IsText());
+            var parameters = new List<SpecificationCalculationParameterView>
+            {
+                new SpecificationCalculationParameterView { ParameterName = "@Nominal", Value = measurementPoint.Nominal }
+            };
 
-            var calculator =
-                await CreateSpecificationFormulaCalculatorAsync(
-                    new MeasurementSpecificationInfoView(
-                        ToleranceMaxFormula: toolMaxFormula,
-                        ToleranceMinFormula: toolMinFormula,
-                        PrecisionFormula: precisionFormula,
-                        measurementPoint.ToleranceType,
-                        ToleranceUnit: measurementPoint.ToleranceUnit,
-                        ToleranceMode: measurementPoint.ToleranceMode,
-                        ServiceCondition: measurementPoint.Instrument.InstrumentState,
-                        measurementPoint.Parameter,
-                        measurementPoint.UnitOfMeasurement
-                    ),
-                    new CalculationContext(measurementPoint.MeasurementId, toolId),
-                    measurementPoint.Total,
-                    measurementPoint.Count
-                );
+            var attributeNames = toolAccuracyViews
+                .SelectMany(view => new[] { view.ToolToleranceMaxFormula, view.ToolToleranceMinFormula, view.ToolPrecisionFormula })
+                .Where(item => item.ContainsVariableOrFormula())
+                .SelectMany(item => Regex.Matches(item, @"@(\w+)").Select(match => match.Groups[1].Value))
+                .Where(item => parameters.All(parameter => !string.Equals(parameter.ParameterName, $"@{item}", StringComparison.OrdinalIgnoreCase)))
+                .Distinct(StringComparer.OrdinalIgnoreCase)
+                .ToList();
+
+            if (attributeNames.Any())
+            {
+                parameters.AddRange((await _uow.ToolAttributeRepository.GetToolFallbackAttributeViewsAsync(toolId, attributeNames))
+                    .Select(item => new SpecificationCalculationParameterView
+                    {
+                        ParameterName = $"@{item.Name}",
+                        Text = item.Value,
+                        Value = item.Value.ToNullableDecimal(),
+                        ValueType = item.Value.ToNullableDecimal().HasValue ? CustomFieldType.NumericDecimal : CustomFieldType.Text
+                    }));
+            }
 
             // The Precision and Tolerance entries are left out, so the formulas evaluated with
             // these parameters do not receive those two values.
-            return calculator.Parameters.Where(item =>
+            return parameters.Where(item =>
                     item.ParameterName != SpecificationCalculationParameterBuilder.Precision &&
                     item.ParameterName != SpecificationCalculationParameterBuilder.Tolerance)
                 .ToList();
@@ -854,7 +855,7 @@ namespace MeasurementCommon.Service.Services.Measurements
                     // Each new point gets fresh measurements in state A, with the current employee
                     // and client-local time as creator data.
                     measurementPoint.Measurements = Measurement.CreateMeasurements(createdById,
-                        createdBy, createdOn, measurementIdentityView.MeasurementConditionId, InstrumentStates.A, measurementIdentityView.MeasurementBatchId,
+                        createdBy, createdOn, measurementIdentityView.MeasurementConditionId, measurementPoint.Id, measurementIdentityView.MeasurementBatchId,
                         measurementIdentityView.ServiceOrderItemId, measurementPoint.ChannelCount,
                         1);
 

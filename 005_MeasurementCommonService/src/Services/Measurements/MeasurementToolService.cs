@@ -9,6 +9,7 @@ using MeasurementCommon.Service.Descriptors;
 using MeasurementCommon.Service.Descriptors.Base;
 using MeasurementCommon.Service.Extensions;
 using MeasurementCommon.Service.Extensions.MeasurementTool;
+using MeasurementCommon.Service.Models.Measurements;
 using MeasurementCommon.Service.Services.Measurements.Interfaces;
 using MeasurementCommon.Service.Services.Tools.Descriptors;
 using MeasurementCommon.Storage.Persistence.Uow;
@@ -634,44 +635,45 @@ namespace MeasurementCommon.Service.Services.Measurements
         }
 
         /// <summary>
-        /// Applies the chosen primary and secondary tools to their points and saves once at the
-        /// end. The result flags report whether each one was applied.
+        /// Applies the chosen measurement tool, as primary or secondary tool, to the point and to
+        /// the points its selection scope widens it to, and saves once at the end. The result
+        /// lists those points.
         /// </summary>
         public async Task<UpdateMeasurementToolResultView> UpdateMeasurementsToolAsync(UpdateMeasurementsToolDescriptor descriptor)
         {
-            var measurementPoints = new List<MeasurementPoint>();
-            var applyPrimaryToolResult = false;
+            var measurementPoints = await _uow.MeasurementPointRepository.GetMeasurementPointsAsync(new[] { descriptor.MeasurementPointId });
 
-            if (descriptor.HasSelectedPrimaryTool())
+            measurementPoints = await measurementPoints.SelectMeasurementsBySelectionScopeAsync(new MeasurementPointsBySelectionScopeModel<MeasurementPoint>
             {
-                measurementPoints = await _uow.MeasurementPointRepository.GetMeasurementPointsAsync(new MeasurementPointByMeasurementPointIdsSpecification(
-                    descriptor.GetMeasurementPointIdsByTool(Domain.Enums.MeasurementToolType.Primary), false));
+                ToolSelectionScope = descriptor.ToolSelectionScope,
+                IsPrimaryTool = descriptor.IsPrimaryTool,
+                MeasurementPointId = descriptor.MeasurementPointId,
+                MeasurementSetId = descriptor.MeasurementSetId,
+                MeasurementBatchId = descriptor.MeasurementBatchId,
+                MeasurementOrderItemId = descriptor.MeasurementOrderItemId,
+                MeasurementOrderId = descriptor.MeasurementOrderId,
+                ToolTypeId = descriptor.ToolTypeId.GetValueOrDefault(),
+                EmployeeId = _measurementContext.Employee.Id,
+                GetMeasurementPointsBySetAsync = _uow.MeasurementPointRepository.GetMeasurementPointsBySetAsync,
+                GetMeasurementPointsByBatchAsync = _uow.MeasurementPointRepository.GetMeasurementPointsByBatchAsync,
+                GetRelatedMeasurementPointsWithoutMeasurementToolAsync = _uow.MeasurementPointRepository.GetRelatedMeasurementPointsWithoutMeasurementToolAsync,
+                GetRelatedMeasurementPointsWithoutMeasurementAdditionalToolAsync = _uow.MeasurementPointRepository.GetRelatedMeasurementPointsWithoutMeasurementAdditionalToolAsync,
+                GetEmptyMeasurementPointsByOrderItemAsync = _uow.MeasurementPointRepository.GetEmptyMeasurementPointsByOrderItemAsync,
+                GetEmptyMeasurementPointsByOrderAsync = _uow.MeasurementPointRepository.GetEmptyMeasurementPointsByOrderAsync
+            });
 
-                var toolApplicationMode = await _uow.ToolRepository.GetToolApplicationModeByIdAsync(descriptor.PrimaryToolId ?? 0);
-                // The callback performs the actual assignment. The application mode and the
-                // automatic group lookup decide whether it passes a tool group and whether the
-                // primary tool changed.
-                applyPrimaryToolResult = await measurementPoints.ApplyToolAsync(descriptor.ApplyPrimaryToolToAllPoints, descriptor.PrimaryToolId,
-                    toolApplicationMode, _uow.ToolGroupRepository.GetAutomaticToolGroupAssignmentAsync, descriptor.PrimaryToolGroupId,
-                    (int toolId, int? toolGroupId, bool changedPrimaryTool) => ApplyPrimaryToolToPointsAsync(measurementPoints, toolId, toolGroupId, changedPrimaryTool));
-            }
-
-            var applySecondaryToolResult = false;
-
-            if (descriptor.HasSelectedSecondaryTool())
-            {
-                // The list is reloaded for the secondary points, so the primary points loaded
-                // above are no longer referenced. Their changes are still tracked and saved by the
-                // single CompleteAsync below.
-                measurementPoints = await _uow.MeasurementPointRepository.GetMeasurementPointsAsync(new MeasurementPointByMeasurementPointIdsSpecification(
-                    descriptor.GetMeasurementPointIdsByTool(Domain.Enums.MeasurementToolType.Secondary), false));
-
-                applySecondaryToolResult = await measurementPoints.ApplySecondaryToolAsync(descriptor.ApplySecondaryToolToAllPoints, descriptor.SecondaryToolId);
-            }
+            measurementPoints.UpdateMeasurementToolId(descriptor.IsPrimaryTool, descriptor.NewMeasurementToolId);
 
             await _uow.CompleteAsync();
 
-            return new UpdateMeasurementToolResultView(applyPrimaryToolResult, applySecondaryToolResult);
+            var rangesAvailableViews = await _uow.MeasurementToolRepository.GetMeasurementToolRangesAvailableViewsAsync(new[] { descriptor.NewMeasurementToolId });
+
+            return new UpdateMeasurementToolResultView(descriptor.IsPrimaryTool, !descriptor.IsPrimaryTool)
+            {
+                MeasurementPointIds = measurementPoints.Select(item => item.Id).ToList(),
+                IsToolRangesAvailable = rangesAvailableViews.Any(item => item.IsToolRangesAvailable),
+                AllMeasurementPointsHasNominalOrExpectedValue = measurementPoints.All(item => item.Nominal.HasValue || item.ExpectedValue.HasValue)
+            };
         }
 
         /// <summary>
@@ -1201,25 +1203,6 @@ namespace MeasurementCommon.Service.Services.Measurements
             var filter = descriptor.ToFilter(_measurementContext.Company.Id);
             var measurementToolViews = await _uow.ToolRepository.GetMeasurementToolViewsAsync(filter);
             return measurementToolViews;
-        }
-
-        /// <summary>
-        /// With a tool group, the assignment also reads existing point ranges, group assignments
-        /// and standards used. Without one, it only sets the tool id.
-        /// </summary>
-        private async Task ApplyPrimaryToolToPointsAsync(List<MeasurementPoint> measurementPoints,
-            int toolId, int? toolGroupId, bool changedPrimaryTool)
-        {
-            if (toolGroupId.HasValue)
-            {
-                await measurementPoints.AssignPrimaryToolToPointsAsync(toolId, changedPrimaryTool,
-                    _uow.MeasurementPointToolRangeRepository.GetByMeasurementPointsAsync, _uow.ToolGroupRepository.GetToolGroupAssignmentViewsAsync,
-                    _uow.StandardUsedMesRepository.GetStandardsUsedByToolIdAsync);
-
-                return;
-            }
-
-            measurementPoints.AssignPrimaryTool(toolId);
         }
 
         #endregion Private Methods

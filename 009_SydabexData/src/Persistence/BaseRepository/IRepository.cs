@@ -26,6 +26,13 @@ namespace Sydabex.Data.Persistence.BaseRepository
 
         void AddRange(IEnumerable<TEntity> entities);
 
+        /// <summary>
+        /// Stages the entity and, when saveChanges is true, saves the context at once.
+        /// </summary>
+        void Add(TEntity entity, bool saveChanges);
+
+        void AddRange(IEnumerable<TEntity> entities, bool saveChanges);
+
         void Remove(TEntity entity);
 
         void RemoveRange(IEnumerable<TEntity> entities);

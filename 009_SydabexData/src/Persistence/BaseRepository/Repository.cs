@@ -57,6 +57,27 @@ namespace Sydabex.Data.Persistence.BaseRepository
             Source.AddRange(entities);
         }
 
+        public void Add(TEntity entity, bool saveChanges)
+        {
+            Add(entity);
+            SaveIf(saveChanges);
+        }
+
+        public void AddRange(IEnumerable<TEntity> entities, bool saveChanges)
+        {
+            AddRange(entities);
+            SaveIf(saveChanges);
+        }
+
+        // Saves through the context's SaveChangesAsync, which stamps ids, timestamps and flags.
+        private void SaveIf(bool saveChanges)
+        {
+            if (saveChanges)
+            {
+                _context.CompleteAsync().GetAwaiter().GetResult();
+            }
+        }
+
         public void Remove(TEntity entity)
         {
             Source.Remove(entity);

@@ -71,10 +71,10 @@ namespace Sydabex.Data.Repositories.Assets
         /// Groups child ids by parent id. A parent with no children has no key in the result, and
         /// unlike the single-parent overload the record type is not filtered here.
         /// </summary>
-        public Task<Dictionary<int, int[]>> GetChildrenIdsAsync(int[] parentAssetIds)
+        public async Task<Dictionary<int, int[]>> GetChildrenIdsAsync(int[] parentAssetIds)
         {
-            return Source.Where(item => parentAssetIds.Contains(item.AssetSystemId))
-                .GroupBy(item => item.AssetSystemId).ToDictionaryAsync(key=> key.Key, value=> value.Select(item=> item.AssetComponentId).ToArray());
+            return (await Source.Where(item => parentAssetIds.Contains(item.AssetSystemId)).Select(item => new { item.AssetSystemId, item.AssetComponentId }).ToListAsync())
+                .GroupBy(item => item.AssetSystemId).ToDictionary(key=> key.Key, value=> value.Select(item=> item.AssetComponentId).ToArray());
         }
 
         /// <summary>

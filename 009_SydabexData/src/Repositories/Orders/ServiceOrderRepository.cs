@@ -339,10 +339,9 @@ so.Id = @ServiceOrderId",
         /// </summary>
         public async Task<bool> IsOrderVendorCompanyAsync(int serviceOrderId, int companyId) =>
             await (from serviceOrder in Source.Where(item => item.Id == serviceOrderId)
-                   join clientVendor in _uow.ClientVendorRepository.Source
-                       on serviceOrder.VendorId equals clientVendor.Id into clientVendorJoin
-                   from clientVendor in clientVendorJoin.Where(item => item.VendorCompanyId == companyId)
-                   select clientVendor != null)
+                   join clientVendor in _uow.ClientVendorRepository.Source.Where(item => item.VendorCompanyId == companyId)
+                       on serviceOrder.VendorId equals clientVendor.Id
+                   select true)
                 .FirstOrDefaultAsync();
 
         /// <summary>
@@ -350,10 +349,9 @@ so.Id = @ServiceOrderId",
         /// </summary>
         public async Task<bool> IsOrderClientCompanyAsync(int serviceOrderId, int companyId) =>
             await (from serviceOrder in Source.Where(item => item.Id == serviceOrderId)
-                   join clientVendor in _uow.ClientVendorRepository.Source
-                       on serviceOrder.VendorId equals clientVendor.Id into clientVendorJoin
-                   from clientVendor in clientVendorJoin.Where(item => item.ClientCompanyId == companyId)
-                   select clientVendor != null)
+                   join clientVendor in _uow.ClientVendorRepository.Source.Where(item => item.ClientCompanyId == companyId)
+                       on serviceOrder.VendorId equals clientVendor.Id
+                   select true)
                 .FirstOrDefaultAsync();
 
         public async Task<string> GetCurrencyCultureAsync(int serviceOrderId) =>

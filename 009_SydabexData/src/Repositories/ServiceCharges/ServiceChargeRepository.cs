@@ -29,50 +29,18 @@ namespace Sydabex.Data.Repositories.ServiceCharges
             return await _uow.QueryAsync<ServiceChargePriceView>(@"
 SELECT 
     sc.Id AS ServiceChargeId,
-    (SELECT 
-            _scpvci.Id
-        FROM ServiceChargePricingValue AS _scpvci
-        WHERE
-            _scpvci.ServiceChargeId=sc.Id
-            AND cs.CompanyId= @CompanyId
-            AND _scpvci.CompanyServicePricingId = @CompanyServicePricingId) AS PriceAsProviderNotForClientId,
-    (SELECT 
-            _scpvci.PricePerUnit
-        FROM ServiceChargePricingValue AS _scpvci
-        WHERE
-            _scpvci.ServiceChargeId=sc.Id
-            AND cs.CompanyId= @CompanyId
-            AND _scpvci.CompanyServicePricingId = @CompanyServicePricingId) AS PriceAsProviderNotForClient,
-    (SELECT 
-            _scpvvi.Id
-        FROM ServiceChargePricingValue AS _scpvvi
-        WHERE
-            _scpvvi.ServiceChargeId=sc.Id
-            AND cs.CompanyId= @CompanyId
-            AND _scpvvi.ClientServicePricingId = @ClientServicePricingId) AS PriceAsProviderId,
-    (SELECT 
-            _scpvvi.PricePerUnit
-        FROM ServiceChargePricingValue AS _scpvvi
-        WHERE
-            _scpvvi.ServiceChargeId=sc.Id
-            AND cs.CompanyId= @CompanyId
-            AND _scpvvi.ClientServicePricingId = @ClientServicePricingId) AS PriceAsProvider,
-    (SELECT 
-            _scpvc.Id
-        FROM ServiceChargePricingValue AS _scpvc
-        WHERE
-            _scpvc.ServiceChargeId=sc.Id
-            AND cs.CompanyId <> @CompanyId
-            AND _scpvc.ClientServicePricingId = @ClientServicePricingId) AS PriceAsClientId,
-    (SELECT 
-            _scpvc.PricePerUnit
-        FROM ServiceChargePricingValue AS _scpvc
-        WHERE
-            _scpvc.ServiceChargeId=sc.Id
-            AND cs.CompanyId <> @CompanyId
-            AND _scpvc.ClientServicePricingId = @ClientServicePricingId) AS PriceAsClient
+    scp.Id AS ServiceChargePriceId,
+    sc.Name AS Name,
+    sc.Description AS Description,
+    sc.UnitName AS UnitName,
+    sc.EstimatedUnits AS EstimatedUnits,
+    scp.FixedCharge AS FixedCharge,
+    scp.PerUnitCharge AS PerUnitCharge,
+    scp.FreeUnits AS FreeUnits
 FROM ServiceCharge AS sc
-JOIN Company AS cs ON cs.Id=sc.CompanyId
+LEFT JOIN ServiceChargePrice AS scp ON scp.Id = COALESCE(
+    (SELECT _scp.Id FROM ServiceChargePrice AS _scp WHERE _scp.ServiceChargeId = sc.Id AND _scp.ServicePricingId = @ClientServicePricingId),
+    (SELECT _scp.Id FROM ServiceChargePrice AS _scp WHERE _scp.ServiceChargeId = sc.Id AND _scp.ServicePricingId = @CompanyServicePricingId))
 WHERE 
     sc.IsDeleted = 0 
     AND sc.CompanyId= @CompanyId",

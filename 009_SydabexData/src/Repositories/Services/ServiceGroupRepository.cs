@@ -111,7 +111,7 @@ namespace Sydabex.Data.Repositories.Services
                                 IsShipToVendor = item.IsShipToVendor,
                                 ServiceGroupRequests = item.ServiceGroupRequests.Select(request => new ServiceGroupRequestView()
                                 {
-                                    ServiceGroupId = item.Id,
+                                    ServiceGroupId = request.ServiceGroupId,
                                     ServiceGroupRequestId = request.Id,
                                     Price = request.Price,
                                     IsHourly = request.IsHourly,

@@ -4,7 +4,6 @@ using Xamarin.Forms.Internals;
 
 namespace Sydabex.Mobile.UserControl.MeasurementFields
 {
-    [XamlFilePath("UserControl\\MeasurementFields\\MeasurementFieldDouble.xaml")]
     public partial class MeasurementFieldDouble : ViewCell
     {
         public MeasurementFieldDouble()

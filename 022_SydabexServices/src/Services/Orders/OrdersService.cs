@@ -118,8 +118,8 @@ namespace Sydabex.Services.Services.Orders
                     employeeId,
                     clientVendor.Id,
                     currentCompanyId: currentCompanyId,
-                    clientContactSiteId: clientSiteId,
-                    isInternal: isInternal);
+                    clientSiteId: clientSiteId,
+                    vendorSiteId: null);
             int? ownerId = asProvider
                 ? (int?)null
                 : employeeId;

@@ -5,5 +5,7 @@ namespace Sydabex.Core.Lib.Enums
     /// </summary>
     public enum ConversionFormula
     {
+        Linear = 0,
+        Logarithmic = 1
     }
 }

@@ -5,5 +5,8 @@ namespace Sydabex.Core.Lib.Enums
     /// </summary>
     public enum ToolPreferenceAutoSelect
     {
+        Primary = 0,
+        Secondary = 1,
+        Auxiliary = 2
     }
 }

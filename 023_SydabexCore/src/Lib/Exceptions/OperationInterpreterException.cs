@@ -7,6 +7,11 @@ namespace Sydabex.Core.Lib.Exceptions
     /// </summary>
     public class OperationInterpreterException : Exception
     {
+        public OperationInterpreterException(string message)
+            : base(message)
+        {
+        }
+
         public OperationInterpreterException(string message, string interpreterCondition)
             : base(message)
         {

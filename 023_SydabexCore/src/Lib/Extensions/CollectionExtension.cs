@@ -28,6 +28,14 @@ namespace Sydabex.Core.Lib.Extensions
             return values != null && values.Any(item => item.IsNotNullOrWhiteSpace());
         }
 
+        /// <summary>
+        /// The item at the index, or the default when the list is null or the index is out of range.
+        /// </summary>
+        public static T GetValueOrDefault<T>(this IList<T> source, int index)
+        {
+            return source != null && index >= 0 && index < source.Count ? source[index] : default(T);
+        }
+
         public static bool IsIn<T>(this T value, IEnumerable<T> values)
         {
             return values != null && values.Contains(value);

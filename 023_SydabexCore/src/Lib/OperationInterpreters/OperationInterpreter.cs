@@ -4,6 +4,7 @@ namespace Sydabex.Core.Lib.OperationInterpreters
     using System.Collections.Generic;
     using System.Globalization;
     using System.Linq;
+    using Sydabex.Core.Lib.Exceptions;
 
     /// <summary>
     /// Evaluates a formula over named parameters. The formula knows numbers ("1.5", "2e-3"),
@@ -48,7 +49,7 @@ namespace Sydabex.Core.Lib.OperationInterpreters
             SkipSpaces();
             if (_position < _expression.Length)
             {
-                throw new OperationInterpreterException($"Unexpected '{_expression[_position]}' at position {_position + 1} in '{_expression}'.");
+                throw new OperationInterpreterException($"Unexpected '{_expression[_position]}' at position {_position + 1} in '{_expression}'.", _expression);
             }
 
             return result;
@@ -221,7 +222,7 @@ namespace Sydabex.Core.Lib.OperationInterpreters
             SkipSpaces();
             if (_position >= _expression.Length)
             {
-                throw new OperationInterpreterException($"Unexpected end of '{_expression}'.");
+                throw new OperationInterpreterException($"Unexpected end of '{_expression}'.", _expression);
             }
 
             var current = _expression[_position];
@@ -279,10 +280,10 @@ namespace Sydabex.Core.Lib.OperationInterpreters
                     }
                 }
 
-                throw new OperationInterpreterException($"Unknown variable '{name}'.");
+                throw new OperationInterpreterException($"Unknown variable '{name}'.", _expression);
             }
 
-            throw new OperationInterpreterException($"Unexpected '{current}' at position {_position + 1} in '{_expression}'.");
+            throw new OperationInterpreterException($"Unexpected '{current}' at position {_position + 1} in '{_expression}'.", _expression);
         }
 
         private List<object> ParseArguments()
@@ -466,7 +467,7 @@ namespace Sydabex.Core.Lib.OperationInterpreters
             var text = _expression.Substring(start, _position - start);
             if (!double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out var value))
             {
-                throw new OperationInterpreterException($"'{text}' is not a number.");
+                throw new OperationInterpreterException($"'{text}' is not a number.", _expression);
             }
 
             return value;
@@ -477,7 +478,7 @@ namespace Sydabex.Core.Lib.OperationInterpreters
             var end = _expression.IndexOf(quote, _position + 1);
             if (end < 0)
             {
-                throw new OperationInterpreterException($"Missing closing {quote} in '{_expression}'.");
+                throw new OperationInterpreterException($"Missing closing {quote} in '{_expression}'.", _expression);
             }
 
             var text = _expression.Substring(_position + 1, end - _position - 1);
@@ -513,7 +514,7 @@ namespace Sydabex.Core.Lib.OperationInterpreters
             SkipSpaces();
             if (Peek() != expected)
             {
-                throw new OperationInterpreterException($"Missing '{expected}' in '{_expression}'.");
+                throw new OperationInterpreterException($"Missing '{expected}' in '{_expression}'.", _expression);
             }
 
             _position++;
@@ -532,9 +533,9 @@ namespace Sydabex.Core.Lib.OperationInterpreters
             while (_position < _expression.Length && char.IsWhiteSpace(_expression[_position])) _position++;
         }
 
-        private static OperationInterpreterException DivisionByZero()
+        private OperationInterpreterException DivisionByZero()
         {
-            return new OperationInterpreterException("Division by zero.");
+            return new OperationInterpreterException("Division by zero.", _expression);
         }
     }
 }

@@ -1,7 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Sydabex.Core.Lib.Enums;
+using Sydabex.Core.Lib.Extensions;
 using Sydabex.Core.Lib.Measurements.MeasurementForm;
+using Sydabex.Core.Lib.Models.Measurements.Init;
+using Sydabex.Core.Lib.Models.Uncertainty;
 
 namespace Sydabex.Core.Lib.Utils
 {
@@ -35,6 +39,60 @@ namespace Sydabex.Core.Lib.Utils
                     ApplySpecification(pointView, specification);
                 }
             }
+        }
+
+        /// <summary>
+        /// One new point per protocol specification of each set's tool type (and default
+        /// parameter, when the set has one), with the readings and channel logic of the set's
+        /// configuration for the batch type and the asset's "Channels" attribute as channel count.
+        /// A specification is applied only when its nominal lies within the asset's "set:Min" and
+        /// "set:Max" attributes, where those are given.
+        /// </summary>
+        public static List<(MeasurementSetConfiguration, MeasurementPointView)> CopySpecifications(List<MeasurementSetView> measurementSets, List<ApplySpecificationView> protocols,
+            List<AttributeView> attributes, List<MeasurementSetConfiguration> configurations, MeasurementBatchType batchType)
+        {
+            var result = new List<(MeasurementSetConfiguration, MeasurementPointView)>();
+            var channelCount = AttributeValue(attributes, "Channels");
+
+            foreach (var measurementSet in measurementSets)
+            {
+                var configuration = configurations.FirstOrDefault(item => string.Equals(item.MeasurementName, measurementSet.MeasurementName, StringComparison.OrdinalIgnoreCase));
+                if (configuration == null) continue;
+
+                var minimum = AttributeValue(attributes, MeasurementUtil.ComposeMeasurementAttributeName(measurementSet, "{0}:Min"));
+                var maximum = AttributeValue(attributes, MeasurementUtil.ComposeMeasurementAttributeName(measurementSet, "{0}:Max"));
+
+                foreach (var specification in protocols
+                    .Where(item => item.ToolTypeId == measurementSet.ToolTypeId)
+                    .Where(item => measurementSet.DefaultParameterId == null || item.ParameterId == measurementSet.DefaultParameterId)
+                    .OrderBy(item => item.DisplayOrder))
+                {
+                    var pointView = new MeasurementPointView
+                    {
+                        MeasurementSetId = measurementSet.MeasurementSetId,
+                        MeasurementName = measurementSet.MeasurementName,
+                        UseExpectedValue = measurementSet.UseExpectedValue,
+                        ParameterId = specification.ParameterId,
+                        DisplayOrder = specification.DisplayOrder,
+                        Readings = configuration.GetReadings(batchType),
+                        ChannelsType = configuration.GetChannelLogic(batchType),
+                        ChannelCount = channelCount.HasValue ? (int)channelCount.Value : 1
+                    };
+
+                    ApplySpecification(pointView, specification);
+                    var nominal = specification.Nominal ?? specification.RangeMax ?? specification.RangeMin;
+                    pointView.SpecificationApplied = (!minimum.HasValue || nominal >= minimum) && (!maximum.HasValue || nominal <= maximum);
+
+                    result.Add((configuration, pointView));
+                }
+            }
+
+            return result;
+        }
+
+        private static decimal? AttributeValue(List<AttributeView> attributes, string name)
+        {
+            return attributes?.FirstOrDefault(item => string.Equals(item.Name, name, StringComparison.OrdinalIgnoreCase))?.Value.TryParseNullableDecimal();
         }
 
         private static void ApplySpecification(MeasurementPointView pointView, ApplySpecificationView specification)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Sydabex.Core.Lib.Enums;
 using Sydabex.Core.Lib.Extensions;
@@ -347,7 +348,7 @@ namespace Sydabex.Core.Lib.Utils
         /// A condition must be entered again when it was never entered or is older than
         /// ConditionLifetimeHours.
         /// </summary>
-        public static bool IsConditionExpired(DateTime? lastModifiedOnUtc)
+        public static bool IsConditionExpired(this DateTime? lastModifiedOnUtc)
         {
             return !lastModifiedOnUtc.HasValue || DateTime.UtcNow - lastModifiedOnUtc.Value > TimeSpan.FromHours(ConditionLifetimeHours);
         }
@@ -380,7 +381,7 @@ namespace Sydabex.Core.Lib.Utils
         /// (otherwise). Channel numbers start at 1. Repeated (hysteresis) points have their own
         /// point iterator, so the flag does not change the order.
         /// </summary>
-        public static int GetTabIndex(MultipleChannelLogic channelsType, bool repeatMeasurementAndCalculateHysteresis, int setIterator, int pointIterator,
+        public static string GetTabIndex(MultipleChannelLogic channelsType, bool repeatMeasurementAndCalculateHysteresis, int setIterator, int pointIterator,
             int channelNumber, int channelCount, int readingIndex, int readings)
         {
             var channelIndex = Math.Max(channelNumber - 1, 0);
@@ -390,7 +391,7 @@ namespace Sydabex.Core.Lib.Utils
                 ? readingIndex * channels + channelIndex
                 : channelIndex * Math.Max(readings, 1) + readingIndex;
 
-            return setIterator * 1000000 + pointIterator * 1000 + indexInPoint;
+            return (setIterator * 1000000 + pointIterator * 1000 + indexInPoint).ToString(CultureInfo.InvariantCulture);
         }
 
         #endregion

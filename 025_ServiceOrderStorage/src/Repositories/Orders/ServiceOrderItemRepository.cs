@@ -395,60 +395,13 @@ soi.Id IN (" + serviceOrderItemIds.AsSqlArray() + ")", new
         /// <returns>List of service order item channels view.</returns>
         public async Task<List<OrderItemChannelsView>> GetOrderItemChannelsViewsAsync(int[] serviceOrderItemIds)
         {
-            // Only the first id's order is used for @ServiceOrderId, so every id passed must
-            // belong to that same order or its rows are dropped. An empty array throws from
-            // First(), and an unknown first id leaves orderItem null and throws when
-            // ServiceOrderId is read.
-            var orderItem = await Source.Where(item => item.Id == serviceOrderItemIds.First()).FirstOrDefaultAsync();
-
-            // Each channel comes back as its own row and is grouped per item in memory; the
-            // per-item flags (readback, cabinet purge, protocol) are taken from the first row of
-            // each group. Channels are kept when their COT row has no end date or the end date is
-            // before today, formatted as yyyy-MM-dd so it compares as text in SQLite.
-            // DefaultEngineeringUnits is split on ';' to undo GROUP_CONCAT, so a unit containing
-            // ';' would be split too. A row counts as input or output either by its link name text
-            // or by its port link type id.
-            return (await _uow.QueryAsync<OrderItemChannelRowView>(@"SELECT DISTINCT
-soi.Id as OrderItemId,
-GROUP_CONCAT(asi.DefaultEngineeringUnits, ';') as DefaultEngineeringUnits,
-s.IsPort as IsProtocol,
-asi.AssetLinkName,
-asi.AssetLinkId,
-asi.EngineeringUnitsId as UnitsMeasureId,
-CAST((Select COALESCE((Select Value From AssetNameplateValue Where AssetNameplateItemId = 2 and AssetId = a.Id)) > 0) as BOOL) as HasReadback,
-CAST((Select COALESCE((Select Value From AssetNameplateValue Where AssetNameplateItemId = 44 and AssetId = a.Id)) > 0) as BOOL) as HasCabinetPurge
+            return await _uow.QueryAsync<OrderItemChannelsView>(@"SELECT
+soi.Id AS ServiceOrderItemId,
+(SELECT assetAttr.Value FROM AssetAttribute AS assetAttr JOIN Attribute AS attr ON assetAttr.AttributeId = attr.Id WHERE assetAttr.AssetId = asr.AssetId AND attr.Name = 'Channels') AS AssetChannelsCount,
+(SELECT productAttr.Value FROM ProductAttribute AS productAttr JOIN Attribute AS attr ON productAttr.AttributeId = attr.Id JOIN Asset AS asset ON asset.ProductId = productAttr.ProductId WHERE asset.Id = asr.AssetId AND attr.Name = 'Channels') AS ProductChannelsCount
 FROM ServiceOrderItem AS soi
-JOIN ServiceOrder AS so ON soi.ServiceOrderId = so.Id
-JOIN AssetServiceRecord AS sasr ON sasr.Id = soi.AssetServiceRecordId
-JOIN Asset AS a ON a.Id = sasr.AssetId
-JOIN Section AS s ON s.Id = a.SectionId
-JOIN AssetInputOutput AS asi ON asi.AssetId = a.Id
-JOIN AssetInputOutputMeasurementSetup AS asims ON asims.AssetInputOutputId = asi.Id
-LEFT JOIN AssetCOT AS acot ON acot.AssetId = asi.AssetId and acot.AssetInputOutputId = asi.Id
-WHERE soi.ServiceOrderId = @ServiceOrderId
-AND soi.Id IN (" + serviceOrderItemIds.AsSqlArray() + ")" + $"  AND (acot.EndDate IS NULL OR acot.EndDate < '{Sydabex.Core.Helpers.QFunctions.TodayDateTime().ToString("yyyy-MM-dd")}')", new
-{
-    ServiceOrderId = orderItem.ServiceOrderId
-})).GroupBy(item => item.OrderItemId).Select(item => new OrderItemChannelsView
-{
-    ServiceOrderItemId = item.Key,
-    HasReadback = item.First().HasReadback,
-    HasCabinetPurge = item.First().HasCabinetPurge,
-    IsProtocol = item.First().IsProtocol,
-    DefaultEngineeringUnits = item.SelectMany(channel => channel.DefaultEngineeringUnits.Split(';')).ToList(),
-    InputChannels = item.Where(data => data.AssetLinkName == "INPUT" || data.AssetLinkId == (int)AssetLinkTypeEnum.PORT_INPUT).Select(channel => new AssetMeasuringChannelView
-    {
-        Id = channel.Id,
-        AssetLinkName = channel.AssetLinkName,
-        UnitMeasure = channel.UnitMeasure
-    }).ToList(),
-    OutputChannels = item.Where(data => data.AssetLinkName == "OUTPUT" || data.AssetLinkId == (int)AssetLinkTypeEnum.PORT_OUTPUT).Select(channel => new AssetMeasuringChannelView
-    {
-        Id = channel.Id,
-        AssetLinkName = channel.AssetLinkName,
-        UnitMeasure = channel.UnitMeasure
-    }).ToList(),
-}).ToList();
+JOIN AssetServiceRecord AS asr ON soi.AssetServiceRecordId = asr.Id
+WHERE soi.Id IN @ServiceOrderItemIds", new { ServiceOrderItemIds = serviceOrderItemIds });
         }
 
         /// <summary>

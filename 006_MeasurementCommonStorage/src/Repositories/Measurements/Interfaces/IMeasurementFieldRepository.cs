@@ -38,5 +38,13 @@ namespace MeasurementCommon.Storage.Repositories.Measurements.Interfaces
         /// Takes a service order id, not an order item id, unlike most lookups here.
         /// </summary>
         Task<List<AssetCustomFieldView>> GetAssetCustomFieldViewsWithLinkedAttributeAsync(int serviceOrderId);
+        /// <summary>
+        /// The order item's fields that are linked to an asset attribute.
+        /// </summary>
+        Task<List<MeasurementField>> GetByServiceOrderIdHavingAssetCustomFieldAsync(int serviceOrderItemId);
+        /// <summary>
+        /// The value of the named attribute of the asset (or of its product); null when it has none.
+        /// </summary>
+        Task<string> GetAssetCustomFieldValueAsync(int assetId, string linkedAttribute);
     }
 }

@@ -48,8 +48,8 @@ public interface IMeasurementToolRepository : IBaseMeasurementRepository<Measure
     /// One tuple per point; toolId and applicationMode are null when no tool is set, and enabled
     /// reports whether the slot is active.
     /// </summary>
-    Task<List<(bool enabled, int? toolId, ToolApplicationMode? applicationMode)>> GetPrimaryMeasurementToolToolIdsAsync(int[] measurementPointIds);
-    Task<List<(bool enabled, int? toolId, ToolApplicationMode? applicationMode)>> GetSecondaryMeasurementToolToolIdsAsync(int[] measurementPointIds);
+    Task<List<(bool UseRangeMode, int? ToolId, ToolApplicationMode? ToolApplicationMode)>> GetPrimaryMeasurementToolToolIdsAsync(int[] measurementPointIds);
+    Task<List<(bool UseRangeMode, int? ToolId, ToolApplicationMode? ToolApplicationMode)>> GetSecondaryMeasurementToolToolIdsAsync(int[] measurementPointIds);
     Task<List<MeasurementToolFormView>> GetMeasurementToolFormViewsAsync(int measurementBatchId);
     /// <summary>
     /// The tool type picks which slot, primary or secondary, the ids are matched against.

@@ -17,10 +17,6 @@ namespace MeasurementCommon.Storage.Repositories.Orders.Interfaces;
 public interface IServiceOrderItemRepository : IBaseMeasurementRepository<ServiceOrderItem>
 {
     Task<OrderItemAssetView> GetOrderItemAssetViewAsync(int serviceOrderItemId);
-    /// <summary>
-    /// Returns the first environment found as a name and id pair, scoped to the company.
-    /// </summary>
-    Task<CoreListItem<string, int>> GetFirstEnvironmentAsync(int companyId, int serviceOrderItemId);
     Task<OrderItemConfigurationView?> GetOrderItemConfigurationViewAsync(int serviceOrderItemId);
     Task<List<OrderItemConfigurationView>> GetOrderItemConfigurationViewsAsync(int[] serviceOrderItemIds);
     Task<MeasurementStandardView?> GetMeasurementStandardViewByItemAsync(int serviceOrderItemId);

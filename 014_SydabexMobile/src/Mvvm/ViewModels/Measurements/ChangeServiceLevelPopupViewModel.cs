@@ -79,7 +79,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements
             {
                 await LoadDataAsync(data.ServiceOrderItemId);
 
-            }, showLoading: false);
+            }, showShadowAnimation: false);
 
             await base.InitializeAsync(navigationData);
         }
@@ -117,7 +117,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements
             {
                 return _serviceLevelUpdateCommand ?? (_serviceLevelUpdateCommand = new SydabexCommand(async () =>
                 {
-                    await ExecuteAsync(UpdateServiceLevelAsync, showLoading: false);
+                    await ExecuteAsync(UpdateServiceLevelAsync, showShadowAnimation: false);
                 }));
             }
         }

@@ -95,7 +95,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements
             await ExecuteAsync(async () =>
             {
                 await Model.LoadChecklistDataAsync();
-            }, showLoading: false);
+            }, showShadowAnimation: false);
 
             await BuildTaskCodesListAsync();
 
@@ -204,7 +204,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements
                 await ExecuteAsync(async () =>
                 {
                     await Model.UpdateChecklistAsync();
-                }, showLoading: false);
+                }, showShadowAnimation: false);
 
                 MessagingCenter.Send<BaseViewModel, object>(this, MessagingEnum.OrderItemInfoUpdated.ToString("G"), null);
             });
@@ -234,7 +234,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements
 
                     await Init(new BaseOrderItemNavigationData { ServiceOrderItemId = ServiceOrderItemId });
                     await NavigationService.RemoveBackStackAsync();
-                }, showLoading: false);
+                }, showShadowAnimation: false);
             });
 
             MessagingCenter.Subscribe<BaseViewModel>(this, MessagingEnum.ServiceOrderItemChanged.ToString("G"), async (sender) =>

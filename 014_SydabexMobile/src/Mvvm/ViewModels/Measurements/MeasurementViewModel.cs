@@ -112,7 +112,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements
                 await ExecuteAsync(async () =>
                 {
                     await ReadingChangedCommandAsync(entry);
-                }, showBusy: false);
+                }, showShadowAnimation: false);
             });
 
         public Command<Grid> HideCorrectionLabelCommand =>
@@ -161,7 +161,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements
                 };
 
                 await NavigationService.PushPopupAsync<MuChangePopupViewModel>(navigationData);
-            }, showBusy: false);
+            }, useShadowAnimation: false);
         });
 
         public MeasurementOverlayDataModel MeasurementOverlayModel
@@ -204,7 +204,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements
                 await ExecuteAsync(async () =>
                 {
                     await NavigationService.AlertAsync(DataModel.GuardBandFullErrorString);
-                }, showBusy: false);
+                }, showShadowAnimation: false);
             });
 
         private async Task ReadingChangedCommandAsync(ReadingEntryDataModel model)

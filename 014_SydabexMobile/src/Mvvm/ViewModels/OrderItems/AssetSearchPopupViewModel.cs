@@ -121,7 +121,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.OrderItems
 
                     MessagingCenter.Send<BaseViewModel, int>(this, nameof(MessagingEnum.AssetAddedToOrder), assetId);
                     await NavigationService.PopPopupAsync(animate: true);
-                }, refreshPageAfterExecute: true);
+                });
             });
         }
 

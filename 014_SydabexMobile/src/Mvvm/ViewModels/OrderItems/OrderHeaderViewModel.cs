@@ -74,7 +74,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.OrderItems
 
             // The model loads before visibility is computed, so a failed load still lets the
             // browser link be decided from the navigation data's id alone.
-            await ExecuteAsync(async () => { await Model.LoadModelAsync(data.ServiceOrderId); }, showpgindicator: false);
+            await ExecuteAsync(async () => { await Model.LoadModelAsync(data.ServiceOrderId); }, showShadowAnimation: false);
 
             // The browser link needs both a connection and a real order id; an id of zero or less
             // means there is no server page to open.
@@ -101,7 +101,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.OrderItems
                 // follows whatever domain the user has picked at tap time.
                 string uri = $"{UrlUtils.ComposeBaseByDomainUrl(Settings.SelectedDomain)}/work/Orders/Info/{Model.Guid}";
                 await launcher.LaunchUriAsync(uri);
-            }, showpgindicator: false);
+            }, showShadowAnimation: false);
         }));
 
         public SydabexCommand SetReadyStatusCommand => _setReadyStatusCommand ?? (_setReadyStatusCommand = new SydabexCommand(async () =>
@@ -141,7 +141,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.OrderItems
             await ExecuteAsync(async () =>
             {
                 await Resolver.Resolve<IBugReportService>().ShareBugReportAsync();
-            }, showpgindicator:false);
+            }, showShadowAnimation: false);
         }));
 
         #endregion
@@ -155,7 +155,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.OrderItems
                 {
                     // An order already Ready is never offered again, so the service check runs
                     // only for orders in another status, thanks to the short-circuit.
-                    await ExecuteAsync(async () => { Model.IsOrderCanBeReady = Model.OrderStatus != ServiceOrderStatus.Ready && await Resolver.Resolve<IOrdersService>().IsOrderReadyToCompleteAsync(Model.ServiceOrderId); }, showpgindicator: false);
+                    await ExecuteAsync(async () => { Model.IsOrderCanBeReady = Model.OrderStatus != ServiceOrderStatus.Ready && await Resolver.Resolve<IOrdersService>().IsOrderReadyToCompleteAsync(Model.ServiceOrderId); }, showShadowAnimation: false);
                 });
             base.Subscribe();
         }

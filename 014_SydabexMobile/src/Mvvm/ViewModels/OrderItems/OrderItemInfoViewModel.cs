@@ -149,7 +149,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.OrderItems
                 await NavigateToServiceOrderItemAsync(OrderItemNavigationDataModel.PreviousOrderItemId.Value,
                     DisplayAssetPriorityModel, OrderItemNavigationDataModel.PreviousItemAsFoundMeasurementBatchId == 0 ? null : OrderItemNavigationDataModel.PreviousItemAsFoundMeasurementBatchId, 
                     OrderItemNavigationDataModel.PreviousItemAsLeftMeasurementBatchId == 0 ? null : OrderItemNavigationDataModel.PreviousItemAsLeftMeasurementBatchId);
-            }, showpgindicator: false);
+            }, showShadowAnimation: false);
         }));
 
         public SydabexCommand OpenEditServiceTagPopupCommand => _openEditServiceTagPopupCommand ?? (_openEditServiceTagPopupCommand = new SydabexCommand(async () =>
@@ -164,7 +164,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.OrderItems
                     AssetVendorId = Model.AssetVendorId
                 };
                 await NavigationService.PushPopupAsync<EditServiceTagPopupViewModel>(editServiceTagPopupViewNavigationModel);
-            }, showpgindicator: false);
+            }, useShadowAnimation: false);
         }));
 
         /// <summary>
@@ -190,7 +190,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.OrderItems
                 {
                     await NavigateToServiceOrderItemBySearchText(Model.ServiceOrderId, SearchText, DisplayAssetPriorityModel);
                 }
-            }, showpgindicator: false);
+            }, showShadowAnimation: false);
         }));
 
         public SydabexCommand NavigateToNextOrderItemCommand => _navigateToNextOrderItemCommand ?? (_navigateToNextOrderItemCommand = new SydabexCommand(async () =>
@@ -202,7 +202,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.OrderItems
                 await NavigateToServiceOrderItemAsync(OrderItemNavigationDataModel.NextOrderItemId.Value, 
                     DisplayAssetPriorityModel, OrderItemNavigationDataModel.NextItemAsFoundMeasurementBatchId == 0 ? null : OrderItemNavigationDataModel.NextItemAsFoundMeasurementBatchId,
                     OrderItemNavigationDataModel.NextItemAsLeftMeasurementBatchId == 0 ? null : OrderItemNavigationDataModel.NextItemAsLeftMeasurementBatchId);
-            }, showpgindicator: false);
+            }, showShadowAnimation: false);
         }));
 
         public SydabexCommand ChangeWorkStatusCommand => _changeWorkStatusCommand ?? (_changeWorkStatusCommand = new SydabexCommand(async () =>
@@ -236,7 +236,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.OrderItems
             {
                 var changeServiceLevelPopupViewNavigationModel = new ChangeServiceLevelPopupViewNavigationModel() { ServiceOrderItemId = ServiceOrderItemId };
                 await NavigationService.PushPopupAsync<ChangeServiceLevelPopupViewModel>(changeServiceLevelPopupViewNavigationModel);
-            }, showpgindicator: false);
+            }, useShadowAnimation: false);
         }));
 
         public SydabexCommand GotoOrderItemsCommand => _gotoOrderItemsCommand ?? (_gotoOrderItemsCommand = new SydabexCommand(async () =>
@@ -248,7 +248,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.OrderItems
                     ServiceOrderId = Model.ServiceOrderId
                 };
                 await NavigationService.NavigateWithoutHistoryAsync<OrderItemsListViewModel>(ordersListNavigationDataModel);
-            }, showpgindicator: false);
+            }, useShadowAnimation: false);
         }));
 
         #endregion
@@ -278,7 +278,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.OrderItems
             // their ids ready as soon as the page shows.
             OrderItemNavigationDataModel = SydabexMapper.Map<Sydabex.Data.Views.Orders.ItemNavigationView, OrderItemNavigationDataModel>(await OrderItemInfoPageModel.GetServiceOrderItemNavigationViewAsync(ServiceOrderItemId));
             DisplayAssetPriorityModel = data.DisplayAssetPriorityModel;
-            await ExecuteAsync(async () => { await Model.LoadModelAsync(ServiceOrderItemId, DisplayAssetPriorityModel); }, showpgindicator: false);
+            await ExecuteAsync(async () => { await Model.LoadModelAsync(ServiceOrderItemId, DisplayAssetPriorityModel); }, showShadowAnimation: false);
             // Unlike the header, this uses the order id from the loaded model, so a failed load
             // leaves the browser link hidden.
             OpenOrderInBrowserVisible = NetworkStatus.InternetAvailable() && Model.ServiceOrderId > 0;
@@ -294,12 +294,12 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.OrderItems
             {
                 // Work-status and info updates both cause a full reload with the same item and
                 // priority settings.
-                await ExecuteAsync(async () => { await Model.LoadModelAsync(ServiceOrderItemId, DisplayAssetPriorityModel); }, showpgindicator: false);
+                await ExecuteAsync(async () => { await Model.LoadModelAsync(ServiceOrderItemId, DisplayAssetPriorityModel); }, showShadowAnimation: false);
             });
 
             MessagingCenter.Subscribe<BaseViewModel, object>(this, MessagingEnum.OrderItemInfoUpdated.ToString("G"), async (sender, argument) =>
             {
-                await ExecuteAsync(async () => { await Model.LoadModelAsync(ServiceOrderItemId, DisplayAssetPriorityModel); }, showpgindicator: false);
+                await ExecuteAsync(async () => { await Model.LoadModelAsync(ServiceOrderItemId, DisplayAssetPriorityModel); }, showShadowAnimation: false);
             });
 
             MessagingCenter.Subscribe<BaseViewModel, string>(this, MessagingEnum.AssetSerialNumberChanged.ToString("G"), (sender, number) =>
@@ -350,7 +350,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.OrderItems
                 var launcher = DependencyResolver.Resolve<ISydabexFileSystem>();
                 string uri = $"{UrlUtils.ComposeBaseByDomainUrl(Settings.SelectedDomain)}/work/Orders/Info/{Model.Guid}";
                 await launcher.LaunchUriAsync(uri);
-            }, showpgindicator: false);
+            }, showShadowAnimation: false);
         }));
 
         private void ChangeAssetSerialNumber(string number)

@@ -863,7 +863,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.OrderItems
                         // dispaly the number of search results found (i.e. remaining after removing order items)
                         ClientAssetViewsCount = EnumerableExtensions.IsAny(_clientAssetViews) && SearchAssetsText.IsNotNullOrWhiteSpace() ? _clientAssetViews.Count.ToString() : string.Empty;
 
-                    }, showLoadingOverlay: false);
+                    }, showShadowAnimation: false);
                 }));
             }
         }
@@ -1790,7 +1790,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.OrderItems
 
                     await Model.ManageOrderStatusAsync();
 
-                }, showLoadingOverlay: false);
+                }, showShadowAnimation: false);
             });
 
             MessagingCenter.Subscribe<BaseViewModel, int>(this, MessagingEnum.AssetAddedToOrder.ToString("G"), async (sender, assetId) =>
@@ -1803,7 +1803,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.OrderItems
                     // this order.
                     MessagingCenter.Send<BaseViewModel, bool>(this, MessagingEnum.ServiceOrdersUpdated.ToString("G"), true);
 
-                }, showLoadingOverlay: false);
+                }, showShadowAnimation: false);
             });
 
             // The tuple holds the label size and the start cell chosen in the label settings

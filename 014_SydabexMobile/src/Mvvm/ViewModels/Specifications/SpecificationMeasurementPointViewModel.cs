@@ -244,19 +244,19 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Specifications
         public SydabexCommand ChangeChannelsCommand => _changeChannelsCommand ?? (_changeChannelsCommand = new SydabexCommand(async () =>
         {
             await NavigationService.PushPopupAsync<SpecificationChannelsPopupViewModel>(
-                new SpecificationChannelsPopupViewNavigationModel { SpecificationMeasurementPointViewModel = this }, noHistory: true);
+                new SpecificationChannelsPopupViewNavigationModel { SpecificationMeasurementPointViewModel = this });
         }));
 
         public SydabexCommand ShowEditTolerancePopupCommand => _showEditTolerancePopupCommand ?? (_showEditTolerancePopupCommand = new SydabexCommand(async () =>
         {
             await NavigationService.PushPopupAsync<EditTolerancePopupViewModel>(
-                new EditTolerancePopupViewNavigationModel { SpecificationMeasurementPointViewModel = this }, noHistory: true);
+                new EditTolerancePopupViewNavigationModel { SpecificationMeasurementPointViewModel = this });
         }));
 
         public SydabexCommand ShowEditMeasurementPointNamePopupCommand => _showEditMeasurementPointNamePopupCommand ?? (_showEditMeasurementPointNamePopupCommand = new SydabexCommand(async () =>
         {
             await NavigationService.PushPopupAsync<EditMeasurementPointNamePopupViewModel>(
-                new EditMeasurementPointNamePopupViewNavigationModel { SpecificationMeasurementPointViewModel = this }, noHistory: true);
+                new EditMeasurementPointNamePopupViewNavigationModel { SpecificationMeasurementPointViewModel = this });
         }));
 
         public SydabexCommand RemoveMeasurementPointCommand => _removeMeasurementPointCommand ?? (_removeMeasurementPointCommand = new SydabexCommand(() =>

@@ -117,7 +117,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Specifications
                 SpecificationMeasurementPointsViewModel = this
             };
 
-            await NavigationService.PushPopupAsync<EditMeasurementPointsUomPopupViewModel>(navigationModel, noHistory: true);
+            await NavigationService.PushPopupAsync<EditMeasurementPointsUomPopupViewModel>(navigationModel);
         }));
 
         /// <summary>
@@ -252,7 +252,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Specifications
                 }
             };
 
-            await NavigationService.PushPopupAsync<AlertViewModel>(navModel, noHistory: true);
+            await NavigationService.PushPopupAsync<AlertViewModel>(navModel);
         }
     }
 }

@@ -1,9 +1,3 @@
-using Sydabex.Mobile.Mvvm.Models.Measurement;
-using Sydabex.Mobile.Mvvm.Services;
-using Sydabex.Mobile.Mvvm.Validations;
-using Sydabex.Mobile.Mvvm.ViewModels;
-using Sydabex.Mobile.Mvvm.ViewModels.Measurement;
-using Sydabex.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

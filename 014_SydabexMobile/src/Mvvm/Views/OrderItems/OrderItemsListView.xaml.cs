@@ -1,5 +1,4 @@
 using Sydabex.Mobile.Mvvm.ViewModels.OrderItems;
-using Sydabex.Sync.Models.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -11,7 +10,7 @@ namespace Sydabex.Mobile.Mvvm.Views.OrderItems
         public OrderItemsListView()
         {
             InitializeComponent();
-
+            BindableLayout.SetItemTemplate(OrderTasksLayout, LoadDataTemplate());
         }
 
         /// <summary>

@@ -5,6 +5,7 @@ namespace Sydabex.Core.Lib.Measurements.Uncertainty
     using System.Globalization;
     using System.Linq;
     using Sydabex.Core.Lib.Enums;
+    using Sydabex.Core.Lib.Exceptions;
     using Sydabex.Core.Lib.OperationInterpreters;
     using Sydabex.Core.Shared.Measurements.MeasurementForm.BaseCalculation.Extensions;
     using Sydabex.Core.Shared.Measurements.MeasurementForm.BaseCalculation.Interpreters;

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Sydabex.Core.Lib.Enums;
+using Sydabex.Core.Lib.Utils;
 
 namespace Sydabex.Core.Lib.Models.Measurements
 {
@@ -24,5 +25,13 @@ namespace Sydabex.Core.Lib.Models.Measurements
         public string CommencedByAlias { get; set; }
         public List<MeasurementSetModel> MeasurementSets { get; set; }
         public MeasurementConditionModel SandboxCondition { get; set; }
+
+        /// <summary>
+        /// Who commenced the batch: alias, first and last name.
+        /// </summary>
+        public string GetCommencedFullName()
+        {
+            return StringUtils.ComposeFullName(CommencedByAlias, CommencedByFirstName, CommencedByLastName);
+        }
     }
 }

@@ -69,6 +69,7 @@ namespace Sydabex.Core.Lib.Models.Measurements
 
         public int MeasurementBatchId { get; set; }
         public int MeasurementPointId { get; set; }
+        public int MeasurementSetId { get; set; }
         public int ServiceOrderItemId { get; set; }
         public int? MeasurementConditionId { get; set; }
         public int? UncertaintyBudgetId { get; set; }

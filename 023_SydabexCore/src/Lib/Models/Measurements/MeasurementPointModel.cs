@@ -112,9 +112,9 @@ namespace Sydabex.Core.Lib.Models.Measurements
         /// For a passed point, the accuracy class of its readings that comes last in evaluation
         /// order (the widest tolerance any reading needed); null for any other result.
         /// </summary>
-        public string GetHighestAccuracyClassFromMeasurements(MeasurementResult pointResult)
+        public string GetHighestAccuracyClassFromMeasurements(MeasurementBatchResult pointResult)
         {
-            if (pointResult != MeasurementResult.Passed)
+            if (pointResult != MeasurementBatchResult.Pass)
             {
                 return null;
             }
@@ -134,6 +134,8 @@ namespace Sydabex.Core.Lib.Models.Measurements
                 {
                     Id = item.MeasurementToolId,
                     ToolId = item.ToolId,
+                    NextServiceDate = item.NextServiceDate,
+                    ToolTypeName = item.ToolTypeName,
                     ItemCompletionDate = view.CompletedOn
                 })
                 .ToList();

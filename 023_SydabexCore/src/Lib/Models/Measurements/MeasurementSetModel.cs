@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Sydabex.Core.Lib.Enums;
 
 namespace Sydabex.Core.Lib.Models.Measurements
@@ -93,5 +94,10 @@ namespace Sydabex.Core.Lib.Models.Measurements
         public DateTime ClientLocalTime { get; set; }
         public List<MeasurementPointModel> MeasurementPoints { get; set; }
         public List<MeasurementFieldModel> MeasurementFields { get; set; }
+
+        /// <summary>
+        /// The resolution column is shown when any point has a resolution.
+        /// </summary>
+        public bool DisplayResolution => MeasurementPoints != null && MeasurementPoints.Any(item => item.Resolution.HasValue);
     }
 }

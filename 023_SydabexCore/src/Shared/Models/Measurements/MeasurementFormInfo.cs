@@ -30,6 +30,8 @@ namespace Sydabex.Core.Shared.Models.Measurements
         public bool UseExpectedValue { get; set; }
         public double? CalculatedExpectedValue { get; set; }
         public int? DecimalPlaces { get; set; }
+        public DecimalPlacesLogic DecimalPlacesLogic { get; set; }
+        public decimal? Precision { get; set; }
         public decimal? MaxHysteresis { get; set; }
         public decimal? MinHysteresis { get; set; }
         public ReadingEntryLogic ReadingEntryLogic { get; set; }

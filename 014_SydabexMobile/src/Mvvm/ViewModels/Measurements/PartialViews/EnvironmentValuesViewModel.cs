@@ -399,6 +399,6 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements.PartialViews
                 }
 
 
-            }, showLoading: false, withServerIndicator: false); }));
+            }, showLoading: false, useShadowAnimation: false); }));
     }
 }

@@ -65,13 +65,13 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements.PartialViews
         public SydabexCommand CloseCommand =>
             _closeCommand ?? (_closeCommand = new SydabexCommand(async () =>
             {
-                await ExecuteAsync(NavigationService.PopPopupAsync(), showLoading: false);
+                await ExecuteAsync(NavigationService.PopPopupAsync());
             }));
 
         public SydabexCommand SaveCommand =>
             _saveCommand ?? (_saveCommand = new SydabexCommand(async () =>
             {
-                await ExecuteAsync(SaveExpectedValueAsync, showLoading: false, withServerIndicator: true);
+                await ExecuteAsync(SaveExpectedValueAsync, showLoading: false, showShadowAnimation: true);
             }));
 
         /// <summary>

@@ -89,7 +89,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements.Specifications
 
                     await NavigationService.PopPopupAsync();
 
-                }, useLoadingScreen: false);
+                });
             }));
 
         public SydabexCommand CancelChangeUomCommand => _cancelChangeUomCommand ??

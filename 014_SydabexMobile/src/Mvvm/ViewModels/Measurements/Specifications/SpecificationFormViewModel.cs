@@ -142,7 +142,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements.Specifications
         /// SubmitSpecification command
         /// </summary>
         public SydabexCommand SubmitSpecificationCommand => _submitSpecificationCommand ?? (_submitSpecificationCommand =
-            new SydabexCommand(async () => await ExecuteAsync(SubmitSpecificationAsync, shouldLoad: true)));
+            new SydabexCommand(async () => await ExecuteAsync(SubmitSpecificationAsync)));
 
         public SydabexCommand CancelSubmitSpecificationCommand
         {
@@ -170,7 +170,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements.Specifications
                             await NavigationService.NavigateWithoutHistoryAsync<AsLeftFormViewModel>(navigationModel,
                                 true, true);
                         }
-                    }, shouldLoad: false)));
+                    })));
             }
         }
 
@@ -180,7 +180,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements.Specifications
         public SydabexCommand LoadMeasurementPointSpecificationCommand => _loadMeasurementPointSpecificationCommand ?? (
             _loadMeasurementPointSpecificationCommand =
                 new SydabexCommand(async () =>
-                    await ExecuteAsync(InitSpecificationsFormAsync, shouldLoad: false)));
+                    await ExecuteAsync(InitSpecificationsFormAsync)));
 
         /// <summary>
         /// SpecificationsList command
@@ -190,7 +190,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements.Specifications
                 false)));
 
         public SydabexCommand SaveAndDeleteEmptyCommand => _saveAndDeleteEmptyCommand ?? (_saveAndDeleteEmptyCommand =
-            new SydabexCommand(async () => await ExecuteAsync(SaveAndDeleteEmptyAsync, shouldLoad: true)));
+            new SydabexCommand(async () => await ExecuteAsync(SaveAndDeleteEmptyAsync)));
 
         /// <summary>
         /// Edit mode command
@@ -231,7 +231,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements.Specifications
                         {
                             MeasurementBatchDataModel.StandardGroup = result;
                         }
-                    }, shouldLoad: false)));
+                    })));
             }
         }
         #endregion
@@ -566,7 +566,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements.Specifications
             MessagingCenter.Subscribe<BaseViewModel, string>(this, MessagingEnum.StandardSelected.ToString("G"),
                 async (sender, errorMessage) =>
                 {
-                    await ExecuteAsync(InitSpecificationsFormAsync, shouldLoad: true);
+                    await ExecuteAsync(InitSpecificationsFormAsync);
                     if (!string.IsNullOrWhiteSpace(errorMessage))
                     {
                         await NavigationService.AlertAsync(errorMessage);

@@ -1,6 +1,3 @@
-using Sydabex.Mobile.Helpers;
-using Sydabex.Core.Shared;
-using Sydabex.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

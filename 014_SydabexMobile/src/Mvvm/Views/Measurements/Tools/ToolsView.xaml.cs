@@ -1,4 +1,3 @@
-using Sydabex.Mobile.Core.Services;
 using Xamarin.Forms;
 
 namespace Sydabex.Mobile.Mvvm.Views.Measurements.Tools

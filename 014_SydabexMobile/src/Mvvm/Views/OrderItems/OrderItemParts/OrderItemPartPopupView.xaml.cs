@@ -1,4 +1,3 @@
-using Sydabex.Mobile.Resources.Language;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

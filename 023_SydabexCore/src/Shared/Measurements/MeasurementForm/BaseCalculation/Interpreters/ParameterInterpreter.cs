@@ -3,6 +3,7 @@ namespace Sydabex.Core.Shared.Measurements.MeasurementForm.BaseCalculation.Inter
     using System;
     using System.Collections.Generic;
     using System.Globalization;
+    using Sydabex.Core.Lib.Exceptions;
     using Sydabex.Core.Lib.OperationInterpreters;
 
     /// <summary>
@@ -49,7 +50,7 @@ namespace Sydabex.Core.Shared.Measurements.MeasurementForm.BaseCalculation.Inter
 
             if (double.IsNaN(value.Value) || double.IsInfinity(value.Value))
             {
-                throw new OperationInterpreterException($"'{_expression}' does not give a finite number.");
+                throw new OperationInterpreterException($"'{_expression}' does not give a finite number.", _expression);
             }
 
             return (T)Convert.ChangeType(value.Value, targetType, CultureInfo.InvariantCulture);

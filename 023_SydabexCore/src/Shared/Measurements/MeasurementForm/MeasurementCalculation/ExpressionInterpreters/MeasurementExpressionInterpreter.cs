@@ -5,6 +5,7 @@ namespace Sydabex.Core.Shared.Measurements.MeasurementForm.MeasurementCalculatio
     using System.Globalization;
     using System.Linq;
     using Sydabex.Core.Lib.Enums;
+    using Sydabex.Core.Lib.Exceptions;
     using Sydabex.Core.Lib.OperationInterpreters;
     using Sydabex.Core.Shared.Measurements.MeasurementForm.BaseCalculation.Extensions;
     using Sydabex.Core.Shared.Measurements.MeasurementForm.MeasurementCalculation.Models;
