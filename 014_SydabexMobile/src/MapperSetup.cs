@@ -1,4 +1,5 @@
 using AutoMapper;
+using AutoMapper.Configuration;
 using Sydabex.Core.Helpers;
 using Sydabex.Core.Infrastructure.Mapper;
 using System;
@@ -48,6 +49,14 @@ namespace Sydabex.Mobile
                 foreach (var mapper in mappers)
                 {
                     mapper.Register(cfg);
+                }
+
+                // .NET's Enumerable now also declares private generic extension methods (MaxFloat,
+                // ...) whose constraints AutoMapper 8 does not check when it closes them over a
+                // member type; only the public ones are kept, as AutoMapper had them on UWP.
+                foreach (var profile in ((MapperConfigurationExpression)cfg).Profiles.Prepend((IProfileConfiguration)cfg))
+                {
+                    ((List<MethodInfo>)profile.SourceExtensionMethods).RemoveAll(item => !item.IsPublic);
                 }
             });
 

@@ -18,20 +18,21 @@ namespace Sydabex.Mobile.UWP
         public void Register(Container container)
         {
             // The logger keeps its file path from Init and the scheduler its timers, so both live
-            // as long as the app.
+            // as long as the app. The others keep no state; as singletons the scoped services
+            // (the database context among them) may depend on them.
             container.RegisterSingleton<ILoggingUtils, LoggingUtils>();
             container.RegisterSingleton<ISynchronizationScheduler, SynchronizationScheduler>();
 
-            container.Register<ISqLite, SqLite>();
-            container.Register<ISydabexFileSystem, SydabexFileSystem>();
-            container.Register<ISydabexPdf, SydabexPdf>();
-            container.Register<IPdfGenerator, SydabexPdf>();
-            container.Register<ISydabexBarcode, SydabexBarcode>();
-            container.Register<ILogShare, UwpLogShare>();
-            container.Register<IEncryptionService, EncryptionService>();
-            container.Register<IIdentityUtils, IdentityUtils>();
-            container.Register<IAppVersion, ApplicationVersion>();
-            container.Register<IBrowser, SignOnBrowser>();
+            container.RegisterSingleton<ISqLite, SqLite>();
+            container.RegisterSingleton<ISydabexFileSystem, SydabexFileSystem>();
+            container.RegisterSingleton<ISydabexPdf, SydabexPdf>();
+            container.RegisterSingleton<IPdfGenerator, SydabexPdf>();
+            container.RegisterSingleton<ISydabexBarcode, SydabexBarcode>();
+            container.RegisterSingleton<ILogShare, UwpLogShare>();
+            container.RegisterSingleton<IEncryptionService, EncryptionService>();
+            container.RegisterSingleton<IIdentityUtils, IdentityUtils>();
+            container.RegisterSingleton<IAppVersion, ApplicationVersion>();
+            container.RegisterSingleton<IBrowser, SignOnBrowser>();
         }
     }
 }

@@ -118,7 +118,7 @@ namespace Sydabex.Mobile.Infrastructure
 
             cfg.CreateMap<MeasurementPoint, MeasurementPointFormView>().Map(s => s.Id, d => d.MeasurementPointId);
 
-            cfg.CreateMap<Measurement, MeasurementFormView>();
+            cfg.CreateMap<Entities.Measurements.Measurement, MeasurementFormView>();
 
             cfg.CreateMap<MeasurementField, MeasurementFieldFormView>();
 

@@ -23,12 +23,6 @@ namespace Sydabex.Tests.Sync
     /// <summary>A download page and an upload round through 018's order service against a local listener.</summary>
     public class SyncRoundTests
     {
-        private sealed class TempDb : ISqLite
-        {
-            public bool DbDebug => false;
-            public string DbPath { get; } = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".db3");
-        }
-
         private static (HttpListener listener, string domain) Listen()
         {
             var probe = new TcpListener(IPAddress.Loopback, 0);

@@ -19,6 +19,7 @@ namespace Measurement.Storage.Mapping.Assets
 
             // The inserted flag is in-memory state only.
             builder.Ignore(item => item.IsInserted);
+            builder.Ignore(item => item.CreatedOnUtc).Ignore(item => item.UpdatedOnUtc).Ignore(item => item.LastSystemChangeReason).Ignore(item => item.SearchAssetTag).Ignore(item => item.SearchEquipmentId).Ignore(item => item.SearchSerialNumber);
             
             // Deleting a site keeps its assets and clears their site key.
             builder.HasOne(asset => asset.Site)
@@ -33,10 +34,9 @@ namespace Measurement.Storage.Mapping.Assets
                 .OnDelete(DeleteBehavior.SetNull)
                 .IsRequired(false);
 
-            // Environment has no collection of assets, so the relationship is declared with a null
-            // name.
+            // Environment lists its assets, so both navigations form one relationship.
             builder.HasOne(asset => asset.Environment)
-                .WithMany((string)null)
+                .WithMany(environment => environment.Assets)
                 .HasForeignKey(asset => asset.EnvironmentId)
                 .OnDelete(DeleteBehavior.SetNull)
                 .IsRequired(false);

@@ -11,6 +11,7 @@ namespace Measurement.Storage.Mapping.Assets
         public void Configure(EntityTypeBuilder<AssetVendor> builder)
         {
             builder.ToTable("AssetVendor");
+            builder.Ignore(item => item.CreatedOnUtc);
             
             // Deleting a vendor site keeps its asset-vendor rows and clears VendorSiteId, so that
             // foreign key must stay nullable or the delete fails.

@@ -15,6 +15,7 @@ namespace Measurement.Storage.Mapping.Catalog
             builder.ToTable("Product");
 
             builder.Ignore(item => item.IsLocallyAdded);
+            builder.HasOne(item => item.ParentProduct).WithMany().HasForeignKey(item => item.ParentGroupedProductId);
         }
     }
 }

@@ -14,6 +14,7 @@ namespace Measurement.Storage.Mapping.Certifications
         public void Configure(EntityTypeBuilder<SiteCertification> builder)
         {
             builder.ToTable("SiteCertification");
+            builder.Ignore(item => item.IsLocallyAdded);
         }
     }
 }

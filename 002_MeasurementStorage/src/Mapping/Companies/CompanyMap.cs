@@ -14,7 +14,7 @@ namespace Measurement.Storage.Mapping.Companies
         {
             builder.ToTable("Company");
 
-            builder.Ignore(item => item.IsLocallyAdded);
+            builder.Ignore(item => item.IsLocallyAdded).Ignore(item => item.CreatedOnUtc).Ignore(item => item.UpdatedOnUtc).Ignore(item => item.ShardingKey);
         }
     }
 }

@@ -10,7 +10,7 @@ namespace Measurement.Storage.Mapping.Measurements
         {
             builder.ToTable("ConversionRule");
             // IsLocallyAdded is not mapped to a column, so it is lost on reload.
-            builder.Ignore(item => item.IsLocallyAdded);
+            builder.Ignore(item => item.IsLocallyAdded).Ignore(item => item.CompanyId).Ignore(item => item.CreatedOnUtc).Ignore(item => item.UpdatedOnUtc);
         }
     }
 }

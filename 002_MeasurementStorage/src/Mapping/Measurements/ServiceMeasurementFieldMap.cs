@@ -19,10 +19,8 @@ namespace Measurement.Storage.Mapping.Measurements
             builder.ToTable("ServiceMeasurementField");
             #endregion
 
-            // Concurrent edits to the same field row fail on save instead of silently overwriting
-            // each other.
-            builder.Property(item => item.DataVersion)
-                .IsRowVersion();
+            // The table has no row version, IsLocallyAdded, Calculated or Static column.
+            builder.Ignore(item => item.DataVersion).Ignore(item => item.IsLocallyAdded).Ignore(item => item.Calculated).Ignore(item => item.Static);
         }
         #endregion
     }

@@ -20,7 +20,7 @@ namespace Measurement.Storage.Mapping.Measurements
             #endregion
 
             // Whether the row was added locally is in-memory state only.
-            builder.Ignore(item => item.IsLocallyAdded);
+            builder.Ignore(item => item.IsLocallyAdded).Ignore(item => item.CreatedOnUtc).Ignore(item => item.UpdatedOnUtc).Ignore(item => item.DoubleSubstitutionSequence).Ignore(item => item.ExcelFormName).Ignore(item => item.IsMetConnectionEnabled).Ignore(item => item.MeasurementPointOrder).Ignore(item => item.RepeatMeasurementAndCalculateHysteresis);
         }
         #endregion
     }

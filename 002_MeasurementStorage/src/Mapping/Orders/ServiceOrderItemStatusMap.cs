@@ -10,6 +10,7 @@ namespace Measurement.Storage.Mapping.Orders
         {
             // Only the table name is set; everything else follows conventions.
             builder.ToTable("ServiceOrderItemStatus");
+            builder.Ignore(item => item.IsLocallyAdded);
         }
     }
 }

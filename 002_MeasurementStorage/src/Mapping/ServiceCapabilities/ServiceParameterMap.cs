@@ -10,6 +10,7 @@ namespace Measurement.Storage.Mapping.ServiceCapabilities
         {
             // No property is ignored here, so every public property EF can map becomes a column.
             builder.ToTable("ServiceParameter");
+            builder.Ignore(item => item.IsLocallyAdded);
         }
     }
 }

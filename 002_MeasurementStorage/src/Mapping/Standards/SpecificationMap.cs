@@ -30,7 +30,7 @@ namespace Measurement.Storage.Mapping.Standards
             builder.Property(m => m.RangeMax).HasPrecision(21, 9);
             // IsLocallyAdded is ignored, so it gets no column and never round-trips through the
             // database; a loaded entity always carries its default value.
-            builder.Ignore(item => item.IsLocallyAdded);
+            builder.Ignore(item => item.IsLocallyAdded).Ignore(item => item.IsRangeStartExcluded);
         }
     }
 }

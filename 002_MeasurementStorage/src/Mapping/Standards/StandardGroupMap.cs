@@ -10,7 +10,7 @@ namespace Measurement.Storage.Mapping.Standards
         {
             builder.ToTable("StandardGroup");
             // IsLocallyAdded is ignored, so it is never persisted and resets on load.
-            builder.Ignore(item => item.IsLocallyAdded);
+            builder.Ignore(item => item.IsLocallyAdded).Ignore(item => item.CreatedOnUtc).Ignore(item => item.UpdatedOnUtc);
         }
     }
 }

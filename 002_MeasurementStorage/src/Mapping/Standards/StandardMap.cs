@@ -10,7 +10,7 @@ namespace Measurement.Storage.Mapping.Standards
         {
             builder.ToTable("Standard");
             // IsLocallyAdded is not mapped to a column.
-            builder.Ignore(item => item.IsLocallyAdded);
+            builder.Ignore(item => item.IsLocallyAdded).Ignore(item => item.UpdatedBy).Ignore(item => item.UpdatedById).Ignore(item => item.UpdatedOn);
         }
     }
 }

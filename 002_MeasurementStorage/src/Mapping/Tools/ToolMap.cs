@@ -10,7 +10,7 @@ namespace Measurement.Storage.Mapping.Tools
         {
             builder.ToTable("Tool");
             // IsLocallyAdded is kept in memory only, so after a reload it is back at its default.
-            builder.Ignore(item => item.IsLocallyAdded);
+            builder.Ignore(item => item.IsLocallyAdded).Ignore(item => item.CreatedOnUtc).Ignore(item => item.UpdatedOnUtc);
         }
     }
 }

@@ -42,7 +42,7 @@ namespace Measurement.Storage.Mapping.Tools
                 .HasPrecision(18, 9);
 
             // IsLocallyAdded is kept in memory only and never becomes a column.
-            builder.Ignore(item => item.IsLocallyAdded);
+            builder.Ignore(item => item.IsLocallyAdded).Ignore(item => item.CreatedOnUtc).Ignore(item => item.UpdatedOnUtc);
         }
     }
 }

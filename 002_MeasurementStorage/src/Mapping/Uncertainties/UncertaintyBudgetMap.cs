@@ -19,7 +19,7 @@ namespace Measurement.Storage.Mapping.Uncertainties
                 .HasPrecision(18, 4);
 
             // IsLocallyAdded is kept in memory only, so it is lost once the record is reloaded.
-            builder.Ignore(item => item.IsLocallyAdded);
+            builder.Ignore(item => item.IsLocallyAdded).Ignore(item => item.CreatedOnUtc).Ignore(item => item.UpdatedOnUtc);
         }
     }
 }

@@ -11,7 +11,7 @@ namespace Measurement.Storage.Mapping.Uncertainties
             builder.ToTable("UncertaintyComponent");
             // IsLocallyAdded is kept in memory only, so it is lost once the record is reloaded
             // from the database.
-            builder.Ignore(item => item.IsLocallyAdded);
+            builder.Ignore(item => item.IsLocallyAdded).Ignore(item => item.CreatedOnUtc).Ignore(item => item.UpdatedOnUtc);
         }
     }
 }

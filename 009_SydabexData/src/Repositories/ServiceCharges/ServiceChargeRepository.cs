@@ -42,8 +42,7 @@ LEFT JOIN ServiceChargePrice AS scp ON scp.Id = COALESCE(
     (SELECT _scp.Id FROM ServiceChargePrice AS _scp WHERE _scp.ServiceChargeId = sc.Id AND _scp.ServicePricingId = @ClientServicePricingId),
     (SELECT _scp.Id FROM ServiceChargePrice AS _scp WHERE _scp.ServiceChargeId = sc.Id AND _scp.ServicePricingId = @CompanyServicePricingId))
 WHERE 
-    sc.IsDeleted = 0 
-    AND sc.CompanyId= @CompanyId",
+    sc.CompanyId= @CompanyId",
                         new SqliteParameter("@ClientServicePricingId", clientServicePricingId ?? 0),
                         new SqliteParameter("@CompanyServicePricingId", companyServicePricingId ?? 0),
                         new SqliteParameter("@CompanyId", companyId));

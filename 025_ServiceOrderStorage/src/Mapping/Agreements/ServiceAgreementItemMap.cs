@@ -18,6 +18,7 @@ namespace ServiceOrder.Storage.Mapping.Agreements
         /// </summary>
         public void Configure(EntityTypeBuilder<ServiceAgreementItem> builder)
         {
+            builder.Ignore(item => item.IsLocallyAdded);
             builder.ToTable("ServiceAgreementItem");
 
             // Relationships

@@ -19,6 +19,7 @@ namespace ServiceOrder.Storage.Mapping.Agreements
         /// </summary>
         public void Configure(EntityTypeBuilder<ServiceAgreementOption> builder)
         {
+            builder.Ignore(item => item.IsLocallyAdded);
             builder.ToTable("ServiceAgreementOption");
 
             // Relationships

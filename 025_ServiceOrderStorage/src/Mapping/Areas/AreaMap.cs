@@ -13,6 +13,7 @@ namespace ServiceOrder.Storage.Mapping.Areas
 
         public void Configure(EntityTypeBuilder<Area> builder)
         {
+            builder.Ignore(item => item.IsLocallyAdded).Ignore(item => item.ParentAreaId).Ignore(item => item.CreatedOnUtc).Ignore(item => item.UpdatedOnUtc);
             builder.ToTable("Area");
         }
 

@@ -14,6 +14,7 @@ namespace ServiceOrder.Storage.Mapping.Areas
 
         public void Configure(EntityTypeBuilder<ClientArea> builder)
         {
+            builder.Ignore(item => item.IsLocallyAdded);
             builder.ToTable("ClientArea");
 
             // Declares the key explicitly instead of relying on convention.

@@ -9,6 +9,7 @@ namespace ServiceOrder.Storage.Mapping.Assets
     {
         public void Configure(EntityTypeBuilder<AssetAttribute> builder)
         {
+            builder.Ignore(item => item.IsLocallyAdded);
             builder.ToTable($"{typeof(AssetAttribute).Name}");
 
 

@@ -15,6 +15,7 @@ namespace ServiceOrder.Storage.Mapping.Assets
 
         public void Configure(EntityTypeBuilder<AssetServiceSchedule> builder)
         {
+            builder.Ignore(item => item.IsLocallyAdded);
             builder.ToTable("AssetServiceSchedule");
         }
         #endregion

@@ -9,6 +9,7 @@ namespace ServiceOrder.Storage.Mapping.Catalog
     {
         public void Configure(EntityTypeBuilder<Category> builder)
         {
+            builder.Ignore(item => item.IsLocallyAdded);
             // Table name comes from the Category type name.
             builder.ToTable($"{typeof(Category).Name}");
         }

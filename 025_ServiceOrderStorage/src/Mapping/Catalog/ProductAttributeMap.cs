@@ -9,6 +9,7 @@ namespace ServiceOrder.Storage.Mapping.Catalog
     {
         public void Configure(EntityTypeBuilder<ProductAttribute> builder)
         {
+            builder.Ignore(item => item.IsLocallyAdded);
             builder.ToTable($"{typeof(ProductAttribute).Name}");
 
             // Deleting an attribute also deletes every product attribute row that points to it.

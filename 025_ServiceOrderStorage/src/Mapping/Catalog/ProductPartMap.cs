@@ -9,6 +9,7 @@ namespace ServiceOrder.Storage.Mapping.Catalog
     {
         public void Configure(EntityTypeBuilder<ProductPart> builder)
         {
+            builder.Ignore(item => item.IsLocallyAdded);
             // The ProductPart table is named after its class.
             builder.ToTable($"{typeof(ProductPart).Name}");
         }

@@ -8,6 +8,7 @@ namespace ServiceOrder.Storage.Mapping.Clients
     {
         public void Configure(EntityTypeBuilder<ClientVendorSite> builder)
         {
+            builder.Ignore(item => item.IsLocallyAdded);
             // The table name is taken from ClientVendorSite and changes if the class is renamed.
             builder.ToTable($"{typeof(ClientVendorSite).Name}");
         }

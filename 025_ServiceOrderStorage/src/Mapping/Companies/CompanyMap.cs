@@ -9,6 +9,7 @@ namespace ServiceOrder.Storage.Mapping.Companies
     {
         public void Configure(EntityTypeBuilder<Company> builder)
         {
+            builder.Ignore(item => item.IsLocallyAdded);
             builder.ToTable($"{typeof(Company).Name}");
 
 

@@ -9,6 +9,7 @@ namespace ServiceOrder.Storage.Mapping.Companies
     {
         public void Configure(EntityTypeBuilder<Department> builder)
         {
+            builder.Ignore(item => item.IsLocallyAdded);
             builder.ToTable($"{typeof(Department).Name}");
 
             // Removing a company leaves its departments in place with CompanyId set to null.

@@ -8,6 +8,7 @@ namespace ServiceOrder.Storage.Mapping.Companies
     {
         public void Configure(EntityTypeBuilder<Employee> builder)
         {
+            builder.Ignore(item => item.IsLocallyAdded);
             builder.ToTable($"{typeof(Employee).Name}");
 
             // Employee.Id doubles as the key of a one-to-one link to Customer, which shares the

@@ -13,6 +13,7 @@ namespace ServiceOrder.Storage.Mapping.Companies
     {
         public void Configure(EntityTypeBuilder<ServiceProvider> builder)
         {
+            builder.Ignore(item => item.IsLocallyAdded);
             builder.ToTable($"{typeof(ServiceProvider).Name}");
 
             // Deleting a company also deletes its service providers, unlike the other company

@@ -8,6 +8,7 @@ namespace ServiceOrder.Storage.Mapping.Orders
     {
         public void Configure(EntityTypeBuilder<ServiceOrderItemStatus> builder)
         {
+            builder.Ignore(item => item.IsLocallyAdded);
             // Only the table name is set.
             builder.ToTable("ServiceOrderItemStatus");
         }

@@ -8,6 +8,7 @@ namespace ServiceOrder.Storage.Mapping.Pricing
     {
         public void Configure(EntityTypeBuilder<ClientServicePricing> builder)
         {
+            builder.Ignore(item => item.IsLocallyAdded);
             // Rows live in the "ClientServicePricing" table; deleting a ServicePricing nulls
             // ServicePricingId here instead of removing the client rows.
             builder.ToTable("ClientServicePricing");

@@ -8,6 +8,7 @@ namespace ServiceOrder.Storage.Mapping.Pricing
     {
         public void Configure(EntityTypeBuilder<ServicePricing> builder)
         {
+            builder.Ignore(item => item.IsLocallyAdded);
             // Only the table name is set; keys and columns follow EF Core conventions.
             builder.ToTable("ServicePricing");
         }

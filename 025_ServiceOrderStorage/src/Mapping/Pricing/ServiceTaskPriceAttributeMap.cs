@@ -8,6 +8,7 @@ namespace ServiceOrder.Storage.Mapping.Pricing
     {
         public void Configure(EntityTypeBuilder<ServiceTaskPriceAttribute> builder)
         {
+            builder.Ignore(item => item.IsLocallyAdded);
             // Only the table name is set; everything else follows EF Core conventions.
             builder.ToTable("ServiceTaskPriceAttribute");
         }

@@ -8,6 +8,7 @@ namespace ServiceOrder.Storage.Mapping.Pricing
     {
         public void Configure(EntityTypeBuilder<ServiceTaskPrice> builder)
         {
+            builder.Ignore(item => item.IsLocallyAdded);
             builder.ToTable("ServiceTaskPrice");
             // All three links use SetNull, so deleting a pricing, type or task leaves the price
             // row with that foreign key cleared.

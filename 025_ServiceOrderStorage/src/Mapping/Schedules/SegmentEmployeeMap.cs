@@ -9,6 +9,7 @@ public class SegmentEmployeeMap: IEntityTypeConfiguration<SegmentEmployee>
 {
     public void Configure(EntityTypeBuilder<SegmentEmployee> builder)
     {
+        builder.Ignore(item => item.IsLocallyAdded);
         builder.ToTable(nameof(SegmentEmployee));
 
         // Deleting an employee also removes their segment assignments.

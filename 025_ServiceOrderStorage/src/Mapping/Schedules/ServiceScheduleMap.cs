@@ -10,6 +10,7 @@ public class ServiceScheduleMap: IEntityTypeConfiguration<ServiceSchedule>
 {
     public void Configure(EntityTypeBuilder<ServiceSchedule> builder)
     {
+        builder.Ignore(item => item.IsLocallyAdded);
         builder.ToTable(nameof(ServiceSchedule));
 
         // Deleting an agreement item leaves the schedule in place with its link cleared.

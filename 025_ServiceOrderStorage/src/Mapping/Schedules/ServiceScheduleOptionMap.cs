@@ -11,6 +11,7 @@ public class ServiceScheduleOptionMap: IEntityTypeConfiguration<ServiceScheduleO
 {
     public void Configure(EntityTypeBuilder<ServiceScheduleOption> builder)
     {
+        builder.Ignore(item => item.IsLocallyAdded);
         builder.ToTable(nameof(ServiceScheduleOption));
 
         // Deleting the service option clears this link and keeps the schedule option.

@@ -11,6 +11,7 @@ public class ServiceTypeMap : IEntityTypeConfiguration<ServiceType>
 {
     public void Configure(EntityTypeBuilder<ServiceType> builder)
     {
+        builder.Ignore(item => item.IsLocallyAdded);
         builder.ToTable(nameof(ServiceType));
         
         // Deleting a category clears this link, so the service type stays.

@@ -109,6 +109,13 @@ namespace ServiceOrder.Storage.Persistence.Contexts
         }
 
         protected override string ModelsLocationNamespace => "ServiceOrder.Storage.Mapping";
+
+        protected override void SetupCustomMappings(ModelBuilder modelBuilder)
+        {
+            // These tables have no IsLocallyAdded, CreatedOnUtc or UpdatedOnUtc column.
+            modelBuilder.Entity<ServiceOrderCommon.Domain.Models.Common.Attribute>().Ignore(item => item.IsLocallyAdded);
+            modelBuilder.Entity<Classification>().Ignore(item => item.IsLocallyAdded).Ignore(item => item.CreatedOnUtc).Ignore(item => item.UpdatedOnUtc);
+        }
     }
 
     /// <summary>

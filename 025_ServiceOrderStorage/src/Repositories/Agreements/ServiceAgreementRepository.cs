@@ -29,11 +29,10 @@ namespace ServiceOrder.Storage.Repositories.Agreements
          
 
             var query = @"SELECT
-                sa.ScheduleServiceLevelId
-              FROM ServiceAgreement sa where sa.Id in @serviceAgreementIds";
+                sai.ServiceLevelId
+              FROM ServiceAgreementItem sai where sai.ServiceAgreementId in @serviceAgreementIds and sai.ServiceLevelId is not null";
 
-            // Rows are read as int, so a null ScheduleServiceLevelId on a matched agreement fails
-            // the mapping rather than being skipped.
+            // The agreement's levels are those of its items; items without a level are skipped.
             var serviceAgreements = await _uow.QueryAsync<int>(query, new { serviceAgreementIds = serviceAgreementIds });
 
             return serviceAgreements;

@@ -26,11 +26,11 @@ namespace ServiceOrder.Storage.Repositories.Clients
         {
             // Contracts with no end date or one ending today or later count as active. When
             // several are active, the latest begin date wins, and ties go to the most recently
-            // created.
+            // created (highest id).
             var result = await Source.Where(item => item.ClientId == clientVendorId)
                 .Where(item => item.EndDate == null || item.EndDate >= DateTime.Today)
                 .OrderByDescending(item => item.BeginDate)
-                .ThenByDescending(item => item.CreatedOnUtc)
+                .ThenByDescending(item => item.Id)
                 .FirstOrDefaultAsync();
 
             return result;

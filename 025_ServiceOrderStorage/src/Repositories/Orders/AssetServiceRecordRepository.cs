@@ -27,7 +27,7 @@ namespace ServiceOrder.Storage.Repositories.Orders
             // result, and a null or empty list yields no rows.
             return (from item in Source
                     where assetIds.Contains(item.AssetId)
-                    orderby item.CreatedOnUtc descending
+                    orderby item.Id descending
                     group item by item.AssetId into group_result
                     select group_result.FirstOrDefault()
                            ).ToListAsync();

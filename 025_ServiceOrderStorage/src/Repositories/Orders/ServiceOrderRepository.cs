@@ -177,7 +177,7 @@ namespace ServiceOrder.Storage.Repositories.Orders
         /// </summary>
         public async Task<List<PreviousServiceLevelView>> GetPreviousServiceLevelViews(int[] assetIds, int vendorCompanyId)
         {
-            return await _uow.QueryAsync<PreviousServiceLevelView>(@"SELECT DISTINCT
+            return await _uow.QueryAsync<PreviousServiceLevelView>($@"SELECT DISTINCT
    asset.Id as AssetId, 
    serviceOrderItemInfo.ProductId,
    serviceOrderItemInfo.ServiceLevelId,

@@ -47,7 +47,7 @@ namespace ServiceOrder.Storage.Repositories.Pricing
                 {
                     ServiceTaskPriceId = h.serviceTaskPrice.Id,
                     ServiceTaskPriceAttributeName = h.serviceTaskPrice.AttributeName,
-                    Attributes = h.serviceTaskPriceAttributeJoin.Where(item => item.ServiceTaskPriceId == h.serviceTaskPrice.Id).Select(item => new ServiceTaskPriceAttributesView.AttributePriceView
+                    Attributes = _uow.ServiceTaskPriceAttributeRepository.Source.Where(item => item.ServiceTaskPriceId == h.serviceTaskPrice.Id).Select(item => new ServiceTaskPriceAttributesView.AttributePriceView
                     {
                         AttributeValue = item.AttributeValue,
                         Price = item.Price

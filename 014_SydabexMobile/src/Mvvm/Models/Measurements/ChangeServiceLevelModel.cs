@@ -1,7 +1,6 @@
 using Sydabex.Core.DependencyInjection;
 using Sydabex.Data.Views.Levels;
 using Sydabex.Data.Views.ServiceGroups;
-using Sydabex.Entities.MeasurementCommon;
 using Sydabex.Services.Descriptors.Levels;
 using Sydabex.Services.Services.Commons.Interfaces;
 using Sydabex.Services.Services.Levels.Interfaces;

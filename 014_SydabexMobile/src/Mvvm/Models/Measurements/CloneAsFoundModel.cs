@@ -1,6 +1,4 @@
 using Sydabex.Core.DependencyInjection;
-using Sydabex.Mobile.DataViews.AssetAsLeft;
-using Sydabex.Mobile.Mvvm.DataModels.AssetAsLeft;
 using Sydabex.Services.Descriptors.Measurements;
 using Sydabex.Services.Services.Assets.Interfaces;
 

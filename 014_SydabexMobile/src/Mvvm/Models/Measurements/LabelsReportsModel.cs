@@ -40,7 +40,7 @@ namespace Sydabex.Mobile.Mvvm.Models.Measurements
             // record has no schedule.
             if ((isInternalOrder && schedules.Any() && fulfillmentView.EnableOneTimeService) || (!isInternalOrder && fulfillmentView.EnableOneTimeService))
             {
-                schedules.Add(new Core.Lib.Models.CoreListItem<string, int>()
+                schedules.Add(new Sydabex.Core.Lib.Models.CoreListItem<string, int>()
                 {
                     Value = 0,
                     Text = Resources.Common_OneTimeService,
@@ -172,7 +172,7 @@ namespace Sydabex.Mobile.Mvvm.Models.Measurements
 
             if (result == null)
             {
-                throw new Core.Exceptions.BusinessException(Resources.Exception_AsrScheduleSegment);
+                throw new Sydabex.Core.Exceptions.BusinessException(Resources.Exception_AsrScheduleSegment);
             }
             return UpdateAsrSegmentResultView.CreateResult(result);
         }

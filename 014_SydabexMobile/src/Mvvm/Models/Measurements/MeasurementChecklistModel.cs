@@ -122,7 +122,7 @@ namespace Sydabex.Mobile.Mvvm.Models.Measurements
 
             // Uses the conversion from the view model to the add descriptor; the order item id is
             // set separately because the view model does not carry it.
-            AddOrderItemTaskDescriptor modelToAdd = view;
+            AddOrderItemTaskDescriptor modelToAdd = (AddOrderItemTaskDescriptor)view;
             modelToAdd.ServiceOrderItemId = serviceOrderItemId;
 
             var orderItemTaskService = DependencyResolver.Resolve<IOrderItemTaskService>();

@@ -156,7 +156,7 @@ public sealed class ToolModel : BaseModel
     // Built before the preselection check, so the batch lookup still runs even when the result is
     // discarded.
     var filterCriteria = AssetToolPreferenceFilter.Create(
-      filter, measurementBatchView, _sydabexContext, toolTypeId);
+      filter, measurementBatchView, _sydabexContext, toolTypeId, null);
 
     // Preselection filters never return tools from here; the list is empty.
     if (filter == ToolFilter.MeasurementPointPreselection || filter == ToolFilter.MeasurementBatchPreselection)
@@ -184,7 +184,7 @@ public sealed class ToolModel : BaseModel
 
     // Counts always use the MultipleAssetAssignment filter, whatever filter the list screen uses.
     var filterCriteria = AssetToolPreferenceFilter.Create(ToolFilter.MultipleAssetAssignment, measurementBatchView,
-      _sydabexContext, toolTypeId);
+      _sydabexContext, toolTypeId, null);
 
     return await DependencyResolver.Resolve<IToolService>().GetToolsCountViewAsync(toolTypeId,
       _sydabexContext.LimitToolBySite ? vendorSiteId : null,

@@ -61,7 +61,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements
             }
         }
 
-        public ChangeServiceLevelPopupViewModel() : base(PaginationType.None)
+        public ChangeServiceLevelPopupViewModel()
         {
             Model = new ChangeServiceLevelModel();
             DataModel = new ChangeServiceLevelDataModel();
@@ -131,7 +131,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements
                     await ExecuteAsync(async () =>
                     {
                         await NavigationService.PopPopupAsync();
-                    }, showLoading: false, animate: false);
+                    }, showShadowAnimation: false);
                 }));
             }
         }
@@ -145,7 +145,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements
                     await ExecuteAsync(async () =>
                     {
                         await OnServiceLevelChangedAsync();
-                    }, showLoading: false, animate: false);
+                    }, showShadowAnimation: false);
                 }));
             }
         }
@@ -159,7 +159,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements
                     await ExecuteAsync(async () =>
                     {
                         await OnServiceGroupChangedAsync();
-                    }, showLoading: false, animate: false);
+                    }, showShadowAnimation: false);
                 }));
             }
         }

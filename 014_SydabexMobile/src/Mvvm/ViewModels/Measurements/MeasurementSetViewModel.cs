@@ -1280,7 +1280,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements
         /// </summary>
         public SydabexCommand ToggleCustomFieldResultCommand => _toggleCustomFieldResultCommand ??= new SydabexCommand(async () =>
             await ExecuteAsync(async () => { await ToggleCustomFieldResult(); }
-            , displayServerConnectionError: false, displayNetworkError: false));
+            ));
 
         /// <summary>
         /// Moves the custom-field pass/fail result to its next state, saves it through the
@@ -1356,7 +1356,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements
                     // are passed as empty strings.
                     await NavigationService.AlertAsync(alertMessage.FirstOrDefault(), "", "");
                 }
-            }, displayServerConnectionError: false, displayNetworkError: false));
+            }));
 
         /// <summary>
         /// Only toggles IsExpanded. The view is expected to show or hide the point list based on
@@ -1366,7 +1366,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements
             await ExecuteAsync(async () =>
             {
                 IsExpanded = !IsExpanded;
-            }, displayServerConnectionError: false, displayNetworkError: false));
+            }));
 
         #endregion
 

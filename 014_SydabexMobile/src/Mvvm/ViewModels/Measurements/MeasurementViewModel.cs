@@ -161,7 +161,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements
                 };
 
                 await NavigationService.PushPopupAsync<MuChangePopupViewModel>(navigationData);
-            }, useShadowAnimation: false);
+            }, showShadowAnimation: false);
         });
 
         public MeasurementOverlayDataModel MeasurementOverlayModel

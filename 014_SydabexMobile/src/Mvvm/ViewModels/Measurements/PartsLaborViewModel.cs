@@ -4,7 +4,6 @@ using Sydabex.Core.Lib.Enums;
 using Sydabex.Data.Views.Orders;
 using Sydabex.Data.Views.Orders.ItemParts;
 using Sydabex.Localization.Properties;
-using Sydabex.Mobile.Core.NavigationServices;
 using Sydabex.Mobile.DataModels;
 using Sydabex.Mobile.Enums;
 using Sydabex.Mobile.Extensions;

@@ -169,7 +169,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.OrderItems
                                                        // AssetCreated message handled in Subscribe, not
                                                        // through this call.
                                                        var navigationModel = new AssetCreatePopupViewNavigationModel { ClientCompanyId = Model.ClientCompanyId };
-                                                       await NavigationService.PushPopupAsync<AssetCreatePopupViewModel>(navigationModel, isAnimated: true, hasHiddenCancelButton: false);
+                                                       await NavigationService.PushPopupAsync<AssetCreatePopupViewModel>(navigationModel);
                                                    }));
 
 
@@ -213,7 +213,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.OrderItems
                                                                                    {
                                                                                        var navigationModel = new ChildrenAssetListViewNavigationModel { ChildrenAssetViews = asset.ChildrenAssets.ToObservableCollection() };
 
-                                                                                       await NavigationService.PushPopupAsync<ChildrenAssetListViewModel>(navigationModel, isAnimated: true, hasHiddenCancelButton: false);
+                                                                                       await NavigationService.PushPopupAsync<ChildrenAssetListViewModel>(navigationModel);
 
                                                                                    }
                                                                                });

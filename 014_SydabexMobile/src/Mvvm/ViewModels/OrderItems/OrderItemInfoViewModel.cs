@@ -164,7 +164,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.OrderItems
                     AssetVendorId = Model.AssetVendorId
                 };
                 await NavigationService.PushPopupAsync<EditServiceTagPopupViewModel>(editServiceTagPopupViewNavigationModel);
-            }, useShadowAnimation: false);
+            }, showShadowAnimation: false);
         }));
 
         /// <summary>
@@ -236,7 +236,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.OrderItems
             {
                 var changeServiceLevelPopupViewNavigationModel = new ChangeServiceLevelPopupViewNavigationModel() { ServiceOrderItemId = ServiceOrderItemId };
                 await NavigationService.PushPopupAsync<ChangeServiceLevelPopupViewModel>(changeServiceLevelPopupViewNavigationModel);
-            }, useShadowAnimation: false);
+            }, showShadowAnimation: false);
         }));
 
         public SydabexCommand GotoOrderItemsCommand => _gotoOrderItemsCommand ?? (_gotoOrderItemsCommand = new SydabexCommand(async () =>
@@ -248,7 +248,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.OrderItems
                     ServiceOrderId = Model.ServiceOrderId
                 };
                 await NavigationService.NavigateWithoutHistoryAsync<OrderItemsListViewModel>(ordersListNavigationDataModel);
-            }, useShadowAnimation: false);
+            }, showShadowAnimation: false);
         }));
 
         #endregion

@@ -28,7 +28,6 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.OrderItems
     using Sydabex.Mobile.NavigationServices;
     using Sydabex.Mobile.Reporting.Service.Reports.Interfaces;
     using Sydabex.Mobile.Reporting.Service.Services.Interface;
-    using Sydabex.Mobile.Services.Interfaces;
     using Sydabex.Services.Services.Assets.Interfaces;
     using Sydabex.Services.Services.Commons.Interfaces;
     using System;
@@ -1172,7 +1171,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.OrderItems
                         {
                             await GenerateReportAsync(report);
 
-                        }, showLoadingOverlay: false, SyncWithServer: true);
+                        }, showShadowAnimation: false);
                 }));
             }
         }
@@ -1213,13 +1212,13 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.OrderItems
                                         await GenerateReportAsync(reportModel);
                                     }
 
-                                }, showLoadingOverlay: false, SyncWithServer: true);
+                                }, showShadowAnimation: false);
                             }
                         };
 
                         await NavigationService.PushPopupAsync<Mobile.Mvvm.ViewModels.Alerts.AlertViewModel>(navigationModel);
 
-                    }, showLoadingOverlay: false, SyncWithServer: true);
+                    }, showShadowAnimation: false);
                 }));
             }
         }
@@ -1258,13 +1257,13 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.OrderItems
                                     // from the screen.
                                     Model.LoadReportList();
 
-                                }, showLoadingOverlay: false, SyncWithServer: true);
+                                }, showShadowAnimation: false);
                             }
                         };
 
                         await NavigationService.PushPopupAsync<Mobile.Mvvm.ViewModels.Alerts.AlertViewModel>(navigationModel);
 
-                    }, showLoadingOverlay: false, SyncWithServer: true);
+                    }, showShadowAnimation: false);
                 }));
             }
         }
@@ -1412,13 +1411,13 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.OrderItems
                                     // visible or not on the UI (in case of 0 items in service_level_not_set work status, button should not be available)
                                     IsApplyAvailable = Model.ServiceOrderItemsList.Any(item => item.WorkStatus == WorkStatus.PendingService);
 
-                                }, showLoadingOverlay: false, SyncWithServer: true);
+                                }, showShadowAnimation: false);
                             }
                         };
 
                         await NavigationService.PushPopupAsync<Mobile.Mvvm.ViewModels.Alerts.AlertViewModel>(navigationModel);
 
-                    }, showLoadingOverlay: false, SyncWithServer: true);
+                    }, showShadowAnimation: false);
                 }));
             }
         }
@@ -1820,7 +1819,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.OrderItems
 
                     Model.LoadReportList();
 
-                }, showLoadingOverlay: false, SyncWithServer: true);
+                }, showShadowAnimation: false);
             });
 
             MessagingCenter.Subscribe<BaseViewModel, OrderPartEditDataModel>(this, MessagingEnum.OrderPartEdited.ToString("G"), (sender, editedOrderPart) =>

@@ -117,7 +117,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Orders
         public SydabexCommand ClosePopupCommand => _closePopupCommand ?? (_closePopupCommand = new SydabexCommand(
                async () =>
                {
-                   await NavigationService.PopPopupAsync(noHistory: true);
+                   await NavigationService.PopPopupAsync();
                }));
 
         public override Task InitializeAsync(INavigationData navigationData)

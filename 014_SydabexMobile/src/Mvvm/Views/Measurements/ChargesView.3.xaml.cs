@@ -14,11 +14,6 @@ namespace Sydabex.Mobile.Mvvm.Views.Measurements
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ChargesView : ContentPage
     {
-        public ChargesView()
-        {
-            InitializeComponent();
-        }
-
         protected override void OnSizeAllocated(double width, double height)
         {
             base.OnSizeAllocated(width, height);

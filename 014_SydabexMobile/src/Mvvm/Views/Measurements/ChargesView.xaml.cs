@@ -10,7 +10,7 @@ namespace Sydabex.Mobile.Mvvm.Views.Measurements
         {
             // Builds the page from its XAML; named elements stay null until this runs.
             InitializeComponent();
-
+            BindableLayout.SetItemTemplate(TaskPrices, new DataTemplate(CreateChargeItemView));
         }
     }
 }

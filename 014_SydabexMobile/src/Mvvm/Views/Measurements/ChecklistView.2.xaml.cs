@@ -2,7 +2,6 @@ using FFImageLoading.Forms;
 using Sydabex.Mobile.Extensions;
 using Sydabex.Mobile.Mvvm.ViewModels.Measurements;
 using Sydabex.Mobile.UserControl.ServiceOrderItemField;
-using Sydabex.Sync.Models.Measurements;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -11,11 +10,6 @@ namespace Sydabex.Mobile.Mvvm.Views.Measurements
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ChecklistView : ContentPage
     {
-        public ChecklistView()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Builds a template for one service option string: the bound item itself is shown in bold
         /// with "+ " before it, so an option "Calibration" reads "+ Calibration".

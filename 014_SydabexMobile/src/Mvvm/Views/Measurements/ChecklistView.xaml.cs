@@ -12,6 +12,8 @@ namespace Sydabex.Mobile.Mvvm.Views.Measurements
         {
             // Assigns the named buttons the focus handlers use, so it must run first.
             InitializeComponent();
+            BindableLayout.SetItemTemplate(Checklist, new DataTemplate(LoadDataTemplate));
+            BindableLayout.SetItemTemplate(ServiceOptions, CreateServiceOptionTemplate());
         }
 
         private void ServiceCommentFocused(object sender, FocusEventArgs e)

@@ -8,11 +8,6 @@ namespace Sydabex.Mobile.Mvvm.Views.Measurements
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class LabelsReportsView : ContentPage
     {
-        public LabelsReportsView()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Builds the per-report card in code: action buttons in the top row, with the icon and
         /// file name framed below them.

@@ -7,8 +7,12 @@ namespace Sydabex.Mobile.Mvvm.Views.Measurements
 {
     public partial class PartsLaborView : ContentPage
     {
-        private sealed partial class bz
+        private sealed partial class PartTemplateLoader
         {
+            internal object[] parentValues;
+
+            internal PartsLaborView root;
+
             /// <summary>
             /// Builds one row of the parts and labor list: a ten-column grid whose row 0 holds the
             /// item fields and whose 1-unit-high row 1 holds a full-width separator line.

@@ -2,6 +2,7 @@ using Sydabex.Mobile.Converter;
 using Sydabex.Mobile.Converter.Boolean;
 using Sydabex.Mobile.Converter.DateTime;
 using Sydabex.Mobile.Converter.Measurement;
+using Sydabex.Mobile.Converter.Orders;
 using Sydabex.Mobile.Converter.String;
 using Sydabex.Mobile.Extensions;
 using Sydabex.Mobile.Mvvm.ViewModels.Behavior;
@@ -12,6 +13,8 @@ namespace Sydabex.Mobile.Mvvm.Views.Measurements
 {
     public partial class PartsLaborView : ContentPage
     {
+        private PartsLaborView PartsLabor;
+
         public PartsLaborView()
         {
             InitializeComponent();
@@ -47,7 +50,7 @@ namespace Sydabex.Mobile.Mvvm.Views.Measurements
 
             var measurementView = new ContentView
             {
-                ControlTemplate = (ControlTemplate)FindStaticResource("MeasurementTemplate")
+                ControlTemplate = (ControlTemplate)FindStaticResource("MeasurementPageTemplate")
             };
 
             var layoutGrid = new Grid { Padding = new Thickness(5) };

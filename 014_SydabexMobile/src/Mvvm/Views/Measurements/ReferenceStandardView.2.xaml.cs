@@ -52,7 +52,7 @@ namespace Sydabex.Mobile.Mvvm.Views.Measurements
 
       var contentView = new ContentView
       {
-        ControlTemplate = FindResource<ControlTemplate>("MeasurementTemplate")
+        ControlTemplate = FindResource<ControlTemplate>("MeasurementPageTemplate")
       };
 
       var layoutGrid = new Grid { Margin = new Thickness(0), Padding = new Thickness(0) };

@@ -48,6 +48,8 @@ namespace Sydabex.Core.Lib.Models.Measurements
         public double? MaxValue { get; set; }
         public double? MinValue { get; set; }
         public double? Error { get; set; }
+        public double? CalculatedExpectedValue { get; set; }
+        public double? CalculatedExpectedValueRaw { get; set; }
         public double? LabMU { get; set; }
         public bool? GuardBandIsValid { get; set; }
         public bool? GuardBandResult { get; set; }

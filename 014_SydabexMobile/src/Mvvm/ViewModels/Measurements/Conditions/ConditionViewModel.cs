@@ -209,7 +209,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements.Conditions
         /// </summary>
         public SydabexCommand ReadEnvironmentCommand => _readEnvironmentCommand ??
                                                        (_readEnvironmentCommand = new SydabexCommand(
-                                                           async () => await ExecuteAsync(ReadEnvironmentCommandAsync, isRetry: false)));
+                                                           async () => await ExecuteAsync(ReadEnvironmentCommandAsync)));
 
         /// <summary>
         /// The command runs only when the factor value passes validation, so an invalid entry never

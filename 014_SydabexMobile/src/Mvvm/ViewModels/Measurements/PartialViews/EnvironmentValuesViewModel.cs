@@ -382,7 +382,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements.PartialViews
                         ServiceOrderItemId = ServiceOrderItemId,
                         SelectedBatchId = MeasurementBatchId
                     };
-                    await NavigationService.NavigateToAsync<ConditionViewModel>(sandboxNavigationModel, animate: true, push: true);
+                    await NavigationService.NavigateToAsync<ConditionViewModel>(sandboxNavigationModel);
                 }
                 else
                 {
@@ -395,10 +395,10 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements.PartialViews
                             DisplayAssetPriorityModel = DisplayAssetPriorityModel,
                             SelectedBatchId = MeasurementBatchId
                         };
-                        await NavigationService.NavigateToAsync<ConditionViewModel>(conditionNavigationModel, animate: true, push: true);
+                        await NavigationService.NavigateToAsync<ConditionViewModel>(conditionNavigationModel);
                 }
 
 
-            }, showLoading: false, useShadowAnimation: false); }));
+            }, showShadowAnimation: false); }));
     }
 }

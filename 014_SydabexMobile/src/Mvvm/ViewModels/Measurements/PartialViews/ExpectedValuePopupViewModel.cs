@@ -71,7 +71,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements.PartialViews
         public SydabexCommand SaveCommand =>
             _saveCommand ?? (_saveCommand = new SydabexCommand(async () =>
             {
-                await ExecuteAsync(SaveExpectedValueAsync, showLoading: false, showShadowAnimation: true);
+                await ExecuteAsync(SaveExpectedValueAsync, showShadowAnimation: true);
             }));
 
         /// <summary>

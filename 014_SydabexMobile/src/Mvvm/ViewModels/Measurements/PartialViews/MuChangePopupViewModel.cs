@@ -60,7 +60,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements.PartialViews
             // sets.
             Model.Init(model.MeasurementModel, model.LastServiceMeasurementBatchId);
             
-            await ExecuteAsync(Model.LoadDataAsync, showLoading: false, showShadowAnimation: true);
+            await ExecuteAsync(Model.LoadDataAsync, showShadowAnimation: true);
 
             await base.InitializeAsync(navigationData);
         }
@@ -77,7 +77,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements.PartialViews
                     MessagingCenter.Send<BaseViewModel, (int, int?)>(this, MessagingEnum.MuUpdated.ToString("G"),
                         (Model.DataModel.Id, Model.DataModel.UncertaintyBudgetId));
                     await NavigationService.PopPopupAsync();
-                }, showLoading: false);
+                }, showShadowAnimation: false);
             }));
 
         public SydabexCommand MuUpdateCancelCommand =>
@@ -107,7 +107,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements.PartialViews
                     }
 
                     await Model.UpdateUncertaintyAsync(uncertaintyBudgetModel.Id.Value, uncertaintyBudgetModel.Description);
-                }, showLoading: false, showShadowAnimation: true);
+                }, showShadowAnimation: true);
             },  (uncertaintyBudgetModel) => uncertaintyBudgetModel != null));
 
         public SydabexCommand UncertaintyCalculateCommand =>
@@ -116,7 +116,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements.PartialViews
                 await ExecuteAsync(async () =>
                 {
                     await Model.UncertaintyCalculateAsync();
-                }, showLoading: false, showShadowAnimation: true);
+                }, showShadowAnimation: true);
             }));
     }
 }

@@ -145,7 +145,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements.Specifications
                     // the deleted batch.
                     await NavigationService.NavigateWithoutHistoryAsync<ChecklistViewModel>(navigationModel);
 
-                }, useShadowAnimation: false);
+                }, showShadowAnimation: false);
             }));
 
         /// <summary>
@@ -161,7 +161,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements.Specifications
                    {
                        await NavigationService.PushPopupAsync<NotesReasonListPopupViewModel>();
 
-                   }, useShadowAnimation: false);
+                   }, showShadowAnimation: false);
                }));
 
         public SydabexCommand CommentTextChangedCommand => _commentTextChangedCommand ??

@@ -265,7 +265,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.OrderItems.OrderItemParts {
                                                                  // only after the add or update call completes.
                                                                  MessagingCenter.Send<BaseViewModel> (this, MessagingEnum.OrderItemPartSaved.ToString ("G"));
                                                                  await this.NavigationService.GoToPreviousPageAsync ();
-                                                             }, isModal: true);
+                                                             });
                                                          }));
 
         public SydabexCommand SwitchIsHourlyPricingCommand => this._switchIsHourlyPricingCommand ?? (

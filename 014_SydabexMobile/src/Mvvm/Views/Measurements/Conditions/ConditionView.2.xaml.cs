@@ -39,7 +39,7 @@ namespace Sydabex.Mobile.Mvvm.Views.Measurements.Conditions
 
             var templatedContent = new ContentView
             {
-                ControlTemplate = GetResource<ControlTemplate>("MeasurementTemplate")
+                ControlTemplate = GetResource<ControlTemplate>("MeasurementPageTemplate")
             };
 
             var rootGrid = new Grid

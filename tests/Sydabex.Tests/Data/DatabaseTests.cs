@@ -1,0 +1,33 @@
+using System.Linq;
+using Microsoft.EntityFrameworkCore;
+using Sydabex.Core.DependencyInjection;
+using Sydabex.Database.Interfaces;
+using Sydabex.Data.Persistence.Context;
+using Xunit;
+
+namespace Sydabex.Tests.Data
+{
+    public class DatabaseTests
+    {
+        [Fact]
+        public void An_empty_file_is_created_and_migrated_and_a_second_start_reuses_it()
+        {
+            // Some migrations open the file themselves through the registered ISqLite, as at start-up.
+            var db = new TempDb();
+            DependencyResolver.Container.RegisterInstance<ISqLite>(db);
+            int applied;
+            using (var context = new DatabaseContext(db))
+            {
+                applied = context.Database.GetAppliedMigrations().Count();
+                Assert.Equal(context.Database.GetMigrations().Count(), applied);
+                Assert.NotEqual(0, applied);
+            }
+
+            using (var context = new DatabaseContext(db))
+            {
+                Assert.Empty(context.Database.GetPendingMigrations());
+                Assert.Equal(applied, context.Database.GetAppliedMigrations().Count());
+            }
+        }
+    }
+}
