@@ -20,6 +20,14 @@ namespace Sydabex.Host
             }
 
             Console.WriteLine("Data folder: " + Xamarin.Essentials.FileSystem.AppDataDirectory);
+            // As in the UWP package, the app's own assemblies are all loaded from the start (the
+            // mapper setup looks for its maps in the loaded assemblies).
+            foreach (var dll in Directory.GetFiles(AppContext.BaseDirectory, "*.dll"))
+            {
+                var name = Path.GetFileNameWithoutExtension(dll);
+                if ((name.StartsWith("Sydabex.") || name.StartsWith("Measurement") || name.StartsWith("ServiceOrder")) && !name.EndsWith(".Tests"))
+                    System.Reflection.Assembly.Load(new System.Reflection.AssemblyName(name));
+            }
             var loop = new UiLoop();
             Screen screen = null;
             var start = loop.Invoke(() =>

@@ -33,6 +33,7 @@ namespace Rg.Plugins.Popup.Services
         {
             private readonly object _locker = new object();
             private readonly List<PopupPage> _stack = new List<PopupPage>();
+            private readonly Dictionary<PopupPage, Task> _removing = new Dictionary<PopupPage, Task>();
 
             public IReadOnlyList<PopupPage> PopupStack
             {
@@ -100,13 +101,23 @@ namespace Rg.Plugins.Popup.Services
 
                 lock (_locker)
                 {
+                    // As in the plugin, removing a page whose removal is still under way hands
+                    // back that removal.
+                    if (_removing.TryGetValue(page, out var running))
+                    {
+                        return running;
+                    }
+
                     if (!_stack.Remove(page))
                     {
                         throw new InvalidOperationException("The page has not been pushed yet or has been removed already.");
                     }
-                }
 
-                return Device.InvokeOnMainThreadAsync(() => Close(page));
+                    var removal = Device.InvokeOnMainThreadAsync(() => Close(page));
+                    _removing[page] = removal;
+                    removal.ContinueWith(_ => { lock (_locker) _removing.Remove(page); });
+                    return removal;
+                }
             }
 
             private static void Close(PopupPage page)

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using MeasurementCommon.Domain.Models.Measurements;
 using Sydabex.Core.Lib.Models.Measurements;
@@ -131,10 +132,11 @@ namespace MeasurementCommon.Storage.Extensions
                         ToleranceMinimumRaw = tolerance.MinimumRaw,
                         ToleranceMaximumRaw = tolerance.MaximumRaw
                     }).ToList(),
-                MeasurementFormFields = item.MeasurementPoint.MeasurementSet.MeasurementFields
-                    .Where(field => field.MeasurementPointId == null || field.MeasurementPointId == item.MeasurementPointId)
+                // The set's fields are read whole and those of other points are dropped in memory:
+                // SQLite has no APPLY for a filter on the outer row.
+                MeasurementFormFields = FieldsOfPoint(item.MeasurementPoint.MeasurementSet.MeasurementFields
                     .Select(field => new MeasurementFieldView { MeasurementPointId = field.MeasurementPointId, FieldId = field.FieldId, Value = field.Value })
-                    .ToList(),
+                    .ToList(), item.MeasurementPointId),
                 ReadingConversionRule = new MeasurementConversionRule
                 {
                     RuleExpression = item.MeasurementPoint.MeasurementSet.ReadingRuleExpression,
@@ -198,6 +200,14 @@ namespace MeasurementCommon.Storage.Extensions
                     RoundingShift = item.MeasurementPoint.MeasurementSet.TarRoundingShift
                 }
             });
+        }
+
+        /// <summary>
+        /// The fields of the whole set and those of the given point.
+        /// </summary>
+        private static List<MeasurementFieldView> FieldsOfPoint(List<MeasurementFieldView> fields, int measurementPointId)
+        {
+            return fields.Where(field => field.MeasurementPointId == null || field.MeasurementPointId == measurementPointId).ToList();
         }
     }
 }

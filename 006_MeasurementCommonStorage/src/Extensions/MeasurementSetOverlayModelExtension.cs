@@ -13,7 +13,8 @@ namespace MeasurementCommon.Storage.Extensions
         {
             // Set-level values such as UseExpectedValue, AdjustmentThreshold and RequireAdjustment
             // are copied onto every point and measurement, so each nested row can be judged on its
-            // own without a reference back to its parent set.
+            // own without a reference back to its parent set. Nested rows reach their point and set
+            // through their own navigations: SQLite has no APPLY for a reference to the outer row.
             return query.Select(mSet => new MeasurementSetOverlayModel
             {
                 MeasurementName = mSet.MeasurementName,
@@ -22,7 +23,7 @@ namespace MeasurementCommon.Storage.Extensions
                 {
                     UnitOfMeasure = mPoint.UnitOfMeasure,
                     Nominal = mPoint.Nominal,
-                    UseExpectedValue = mSet.UseExpectedValue,
+                    UseExpectedValue = mPoint.MeasurementSet.UseExpectedValue,
                     ExpectedValue = mPoint.ExpectedValue,
                     ParameterName = mPoint.ParameterName,
                     ChannelLogic = mPoint.ChannelsType,
@@ -44,19 +45,19 @@ namespace MeasurementCommon.Storage.Extensions
                         MinValue = m.MinValue,
                         Error = m.Error,
                         CV = m.CV,
-                        ToleranceMinimum = mPoint.Tolerance.Minimum,
-                        ToleranceMaximum = mPoint.Tolerance.Maximum,
-                        ToleranceType = mPoint.ToleranceType,
-                        SpecificationMode = mPoint.SpecificationMode,
-                        ToleranceMode = mPoint.ToleranceMode,
-                        ToleranceUnit = mPoint.ToleranceUnit,
-                        ResolutionCount = mPoint.Tolerance.ResolutionCount,
-                        Resolution = mPoint.Resolution,
-                        AdjustmentThreshold = mSet.AdjustmentThreshold,
-                        RequireAdjustment = mSet.RequireAdjustment,
-                        Nominal = mPoint.Nominal,
-                        UseExpectedValue = mSet.UseExpectedValue,
-                        ExpectedValue = mPoint.ExpectedValue
+                        ToleranceMinimum = m.MeasurementPoint.Tolerance.Minimum,
+                        ToleranceMaximum = m.MeasurementPoint.Tolerance.Maximum,
+                        ToleranceType = m.MeasurementPoint.ToleranceType,
+                        SpecificationMode = m.MeasurementPoint.SpecificationMode,
+                        ToleranceMode = m.MeasurementPoint.ToleranceMode,
+                        ToleranceUnit = m.MeasurementPoint.ToleranceUnit,
+                        ResolutionCount = m.MeasurementPoint.Tolerance.ResolutionCount,
+                        Resolution = m.MeasurementPoint.Resolution,
+                        AdjustmentThreshold = m.MeasurementPoint.MeasurementSet.AdjustmentThreshold,
+                        RequireAdjustment = m.MeasurementPoint.MeasurementSet.RequireAdjustment,
+                        Nominal = m.MeasurementPoint.Nominal,
+                        UseExpectedValue = m.MeasurementPoint.MeasurementSet.UseExpectedValue,
+                        ExpectedValue = m.MeasurementPoint.ExpectedValue
                     }).ToList()
                 }).ToList()
             });

@@ -27,9 +27,9 @@ namespace Sydabex.Core.Helpers
 
         /// <summary>
         /// The sync API host used for the authorization type, single sign-on domains and all calls
-        /// under single sign-on; the default host unless set apart.
+        /// under single sign-on (which adds no port of its own); the default host and port unless set apart.
         /// </summary>
-        public static string SyncApiHost => Preferences.Get(nameof(SyncApiHost), DefaultHost);
+        public static string SyncApiHost => Preferences.Get(nameof(SyncApiHost), DefaultHost + ":" + DefaultPort);
 
         /// <summary>
         /// Server API version this client is built for, sent as the versioncode header.

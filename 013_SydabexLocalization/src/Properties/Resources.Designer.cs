@@ -32,6 +32,18 @@ namespace Sydabex.Localization.Properties {
             }
         }
 
+        public static string AddAssetToAgreementPopup_IncompatibleServicePlan {
+            get {
+                return ResourceManager.GetString("AddAssetToAgreementPopup_IncompatibleServicePlan", resourceCulture);
+            }
+        }
+
+        public static string AddAssetToAgreementPopup_SelectServicePlan {
+            get {
+                return ResourceManager.GetString("AddAssetToAgreementPopup_SelectServicePlan", resourceCulture);
+            }
+        }
+
         public static string AssetManager_Tool_List_NextServiceDateNotValid {
             get {
                 return ResourceManager.GetString("AssetManager_Tool_List_NextServiceDateNotValid", resourceCulture);
@@ -176,15 +188,39 @@ namespace Sydabex.Localization.Properties {
             }
         }
 
+        public static string ClientManager_Assets {
+            get {
+                return ResourceManager.GetString("ClientManager_Assets", resourceCulture);
+            }
+        }
+
         public static string ClientManager_CompaniesDeletionProcessingMessage {
             get {
                 return ResourceManager.GetString("ClientManager_CompaniesDeletionProcessingMessage", resourceCulture);
             }
         }
 
+        public static string ClientManager_Company {
+            get {
+                return ResourceManager.GetString("ClientManager_Company", resourceCulture);
+            }
+        }
+
         public static string ClientManager_InternalServiceOrders {
             get {
                 return ResourceManager.GetString("ClientManager_InternalServiceOrders", resourceCulture);
+            }
+        }
+
+        public static string ClientManager_MyOrders {
+            get {
+                return ResourceManager.GetString("ClientManager_MyOrders", resourceCulture);
+            }
+        }
+
+        public static string ClientManager_Orders {
+            get {
+                return ResourceManager.GetString("ClientManager_Orders", resourceCulture);
             }
         }
 
@@ -224,9 +260,21 @@ namespace Sydabex.Localization.Properties {
             }
         }
 
+        public static string Common_Back_Short {
+            get {
+                return ResourceManager.GetString("Common_Back_Short", resourceCulture);
+            }
+        }
+
         public static string Common_Cancel {
             get {
                 return ResourceManager.GetString("Common_Cancel", resourceCulture);
+            }
+        }
+
+        public static string Common_Clear {
+            get {
+                return ResourceManager.GetString("Common_Clear", resourceCulture);
             }
         }
 
@@ -239,6 +287,12 @@ namespace Sydabex.Localization.Properties {
         public static string Common_Confirmation {
             get {
                 return ResourceManager.GetString("Common_Confirmation", resourceCulture);
+            }
+        }
+
+        public static string Common_Copy {
+            get {
+                return ResourceManager.GetString("Common_Copy", resourceCulture);
             }
         }
 
@@ -287,6 +341,12 @@ namespace Sydabex.Localization.Properties {
         public static string Common_Force {
             get {
                 return ResourceManager.GetString("Common_Force", resourceCulture);
+            }
+        }
+
+        public static string Common_Friday {
+            get {
+                return ResourceManager.GetString("Common_Friday", resourceCulture);
             }
         }
 
@@ -350,6 +410,12 @@ namespace Sydabex.Localization.Properties {
             }
         }
 
+        public static string Common_Monday {
+            get {
+                return ResourceManager.GetString("Common_Monday", resourceCulture);
+            }
+        }
+
         public static string Common_NA {
             get {
                 return ResourceManager.GetString("Common_NA", resourceCulture);
@@ -389,6 +455,12 @@ namespace Sydabex.Localization.Properties {
         public static string Common_OneTimeService {
             get {
                 return ResourceManager.GetString("Common_OneTimeService", resourceCulture);
+            }
+        }
+
+        public static string Common_Password {
+            get {
+                return ResourceManager.GetString("Common_Password", resourceCulture);
             }
         }
 
@@ -434,9 +506,27 @@ namespace Sydabex.Localization.Properties {
             }
         }
 
+        public static string Common_Question {
+            get {
+                return ResourceManager.GetString("Common_Question", resourceCulture);
+            }
+        }
+
         public static string Common_ReAuthenticate {
             get {
                 return ResourceManager.GetString("Common_ReAuthenticate", resourceCulture);
+            }
+        }
+
+        public static string Common_Saturday {
+            get {
+                return ResourceManager.GetString("Common_Saturday", resourceCulture);
+            }
+        }
+
+        public static string Common_Save {
+            get {
+                return ResourceManager.GetString("Common_Save", resourceCulture);
             }
         }
 
@@ -449,6 +539,12 @@ namespace Sydabex.Localization.Properties {
         public static string Common_Select {
             get {
                 return ResourceManager.GetString("Common_Select", resourceCulture);
+            }
+        }
+
+        public static string Common_ServiceTag {
+            get {
+                return ResourceManager.GetString("Common_ServiceTag", resourceCulture);
             }
         }
 
@@ -470,6 +566,18 @@ namespace Sydabex.Localization.Properties {
             }
         }
 
+        public static string Common_Submit {
+            get {
+                return ResourceManager.GetString("Common_Submit", resourceCulture);
+            }
+        }
+
+        public static string Common_Sunday {
+            get {
+                return ResourceManager.GetString("Common_Sunday", resourceCulture);
+            }
+        }
+
         public static string Common_TBD {
             get {
                 return ResourceManager.GetString("Common_TBD", resourceCulture);
@@ -482,9 +590,33 @@ namespace Sydabex.Localization.Properties {
             }
         }
 
+        public static string Common_Thursday {
+            get {
+                return ResourceManager.GetString("Common_Thursday", resourceCulture);
+            }
+        }
+
         public static string Common_TotalTime {
             get {
                 return ResourceManager.GetString("Common_TotalTime", resourceCulture);
+            }
+        }
+
+        public static string Common_Tuesday {
+            get {
+                return ResourceManager.GetString("Common_Tuesday", resourceCulture);
+            }
+        }
+
+        public static string Common_Update {
+            get {
+                return ResourceManager.GetString("Common_Update", resourceCulture);
+            }
+        }
+
+        public static string Common_Username {
+            get {
+                return ResourceManager.GetString("Common_Username", resourceCulture);
             }
         }
 
@@ -506,6 +638,12 @@ namespace Sydabex.Localization.Properties {
             }
         }
 
+        public static string Common_Version {
+            get {
+                return ResourceManager.GetString("Common_Version", resourceCulture);
+            }
+        }
+
         public static string Common_WaterConductivity {
             get {
                 return ResourceManager.GetString("Common_WaterConductivity", resourceCulture);
@@ -515,6 +653,12 @@ namespace Sydabex.Localization.Properties {
         public static string Common_WaterTemperature {
             get {
                 return ResourceManager.GetString("Common_WaterTemperature", resourceCulture);
+            }
+        }
+
+        public static string Common_Wednesday {
+            get {
+                return ResourceManager.GetString("Common_Wednesday", resourceCulture);
             }
         }
 
@@ -539,6 +683,12 @@ namespace Sydabex.Localization.Properties {
         public static string CompanyManager_ApplyToolRangeResolution_Confirmation {
             get {
                 return ResourceManager.GetString("CompanyManager_ApplyToolRangeResolution_Confirmation", resourceCulture);
+            }
+        }
+
+        public static string CompanyManager_ChangeNextService {
+            get {
+                return ResourceManager.GetString("CompanyManager_ChangeNextService", resourceCulture);
             }
         }
 
@@ -782,6 +932,36 @@ namespace Sydabex.Localization.Properties {
             }
         }
 
+        public static string EmployeesContact_ContactSearch {
+            get {
+                return ResourceManager.GetString("EmployeesContact_ContactSearch", resourceCulture);
+            }
+        }
+
+        public static string EmployeesContact_Email {
+            get {
+                return ResourceManager.GetString("EmployeesContact_Email", resourceCulture);
+            }
+        }
+
+        public static string EmployeesContact_FirstName {
+            get {
+                return ResourceManager.GetString("EmployeesContact_FirstName", resourceCulture);
+            }
+        }
+
+        public static string EmployeesContact_LastName {
+            get {
+                return ResourceManager.GetString("EmployeesContact_LastName", resourceCulture);
+            }
+        }
+
+        public static string EmployeesContact_Phone {
+            get {
+                return ResourceManager.GetString("EmployeesContact_Phone", resourceCulture);
+            }
+        }
+
         public static string Exception_AsrScheduleSegment {
             get {
                 return ResourceManager.GetString("Exception_AsrScheduleSegment", resourceCulture);
@@ -806,9 +986,57 @@ namespace Sydabex.Localization.Properties {
             }
         }
 
+        public static string LabelReports_SelectDateTime {
+            get {
+                return ResourceManager.GetString("LabelReports_SelectDateTime", resourceCulture);
+            }
+        }
+
+        public static string LabelSettings_PrintLabel_PopupDescription {
+            get {
+                return ResourceManager.GetString("LabelSettings_PrintLabel_PopupDescription", resourceCulture);
+            }
+        }
+
+        public static string LabelSettings_PrintLabel_PopupHeader {
+            get {
+                return ResourceManager.GetString("LabelSettings_PrintLabel_PopupHeader", resourceCulture);
+            }
+        }
+
+        public static string LabelSettings_PrintLabel_StartColumn {
+            get {
+                return ResourceManager.GetString("LabelSettings_PrintLabel_StartColumn", resourceCulture);
+            }
+        }
+
+        public static string LabelSettings_PrintLabel_StartRow {
+            get {
+                return ResourceManager.GetString("LabelSettings_PrintLabel_StartRow", resourceCulture);
+            }
+        }
+
         public static string LastServiceDate_Invalid {
             get {
                 return ResourceManager.GetString("LastServiceDate_Invalid", resourceCulture);
+            }
+        }
+
+        public static string Login_AnotherUserAuthorized {
+            get {
+                return ResourceManager.GetString("Login_AnotherUserAuthorized", resourceCulture);
+            }
+        }
+
+        public static string Login_PinPlaceholder {
+            get {
+                return ResourceManager.GetString("Login_PinPlaceholder", resourceCulture);
+            }
+        }
+
+        public static string Login_PinSaved {
+            get {
+                return ResourceManager.GetString("Login_PinSaved", resourceCulture);
             }
         }
 
@@ -881,6 +1109,12 @@ namespace Sydabex.Localization.Properties {
         public static string MeasurementField_Validation_ValidValueHasToBeNumber {
             get {
                 return ResourceManager.GetString("MeasurementField_Validation_ValidValueHasToBeNumber", resourceCulture);
+            }
+        }
+
+        public static string MeasurementForm_AcclimationRequirements {
+            get {
+                return ResourceManager.GetString("MeasurementForm_AcclimationRequirements", resourceCulture);
             }
         }
 
@@ -992,6 +1226,30 @@ namespace Sydabex.Localization.Properties {
             }
         }
 
+        public static string Measurements_CustomFieldCurrentValue {
+            get {
+                return ResourceManager.GetString("Measurements_CustomFieldCurrentValue", resourceCulture);
+            }
+        }
+
+        public static string Measurements_CustomFieldOriginalValue {
+            get {
+                return ResourceManager.GetString("Measurements_CustomFieldOriginalValue", resourceCulture);
+            }
+        }
+
+        public static string Measurements_RevertToOriginalValue {
+            get {
+                return ResourceManager.GetString("Measurements_RevertToOriginalValue", resourceCulture);
+            }
+        }
+
+        public static string Measurements_UndoCustomFieldValue {
+            get {
+                return ResourceManager.GetString("Measurements_UndoCustomFieldValue", resourceCulture);
+            }
+        }
+
         public static string NextServiceDate_Invalid {
             get {
                 return ResourceManager.GetString("NextServiceDate_Invalid", resourceCulture);
@@ -1064,6 +1322,24 @@ namespace Sydabex.Localization.Properties {
             }
         }
 
+        public static string Password_ChangePassword_Message {
+            get {
+                return ResourceManager.GetString("Password_ChangePassword_Message", resourceCulture);
+            }
+        }
+
+        public static string Password_Suggestion_Message {
+            get {
+                return ResourceManager.GetString("Password_Suggestion_Message", resourceCulture);
+            }
+        }
+
+        public static string Proceed_To_Synchronization {
+            get {
+                return ResourceManager.GetString("Proceed_To_Synchronization", resourceCulture);
+            }
+        }
+
         public static string Report_RdlcTemplateIsNull {
             get {
                 return ResourceManager.GetString("Report_RdlcTemplateIsNull", resourceCulture);
@@ -1094,6 +1370,54 @@ namespace Sydabex.Localization.Properties {
             }
         }
 
+        public static string Select_Companies {
+            get {
+                return ResourceManager.GetString("Select_Companies", resourceCulture);
+            }
+        }
+
+        public static string ServiceCharge_ChargeTitle {
+            get {
+                return ResourceManager.GetString("ServiceCharge_ChargeTitle", resourceCulture);
+            }
+        }
+
+        public static string ServiceCharge_ChargeUnit {
+            get {
+                return ResourceManager.GetString("ServiceCharge_ChargeUnit", resourceCulture);
+            }
+        }
+
+        public static string ServiceCharge_Description {
+            get {
+                return ResourceManager.GetString("ServiceCharge_Description", resourceCulture);
+            }
+        }
+
+        public static string ServiceCharge_FixedCharge {
+            get {
+                return ResourceManager.GetString("ServiceCharge_FixedCharge", resourceCulture);
+            }
+        }
+
+        public static string ServiceCharge_FreeQuantity {
+            get {
+                return ResourceManager.GetString("ServiceCharge_FreeQuantity", resourceCulture);
+            }
+        }
+
+        public static string ServiceCharge_InitialQuantity {
+            get {
+                return ResourceManager.GetString("ServiceCharge_InitialQuantity", resourceCulture);
+            }
+        }
+
+        public static string ServiceCharge_PerUnitCharge {
+            get {
+                return ResourceManager.GetString("ServiceCharge_PerUnitCharge", resourceCulture);
+            }
+        }
+
         public static string ServiceItemTemplate {
             get {
                 return ResourceManager.GetString("ServiceItemTemplate", resourceCulture);
@@ -1118,6 +1442,24 @@ namespace Sydabex.Localization.Properties {
             }
         }
 
+        public static string ServiceOrder_CopyOrderConfirmation {
+            get {
+                return ResourceManager.GetString("ServiceOrder_CopyOrderConfirmation", resourceCulture);
+            }
+        }
+
+        public static string ServiceOrder_EmployeeContacts {
+            get {
+                return ResourceManager.GetString("ServiceOrder_EmployeeContacts", resourceCulture);
+            }
+        }
+
+        public static string ServiceOrder_Not_ServiceAgreement_Assets_AddAsset {
+            get {
+                return ResourceManager.GetString("ServiceOrder_Not_ServiceAgreement_Assets_AddAsset", resourceCulture);
+            }
+        }
+
         public static string ServiceOrder_Not_ServiceAgreement_Assets_Confirmation {
             get {
                 return ResourceManager.GetString("ServiceOrder_Not_ServiceAgreement_Assets_Confirmation", resourceCulture);
@@ -1133,6 +1475,18 @@ namespace Sydabex.Localization.Properties {
         public static string ServiceOrder_OrderTask_DeleteConfirmationMessage {
             get {
                 return ResourceManager.GetString("ServiceOrder_OrderTask_DeleteConfirmationMessage", resourceCulture);
+            }
+        }
+
+        public static string ServiceOrder_ReadyStatus {
+            get {
+                return ResourceManager.GetString("ServiceOrder_ReadyStatus", resourceCulture);
+            }
+        }
+
+        public static string ServiceOrder_Signature_ClearPreviousSignatureToDrawNew {
+            get {
+                return ResourceManager.GetString("ServiceOrder_Signature_ClearPreviousSignatureToDrawNew", resourceCulture);
             }
         }
 
@@ -1166,9 +1520,57 @@ namespace Sydabex.Localization.Properties {
             }
         }
 
+        public static string Sydabex_Asset_Add {
+            get {
+                return ResourceManager.GetString("Sydabex_Asset_Add", resourceCulture);
+            }
+        }
+
         public static string Sydabex_Asset_Add_ErrorInfo {
             get {
                 return ResourceManager.GetString("Sydabex_Asset_Add_ErrorInfo", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Asset_EquipmentId {
+            get {
+                return ResourceManager.GetString("Sydabex_Asset_EquipmentId", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Asset_LegacyId {
+            get {
+                return ResourceManager.GetString("Sydabex_Asset_LegacyId", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Asset_SerialNumber_Short {
+            get {
+                return ResourceManager.GetString("Sydabex_Asset_SerialNumber_Short", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Asset_Tag {
+            get {
+                return ResourceManager.GetString("Sydabex_Asset_Tag", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Asset_User {
+            get {
+                return ResourceManager.GetString("Sydabex_Asset_User", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Change_Login {
+            get {
+                return ResourceManager.GetString("Sydabex_Change_Login", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Charge_Search {
+            get {
+                return ResourceManager.GetString("Sydabex_Charge_Search", resourceCulture);
             }
         }
 
@@ -1181,6 +1583,42 @@ namespace Sydabex.Localization.Properties {
         public static string Sydabex_CommenceWork_Confirmation {
             get {
                 return ResourceManager.GetString("Sydabex_CommenceWork_Confirmation", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Copy_DuplicateCommonMessage {
+            get {
+                return ResourceManager.GetString("Sydabex_Copy_DuplicateCommonMessage", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Copy_MeasurementForm_Specification_Option {
+            get {
+                return ResourceManager.GetString("Sydabex_Copy_MeasurementForm_Specification_Option", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Copy_TechnicianAssignments_Option {
+            get {
+                return ResourceManager.GetString("Sydabex_Copy_TechnicianAssignments_Option", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Copy_Tool_Option {
+            get {
+                return ResourceManager.GetString("Sydabex_Copy_Tool_Option", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Customer_List {
+            get {
+                return ResourceManager.GetString("Sydabex_Customer_List", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Customer_Search_Placeholder {
+            get {
+                return ResourceManager.GetString("Sydabex_Customer_Search_Placeholder", resourceCulture);
             }
         }
 
@@ -1208,6 +1646,18 @@ namespace Sydabex.Localization.Properties {
             }
         }
 
+        public static string Sydabex_IgnoreVersion {
+            get {
+                return ResourceManager.GetString("Sydabex_IgnoreVersion", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Login {
+            get {
+                return ResourceManager.GetString("Sydabex_Login", resourceCulture);
+            }
+        }
+
         public static string Sydabex_Login_EmailValidation {
             get {
                 return ResourceManager.GetString("Sydabex_Login_EmailValidation", resourceCulture);
@@ -1220,15 +1670,39 @@ namespace Sydabex.Localization.Properties {
             }
         }
 
+        public static string Sydabex_Login_Next {
+            get {
+                return ResourceManager.GetString("Sydabex_Login_Next", resourceCulture);
+            }
+        }
+
         public static string Sydabex_Login_PasswordValidation {
             get {
                 return ResourceManager.GetString("Sydabex_Login_PasswordValidation", resourceCulture);
             }
         }
 
+        public static string Sydabex_Logout {
+            get {
+                return ResourceManager.GetString("Sydabex_Logout", resourceCulture);
+            }
+        }
+
         public static string Sydabex_Logout_Confirmation {
             get {
                 return ResourceManager.GetString("Sydabex_Logout_Confirmation", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_MeasurementForm_BaseValue {
+            get {
+                return ResourceManager.GetString("Sydabex_MeasurementForm_BaseValue", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_MeasurementForm_TestValue {
+            get {
+                return ResourceManager.GetString("Sydabex_MeasurementForm_TestValue", resourceCulture);
             }
         }
 
@@ -1244,9 +1718,75 @@ namespace Sydabex.Localization.Properties {
             }
         }
 
+        public static string Sydabex_Measurement_ChangeServiceLevel_ApplyToAllUnassigned {
+            get {
+                return ResourceManager.GetString("Sydabex_Measurement_ChangeServiceLevel_ApplyToAllUnassigned", resourceCulture);
+            }
+        }
+
         public static string Sydabex_Measurement_ChannelNumber_Format {
             get {
                 return ResourceManager.GetString("Sydabex_Measurement_ChannelNumber_Format", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Measurement_Channels {
+            get {
+                return ResourceManager.GetString("Sydabex_Measurement_Channels", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Measurement_Charges {
+            get {
+                return ResourceManager.GetString("Sydabex_Measurement_Charges", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Measurement_Checklist_SelectServiceLevel {
+            get {
+                return ResourceManager.GetString("Sydabex_Measurement_Checklist_SelectServiceLevel", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Measurement_Checklist_ServiceCapability {
+            get {
+                return ResourceManager.GetString("Sydabex_Measurement_Checklist_ServiceCapability", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Measurement_Checklist_ServiceLevel {
+            get {
+                return ResourceManager.GetString("Sydabex_Measurement_Checklist_ServiceLevel", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Measurement_CopyAsFound_CopyData_Option {
+            get {
+                return ResourceManager.GetString("Sydabex_Measurement_CopyAsFound_CopyData_Option", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Measurement_CopyAsFound_CustomFileds_Option {
+            get {
+                return ResourceManager.GetString("Sydabex_Measurement_CopyAsFound_CustomFileds_Option", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Measurement_CopyAsFound_Specification_Option {
+            get {
+                return ResourceManager.GetString("Sydabex_Measurement_CopyAsFound_Specification_Option", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Measurement_CopyFromAsFound_ConfirmationMessage {
+            get {
+                return ResourceManager.GetString("Sydabex_Measurement_CopyFromAsFound_ConfirmationMessage", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Measurement_DiscardAllReadings {
+            get {
+                return ResourceManager.GetString("Sydabex_Measurement_DiscardAllReadings", resourceCulture);
             }
         }
 
@@ -1256,9 +1796,21 @@ namespace Sydabex.Localization.Properties {
             }
         }
 
+        public static string Sydabex_Measurement_DiscardLastReadings {
+            get {
+                return ResourceManager.GetString("Sydabex_Measurement_DiscardLastReadings", resourceCulture);
+            }
+        }
+
         public static string Sydabex_Measurement_DiscardLastReadingsConfirmMsg {
             get {
                 return ResourceManager.GetString("Sydabex_Measurement_DiscardLastReadingsConfirmMsg", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Measurement_DiscardLineReadings {
+            get {
+                return ResourceManager.GetString("Sydabex_Measurement_DiscardLineReadings", resourceCulture);
             }
         }
 
@@ -1268,9 +1820,21 @@ namespace Sydabex.Localization.Properties {
             }
         }
 
+        public static string Sydabex_Measurement_EditServiceTag {
+            get {
+                return ResourceManager.GetString("Sydabex_Measurement_EditServiceTag", resourceCulture);
+            }
+        }
+
         public static string Sydabex_Measurement_EnterMeasurementUncertaintyManually {
             get {
                 return ResourceManager.GetString("Sydabex_Measurement_EnterMeasurementUncertaintyManually", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Measurement_ExpectedValue {
+            get {
+                return ResourceManager.GetString("Sydabex_Measurement_ExpectedValue", resourceCulture);
             }
         }
 
@@ -1316,9 +1880,39 @@ namespace Sydabex.Localization.Properties {
             }
         }
 
+        public static string Sydabex_Measurement_MeasurementNotTaken {
+            get {
+                return ResourceManager.GetString("Sydabex_Measurement_MeasurementNotTaken", resourceCulture);
+            }
+        }
+
         public static string Sydabex_Measurement_NoSuitableUncertaintyBudgetFound {
             get {
                 return ResourceManager.GetString("Sydabex_Measurement_NoSuitableUncertaintyBudgetFound", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Measurement_NoToolRangesDefined {
+            get {
+                return ResourceManager.GetString("Sydabex_Measurement_NoToolRangesDefined", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Measurement_RemovePrimaryToolDescription {
+            get {
+                return ResourceManager.GetString("Sydabex_Measurement_RemovePrimaryToolDescription", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Measurement_RemovePrimaryTool_FromEntireForm {
+            get {
+                return ResourceManager.GetString("Sydabex_Measurement_RemovePrimaryTool_FromEntireForm", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Measurement_RemovePrimaryTool_FromMeasurement {
+            get {
+                return ResourceManager.GetString("Sydabex_Measurement_RemovePrimaryTool_FromMeasurement", resourceCulture);
             }
         }
 
@@ -1340,6 +1934,24 @@ namespace Sydabex.Localization.Properties {
             }
         }
 
+        public static string Sydabex_Measurement_SelectToolRange {
+            get {
+                return ResourceManager.GetString("Sydabex_Measurement_SelectToolRange", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Measurement_SelectToolRangeInfo {
+            get {
+                return ResourceManager.GetString("Sydabex_Measurement_SelectToolRangeInfo", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Measurement_ServiceNotes {
+            get {
+                return ResourceManager.GetString("Sydabex_Measurement_ServiceNotes", resourceCulture);
+            }
+        }
+
         public static string Sydabex_Measurement_UncertaintyBudgetNoLongerAvailable {
             get {
                 return ResourceManager.GetString("Sydabex_Measurement_UncertaintyBudgetNoLongerAvailable", resourceCulture);
@@ -1358,9 +1970,117 @@ namespace Sydabex.Localization.Properties {
             }
         }
 
+        public static string Sydabex_Measurement_UnselectPrimaryTool {
+            get {
+                return ResourceManager.GetString("Sydabex_Measurement_UnselectPrimaryTool", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Measurement_UpdateEnvironmentConditions {
+            get {
+                return ResourceManager.GetString("Sydabex_Measurement_UpdateEnvironmentConditions", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Measurement_UpdateTechnicianAndTime {
+            get {
+                return ResourceManager.GetString("Sydabex_Measurement_UpdateTechnicianAndTime", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_NewCompaniesToSync {
+            get {
+                return ResourceManager.GetString("Sydabex_NewCompaniesToSync", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_NewVersionAvailable {
+            get {
+                return ResourceManager.GetString("Sydabex_NewVersionAvailable", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_OrderDashboard_Assets {
+            get {
+                return ResourceManager.GetString("Sydabex_OrderDashboard_Assets", resourceCulture);
+            }
+        }
+
         public static string Sydabex_OrderItemPart_DeleteConfirmation {
             get {
                 return ResourceManager.GetString("Sydabex_OrderItemPart_DeleteConfirmation", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_OrderItemPart_Description {
+            get {
+                return ResourceManager.GetString("Sydabex_OrderItemPart_Description", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_OrderItemPart_Discount {
+            get {
+                return ResourceManager.GetString("Sydabex_OrderItemPart_Discount", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_OrderItemPart_Name {
+            get {
+                return ResourceManager.GetString("Sydabex_OrderItemPart_Name", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_OrderItemPart_Price {
+            get {
+                return ResourceManager.GetString("Sydabex_OrderItemPart_Price", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_OrderItemPart_Quantity {
+            get {
+                return ResourceManager.GetString("Sydabex_OrderItemPart_Quantity", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_OrderItemPart_Total {
+            get {
+                return ResourceManager.GetString("Sydabex_OrderItemPart_Total", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_OrderItem_WorkStatus_Completed {
+            get {
+                return ResourceManager.GetString("Sydabex_OrderItem_WorkStatus_Completed", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_OrderItem_WorkStatus_Delayed {
+            get {
+                return ResourceManager.GetString("Sydabex_OrderItem_WorkStatus_Delayed", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_OrderItem_WorkStatus_InProgress {
+            get {
+                return ResourceManager.GetString("Sydabex_OrderItem_WorkStatus_InProgress", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_OrderItem_WorkStatus_Locked {
+            get {
+                return ResourceManager.GetString("Sydabex_OrderItem_WorkStatus_Locked", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_OrderItem_WorkStatus_Withdrawn {
+            get {
+                return ResourceManager.GetString("Sydabex_OrderItem_WorkStatus_Withdrawn", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_OrderTask_PerHour {
+            get {
+                return ResourceManager.GetString("Sydabex_OrderTask_PerHour", resourceCulture);
             }
         }
 
@@ -1400,6 +2120,18 @@ namespace Sydabex.Localization.Properties {
             }
         }
 
+        public static string Sydabex_PartsLabor_AddMiscItem {
+            get {
+                return ResourceManager.GetString("Sydabex_PartsLabor_AddMiscItem", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_RemindLater {
+            get {
+                return ResourceManager.GetString("Sydabex_RemindLater", resourceCulture);
+            }
+        }
+
         public static string Sydabex_RemindToSync {
             get {
                 return ResourceManager.GetString("Sydabex_RemindToSync", resourceCulture);
@@ -1409,6 +2141,12 @@ namespace Sydabex.Localization.Properties {
         public static string Sydabex_ReportDefinitions_InvalidReportType {
             get {
                 return ResourceManager.GetString("Sydabex_ReportDefinitions_InvalidReportType", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_ServiceLevel_PreselectedServiceLevel {
+            get {
+                return ResourceManager.GetString("Sydabex_ServiceLevel_PreselectedServiceLevel", resourceCulture);
             }
         }
 
@@ -1424,6 +2162,12 @@ namespace Sydabex.Localization.Properties {
             }
         }
 
+        public static string Sydabex_ServiceOrder_CreateNewAsset {
+            get {
+                return ResourceManager.GetString("Sydabex_ServiceOrder_CreateNewAsset", resourceCulture);
+            }
+        }
+
         public static string Sydabex_ServiceOrder_Does_Not_Contain_Items {
             get {
                 return ResourceManager.GetString("Sydabex_ServiceOrder_Does_Not_Contain_Items", resourceCulture);
@@ -1436,15 +2180,51 @@ namespace Sydabex.Localization.Properties {
             }
         }
 
+        public static string Sydabex_ServiceOrder_Text {
+            get {
+                return ResourceManager.GetString("Sydabex_ServiceOrder_Text", resourceCulture);
+            }
+        }
+
         public static string Sydabex_Standard_SelectUomFromList {
             get {
                 return ResourceManager.GetString("Sydabex_Standard_SelectUomFromList", resourceCulture);
             }
         }
 
+        public static string Sydabex_SyncNow {
+            get {
+                return ResourceManager.GetString("Sydabex_SyncNow", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Sync_Orders_Hint {
+            get {
+                return ResourceManager.GetString("Sydabex_Sync_Orders_Hint", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Synchronization {
+            get {
+                return ResourceManager.GetString("Sydabex_Synchronization", resourceCulture);
+            }
+        }
+
         public static string Sydabex_Tool_SelectPrimaryTool {
             get {
                 return ResourceManager.GetString("Sydabex_Tool_SelectPrimaryTool", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_UpdateNeededBeforeProceeding {
+            get {
+                return ResourceManager.GetString("Sydabex_UpdateNeededBeforeProceeding", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_UpdateNow {
+            get {
+                return ResourceManager.GetString("Sydabex_UpdateNow", resourceCulture);
             }
         }
 
@@ -1460,9 +2240,33 @@ namespace Sydabex.Localization.Properties {
             }
         }
 
+        public static string Synchronization_CopyErrorLog {
+            get {
+                return ResourceManager.GetString("Synchronization_CopyErrorLog", resourceCulture);
+            }
+        }
+
         public static string Synchronization_DataCollision_Title {
             get {
                 return ResourceManager.GetString("Synchronization_DataCollision_Title", resourceCulture);
+            }
+        }
+
+        public static string Synchronization_DownloadDone {
+            get {
+                return ResourceManager.GetString("Synchronization_DownloadDone", resourceCulture);
+            }
+        }
+
+        public static string Synchronization_DownloadProgress {
+            get {
+                return ResourceManager.GetString("Synchronization_DownloadProgress", resourceCulture);
+            }
+        }
+
+        public static string Synchronization_ErrorOccure_PartialSyncMessage {
+            get {
+                return ResourceManager.GetString("Synchronization_ErrorOccure_PartialSyncMessage", resourceCulture);
             }
         }
 
@@ -1478,9 +2282,45 @@ namespace Sydabex.Localization.Properties {
             }
         }
 
+        public static string Synchronization_FullSynchronizationAttempt {
+            get {
+                return ResourceManager.GetString("Synchronization_FullSynchronizationAttempt", resourceCulture);
+            }
+        }
+
+        public static string Synchronization_PartialSynchronizationAttempt {
+            get {
+                return ResourceManager.GetString("Synchronization_PartialSynchronizationAttempt", resourceCulture);
+            }
+        }
+
         public static string Synchronization_PartialSynchronizationLogMessage {
             get {
                 return ResourceManager.GetString("Synchronization_PartialSynchronizationLogMessage", resourceCulture);
+            }
+        }
+
+        public static string Synchronization_SaveToLocalStorageProgress {
+            get {
+                return ResourceManager.GetString("Synchronization_SaveToLocalStorageProgress", resourceCulture);
+            }
+        }
+
+        public static string Synchronization_ScheduleSynchronization {
+            get {
+                return ResourceManager.GetString("Synchronization_ScheduleSynchronization", resourceCulture);
+            }
+        }
+
+        public static string Synchronization_ScheduleSynchronizationAt {
+            get {
+                return ResourceManager.GetString("Synchronization_ScheduleSynchronizationAt", resourceCulture);
+            }
+        }
+
+        public static string Synchronization_ScheduleSynchronizationOn {
+            get {
+                return ResourceManager.GetString("Synchronization_ScheduleSynchronizationOn", resourceCulture);
             }
         }
 
@@ -1535,48 +2375,6 @@ namespace Sydabex.Localization.Properties {
         public static string Tools_ToolIsOutdate {
             get {
                 return ResourceManager.GetString("Tools_ToolIsOutdate", resourceCulture);
-            }
-        }
-
-        public static string MeasurementForm_AcclimationRequirements {
-            get {
-                return ResourceManager.GetString("MeasurementForm_AcclimationRequirements", resourceCulture);
-            }
-        }
-
-        public static string Sydabex_Asset_SerialNumber_Short {
-            get {
-                return ResourceManager.GetString("Sydabex_Asset_SerialNumber_Short", resourceCulture);
-            }
-        }
-
-        public static string Sydabex_Asset_Tag {
-            get {
-                return ResourceManager.GetString("Sydabex_Asset_Tag", resourceCulture);
-            }
-        }
-
-        public static string Sydabex_Asset_User {
-            get {
-                return ResourceManager.GetString("Sydabex_Asset_User", resourceCulture);
-            }
-        }
-
-        public static string Sydabex_Asset_EquipmentId {
-            get {
-                return ResourceManager.GetString("Sydabex_Asset_EquipmentId", resourceCulture);
-            }
-        }
-
-        public static string Sydabex_Asset_LegacyId {
-            get {
-                return ResourceManager.GetString("Sydabex_Asset_LegacyId", resourceCulture);
-            }
-        }
-
-        public static string Login_AnotherUserAuthorized {
-            get {
-                return ResourceManager.GetString("Login_AnotherUserAuthorized", resourceCulture);
             }
         }
     }

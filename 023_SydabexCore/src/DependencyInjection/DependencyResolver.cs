@@ -17,7 +17,8 @@ namespace Sydabex.Core.DependencyInjection
         /// </summary>
         public static Container Container { get; } = new Container
         {
-            Options = { DefaultScopedLifestyle = new AsyncScopedLifestyle() }
+            // The registrars give scoped services the transient IMapper, so mismatches are allowed.
+            Options = { DefaultScopedLifestyle = new AsyncScopedLifestyle(), SuppressLifestyleMismatchVerification = true }
         };
 
         public static T Resolve<T>() where T : class

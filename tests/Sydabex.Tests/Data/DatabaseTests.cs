@@ -1,8 +1,7 @@
 using System.Linq;
 using Microsoft.EntityFrameworkCore;
-using Sydabex.Core.DependencyInjection;
-using Sydabex.Database.Interfaces;
 using Sydabex.Data.Persistence.Context;
+using Sydabex.Database.Interfaces;
 using Xunit;
 
 namespace Sydabex.Tests.Data
@@ -12,9 +11,8 @@ namespace Sydabex.Tests.Data
         [Fact]
         public void An_empty_file_is_created_and_migrated_and_a_second_start_reuses_it()
         {
-            // Some migrations open the file themselves through the registered ISqLite, as at start-up.
-            var db = new TempDb();
-            DependencyResolver.Container.RegisterInstance<ISqLite>(db);
+            // The platform's ISqLite names the file in the data folder; some migrations open it themselves through it.
+            var db = ProgramContainer.Container.GetInstance<ISqLite>();
             int applied;
             using (var context = new DatabaseContext(db))
             {

@@ -43,10 +43,7 @@ namespace Sydabex.Tests.Http
                 }
             });
 
-            var container = new Container();
-            container.Options.DefaultScopedLifestyle = new AsyncScopedLifestyle();
-            container.RegisterInstance<ILoggingUtils>(new SilentLog());
-            new Sydabex.Http.DependencyRegistrar().Register(container);
+            var container = AppServices.Create(typeof(IRestService).Assembly);
             using (AsyncScopedLifestyle.BeginScope(container))
             {
                 var rest = container.GetInstance<IRestService>();

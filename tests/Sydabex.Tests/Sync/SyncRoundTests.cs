@@ -60,16 +60,8 @@ namespace Sydabex.Tests.Sync
         private static async Task<T> WithOrderService<T>(Func<IOrderService, Task<T>> use)
         {
             Environment.SetEnvironmentVariable("SYDABEX_DATA", Path.Combine(Path.GetTempPath(), "sydabex-tests-" + Guid.NewGuid()));
-            var container = new Container();
-            container.Options.DefaultScopedLifestyle = new AsyncScopedLifestyle();
-            container.RegisterInstance<ILoggingUtils>(new SilentLog());
-            container.RegisterInstance<ISqLite>(new TempDb());
-            new Sydabex.Http.DependencyRegistrar().Register(container);
-            foreach (var assembly in new[] { typeof(IOrderService).Assembly, typeof(Sydabex.Mobile.Synchronization.Storage.Persistance.Context.SynchronizationContext).Assembly })
-            {
-                var registrar = assembly.GetTypes().Single(t => typeof(IDependencyRegistrar).IsAssignableFrom(t) && !t.IsAbstract);
-                ((IDependencyRegistrar)Activator.CreateInstance(registrar)).Register(container);
-            }
+            var container = AppServices.Create(typeof(Sydabex.Http.Rest.IRestService).Assembly, typeof(IOrderService).Assembly,
+                typeof(Sydabex.Mobile.Synchronization.Storage.Persistance.Context.SynchronizationContext).Assembly);
             using (AsyncScopedLifestyle.BeginScope(container))
             {
                 return await use(container.GetInstance<IOrderService>());

@@ -9,13 +9,9 @@ namespace Measurement.Storage.Mapping.Orders
         public void Configure(EntityTypeBuilder<ServiceOrderItem> builder)
         {
             builder.ToTable("ServiceOrderItem");
-            // CreatedOnUtc and IsDeleted are kept out of the table, so neither survives a save and
-            // reload.
-            builder.Ignore(item => item.CreatedOnUtc);
             // Deleting an order clears ServiceOrderId on its items instead of deleting them; this
             // needs ServiceOrderId to be nullable.
             builder.HasOne(soi => soi.ServiceOrder).WithMany(so => so.ServiceOrderItems).HasForeignKey(soi => soi.ServiceOrderId).OnDelete(DeleteBehavior.SetNull);
-            builder.Ignore(item => item.IsDeleted);
         }
     }
 }

@@ -117,7 +117,7 @@ namespace Measurement.Storage.Repositories.Measurements
             // is in ToolTypeIds, so an empty list on one side just leaves the other to match. A
             // tool whose NextServiceDate equals ClientLocalTime is already left out because the
             // comparison is strict. Results come highest SelectionScope first, and within a scope
-            // the oldest CreatedOnUtc first, so callers reading the first match per scope get the
+            // the oldest (lowest Id) first, so callers reading the first match per scope get the
             // earliest pick.
             return await Source.Where(item => item.Tool.Asset.Site.CompanyId == filter.CompanyId)
                 .Where(item => item.EmployeeId == filter.EmployeeId)
@@ -128,7 +128,7 @@ namespace Measurement.Storage.Repositories.Measurements
                 .Where(item => item.Tool.Asset.RetirmentDate == null)
                 .Where(item => item.Tool.NextServiceDate == null || item.Tool.NextServiceDate > filter.ClientLocalTime)
                 .OrderByDescending(item => item.SelectionScope)
-                .ThenBy(item => item.CreatedOnUtc)
+                .ThenBy(item => item.Id)
                 .Select(item => new EmployeeToolSelectionView
                 {
                     ToolId = item.ToolId,

@@ -345,10 +345,10 @@ LIMIT 1";
             return await Source.Where(item => measurementBatchIds.Contains(item.Id))
               .Where(item => item.ServiceOrderItemId == serviceOrderItemId)
               .Include(item => item.MeasurementSets)
-              .Include(item => item.MeasurementSets.Select(set => set.MeasurementPoints))
-              .Include(item => item.MeasurementSets.Select(set => set.MeasurementFields))
-              .Include(item => item.MeasurementSets.Select(set => set.MeasurementPoints.Select(point => point.Measurements)))
-              .Include(item => item.MeasurementSets.Select(set => set.MeasurementPoints.Select(point => point.Measurements.Select(measurement => measurement.MeasurementCondition.MeasurementConditionFactors))))
+              .Include(item => item.MeasurementSets).ThenInclude(set => set.MeasurementPoints)
+              .Include(item => item.MeasurementSets).ThenInclude(set => set.MeasurementFields)
+              .Include(item => item.MeasurementSets).ThenInclude(set => set.MeasurementPoints).ThenInclude(point => point.Measurements)
+              .Include(item => item.MeasurementSets).ThenInclude(set => set.MeasurementPoints).ThenInclude(point => point.Measurements).ThenInclude(measurement => measurement.MeasurementCondition).ThenInclude(condition => condition.MeasurementConditionFactors)
               .ToListAsync();
         }
 

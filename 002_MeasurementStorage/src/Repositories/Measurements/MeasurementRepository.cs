@@ -692,9 +692,11 @@ namespace Measurement.Storage.Repositories.Measurements
                                             AssetUser = measurementPointItem.MeasurementAdditionalTool.AssetUser,
                                             EquipmentId = measurementPointItem.MeasurementAdditionalTool.EquipmentId
                                         },
-                                        MeasurementConditionFactors = measurementPointItem
+                                        // The factors of every measurement are read and the first one's kept in
+                                        // memory: SQLite has no APPLY for FirstOrDefault inside the projection.
+                                        MeasurementConditionFactors = FirstMeasurementFactors(measurementPointItem
                                             .Measurements
-                                            .FirstOrDefault()
+                                            .Select(measurementItem => measurementItem
                                             .MeasurementCondition
                                             .MeasurementConditionFactors
                                             .Select(factor =>
@@ -705,7 +707,7 @@ namespace Measurement.Storage.Repositories.Measurements
                                                     FactorName = factor.FactorName,
                                                     FactorUom = factor.FactorUom,
                                                     FactorValue = factor.FactorValue
-                                                })
+                                                }).ToList()).ToList())
                                     }),
                                 MeasurementFields = measurementSetItem.MeasurementFields.Select(measurementField =>
                                     new MeasurementFieldUpdateView
@@ -719,6 +721,11 @@ namespace Measurement.Storage.Repositories.Measurements
                         })
                 })
                 .FirstOrDefaultAsync();
+        }
+
+        private static List<MeasurementConditionFactorUpdateView> FirstMeasurementFactors(List<List<MeasurementConditionFactorUpdateView>> factors)
+        {
+            return factors.FirstOrDefault();
         }
 
         /// <summary>

@@ -75,26 +75,15 @@ public partial class ToolRepository : BaseMeasurementRepository<Tool>, IToolRepo
         // Only tools whose asset site belongs to the filter's company are searched.
         var assets = Source.Where(item => item.Asset.Site.CompanyId == filter.CompanyId);
 
-        // Blank identifiers are filtered out first so they cannot join against blank asset
-        // columns. Union drops duplicates when one tool matches more than one list, such as by
-        // both serial number and asset tag.
+        // Blank identifiers are filtered out first so they cannot match blank asset columns. A
+        // tool that matches more than one list, such as by both serial number and asset tag, is
+        // returned once. The lists go to the database as parameters of an IN, not as a join.
+        var serialNumbers = filter.SerialNumbers.Where(item => item.IsNotNullOrWhiteSpace()).ToList();
+        var assetTags = filter.AssetTags.Where(item => item.IsNotNullOrWhiteSpace()).ToList();
+        var equipmentIds = filter.EquipmentIds.Where(item => item.IsNotNullOrWhiteSpace()).ToList();
         var views = assets
-            .Join(filter.SerialNumbers.Where(item => item.IsNotNullOrWhiteSpace()),
-                tool => tool.Asset.SerialNumber,
-                serial => serial,
-                (tool, f) => new { tool })
-            .Union(
-                assets.Join(filter.AssetTags.Where(item => item.IsNotNullOrWhiteSpace()),
-                    tool => tool.Asset.AssetTag,
-                    assetTag => assetTag,
-                    (tool, f) => new { tool })
-            )
-            .Union(
-                assets.Join(filter.EquipmentIds.Where(item => item.IsNotNullOrWhiteSpace()),
-                    tool => tool.Asset.EquipmentId,
-                    equipmentId => equipmentId,
-                    (tool, f) => new { tool })
-            )
+            .Where(tool => serialNumbers.Contains(tool.Asset.SerialNumber) || assetTags.Contains(tool.Asset.AssetTag) || equipmentIds.Contains(tool.Asset.EquipmentId))
+            .Select(tool => new { tool })
             .Select(item => new MeasurementToolView
             {
                 ToolId = item.tool.Id,

@@ -215,7 +215,7 @@ namespace Measurement.Storage.Repositories.Uncertainties
         /// </summary>
         public async Task<List<UncertaintyComponentParameterView>> GetUncertaintyComponentParametersAsync(int uncertaintyBudgetId)
         {
-            return await _uow.UncertaintyComponentRepository.Source
+            var views = await _uow.UncertaintyComponentRepository.Source
                 .Where(component => component.UncertaintyRepresentation == UncertaintyRepresentation.DoNotConsider)
                 .Where(component => component.UncertaintyBudgetId == uncertaintyBudgetId)
                 .Select(component => new UncertaintyComponentParameterView
@@ -238,10 +238,13 @@ namespace Measurement.Storage.Repositories.Uncertainties
                     UncertaintyValuesParameterName = component.UncertaintyValues
                         .Where(item => item.ParameterName != null && item.ParameterName != string.Empty)
                         .Select(item => item.ParameterName)
-                        .Distinct()
                         .ToList()
                 })
                 .ToListAsync();
+
+            // Distinct runs in memory: SQLite has no APPLY for it inside the projection.
+            views.ForEach(view => view.UncertaintyValuesParameterName = view.UncertaintyValuesParameterName.Distinct().ToList());
+            return views;
         }
 
         /// <summary>

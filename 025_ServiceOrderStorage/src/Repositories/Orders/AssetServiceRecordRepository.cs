@@ -22,14 +22,13 @@ namespace ServiceOrder.Storage.Repositories.Orders
         public Task<List<AssetServiceRecord>> GetLastByAssetIdsAsync(List<int> assetIds)
         {
 
-            // Records are sorted newest first before grouping, so FirstOrDefault in each group
+            // Each group is sorted newest (highest Id) first, so FirstOrDefault in each group
             // picks the latest record per asset. Assets with no records are absent from the
             // result, and a null or empty list yields no rows.
             return (from item in Source
                     where assetIds.Contains(item.AssetId)
-                    orderby item.Id descending
                     group item by item.AssetId into group_result
-                    select group_result.FirstOrDefault()
+                    select group_result.OrderByDescending(record => record.Id).FirstOrDefault()
                            ).ToListAsync();
 
 

@@ -412,39 +412,25 @@ WHERE soi.Id IN @ServiceOrderItemIds", new { ServiceOrderItemIds = serviceOrderI
         /// <returns>List of service order item attributes view.</returns>
         public async Task<List<OrderItemAttributesView>> GetOrderItemAttributesViewsAsync(int[] serviceOrderItemIds, string[] attributeNames)
         {
-            // Each attribute value comes from the asset's own configuration attribute of the same
-            // name when one exists, and falls back to the asset type default (id and value)
-            // otherwise. Only items with a non-zero ServiceAgreementItemId are returned. Dapper
-            // expands the @AttributeNames array into the IN list; the item ids are spliced into
-            // the SQL text instead.
+            // Each attribute value comes from the asset's own attribute of the same name when one
+            // exists, and falls back to its product's (the asset type's) value otherwise. Only items
+            // with a non-zero ServiceAgreementItemId are returned. Dapper expands the
+            // @AttributeNames array into the IN list; the item ids are spliced into the SQL text
+            // instead.
             return await _uow.QueryAsync<OrderItemAttributesView>($@"SELECT
 soi.Id as ServiceOrderItemId,
-asca.AttributeName as AttributeName,
-COALESCE((SELECT
-asca.Id
-FROM AssetConfigurationAttributes as asca
-JOIN AssetConfiguration AS ascon ON asca.AssetConfigurationId = ascon.Id
-JOIN Asset AS ass ON ascon.AssetId = ass.Id
-WHERE
-ass.Id = asr.AssetId and asca.AttributeName = ata.AttributeName
-), ata.AssetConfigurationAttributesId) as AttributeId,
-COALESCE((SELECT 
-asca.AttributeValue
-FROM AssetConfigurationAttributes as asca
-JOIN AssetConfiguration AS ascon ON asca.AssetConfigurationId = ascon.Id
-JOIN Asset AS ass ON ascon.AssetId = ass.Id
-WHERE
-ass.Id = asr.AssetId	
-and asca.AttributeName = ata.AttributeName
-), ata.AttributeValue)  as AttributeValue
+attr.Name as AttributeName,
+attr.Id as AttributeId,
+COALESCE(assetAttr.Value, productAttr.Value) as AttributeValue
 FROM ServiceOrderItem AS soi
-JOIN ServiceOrderItemAssetTypeAttributes AS sota ON sota.ServiceOrderItemId = soi.Id
-JOIN AssetTypeAttributes AS ata ON ata.Id = sota.AssetTypeAttributesId AND sota.AttributeSelection = ata.AttributeName
-JOIN AssetConfigurationAttributes as asca ON asca.AssetConfigurationId = ata.AssetConfigurationId and ata.AttributeDescription = asca.AttributeDescription
 JOIN AssetServiceRecord AS asr ON asr.Id = soi.AssetServiceRecordId
+JOIN Asset AS asset ON asset.Id = asr.AssetId
+JOIN Attribute AS attr ON attr.Name IN @AttributeNames
+LEFT JOIN AssetAttribute AS assetAttr ON assetAttr.AssetId = asset.Id AND assetAttr.AttributeId = attr.Id
+LEFT JOIN ProductAttribute AS productAttr ON productAttr.ProductId = asset.ProductId AND productAttr.AttributeId = attr.Id
 WHERE
 soi.Id IN ({serviceOrderItemIds.AsSqlArray()})
-AND ata.AttributeName IN @AttributeNames
+AND (assetAttr.Id IS NOT NULL OR productAttr.Id IS NOT NULL)
 AND Coalesce(soi.ServiceAgreementItemId, 0) <> 0;", new
             {
                 soi = serviceOrderItemIds,

@@ -266,7 +266,7 @@ WHERE soi.Id IS NOT NULL
    serviceOrderItemInfo.WorkStatus = 2 --Completed
    ORDER BY serviceOrderItemInfo.CompletedOn
    LIMIT 1
-", new { vendorCompanyId });
+", new { VendorCompanyId = vendorCompanyId });
         }
 
         /// <summary>

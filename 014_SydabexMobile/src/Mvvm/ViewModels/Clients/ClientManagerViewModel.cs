@@ -195,6 +195,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Clients
             var token = Settings.IsSingleSignOnAvailable ? Settings.AccessToken : App.AuthToken.ToString();
             var clients = await DependencyResolver.Resolve<IClientManager>().RequestClientsDataAsync(App.CurrentDomain, token, false);
             var syncCompanyIds = await DependencyResolver.Resolve<IUserService>().GetSyncCompaniesIdsAsync(App.CurrentCompanyId, App.CurrentEmployeeId);
+            clients.Insert(0, await DependencyResolver.Resolve<ICompanyManager>().RequestCurrentCompanyDataAsync(App.CurrentDomain, token, App.CurrentCompanyId));
 
             _allClients = clients.Select(item => item.ToModel<ClientInfoDataModel>()).ToList();
             foreach (var client in _allClients)
