@@ -43,6 +43,9 @@ namespace Sydabex.Mobile
             // Sydabex mapper shares the same configuration.
             Mapper.Initialize(cfg =>
             {
+                // Maps AutoMapper creates on first use may leave destination members unset (as
+                // the app's list models expect).
+                cfg.ValidateInlineMaps = false;
                 // Built-in profiles are added before the discovered mappers register theirs.
                 cfg.AddProfile<MeasurementCommon.Service.Mapper.MappingRegister>();
                 cfg.AddProfile<ServiceOrderCommon.Service.Mapper.MappingRegister>();

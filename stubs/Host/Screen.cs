@@ -621,6 +621,15 @@ namespace Sydabex.Host
 
                 if (isList)
                 {
+                    // The platform shows a list's header and footer with its rows.
+                    if (element is ListView listView)
+                    {
+                        foreach (var part in new[] { listView.HeaderElement, listView.FooterElement }.Where(part => part != null))
+                        {
+                            Visit(part, depth);
+                        }
+                    }
+
                     return;
                 }
 

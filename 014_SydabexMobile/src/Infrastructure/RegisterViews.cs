@@ -148,9 +148,6 @@ namespace Sydabex.Mobile.Infrastructure
                 .Map(s => (s.Tool.NextServiceDate ?? s.NextServiceDate), d => d.NextServiceDate)
                 .Map(s => (s.Tool.CalibratedBy ?? s.CalibratedBy), d => d.CalibratedBy)
                 .Map(s => (s.Tool.CertificateNumber ?? s.CertificateNumber), d => d.CertificateNumber);
-
-            cfg.CreateMap<Sydabex.Mobile.Synchronization.Storage.Views.ClientInfoView, ClientInfoDataModel>()
-                .Ignore(item => item.SynchronizeCompany);
         }
     }
 }

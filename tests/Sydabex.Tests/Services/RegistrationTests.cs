@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using SimpleInjector.Lifestyles;
@@ -24,7 +25,8 @@ namespace Sydabex.Tests.Services
         public void The_screens_services_are_created_through_the_programs_registrations(string name)
         {
             var container = ProgramContainer.Container;
-            var service = ProgramContainer.Assemblies.SelectMany(assembly => Assembly.Load(assembly).GetTypes())
+            var assemblies = (List<Assembly>)ProgramContainer.Infrastructure("AssemblyHelper").GetMethod("GetAssemblies").Invoke(null, null);
+            var service = assemblies.SelectMany(assembly => assembly.GetTypes())
                 .Single(type => type.IsInterface && type.Name == name && container.GetRegistration(type) != null);
             using (AsyncScopedLifestyle.BeginScope(container))
             {

@@ -134,11 +134,11 @@ where @ServiceOrderItemId = soit.ServiceOrderItemId";
                     throw new InvalidEnumArgumentException(batchType.ToString());
             }
 
-            // The anonymous object's member binds to @ServiceOrderItemId; SQL Server parameter
-            // names are case-insensitive, so the lower-case property still matches.
+            // The anonymous object's member binds to @ServiceOrderItemId by the same name (SQLite
+            // parameter names are case-sensitive).
             var result = await _uow.QueryAsync<ServiceMeasurementSettingsView>(sql, new
             {
-                serviceOrderItemId
+                ServiceOrderItemId = serviceOrderItemId
             });
             return result;
         }
@@ -191,7 +191,7 @@ where @ServiceOrderItemId = soit.ServiceOrderItemId";
 
             return await _uow.QueryAsync<ServiceMeasurementConversionsView>(sql, new
             {
-                serviceOrderItemId
+                ServiceOrderItemId = serviceOrderItemId
             });
         }
     }

@@ -33,7 +33,7 @@ namespace ServiceOrder.Storage.Repositories.Agreements
               FROM ServiceAgreementItem sai where sai.ServiceAgreementId in @serviceAgreementIds and sai.ServiceLevelId is not null";
 
             // The agreement's levels are those of its items; items without a level are skipped.
-            var serviceAgreements = await _uow.QueryAsync<int>(query, new { serviceAgreementIds = serviceAgreementIds });
+            var serviceAgreements = await _uow.QueryAsync<int>(query, new { serviceAgreementIds = serviceAgreementIds.Where(id => id.HasValue).Select(id => id.Value).ToArray() });
 
             return serviceAgreements;
 

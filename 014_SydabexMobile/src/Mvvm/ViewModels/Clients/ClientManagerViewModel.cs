@@ -144,6 +144,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Clients
         {
             await ExecuteAsync(async () =>
             {
+                await DependencyResolver.Resolve<IUserService>().ConfigureSynchronizationAsync(App.CurrentEmployeeId);
                 var navigationModel = new OrdersListViewNavigationModel { RunSynchronizationProcess = NeedMakeSynchronization };
                 await NavigationService.NavigateWithoutHistoryAsync<OrdersListViewModel>(navigationModel);
             });
