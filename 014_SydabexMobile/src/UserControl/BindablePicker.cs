@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using Xamarin.Forms;
 
@@ -22,6 +23,11 @@ namespace Sydabex.Mobile.UserControl
             BindableProperty.Create(nameof(SelectedValue), typeof(object), typeof(BindablePicker), null, BindingMode.TwoWay,
                 propertyChanged: (bindable, oldValue, newValue) => ((BindablePicker)bindable).SelectItemByValue());
 
+        /// <summary>
+        /// Raised after a new item is chosen, with that item (behaviours bind commands to it).
+        /// </summary>
+        public event EventHandler<SelectedItemChangedEventArgs> ItemSelected;
+
         public BindablePicker()
         {
             SelectedIndexChanged += (sender, args) =>
@@ -29,6 +35,7 @@ namespace Sydabex.Mobile.UserControl
                 if (SelectedItem != null)
                 {
                     SelectedValue = ValueOf(SelectedItem);
+                    ItemSelected?.Invoke(this, new SelectedItemChangedEventArgs(SelectedItem, SelectedIndex));
                 }
             };
             PropertyChanged += (sender, args) =>

@@ -3,7 +3,7 @@ using System.Globalization;
 using Sydabex.Core.Utils;
 using Xamarin.Forms;
 
-namespace Sydabex.Mobile.Converter.Orders
+namespace Sydabex.Mobile.Converter.Measurement
 {
     /// <summary>
     /// An amount of a part or charge in the order's currency; a negative amount keeps its sign in
