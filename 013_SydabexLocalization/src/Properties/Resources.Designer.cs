@@ -224,6 +224,18 @@ namespace Sydabex.Localization.Properties {
             }
         }
 
+        public static string ClientManager_SearchCompanyName {
+            get {
+                return ResourceManager.GetString("ClientManager_SearchCompanyName", resourceCulture);
+            }
+        }
+
+        public static string ClientManager_SearchHint {
+            get {
+                return ResourceManager.GetString("ClientManager_SearchHint", resourceCulture);
+            }
+        }
+
         public static string Common_Ago {
             get {
                 return ResourceManager.GetString("Common_Ago", resourceCulture);
@@ -278,6 +290,12 @@ namespace Sydabex.Localization.Properties {
             }
         }
 
+        public static string Common_Clients {
+            get {
+                return ResourceManager.GetString("Common_Clients", resourceCulture);
+            }
+        }
+
         public static string Common_Close {
             get {
                 return ResourceManager.GetString("Common_Close", resourceCulture);
@@ -317,6 +335,12 @@ namespace Sydabex.Localization.Properties {
         public static string Common_DeleteConfirmation {
             get {
                 return ResourceManager.GetString("Common_DeleteConfirmation", resourceCulture);
+            }
+        }
+
+        public static string Common_DeleteSelected {
+            get {
+                return ResourceManager.GetString("Common_DeleteSelected", resourceCulture);
             }
         }
 
@@ -404,6 +428,12 @@ namespace Sydabex.Localization.Properties {
             }
         }
 
+        public static string Common_MinutesPlaceHolder {
+            get {
+                return ResourceManager.GetString("Common_MinutesPlaceHolder", resourceCulture);
+            }
+        }
+
         public static string Common_MissingValue {
             get {
                 return ResourceManager.GetString("Common_MissingValue", resourceCulture);
@@ -455,6 +485,12 @@ namespace Sydabex.Localization.Properties {
         public static string Common_OneTimeService {
             get {
                 return ResourceManager.GetString("Common_OneTimeService", resourceCulture);
+            }
+        }
+
+        public static string Common_Override {
+            get {
+                return ResourceManager.GetString("Common_Override", resourceCulture);
             }
         }
 
@@ -1334,6 +1370,12 @@ namespace Sydabex.Localization.Properties {
             }
         }
 
+        public static string Proceed_To_Service_Orders {
+            get {
+                return ResourceManager.GetString("Proceed_To_Service_Orders", resourceCulture);
+            }
+        }
+
         public static string Proceed_To_Synchronization {
             get {
                 return ResourceManager.GetString("Proceed_To_Synchronization", resourceCulture);
@@ -1544,9 +1586,21 @@ namespace Sydabex.Localization.Properties {
             }
         }
 
+        public static string Sydabex_Asset_SerialNumber {
+            get {
+                return ResourceManager.GetString("Sydabex_Asset_SerialNumber", resourceCulture);
+            }
+        }
+
         public static string Sydabex_Asset_SerialNumber_Short {
             get {
                 return ResourceManager.GetString("Sydabex_Asset_SerialNumber_Short", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Asset_SiteLocation {
+            get {
+                return ResourceManager.GetString("Sydabex_Asset_SiteLocation", resourceCulture);
             }
         }
 
@@ -1583,6 +1637,12 @@ namespace Sydabex.Localization.Properties {
         public static string Sydabex_CommenceWork_Confirmation {
             get {
                 return ResourceManager.GetString("Sydabex_CommenceWork_Confirmation", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Common_Id {
+            get {
+                return ResourceManager.GetString("Sydabex_Common_Id", resourceCulture);
             }
         }
 
@@ -1634,15 +1694,51 @@ namespace Sydabex.Localization.Properties {
             }
         }
 
+        public static string Sydabex_Environment_AddReferenceStandard {
+            get {
+                return ResourceManager.GetString("Sydabex_Environment_AddReferenceStandard", resourceCulture);
+            }
+        }
+
         public static string Sydabex_Environment_DeleteToolsConfirmation {
             get {
                 return ResourceManager.GetString("Sydabex_Environment_DeleteToolsConfirmation", resourceCulture);
             }
         }
 
+        public static string Sydabex_Environment_EnvironmentConditions {
+            get {
+                return ResourceManager.GetString("Sydabex_Environment_EnvironmentConditions", resourceCulture);
+            }
+        }
+
         public static string Sydabex_Environment_InputValues {
             get {
                 return ResourceManager.GetString("Sydabex_Environment_InputValues", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Environment_MeasurementConditions {
+            get {
+                return ResourceManager.GetString("Sydabex_Environment_MeasurementConditions", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Environment_Read {
+            get {
+                return ResourceManager.GetString("Sydabex_Environment_Read", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Environment_ReadFrom {
+            get {
+                return ResourceManager.GetString("Sydabex_Environment_ReadFrom", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Environment_SandboxDescriptiveMessage {
+            get {
+                return ResourceManager.GetString("Sydabex_Environment_SandboxDescriptiveMessage", resourceCulture);
             }
         }
 
@@ -1715,6 +1811,12 @@ namespace Sydabex.Localization.Properties {
         public static string Sydabex_Measurement_AsLeft_Data {
             get {
                 return ResourceManager.GetString("Sydabex_Measurement_AsLeft_Data", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Measurement_CMC {
+            get {
+                return ResourceManager.GetString("Sydabex_Measurement_CMC", resourceCulture);
             }
         }
 
@@ -1880,9 +1982,21 @@ namespace Sydabex.Localization.Properties {
             }
         }
 
+        public static string Sydabex_Measurement_MeasurementMeanValue {
+            get {
+                return ResourceManager.GetString("Sydabex_Measurement_MeasurementMeanValue", resourceCulture);
+            }
+        }
+
         public static string Sydabex_Measurement_MeasurementNotTaken {
             get {
                 return ResourceManager.GetString("Sydabex_Measurement_MeasurementNotTaken", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Measurement_MeasurementUncertainty {
+            get {
+                return ResourceManager.GetString("Sydabex_Measurement_MeasurementUncertainty", resourceCulture);
             }
         }
 
@@ -1934,6 +2048,12 @@ namespace Sydabex.Localization.Properties {
             }
         }
 
+        public static string Sydabex_Measurement_SelectTool {
+            get {
+                return ResourceManager.GetString("Sydabex_Measurement_SelectTool", resourceCulture);
+            }
+        }
+
         public static string Sydabex_Measurement_SelectToolRange {
             get {
                 return ResourceManager.GetString("Sydabex_Measurement_SelectToolRange", resourceCulture);
@@ -1949,6 +2069,24 @@ namespace Sydabex.Localization.Properties {
         public static string Sydabex_Measurement_ServiceNotes {
             get {
                 return ResourceManager.GetString("Sydabex_Measurement_ServiceNotes", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Measurement_ToolNotSelected {
+            get {
+                return ResourceManager.GetString("Sydabex_Measurement_ToolNotSelected", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Measurement_ToolsReferenceStandardsUsed {
+            get {
+                return ResourceManager.GetString("Sydabex_Measurement_ToolsReferenceStandardsUsed", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Measurement_UncertaintyBudget {
+            get {
+                return ResourceManager.GetString("Sydabex_Measurement_UncertaintyBudget", resourceCulture);
             }
         }
 
@@ -2126,6 +2264,24 @@ namespace Sydabex.Localization.Properties {
             }
         }
 
+        public static string Sydabex_Product_Change {
+            get {
+                return ResourceManager.GetString("Sydabex_Product_Change", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Products_Generic {
+            get {
+                return ResourceManager.GetString("Sydabex_Products_Generic", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Products_Search_Hint {
+            get {
+                return ResourceManager.GetString("Sydabex_Products_Search_Hint", resourceCulture);
+            }
+        }
+
         public static string Sydabex_RemindLater {
             get {
                 return ResourceManager.GetString("Sydabex_RemindLater", resourceCulture);
@@ -2207,6 +2363,24 @@ namespace Sydabex.Localization.Properties {
         public static string Sydabex_Synchronization {
             get {
                 return ResourceManager.GetString("Sydabex_Synchronization", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Tool_AssetTag {
+            get {
+                return ResourceManager.GetString("Sydabex_Tool_AssetTag", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Tool_LastCalibrationDateShort {
+            get {
+                return ResourceManager.GetString("Sydabex_Tool_LastCalibrationDateShort", resourceCulture);
+            }
+        }
+
+        public static string Sydabex_Tool_NextCalibrationDateShort {
+            get {
+                return ResourceManager.GetString("Sydabex_Tool_NextCalibrationDateShort", resourceCulture);
             }
         }
 

@@ -19,40 +19,13 @@ namespace Sydabex.Tests.Sync
     /// <summary>Login, one download and one upload through the app's own services against the server replacement.</summary>
     public class ServerReplacementTests
     {
-        private static string Server([CallerFilePath] string here = null) =>
-            Path.GetFullPath(Path.Combine(Path.GetDirectoryName(here), "../../../stubs/SyncServer"));
-
-        private static bool Listening(int port)
-        {
-            try
-            {
-                using (new TcpClient("127.0.0.1", port)) return true;
-            }
-            catch (SocketException)
-            {
-                return false;
-            }
-        }
-
         [Fact]
         public async Task The_seed_employee_logs_in_downloads_the_orders_and_uploads_a_new_one()
         {
             Environment.SetEnvironmentVariable("SYDABEX_DATA", Path.Combine(Path.GetTempPath(), "sydabex-tests-" + Guid.NewGuid()));
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            var data = Path.Combine(Path.GetTempPath(), "sydabex-server-" + Guid.NewGuid());
-            var server = Process.Start(new ProcessStartInfo("dotnet",
-                $"run --no-build --project \"{Server()}\" -- --urls http://127.0.0.1:{port} --data \"{data}\" --seed \"{Server()}/seed\"")
-            { UseShellExecute = false, RedirectStandardOutput = true });
-            try
+            using (var server = new TestServer())
             {
-                var domain = "127.0.0.1:" + port;
-                for (var i = 0; i < 120 && !Listening(port); i++)
-                {
-                    await Task.Delay(500);
-                }
+                var domain = "127.0.0.1:" + server.Port;
                 var container = AppServices.Create(typeof(Sydabex.Http.Rest.IRestService).Assembly, typeof(IAuthorizationService).Assembly,
                     typeof(IOrderService).Assembly, typeof(Sydabex.Mobile.Synchronization.Storage.Persistance.Context.SynchronizationContext).Assembly);
                 using (AsyncScopedLifestyle.BeginScope(container))
@@ -70,13 +43,9 @@ namespace Sydabex.Tests.Sync
                     Assert.NotEmpty(page.Data);
 
                     var added = await orders.AddServiceOrdersAsync(new[] { new PutOrder { Id = -5, ServiceNotes = "from the app" } }.ToList(), token, domain, null, DateTime.UtcNow);
-                    var stored = JArray.Parse(File.ReadAllText(Path.Combine(data, "serviceorders.json")));
+                    var stored = JArray.Parse(File.ReadAllText(Path.Combine(server.Data, "serviceorders.json")));
                     Assert.Contains(stored, row => (int)row["Id"] == added.Single().ServerId && (string)row["ServiceNotes"] == "from the app");
                 }
-            }
-            finally
-            {
-                server.Kill(true);
             }
         }
     }
