@@ -18,10 +18,7 @@ namespace Sydabex.Tests
 
         public TestServer()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            Port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            Port = FreePort();
             var project = Project();
             _process = Process.Start(new ProcessStartInfo("dotnet",
                 $"run --no-build --project \"{project}\" -- --urls http://127.0.0.1:{Port} --data \"{Data}\" --seed \"{project}/seed\"")
@@ -30,6 +27,16 @@ namespace Sydabex.Tests
             {
                 Thread.Sleep(500);
             }
+        }
+
+        /// <summary>A loopback port nothing listens on now.</summary>
+        public static int FreePort()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
         }
 
         private static string Project([CallerFilePath] string here = null) =>

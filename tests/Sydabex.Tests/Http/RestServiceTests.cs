@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
 using SimpleInjector;
@@ -19,10 +18,7 @@ namespace Sydabex.Tests.Http
         public async Task A_busy_server_is_retried_and_the_token_is_sent_as_api_token()
         {
             Environment.SetEnvironmentVariable("SYDABEX_DATA", Path.Combine(Path.GetTempPath(), "sydabex-tests-" + Guid.NewGuid()));
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            var port = TestServer.FreePort();
             var url = $"http://127.0.0.1:{port}/api/common/utcnow/";
 
             var seen = new List<string>();
