@@ -20,13 +20,19 @@ namespace Sydabex.Tests
     {
         public class Uwp : DispatchProxy
         {
-            protected override object Invoke(MethodInfo method, object[] args) => method.Name == "get_RuntimePlatform" ? "UWP" : null;
+            protected override object Invoke(MethodInfo method, object[] args) =>
+                method.Name == "get_RuntimePlatform" ? "UWP" : method.Name == "GetAssemblies" ? AppDomain.CurrentDomain.GetAssemblies()
+                : method.ReturnType.IsValueType && method.ReturnType != typeof(void) ? Activator.CreateInstance(method.ReturnType) : null;
         }
 
         private static readonly Lazy<Container> Filled = new Lazy<Container>(() =>
         {
             Environment.SetEnvironmentVariable("SYDABEX_DATA", Path.Combine(Path.GetTempPath(), "sydabex-tests-" + Guid.NewGuid()));
             Device.PlatformServices = DispatchProxy.Create<IPlatformServices, Uwp>();
+            // The host's system styles, so that an Application can stand as the sender of the app's messages.
+            DependencyService.RegisterSingleton((ISystemResourcesProvider)Activator.CreateInstance(
+                Assembly.Load("Sydabex.Host").GetType("Sydabex.Host.SystemResourcesProvider"), true));
+            Application.Current = new Application();
             MapperSetup.Init();
             SimpleInjectorSetup.Init();
             Infrastructure("RegisterSqlMapperTypeHandlers").GetMethod("Init").Invoke(null, null);
