@@ -16,12 +16,13 @@ namespace Sydabex.Tests
         public int Port { get; }
         public string Data { get; } = Path.Combine(Path.GetTempPath(), "sydabex-server-" + Guid.NewGuid());
 
-        public TestServer()
+        /// <param name="arguments">More server options (a later --seed replaces the seed set).</param>
+        public TestServer(string arguments = "")
         {
             Port = FreePort();
             var project = Project();
             _process = Process.Start(new ProcessStartInfo("dotnet",
-                $"run --no-build --project \"{project}\" -- --urls http://127.0.0.1:{Port} --data \"{Data}\" --seed \"{project}/seed\"")
+                $"run --no-build --project \"{project}\" -- --urls http://127.0.0.1:{Port} --data \"{Data}\" --seed \"{project}/seed\" {arguments}")
             { UseShellExecute = false, RedirectStandardOutput = true });
             for (var i = 0; i < 120 && !Listening(); i++)
             {
