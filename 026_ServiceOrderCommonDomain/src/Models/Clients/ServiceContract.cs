@@ -21,6 +21,8 @@ namespace ServiceOrderCommon.Domain.Models.Clients
 
     public bool AutoRenew { get; set; }
 
+    public bool IsTaxExempt { get; set; }
+
     public decimal? POBalance { get; set; }
 
     public decimal? POAmount { get; set; }
@@ -85,7 +87,7 @@ namespace ServiceOrderCommon.Domain.Models.Clients
     public string GetMetadata() => string.Format("{0}|{1}", (object) this.PONumber, (object) this.ClientId);
 
     /// <summary>
-    /// Builds an active contract titled "New Terms" with no interest rate, no flat tax rate and a
+    /// Builds an active contract titled "New Terms" with a zero interest rate, no flat tax rate and a
     /// grace period of -1; other fields keep their type defaults.
     /// </summary>
     public static ServiceContract CreateDefault(int clientId, int providerSiteId)
@@ -96,7 +98,7 @@ namespace ServiceOrderCommon.Domain.Models.Clients
         ProviderSiteId = providerSiteId,
         Status = ContractStatus.Active,
         Title = "New Terms",
-        InterestRate = new decimal?(),
+        InterestRate = 0,
         ServiceTaxation = ServiceTaxationType.ByRepairs,
         FlatTaxRate = new decimal?(),
         GracePeriod = -1
