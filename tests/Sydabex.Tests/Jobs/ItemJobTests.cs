@@ -1,7 +1,9 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Threading.Tasks;
 using SimpleInjector.Lifestyles;
+using Sydabex.Core.Helpers;
 using Sydabex.Core.Lib.Enums;
 using Sydabex.Data.Persistence.Context;
 using Sydabex.Database.Interfaces;
@@ -10,6 +12,8 @@ using Sydabex.Mobile;
 using Sydabex.Mobile.Mvvm.NavigationModels;
 using Sydabex.Mobile.Mvvm.ViewModels.Common;
 using Sydabex.Mobile.Mvvm.ViewModels.Measurements;
+using Xamarin.Forms;
+using Xamarin.Forms.Internals;
 using Xunit;
 
 namespace Sydabex.Tests.Jobs
@@ -24,6 +28,18 @@ namespace Sydabex.Tests.Jobs
         {
             command.Execute(parameter);
             for (var i = 0; i < 300 && viewModel.IsBusy; i++) await Task.Delay(50);
+        }
+
+        /// <summary>The host's platform and the app with a navigation page, as PageTests sets them up, for flows that navigate.</summary>
+        private static void UseHostPlatform()
+        {
+            var host = Assembly.Load("Sydabex.Host");
+            Device.PlatformServices = (IPlatformServices)Activator.CreateInstance(host.GetType("Sydabex.Host.PlatformServices"),
+                Activator.CreateInstance(host.GetType("Sydabex.Host.UiLoop")));
+            Device.Info = (DeviceInfo)Activator.CreateInstance(host.GetType("Sydabex.Host.DesktopDeviceInfo"));
+            typeof(DependencyService).GetMethods().Single(m => m.Name == "Register" && m.GetGenericArguments().Length == 2)
+                .MakeGenericMethod(typeof(ISystemResourcesProvider), host.GetType("Sydabex.Host.SystemResourcesProvider")).Invoke(null, null);
+            Application.Current = new App { MainPage = new NavigationPage(new ContentPage()) };
         }
 
         [Fact]
@@ -65,6 +81,55 @@ namespace Sydabex.Tests.Jobs
 
                 await TapAsync(checklist, checklist.RemoveOrderItemTaskCommand, task);
                 Assert.DoesNotContain(model.TaskDetailViews, item => item.TaskName == "Seal 17");
+            }
+        }
+
+        [Fact]
+        public async Task Service_level_popup_lists_the_groups_level_with_its_price_and_options_and_applies_the_change_to_all_unassigned_items()
+        {
+            // Applying to all unassigned changes item 1 too, so this works on a folder of its own.
+            Environment.SetEnvironmentVariable("SYDABEX_DATA", await SyncedSeed.FreshAsync());
+            var container = ProgramContainer.Container;
+            UseHostPlatform();
+            using (AsyncScopedLifestyle.BeginScope(container))
+            {
+                Settings.CurrentServiceOrderId = 1;
+                var checklist = container.GetInstance<ChecklistViewModel>();
+                await checklist.InitializeAsync(new ChecklistViewNavigationModel { ServiceOrderItemId = 2 });
+                var popup = container.GetInstance<ChangeServiceLevelPopupViewModel>();
+                await popup.InitializeAsync(new ChangeServiceLevelPopupViewNavigationModel { ServiceOrderItemId = 2 });
+                var data = popup.DataModel;
+
+                // The group picker selects the item's group (the first one here), then the user picks "Gauge repair".
+                data.SelectedServiceGroup = data.ServiceGroups.Single(group => group.Text == "Gauge repair");
+                data.ServiceGroupId = data.SelectedServiceGroup.Value;
+                await TapAsync(popup, popup.ChangeServiceGroupCommand);
+                Assert.Equal("Repair", Assert.Single(data.ServiceLevels).ServiceLevelName);
+                var option = Assert.Single(data.ServiceOptions);
+                Assert.Equal("Seal replacement", option.ServiceOptionName);
+                var levels = await popup.Model.GetServiceLevelsAsync(2, data.CategoryId, 17000, data.ClientCompanyId, App.CurrentCompanyId, data.ServicePricingId, data.CurrencyId);
+                Assert.Equal(120m, Assert.Single(levels).Price);
+
+                popup.ServiceLevelOptionIsCheckedSwitchCommand.Execute(option);
+                popup.ApplyToAllUnassignedCommand.Execute(null);
+                await TapAsync(popup, popup.ServiceLevelUpdateCommand);
+                // ServiceLevelUpdated opens the item's checklist again, which shows the new level.
+                ChecklistViewModel reloaded = null;
+                for (var i = 0; i < 200 && reloaded?.OrderItemInfoViewModel?.Model.ServiceLevelName != "Repair"; i++)
+                {
+                    await Task.Delay(50);
+                    reloaded = Application.Current.MainPage.Navigation.NavigationStack.Last().BindingContext as ChecklistViewModel;
+                }
+                Assert.NotSame(checklist, reloaded);
+                Assert.Equal("Repair", reloaded.OrderItemInfoViewModel.Model.ServiceLevelName);
+            }
+            using (var db = Db())
+            {
+                Assert.All(db.Set<ServiceOrderItem>().Where(row => row.ServiceOrderId == 1).ToList(), item =>
+                {
+                    Assert.Equal(17000, item.ServiceGroupId);
+                    Assert.Equal("Repair", item.ServiceLevel);
+                });
             }
         }
     }
