@@ -57,7 +57,9 @@ namespace Sydabex.Data.Repositories.Levels
                 {
                     ReportDefinitionId = item.ReportDefinition.Id,
                     ReportType = item.ReportDefinition.ReportType,
-                    ReportDefinitionName = item.ReportDefinition.ReportName
+                    ReportDefinitionName = item.ReportDefinition.ReportName,
+                    HorizontalCount = item.ReportDefinition.HorizontalCount,
+                    VerticalCount = item.ReportDefinition.VerticalCount
                 }).Distinct();
             // Sorting by name happens in memory after the query, so the returned order is
             // alphabetical.
@@ -86,14 +88,16 @@ namespace Sydabex.Data.Repositories.Levels
             {
                 ReportDefinitionId = item.ReportDefinition.Id,
                 ReportType = item.ReportDefinition.ReportType,
-                ReportDefinitionName = item.ReportDefinition.ReportName
+                ReportDefinitionName = item.ReportDefinition.ReportName,
+                HorizontalCount = item.ReportDefinition.HorizontalCount,
+                VerticalCount = item.ReportDefinition.VerticalCount
             }).Distinct();
             return (await key.ToListAsync()).OrderBy(item => item.ReportDefinitionName).ToList();
         }
 
         /// <summary>
         /// Unlike the other overloads, this query skips the visibility, manual generation and
-        /// client filters and also returns the page layout counts.
+        /// client filters.
         /// </summary>
         public async Task<List<ReportDefinitionView>> GetReportDefinitionViewsAsync(int companyId, int[] serviceLevelId, ReportType[] reportTypes)
         {

@@ -4,7 +4,7 @@ namespace Sydabex.Data.Views.Levels
     using Sydabex.Database.Interfaces;
 
     /// <summary>
-    /// A report definition's id, name and type, as used for a pick list.
+    /// A report definition's id, name and type, as used for a pick list, with its labels per sheet.
     /// </summary>
     public sealed class ReportDefinitionView : IQueryView
     {
@@ -13,5 +13,9 @@ namespace Sydabex.Data.Views.Levels
         public string ReportDefinitionName { get; set; }
 
         public ReportType ReportType { get; set; }
+
+        public int? HorizontalCount { get; set; }
+
+        public int? VerticalCount { get; set; }
     }
 }
