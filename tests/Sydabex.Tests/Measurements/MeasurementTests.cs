@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using MeasurementCommon.Service.Services.Measurements.Interfaces;
@@ -25,6 +27,7 @@ namespace Sydabex.Tests.Measurements
         public async Task An_as_found_reading_inside_the_points_tolerance_passes_and_one_outside_fails()
         {
             var container = ProgramContainer.Container;
+            Environment.SetEnvironmentVariable("SYDABEX_DATA", Path.Combine(Path.GetTempPath(), "sydabex-tests-" + Guid.NewGuid())); // not the synced seed's folder
             var db = container.GetInstance<ISqLite>();
             // An order item whose service level measures one pressure point, one reading (the seed's 50 psi point).
             using (var context = new DatabaseContext(db))
