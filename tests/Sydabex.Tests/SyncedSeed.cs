@@ -7,6 +7,7 @@ using Sydabex.Mobile;
 using Sydabex.Mobile.Mvvm.Models.Logins;
 using Sydabex.Mobile.Synchronization.Services.Managers;
 using Xamarin.Essentials;
+using Xunit;
 
 namespace Sydabex.Tests
 {
@@ -17,16 +18,19 @@ namespace Sydabex.Tests
     /// </summary>
     internal static class SyncedSeed
     {
-        private static readonly Lazy<TestServer> SharedServer = new Lazy<TestServer>(() =>
-        {
-            var server = new TestServer();
-            AppDomain.CurrentDomain.ProcessExit += (sender, e) => server.Dispose();
-            return server;
-        });
+        private static readonly Lazy<TestServer> SharedServer = new Lazy<TestServer>(() => new TestServer());
 
         private static Task<string> _shared;
 
         public static TestServer Server => SharedServer.Value;
+
+        /// <summary>The classes that use the synchronized seed (<c>[Collection(SyncedSeed.Users)]</c>); when they are done, its server stops.</summary>
+        public const string Users = "Synced seed";
+
+        public static void StopServer()
+        {
+            if (SharedServer.IsValueCreated) Server.Dispose();
+        }
 
         /// <summary>The folder synchronized once for all tests; other tests point the data folder and login elsewhere, so each call logs in to it again.</summary>
         public static async Task EnsureAsync() => await LogInAsync(await (_shared ??= FreshAsync()));
@@ -58,5 +62,12 @@ namespace Sydabex.Tests
                 if (!result.Success) throw new InvalidOperationException(result.ErrorMessage);
             }
         }
+    }
+
+    /// <summary>The collection of <see cref="SyncedSeed.Users"/>: when its classes are done, the seed's server stops.</summary>
+    [CollectionDefinition(SyncedSeed.Users)]
+    public sealed class SyncedSeedUsers : ICollectionFixture<SyncedSeedUsers>, IDisposable
+    {
+        public void Dispose() => SyncedSeed.StopServer();
     }
 }
