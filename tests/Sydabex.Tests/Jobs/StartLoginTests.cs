@@ -98,7 +98,13 @@ namespace Sydabex.Tests.Jobs
 
                 await RunAsync(orders, orders.LogoutCommand);
                 Popup<AlertViewModel>().AcceptCommand.Execute(null);
-                await PageAsync<LoginViewModel>();
+
+                // Synchronization is configured now, so the next login opens the order list.
+                login = (LoginViewModel)await PageAsync<LoginViewModel>();
+                await RunAsync(login, login.GetAuthTypeCommand);
+                login.LoginViewDataModel.Password.Value = "demo";
+                await RunAsync(login, login.AuthorizeCustomerCommand);
+                await PageAsync<OrdersListViewModel>();
             }
         }
 
