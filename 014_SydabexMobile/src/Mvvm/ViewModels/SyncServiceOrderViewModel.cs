@@ -534,6 +534,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels
                 // The token source is disposed only after completion handling, which still reads
                 // IsSyncedSuccess and the log but not the token.
                 _synchronizationCancellationTokenSource.Dispose();
+                _synchronizationCancellationTokenSource = null;
             }
         }
 
