@@ -12,7 +12,9 @@ using Sydabex.Data.Persistence.Context;
 using Sydabex.Data.Repositories.Interfaces.Commons;
 using Sydabex.Database.Interfaces;
 using Sydabex.Entities.Application;
+using MeasurementCommon.Service.Services.Measurements.Interfaces;
 using Sydabex.Mobile;
+using Sydabex.Mobile.Mvvm.Models.Logins;
 using Sydabex.Mobile.Mvvm.NavigationModels;
 using Sydabex.Mobile.Mvvm.ViewModels;
 using Sydabex.Mobile.Mvvm.ViewModels.Alerts;
@@ -20,7 +22,9 @@ using Sydabex.Mobile.Mvvm.ViewModels.Clients;
 using Sydabex.Mobile.Mvvm.ViewModels.Common;
 using Sydabex.Mobile.Mvvm.ViewModels.Orders;
 using Sydabex.Mobile.NavigationServices;
+using Sydabex.Mobile.Synchronization.Services.Managers;
 using Sydabex.Services.Services.Application.Interfaces;
+using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Xunit;
@@ -65,6 +69,38 @@ namespace Sydabex.Tests.Jobs
 
             var stored = JArray.Parse(File.ReadAllText(Path.Combine(SyncedSeed.Server.Data, "serviceorders.json")));
             Assert.Contains(stored, row => (int)row["Id"] == 2 && (string)row["ServiceNotes"] == "Bench gauge checked (15000)");
+        }
+
+        [Fact]
+        public async Task A_reading_entered_in_the_as_found_form_goes_up_with_the_next_sync()
+        {
+            // A server of its own, so that the shared seed's readings stay empty for the other tests.
+            using (var server = new TestServer())
+            {
+                var container = ProgramContainer.Container;
+                Environment.SetEnvironmentVariable("SYDABEX_DATA", Path.Combine(Path.GetTempPath(), "sydabex-seed-" + Guid.NewGuid()));
+                Preferences.Set("DefaultPort", server.Port.ToString());
+                using (AsyncScopedLifestyle.BeginScope(container))
+                {
+                    var login = new LoginPageModel();
+                    var domains = await login.GetDomainsAsync("tech@demo.example", "demo");
+                    Assert.True((await login.AuthorizeAsync("tech@demo.example", "demo", domains.DomainModels.Single())).Success);
+                    await container.GetInstance<ISyncManager>().SyncAll(App.AuthToken.ToString(), App.CurrentCompanyId, App.CurrentEmployeeId, App.CurrentDomain, new int[0]);
+                }
+                using (AsyncScopedLifestyle.BeginScope(container))
+                {
+                    // The seed's As Found reading at 50 psi of SO-1001's first item.
+                    await container.GetInstance<IMeasurementCommandService>().CalculateAsync(1, new[] { "50.10" }, 1);
+                }
+                var navigation = await ShowAppAsync();
+                await OnUi(() => navigation.PushPopupAsync<SyncServiceOrderViewModel>(new SyncServiceOrderViewNavigationModel()));
+                var sync = Popup<SyncServiceOrderViewModel>();
+                await Until(() => Execute(sync.SyncServiceOrderCommand));
+                await Until(() => sync.IsSyncedSuccess && !Settings.IsSynchronizationProcessing);
+
+                var stored = JArray.Parse(File.ReadAllText(Path.Combine(server.Data, "measurements.json")));
+                Assert.Contains("50.1", (string)stored.Single(row => (int)row["Id"] == 1)["Values"]);
+            }
         }
 
         [Fact]
