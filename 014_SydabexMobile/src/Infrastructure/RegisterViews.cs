@@ -14,10 +14,12 @@ using Sydabex.Mobile.DataModels;
 using Sydabex.Mobile.Mvvm.DataModels;
 using Sydabex.Mobile.Mvvm.DataModels.Measurements;
 using Sydabex.Mobile.Mvvm.DataModels.OrderItems;
+using Sydabex.Mobile.Mvvm.DataModels.OrderParts;
 using Sydabex.Mobile.Mvvm.Models.Measurements;
 using Sydabex.Mobile.Mvvm.Models.OrderItems;
 using Sydabex.Mobile.Mvvm.Models.Orders;
 using Sydabex.Mobile.Mvvm.ViewModels.Specifications;
+using Sydabex.Services.Descriptors.OrderItemPart;
 using System.Linq;
 using AssetInfoBlockDataModel = Sydabex.Mobile.Mvvm.DataModels.Measurements.AssetInfoBlockDataModel;
 using ClientOrderModel = Sydabex.Mobile.Mvvm.Models.Orders.ClientOrderModel;
@@ -78,6 +80,13 @@ namespace Sydabex.Mobile.Infrastructure
                 .ForMember(dest => dest.UpdatedById, mo => mo.Ignore());
 
             cfg.CreateMap<ItemNavigationView, OrderItemNavigationDataModel>();
+
+            // The order part's view and update descriptor name its key ServiceOrderItemPartId, the
+            // data models Id; by name alone the key would be lost and an edit would add a part.
+            cfg.CreateMap<Sydabex.Data.Views.Orders.OrderParts.ServiceOrderPartView, OrderPartDataModel>()
+                .ForMember(dest => dest.Id, mo => mo.MapFrom(src => src.ServiceOrderItemPartId));
+            cfg.CreateMap<OrderPartEditDataModel, UpdateOrderItemPartDescriptor>()
+                .ForMember(dest => dest.ServiceOrderItemPartId, mo => mo.MapFrom(src => src.Id));
 
             cfg.CreateMap<AgreementItemServicePlanView, AgreementItemServicePlanModel>()
                 .ForMember(dest => dest.IsSelected, mo => mo.Ignore());

@@ -2,22 +2,31 @@ using System;
 using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
-using SimpleInjector.Lifestyles;
+using System.Windows.Input;
+using Sydabex.Core.Lib.Enums;
+using Sydabex.Data.Persistence.Context;
+using Sydabex.Database.Interfaces;
+using Sydabex.Entities.Orders;
 using Sydabex.Mobile;
 using Sydabex.Mobile.Mvvm.NavigationModels;
+using Sydabex.Mobile.Mvvm.ViewModels.Alerts;
 using Sydabex.Mobile.Mvvm.ViewModels.Common;
 using Sydabex.Mobile.Mvvm.ViewModels.OrderItems;
 using Sydabex.Mobile.Mvvm.ViewModels.Orders;
 using Sydabex.Mobile.NavigationServices;
+using Sydabex.Mobile.UserControl.SydabexControls;
+using Sydabex.Services.Services.Orders.Interfaces;
+using SimpleInjector.Lifestyles;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Xunit;
+using Order = Sydabex.Entities.Orders.ServiceOrder;
 
 namespace Sydabex.Tests.Jobs
 {
     /// <summary>
-    /// The order jobs after a sync of the seed, through the program's own navigation, pages and view models
-    /// (order SO-1002, id 2, item 3; rows of this class's own in 16000-16999).
+    /// The order jobs after a sync of the seed, through the program's own navigation, pages and view models on the
+    /// host's UI thread (order SO-1002, id 2, item 3; rows of this class's own in 16000-16999).
     /// </summary>
     public class OrderJobTests
     {
@@ -25,40 +34,218 @@ namespace Sydabex.Tests.Jobs
         public async Task The_order_list_shows_the_synced_orders_narrows_by_number_and_opens_an_order()
         {
             await SyncedSeed.EnsureAsync();
-            using (AsyncScopedLifestyle.BeginScope(ProgramContainer.Container))
+            await OnUiAsync(async () =>
             {
                 var list = await OpenAsync<OrdersListViewModel>();
                 Assert.Contains(list.Model.InternalServiceOrderList, order => order.ServiceOrderFullNumber == "SO-1001");
 
                 list.SearchOrderNumber = "1002";
-                list.SearchOrderNumberCommand.Execute(null);
+                await RunAsync(list, list.SearchOrderNumberCommand);
                 await UntilAsync(() => list.Model.InternalServiceOrderList.Count == 1);
 
-                list.SelectOrderCommand.Execute(list.Model.InternalServiceOrderList.Single());
+                await RunAsync(list, list.SelectOrderCommand, list.Model.InternalServiceOrderList.Single());
                 var detail = await TopAsync<OrderItemsListViewModel>();
                 await UntilAsync(() => detail.Model.ServiceOrderItemsList?.Count == 1);
                 Assert.Equal(2, detail.ServiceOrderId);
-            }
+            });
         }
 
         [Fact]
         public async Task A_client_found_in_the_selector_gets_a_new_work_order_that_opens()
         {
             await SyncedSeed.EnsureAsync();
-            using (AsyncScopedLifestyle.BeginScope(ProgramContainer.Container))
+            await OnUiAsync(async () =>
             {
                 var list = await OpenAsync<OrdersListViewModel>();
-                list.SearchClientCompanyCommand.Execute(null);
+                await RunAsync(list, list.SearchClientCompanyCommand);
                 var selector = await TopAsync<ClientCompanySelectorViewModel>();
                 await UntilAsync(() => selector.Model.ClientCompanyList?.Count > 0);
                 selector.Model.ClientCompanySearchString = "harbor";
-                selector.SearchCustomerCommand.Execute(null);
+                await RunAsync(selector, selector.SearchCustomerCommand);
 
-                selector.ClientCompanySelectedCommand.Execute(selector.Model.ClientCompanyList.Single());
+                await RunAsync(selector, selector.ClientCompanySelectedCommand, selector.Model.ClientCompanyList.Single());
                 var detail = await TopAsync<OrderItemsListViewModel>();
                 await UntilAsync(() => detail.Model.OrderInfoModel != null);
                 Assert.Equal(16001, detail.Model.OrderInfoModel.ClientCompanyId);
                 Assert.Empty(detail.Model.ServiceOrderItemsList);
+            });
+        }
+
+        [Fact]
+        public async Task Order_detail_saves_the_technician_comment_and_adds_moves_times_and_deletes_labor_tasks()
+        {
+            await SyncedSeed.EnsureAsync();
+            await OnUiAsync(async () =>
+            {
+                var detail = await OpenAsync<OrderItemsListViewModel>(new OrderItemsListViewNavigationData { ServiceOrderId = 2 });
+                Assert.Equal(WorkStatus.InProgress, detail.Model.ServiceOrderItemsList.Single().WorkStatus);
+
+                detail.Model.TechnicianComment = "Seals checked";
+                await RunAsync(detail, detail.ServiceOrderTechnicianCommentsUpdateCommand);
+                foreach (var name in new[] { "Clean", "Seal" })
+                {
+                    detail.AddOrderTaskView.TaskName = name;
+                    await RunAsync(detail, detail.AddOrderTaskCommand, detail.AddOrderTaskView);
+                }
+                var seal = detail.OrderTaskViews.Single(task => task.TaskName == "Seal");
+                await RunAsync(detail, detail.MoveUpOrderTaskCommand, seal);
+                seal.TimeSpent = 30;
+                await RunAsync(detail, detail.UpdateTimeSpentCommand, seal);
+                await RunAsync(detail, detail.DeleteOrderTaskCommand, detail.OrderTaskViews.Single(task => task.TaskName == "Clean"));
+                // The confirmation's accept runs the deletion.
+                var confirmation = await TopAsync<AlertViewModel>();
+                await RunAsync(confirmation, confirmation.AcceptCommand);
+                await UntilAsync(() => detail.OrderTaskViews.Count == 1);
+            });
+
+            using (var context = new DatabaseContext(ProgramContainer.Container.GetInstance<ISqLite>()))
+            {
+                Assert.Equal("Seals checked", context.Set<Order>().Single(order => order.Id == 2).ServiceNotes);
+                var task = context.Set<ServiceOrderTask>().Single(row => row.ServiceOrderId == 2);
+                Assert.Equal(("Seal", 1, 0.5m), (task.TaskName, task.TaskOrder, task.TimeSpent));
+            }
+        }
+
+        [Fact]
+        public async Task A_drawn_client_signature_is_saved_and_shows_again_while_an_empty_vendor_pad_signs_nothing()
+        {
+            await SyncedSeed.EnsureAsync();
+            await OnUiAsync(async () =>
+            {
+                var detail = await OpenAsync<OrderItemsListViewModel>(new OrderItemsListViewNavigationData { ServiceOrderId = 2 });
+                await RunAsync(detail, detail.AddClientSignatureCommand);
+                var popup = await TopAsync<AddSignaturePopupViewModel>();
+                Assert.False(popup.IsOrderSigned);
+                var pad = Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopupStack.Last().FindByName<SydabexSign>("Sign");
+                pad.SignaturePadCanvas.AddStroke(new[] { new Point(10, 10), new Point(80, 40) });
+                await RunAsync(popup, popup.SaveSignatureCommand, pad);
+
+                await RunAsync(detail, detail.AddVendorSignatureCommand);
+                popup = await TopAsync<AddSignaturePopupViewModel>();
+                pad = Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopupStack.Last().FindByName<SydabexSign>("Sign");
+                await RunAsync(popup, popup.SaveSignatureCommand, pad);
+
+                await RunAsync(detail, detail.AddClientSignatureCommand);
+                popup = await TopAsync<AddSignaturePopupViewModel>();
+                Assert.True(popup.IsOrderSigned && popup.IsBackGroundImageExists);
+                await RunAsync(popup, popup.ClosePopupCommand);
+                await RunAsync(detail, detail.AddVendorSignatureCommand);
+                Assert.False((await TopAsync<AddSignaturePopupViewModel>()).IsOrderSigned);
+            });
+        }
+
+        [Fact]
+        public async Task An_order_copied_with_and_without_the_form_assignments_and_tools_opens_as_a_new_order()
+        {
+            await SyncedSeed.EnsureAsync();
+            var copies = new int[2];
+            await OnUiAsync(async () =>
+            {
+                foreach (var all in new[] { true, false })
+                {
+                    await OpenAsync<OrderItemsListViewModel>(new OrderItemsListViewNavigationData { ServiceOrderId = 2 });
+                    // The order's header, as its view creates it.
+                    var header = ProgramContainer.Container.GetInstance<OrderHeaderViewModel>();
+                    await header.InitializeAsync(new OrderInfoViewNavigationModel { ServiceOrderId = 2 });
+                    await RunAsync(header, header.CopyOrderCommand);
+                    var copy = await TopAsync<CopyOrderPopupViewModel>();
+                    if (!all)
+                    {
+                        copy.MeasurementFormSwitchCommand.Execute(null);
+                        copy.TechnicianAssignmentsSwitchCommand.Execute(null);
+                        copy.ToolSwitchCommand.Execute(null);
+                    }
+                    await RunAsync(copy, copy.CopyOrderCommand);
+                    var opened = await TopAsync<OrderItemsListViewModel>();
+                    await UntilAsync(() => opened.ServiceOrderId != 2 && opened.Model.ServiceOrderItemsList?.Count == 1);
+                    copies[all ? 0 : 1] = opened.ServiceOrderId;
+                }
+            });
+
+            using (var context = new DatabaseContext(ProgramContainer.Container.GetInstance<ISqLite>()))
+            {
+                Assert.All(copies, copy => Assert.Equal(2, context.Set<Order>().Single(order => order.Id == copy).CopiedFromOrderId));
+            }
+        }
+
+        [Fact]
+        public async Task A_catalogue_charge_and_a_dated_part_are_added_to_the_order_then_edited_and_deleted()
+        {
+            await SyncedSeed.EnsureAsync();
+            await OnUiAsync(async () =>
+            {
+                var detail = await OpenAsync<OrderItemsListViewModel>(new OrderItemsListViewNavigationData { ServiceOrderId = 2 });
+                await RunAsync(detail, detail.AddChargesPageCommand);
+                var charges = await TopAsync<AddChargesViewModel>();
+                await RunAsync(charges, charges.SelectChargeCommand, charges.Model.ServiceChargePriceViews.Single(charge => charge.Name == "Travel"));
+                var part = await TopAsync<OrderPartPopupViewModel>();
+                Assert.Equal((10m, 1.5m, 25m), (part.OrderPart.Quantity, part.OrderPart.Price, part.OrderPart.DeliveryCharge));
+                await RunAsync(part, part.SaveCommand);
+
+                detail = await TopAsync<OrderItemsListViewModel>();
+                await RunAsync(detail, detail.AddOrderPartCommand);
+                part = await TopAsync<OrderPartPopupViewModel>();
+                part.OrderPart.Name = "Gasket";
+                part.OrderPart.Price = 4;
+                part.OrderPart.ChargeDateString = DateTime.Today.AddDays(1).ToString("d");
+                await RunAsync(part, part.SaveCommand);
+
+                await UntilAsync(() => detail.PartsCharges.OrderParts?.Count == 2);
+                await RunAsync(detail, detail.ShowOrderPartPopupCommand, detail.PartsCharges.OrderParts.Single(row => row.Name == "Gasket"));
+                part = await TopAsync<OrderPartPopupViewModel>();
+                part.OrderPart.Quantity = 3;
+                await RunAsync(part, part.SaveCommand);
+
+                await UntilAsync(() => detail.PartsCharges.OrderParts.Single(row => row.Name == "Gasket").Quantity == 3);
+                await RunAsync(detail, detail.DeleteOrderPartCommand, detail.PartsCharges.OrderParts.Single(row => row.Name == "Travel").Id);
+                var confirmation = await TopAsync<AlertViewModel>();
+                await RunAsync(confirmation, confirmation.AcceptCommand);
+                await UntilAsync(() => detail.PartsCharges.OrderParts.Count == 1);
+            });
+
+            using (var context = new DatabaseContext(ProgramContainer.Container.GetInstance<ISqLite>()))
+            {
+                var part = context.Set<ServiceOrderItemPart>().Single(row => row.ServiceOrderId == 2);
+                Assert.Equal(("Gasket", 3m, 4m, DateTime.Today.AddDays(1)), (part.Name, part.Quantity, part.Price, part.ChargeDate));
+            }
+        }
+
+        [Fact]
+        public async Task An_asset_found_by_search_and_one_created_with_product_and_site_are_added_to_a_new_order()
+        {
+            await SyncedSeed.EnsureAsync();
+            int orderId;
+            using (AsyncScopedLifestyle.BeginScope(ProgramContainer.Container))
+            {
+                orderId = await ProgramContainer.Container.GetInstance<IOrdersService>().CreateNewWorkOrderAsync(App.CurrentCompanyId);
+            }
+            await OnUiAsync(async () =>
+            {
+                var detail = await OpenAsync<OrderItemsListViewModel>(new OrderItemsListViewNavigationData { ServiceOrderId = orderId });
+                await RunAsync(detail, detail.ShowAssetSearchPopupCommand);
+                var search = await TopAsync<AssetSearchPopupViewModel>();
+                search.Model.AssetSearchString = "NP-16041";
+                await RunAsync(search, search.SearchAssetCommand);
+                await RunAsync(search, search.AddAssetToServiceOrderCommand, search.Model.ClientAssetViews.Single());
+
+                await RunAsync(search, search.CreateAssetCommand);
+                var create = await TopAsync<AssetCreatePopupViewModel>();
+                await UntilAsync(() => create.Model.ClientSites != null);
+                create.Model.ProductSearchString = "APG";
+                await RunAsync(create, create.SearchProductCommand);
+                create.SelectProductCommand.Execute(create.Model.ClientProductViews.Single());
+                create.Model.AssetSiteId = create.Model.ClientSites.Single(site => site.SiteName == "North Plant").SiteId;
+                create.Model.AssetSerialnumber = "APG-16001";
+                await RunAsync(create, create.NewAssetAddToOrderCommand);
+                // The search popup adds the created asset to the order and closes.
+                await UntilAsync(() => Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopupStack.Count == 0);
+            });
+
+            using (var context = new DatabaseContext(ProgramContainer.Container.GetInstance<ISqLite>()))
+            {
+                var serials = context.Set<ServiceOrderItem>().Where(item => item.ServiceOrderId == orderId)
+                    .Select(item => item.AssetServiceRecord.Asset.SerialNumber).OrderBy(serial => serial).ToList();
+                Assert.Equal(new[] { "APG-16001", "APG-16041" }, serials);
             }
         }
 
@@ -74,20 +261,30 @@ namespace Sydabex.Tests.Jobs
             return container.GetInstance<INavigationService>();
         });
 
-        /// <summary>Opens the page of a view model as the first one of a new navigation page, with no popup over it.</summary>
+        /// <summary>Runs a test's steps on the UI thread, where the app runs its commands and the awaits after them.</summary>
+        private static Task OnUiAsync(Func<Task> steps)
+        {
+            _ = Navigation.Value;
+            return Device.InvokeOnMainThreadAsync(steps);
+        }
+
+        /// <summary>Opens the page of a view model as the first one of a new navigation page, with no page or popup left from before.</summary>
         private static async Task<TViewModel> OpenAsync<TViewModel>(INavigationData data = null) where TViewModel : BaseViewModel
         {
-            var navigation = Navigation.Value;
             while (Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopupStack.Count > 0)
             {
-                await navigation.PopPopupAsync();
+                await Navigation.Value.PopPopupAsync();
+            }
+            foreach (var page in Application.Current.MainPage?.Navigation.NavigationStack ?? new Page[0])
+            {
+                (page.BindingContext as BaseViewModel)?.Cleanup();
             }
             Application.Current.MainPage = new NavigationPage(new ContentPage());
-            await navigation.NavigateToAsync<TViewModel>(data, false, false);
+            await Navigation.Value.NavigateToAsync<TViewModel>(data, false, false);
             return await TopAsync<TViewModel>();
         }
 
-        /// <summary>The view model of the popup or page on top, once it is there and done loading.</summary>
+        /// <summary>The view model of the popup or page on top, once it is there and not busy.</summary>
         private static async Task<TViewModel> TopAsync<TViewModel>() where TViewModel : BaseViewModel
         {
             TViewModel top = null;
@@ -99,6 +296,13 @@ namespace Sydabex.Tests.Jobs
                 return top != null && !top.IsBusy;
             });
             return top;
+        }
+
+        /// <summary>Runs a command as a tap does and waits until its view model is done.</summary>
+        private static async Task RunAsync(BaseViewModel viewModel, ICommand command, object parameter = null)
+        {
+            command.Execute(parameter);
+            await UntilAsync(() => !viewModel.IsBusy);
         }
 
         private static async Task UntilAsync(Func<bool> done)

@@ -76,10 +76,8 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Alerts
         {
             await NavigationService.PopPopupAsync(viewModel: this);
 
-            if (_acceptDelegate != null)
-            {
-                await _acceptDelegate();
-            }
+            // The delegate runs as any command does, in a scope of its own and with its errors shown.
+            await ExecuteAsync(_acceptDelegate);
         }));
 
         public SydabexCommand CancelPopupCommand => _cancelPopupCommand ?? (_cancelPopupCommand = new SydabexCommand(async () =>
