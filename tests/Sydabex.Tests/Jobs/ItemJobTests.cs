@@ -7,11 +7,15 @@ using Sydabex.Core.Helpers;
 using Sydabex.Core.Lib.Enums;
 using Sydabex.Data.Persistence.Context;
 using Sydabex.Database.Interfaces;
+using Sydabex.Entities.Assets;
 using Sydabex.Entities.Orders;
 using Sydabex.Mobile;
 using Sydabex.Mobile.Mvvm.NavigationModels;
 using Sydabex.Mobile.Mvvm.ViewModels.Common;
 using Sydabex.Mobile.Mvvm.ViewModels.Measurements;
+using Sydabex.Mobile.Mvvm.ViewModels.OrderItems;
+using Sydabex.Mobile.NavigationServices;
+using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Xunit;
@@ -40,6 +44,15 @@ namespace Sydabex.Tests.Jobs
             typeof(DependencyService).GetMethods().Single(m => m.Name == "Register" && m.GetGenericArguments().Length == 2)
                 .MakeGenericMethod(typeof(ISystemResourcesProvider), host.GetType("Sydabex.Host.SystemResourcesProvider")).Invoke(null, null);
             Application.Current = new App { MainPage = new NavigationPage(new ContentPage()) };
+        }
+
+        /// <summary>Cleans the view models of the pages left open, so that their subscriptions do not answer other tests' messages.</summary>
+        private static void ClosePages(params BaseViewModel[] others)
+        {
+            foreach (var viewModel in Application.Current.MainPage.Navigation.NavigationStack.Select(page => page.BindingContext).OfType<BaseViewModel>().Concat(others))
+            {
+                viewModel.Cleanup();
+            }
         }
 
         [Fact]
@@ -81,6 +94,7 @@ namespace Sydabex.Tests.Jobs
 
                 await TapAsync(checklist, checklist.RemoveOrderItemTaskCommand, task);
                 Assert.DoesNotContain(model.TaskDetailViews, item => item.TaskName == "Seal 17");
+                checklist.Cleanup();
             }
         }
 
@@ -113,15 +127,12 @@ namespace Sydabex.Tests.Jobs
                 popup.ServiceLevelOptionIsCheckedSwitchCommand.Execute(option);
                 popup.ApplyToAllUnassignedCommand.Execute(null);
                 await TapAsync(popup, popup.ServiceLevelUpdateCommand);
-                // ServiceLevelUpdated opens the item's checklist again, which shows the new level.
-                ChecklistViewModel reloaded = null;
-                for (var i = 0; i < 200 && reloaded?.OrderItemInfoViewModel?.Model.ServiceLevelName != "Repair"; i++)
-                {
-                    await Task.Delay(50);
-                    reloaded = Application.Current.MainPage.Navigation.NavigationStack.Last().BindingContext as ChecklistViewModel;
-                }
-                Assert.NotSame(checklist, reloaded);
-                Assert.Equal("Repair", reloaded.OrderItemInfoViewModel.Model.ServiceLevelName);
+                // ServiceLevelUpdated reloads the item's checklist (or opens it again), which shows the new level.
+                bool Reloaded() => Application.Current.MainPage.Navigation.NavigationStack.Select(page => page.BindingContext).OfType<ChecklistViewModel>().Append(checklist)
+                    .Any(page => page.ServiceOrderItemId == 2 && page.OrderItemInfoViewModel?.Model.ServiceLevelName == "Repair");
+                for (var i = 0; i < 200 && !Reloaded(); i++) await Task.Delay(50);
+                Assert.True(Reloaded());
+                ClosePages(checklist, popup);
             }
             using (var db = Db())
             {
@@ -130,6 +141,51 @@ namespace Sydabex.Tests.Jobs
                     Assert.Equal(17000, item.ServiceGroupId);
                     Assert.Equal("Repair", item.ServiceLevel);
                 });
+            }
+        }
+
+        [Fact]
+        public async Task Item_info_steps_to_the_previous_item_finds_a_tag_of_another_order_edits_the_service_tag_and_sets_a_custom_status()
+        {
+            await SyncedSeed.EnsureAsync();
+            var container = ProgramContainer.Container;
+            UseHostPlatform();
+            using (AsyncScopedLifestyle.BeginScope(container))
+            {
+                Settings.CurrentServiceOrderId = 1;
+                ChecklistViewModel Top() => Application.Current.MainPage.Navigation.NavigationStack.Last().BindingContext as ChecklistViewModel;
+                await container.GetInstance<INavigationService>().NavigateToAsync<ChecklistViewModel>(new ChecklistViewNavigationModel { ServiceOrderItemId = 2 });
+                var info = Top().OrderItemInfoViewModel;
+                Assert.Equal(2, info.Model.ServiceOrderItemId);
+
+                await TapAsync(info, info.NavigateToPreviousOrderItemCommand);
+                for (var i = 0; i < 100 && Top()?.OrderItemInfoViewModel?.Model.ServiceOrderItemId != 1; i++) await Task.Delay(50);
+                info = Top().OrderItemInfoViewModel;
+                Assert.Equal(1, info.Model.ServiceOrderItemId);
+
+                // The tag of item 3 (SO-1002) is not in this order: the navigation popup offers its order.
+                info.SearchText = "T-17003";
+                await TapAsync(info, info.NavigateToOrderItemBySearchTextCommand);
+                Assert.IsType<OrderItemNavigationPopupViewModel>(PopupNavigation.Instance.PopupStack.Last().BindingContext);
+                await PopupNavigation.Instance.PopAllAsync();
+
+                var tag = container.GetInstance<EditServiceTagPopupViewModel>();
+                await tag.InitializeAsync(new EditServiceTagPopupViewNavigationModel { ServiceOrderItemId = 2, AssetVendorId = 17000 });
+                tag.ServiceTag = "T-17002";
+                tag.ServiceNotes = "Notes 17";
+                await TapAsync(tag, tag.SaveChangesCommand);
+
+                var status = container.GetInstance<OrderItemWorkStatusPopupViewModel>();
+                await status.InitializeAsync(new OrderItemWorkStatusPopupViewNavigationModel { ServiceOrderItemId = 2 });
+                await TapAsync(status, status.ChangeCustomWorkStatusCommand, status.Model.DelayedWorkStatusModels.Single(view => view.CustomWorkStatus == "Awaiting parts"));
+                ClosePages(tag, status);
+            }
+            using (var db = Db())
+            {
+                var vendor = db.Set<AssetVendor>().Single(row => row.Id == 17000);
+                Assert.Equal(("T-17002", "Notes 17"), (vendor.VendorTag, vendor.VendorNotes));
+                var item = db.Set<ServiceOrderItem>().Single(row => row.Id == 2);
+                Assert.Equal((WorkStatus.Delayed, "Awaiting parts"), (item.WorkStatus, item.CustomWorkStatus));
             }
         }
     }

@@ -109,7 +109,7 @@ GROUP BY result.ServiceOrderItemId, result.ClientVendorId";
 
             // Which overload of GetEntityAsSource takes (order id, asset id) is decided by the
             // base repository; the first match, or null, is returned.
-            var result = await GetEntityAsSource(serviceOrderId, assetId).Select(item => new SelectIdsView
+            var result = await Source.Where(item => item.ServiceOrderId == serviceOrderId && item.AssetServiceRecord.AssetId == assetId).Select(item => new SelectIdsView
             {
                 Id = item.Id
             }).FirstOrDefaultAsync();
@@ -163,7 +163,7 @@ GROUP BY result.ServiceOrderItemId, result.ClientVendorId";
 
             // A pending item reports a null item id, so only the order is offered. Sorting by item
             // id descending puts items with ids before null ones and picks the highest id.
-            var result = await GetEntityAsSource(companyId, assetId)
+            var result = await Source.Where(item => item.AssetServiceRecord.AssetId == assetId)
                 .Select(item => new ServiceOrderItemSearchView
                 {
                     ServiceOrderId = item.ServiceOrderId,

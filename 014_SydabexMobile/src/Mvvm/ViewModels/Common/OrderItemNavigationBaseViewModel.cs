@@ -146,7 +146,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Common
         protected async Task NavigateToServiceOrderItemBySearchText(int serviceOrderId, string searchText,
             DisplayAssetPriorityDataModel displayAssetPriorityValues)
         {
-            var searchedOrderItemId = (await OrderItemInfoPageModel.GetServiceOrderItemIdAsync(serviceOrderId, searchText)).Value;
+            var searchedOrderItemId = (await OrderItemInfoPageModel.GetServiceOrderItemIdAsync(serviceOrderId, searchText)).GetValueOrDefault();
 
             // A positive id means the item belongs to this order. Otherwise the search widens
             // beyond it, and a match elsewhere opens a popup instead of navigating.
