@@ -79,6 +79,10 @@ namespace Sydabex.Mobile.Infrastructure
 
             cfg.CreateMap<ItemNavigationView, OrderItemNavigationDataModel>();
 
+            // An item's report view names the report ReportName; its button shows ReportDefinitionName.
+            cfg.CreateMap<Sydabex.Data.Views.Reports.ServiceOrderItemReportsView, ReportDefinitionDataModel>()
+                .ForMember(dest => dest.ReportDefinitionName, mo => mo.MapFrom(src => src.ReportName));
+
             cfg.CreateMap<AgreementItemServicePlanView, AgreementItemServicePlanModel>()
                 .ForMember(dest => dest.IsSelected, mo => mo.Ignore());
 

@@ -13,8 +13,15 @@ using SimpleInjector;
 using SimpleInjector.Lifestyles;
 using Sydabex.Mobile;
 using Sydabex.Core.Lib.Enums;
+using Sydabex.Core.Logging;
+using Sydabex.Data.Persistence.Context;
+using Sydabex.Database.Interfaces;
+using Sydabex.Entities.Assets;
+using Sydabex.Entities.Orders;
 using Sydabex.Mobile.Mvvm.NavigationModels;
 using Sydabex.Mobile.Mvvm.ViewModels.Alerts;
+using Sydabex.Mobile.Mvvm.ViewModels.Measurements;
+using Sydabex.Mobile.Mvvm.ViewModels.Measurements.PartialViews;
 using Sydabex.Mobile.Mvvm.ViewModels.OrderItems;
 using Sydabex.Mobile.Mvvm.ViewModels.Reports;
 using Xamarin.Essentials;
@@ -83,6 +90,91 @@ namespace Sydabex.Tests.Jobs
             }
         }
 
+        [Fact]
+        public async Task The_item_label_page_saves_its_fields_and_next_service_and_generates_the_item_labels()
+        {
+            var container = await StartAsync();
+            using (AsyncScopedLifestyle.BeginScope(container))
+            {
+                // J27 on item 3 (SO-1002): the fields as the user types them, each saved with its button.
+                var page = container.GetInstance<LabelsReportsViewModel>();
+                await page.InitializeAsync(new LabelsReportsViewNavigationModel { ServiceOrderItemId = 3 });
+                Assert.Equal("DPG-10003", page.LabelReport.AssetSerialNumber);
+                page.LabelReport.DocumentNumber = "DOC-19001";
+                page.LabelReport.ReceivedDate = new DateTime(2025, 6, 10);
+                page.LabelReport.SerialNumberChange = "SN-19001";
+                page.LabelReport.CertificateNumber = "CERT-19001";
+                page.LabelReport.AssetTagChange = "TAG-19001";
+                page.LabelReport.AssetUserChange = "User 19001";
+                foreach (var save in new[] { page.UpdateDocumentNumberCommand, page.UpdateReceivedDateCommand, page.UpdateSerialNumberChangeCommand,
+                    page.UpdateCertificateNumberCommand, page.UpdateAssetTagChangeCommand, page.UpdateAssetUserChangeCommand })
+                {
+                    save.Execute(null);
+                    await UntilAsync(() => !page.IsBusy);
+                }
+
+                // The next service as a date of one's own, through the change popup.
+                page.ChangeNextServiceCommand.Execute(null);
+                var change = await TopAsync<ChangeNextServicePopupViewModel>();
+                await UntilAsync(() => change.DataModel != null);
+                change.EnterCustomDateTaskCommand.Execute(null);
+                change.DataModel.NextServiceDate.Value = new DateTime(2026, 6, 10).ToString("d");
+                change.UpdateCommand.Execute(null);
+                await UntilAsync(() => page.LabelReport.NextServiceDate == new DateTime(2026, 6, 10));
+
+                using (var context = new DatabaseContext(container.GetInstance<ISqLite>()))
+                {
+                    var item = context.Set<ServiceOrderItem>().Single(row => row.Id == 3);
+                    Assert.Equal(("DOC-19001", new DateTime(2025, 6, 10)), (item.DocumentNumber, item.ReceivedOn));
+                    var record = context.Set<AssetServiceRecord>().Single(row => row.Id == 3);
+                    Assert.Equal(("SN-19001", "CERT-19001", "TAG-19001", "User 19001", new DateTime(2026, 6, 10)),
+                        (record.SerialNumberChange, record.CertificateNumber, record.AssetTagChange, record.AssetUserChange, record.NextServiceDate));
+                }
+
+                // Item 1 (SO-1001) offers its certificate and label: the label is generated into the item's folder.
+                var labels = container.GetInstance<LabelsReportsViewModel>();
+                await labels.InitializeAsync(new LabelsReportsViewNavigationModel { ServiceOrderItemId = 1 });
+                var label = labels.Reports.AvailableReportsList.Single(report => report.ReportType == ReportType.ItemLabel);
+                Assert.Equal("Asset Label", label.ReportDefinitionName);
+                labels.GenerateOrderReportCommand.Execute(label);
+                await UntilAsync(() => labels.Reports.GeneratedDocumentsPresent);
+                var file = Path.Combine(FileSystem.AppDataDirectory, "Reports", "ServiceOrderItem", "1", labels.Reports.Reports.Single().FileName);
+                Assert.Contains("DPG-10001", PdfText(file));
+            }
+        }
+
+        [Fact]
+        public async Task An_unexpected_error_and_contact_support_share_the_log_file()
+        {
+            var container = await StartAsync();
+            var log = container.GetInstance<ILoggingUtils>();
+            // As the loading page starts the log.
+            log.Init();
+            var console = Console.Out;
+            var launched = new StringWriter();
+            using (AsyncScopedLifestyle.BeginScope(container))
+            {
+                var page = container.GetInstance<LabelsReportsViewModel>();
+                Console.SetOut(launched);
+                try
+                {
+                    // J28: the error alert's "send report", then the page's contact support button.
+                    await page.HandleUnexpectedErrorAsync(new InvalidOperationException("J28"));
+                    (await TopAsync<AlertViewModel>()).AcceptCommand.Execute(null);
+                    await UntilAsync(() => launched.ToString().Contains("open folder"));
+                    page.ContactSupportCommand.Execute(null);
+                    await UntilAsync(() => Regex.Matches(launched.ToString(), "open folder").Count == 2);
+                }
+                finally
+                {
+                    Console.SetOut(console);
+                }
+            }
+            var shared = "open folder: " + Path.GetDirectoryName(log.LogFilePath()) + " selecting " + Path.GetFileName(log.LogFilePath());
+            Assert.Equal(2, Regex.Matches(launched.ToString(), Regex.Escape(shared)).Count);
+            Assert.Contains("J28", File.ReadAllText(log.LogFilePath()));
+        }
+
         /// <summary>The program's platform, whose main thread runs what it is given at once (popups wait for it).</summary>
         internal class MainThread : ProgramContainer.Uwp
         {
@@ -99,11 +191,13 @@ namespace Sydabex.Tests.Jobs
         {
             await SyncedSeed.EnsureAsync();
             var container = ProgramContainer.Container;
+            Device.PlatformServices = DispatchProxy.Create<IPlatformServices, MainThread>();
             if (!(Application.Current is App))
             {
-                Device.PlatformServices = DispatchProxy.Create<IPlatformServices, MainThread>();
-                Application.Current = new App { MainPage = new NavigationPage(new ContentPage()) };
+                Application.Current = new App();
             }
+            Application.Current.MainPage ??= new NavigationPage(new ContentPage());
+            await PopupNavigation.Instance.PopAllAsync();
             return container;
         }
 
