@@ -23,6 +23,7 @@ using Xunit;
 namespace Sydabex.Tests.Jobs
 {
     /// <summary>The item pages of a synchronized order (item 2 of SO-1001), through the program's own view models.</summary>
+    [Collection(SyncedSeed.Users)]
     public class ItemJobTests
     {
         private static DatabaseContext Db() => new DatabaseContext(ProgramContainer.Container.GetInstance<ISqLite>());

@@ -28,6 +28,7 @@ namespace Sydabex.Tests.Jobs
     /// The order jobs after a sync of the seed, through the program's own navigation, pages and view models on the
     /// host's UI thread (order SO-1002, id 2, item 3; rows of this class's own in 16000-16999).
     /// </summary>
+    [Collection(SyncedSeed.Users)]
     public class OrderJobTests
     {
         [Fact]

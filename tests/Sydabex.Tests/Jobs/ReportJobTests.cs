@@ -31,6 +31,7 @@ using Xunit;
 
 namespace Sydabex.Tests.Jobs
 {
+    [Collection(SyncedSeed.Users)]
     public class ReportJobTests
     {
         [Fact]

@@ -30,6 +30,7 @@ using Xunit;
 namespace Sydabex.Tests.Jobs
 {
     /// <summary>Start-up, sign-in, PIN, company choice, update check and log sharing, as a new user meets them.</summary>
+    [Collection(SyncedSeed.Users)]
     public class StartLoginTests
     {
         private const string User = "tech@demo.example";

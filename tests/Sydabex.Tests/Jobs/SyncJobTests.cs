@@ -35,6 +35,7 @@ namespace Sydabex.Tests.Jobs
     /// Synchronization (J7), the client manager (J11), the scheduled sync and the reminder (J8), through the
     /// program's pages and view models on the host's UI thread, against the shared server replacement.
     /// </summary>
+    [Collection(SyncedSeed.Users)]
     public class SyncJobTests : IDisposable
     {
         private readonly string _data;
