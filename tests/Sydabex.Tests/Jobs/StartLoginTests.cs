@@ -269,12 +269,7 @@ namespace Sydabex.Tests.Jobs
             }
             else
             {
-                var host = Assembly.Load("Sydabex.Host");
-                Device.PlatformServices = (IPlatformServices)Activator.CreateInstance(host.GetType("Sydabex.Host.PlatformServices"),
-                    Activator.CreateInstance(host.GetType("Sydabex.Host.UiLoop")));
-                Device.Info = (DeviceInfo)Activator.CreateInstance(host.GetType("Sydabex.Host.DesktopDeviceInfo"));
-                typeof(DependencyService).GetMethods().Single(m => m.Name == "Register" && m.GetGenericArguments().Length == 2)
-                    .MakeGenericMethod(typeof(ISystemResourcesProvider), host.GetType("Sydabex.Host.SystemResourcesProvider")).Invoke(null, null);
+                ProgramUi.UseHostPlatform();
             }
             // A new start: no page yet.
             Application.Current = new App();

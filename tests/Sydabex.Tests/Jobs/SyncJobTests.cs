@@ -112,13 +112,13 @@ namespace Sydabex.Tests.Jobs
             await OnUi(() => navigation.NavigateWithoutHistoryAsync<ClientManagerViewModel>(new ClientManagerViewNavigationModel { FirstTimeConfiguration = true }));
             var manager = (ClientManagerViewModel)Application.Current.MainPage.Navigation.NavigationStack.Last().BindingContext;
 
-            Assert.Equal(new[] { "Internal service orders", "Harbor Water Utility" }, manager.ClientInfoDataModels.Select(client => client.CompanyName));
-            var harbor = manager.ClientInfoDataModels[1];
+            Assert.Equal(new[] { "Internal service orders", "Harbor Water Works", "Harbor Water Utility" }, manager.ClientInfoDataModels.Select(client => client.CompanyName));
+            var harbor = manager.ClientInfoDataModels[2];
             Assert.Equal((15001, 1, 1), (harbor.ClientCompanyId, harbor.OrdersCount, harbor.ProcessingOrdersAssignedToEmployeeCount));
             Assert.Equal(new DateTime(2025, 6, 5), harbor.FirstServiceOrderCreatedOnUtc?.Date);
             Assert.False(manager.AllowProceedToServiceOrders);
 
-            manager.SearchCompanyName = "harbor";
+            manager.SearchCompanyName = "utility";
             await Until(() => Execute(manager.SearchCompanyNameCommand));
             Assert.Equal(15001, manager.ClientInfoDataModels.Single().ClientCompanyId);
             await Until(() => Execute(manager.SynchronizeAllCommand));
@@ -127,7 +127,7 @@ namespace Sydabex.Tests.Jobs
             using (AsyncScopedLifestyle.BeginScope(ProgramContainer.Container))
             {
                 var chosen = await ProgramContainer.Container.GetInstance<IUserService>().GetSyncCompaniesIdsAsync(App.CurrentCompanyId, App.CurrentEmployeeId);
-                Assert.Equal(new[] { 1, 15001 }, chosen.OrderBy(id => id));
+                Assert.Equal(new[] { 1, 15001, 16001 }, chosen.OrderBy(id => id));
             }
         }
 
@@ -193,10 +193,7 @@ namespace Sydabex.Tests.Jobs
         private static async Task<INavigationService> ShowAppAsync()
         {
             var container = ProgramContainer.Container;
-            var host = Assembly.Load("Sydabex.Host");
-            Device.PlatformServices = (IPlatformServices)Activator.CreateInstance(host.GetType("Sydabex.Host.PlatformServices"),
-                Activator.CreateInstance(host.GetType("Sydabex.Host.UiLoop")));
-            Device.Info = (DeviceInfo)Activator.CreateInstance(host.GetType("Sydabex.Host.DesktopDeviceInfo"));
+            ProgramUi.UseHostPlatform();
             var navigation = container.GetInstance<INavigationService>();
             await OnUi(async () =>
             {

@@ -6,7 +6,6 @@ using Sydabex.Mobile;
 using Sydabex.Mobile.Mvvm.ViewModels.Common;
 using Sydabex.Mobile.NavigationServices;
 using Xamarin.Forms;
-using Xamarin.Forms.Internals;
 using Xunit;
 
 namespace Sydabex.Tests.Pages
@@ -18,12 +17,7 @@ namespace Sydabex.Tests.Pages
         {
             var container = ProgramContainer.Container;
             // The host's platform, as its start sets it up, and the app with its resources.
-            var host = Assembly.Load("Sydabex.Host");
-            Device.PlatformServices = (IPlatformServices)Activator.CreateInstance(host.GetType("Sydabex.Host.PlatformServices"),
-                Activator.CreateInstance(host.GetType("Sydabex.Host.UiLoop")));
-            Device.Info = (DeviceInfo)Activator.CreateInstance(host.GetType("Sydabex.Host.DesktopDeviceInfo"));
-            typeof(DependencyService).GetMethods().Single(m => m.Name == "Register" && m.GetGenericArguments().Length == 2)
-                .MakeGenericMethod(typeof(ISystemResourcesProvider), host.GetType("Sydabex.Host.SystemResourcesProvider")).Invoke(null, null);
+            ProgramUi.UseHostPlatform();
             Application.Current = new App();
 
             using (AsyncScopedLifestyle.BeginScope(container))
