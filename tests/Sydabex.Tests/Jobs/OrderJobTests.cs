@@ -3,10 +3,15 @@ using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
 using System.Windows.Input;
+using ServiceOrderCommon.Service.Services.ServiceOrders.Descriptors;
+using ServiceOrderCommon.Service.Services.ServiceOrders.Interfaces;
+using SimpleInjector.Lifestyles;
 using Sydabex.Core.Lib.Enums;
 using Sydabex.Data.Persistence.Context;
 using Sydabex.Database.Interfaces;
+using Sydabex.Entities.Assets;
 using Sydabex.Entities.Orders;
+using Sydabex.Entities.Price;
 using Sydabex.Mobile;
 using Sydabex.Mobile.Mvvm.NavigationModels;
 using Sydabex.Mobile.Mvvm.ViewModels.Alerts;
@@ -16,7 +21,6 @@ using Sydabex.Mobile.Mvvm.ViewModels.Orders;
 using Sydabex.Mobile.NavigationServices;
 using Sydabex.Mobile.UserControl.SydabexControls;
 using Sydabex.Services.Services.Orders.Interfaces;
-using SimpleInjector.Lifestyles;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Xunit;
@@ -246,6 +250,50 @@ namespace Sydabex.Tests.Jobs
                 var serials = context.Set<ServiceOrderItem>().Where(item => item.ServiceOrderId == orderId)
                     .Select(item => item.AssetServiceRecord.Asset.SerialNumber).OrderBy(serial => serial).ToList();
                 Assert.Equal(new[] { "APG-16001", "APG-16041" }, serials);
+            }
+        }
+
+        [Fact]
+        public async Task An_order_asset_is_added_to_the_item_of_the_order_s_master_agreement()
+        {
+            await SyncedSeed.EnsureAsync();
+            // The seed's own client has an accepted agreement (16061) whose item (16063) covers a system asset (16062);
+            // agreements come down only for the clients chosen in the client manager, so they are written here.
+            int orderId;
+            var container = ProgramContainer.Container;
+            using (AsyncScopedLifestyle.BeginScope(container))
+            {
+                orderId = await container.GetInstance<IOrdersService>().CreateNewWorkOrderAsync(App.CurrentCompanyId);
+            }
+            using (var context = new DatabaseContext(container.GetInstance<ISqLite>()))
+            {
+                context.Add(new Asset { Id = 16062, SiteId = 1, ProductId = 2, SerialNumber = "SYS-16062", AssetName = "Gauge calibration system",
+                    RecordType = AssetRecordType.MainTainer });
+                context.Add(new ServiceAgreement { Id = 16061, ClientVendorId = 1, Status = ServiceAgreementStatus.Accepted,
+                    EffectiveDate = DateTime.Today, ExpirationDate = DateTime.Today.AddYears(1) });
+                context.Add(new ServiceAgreementItem { Id = 16063, ServiceAgreementId = 16061, AssetId = 16062, ServiceDescription = "Annual calibration" });
+                context.Set<Order>().Single(order => order.Id == orderId).MasterAgreementId = 16061;
+                await context.SaveChangesAsync();
+            }
+            using (AsyncScopedLifestyle.BeginScope(container))
+            {
+                await container.GetInstance<IServiceOrderService>().AddAssetsToServiceOrderAsync(
+                    new AddAssetsToServiceOrderDescriptor(new[] { 16041 }, new int[0], orderId));
+            }
+
+            await OnUiAsync(async () =>
+            {
+                var detail = await OpenAsync<OrderItemsListViewModel>(new OrderItemsListViewNavigationData { ServiceOrderId = orderId });
+                await RunAsync(detail, detail.ShowAddToServiceAgreementPopupCommand, detail.Model.ServiceOrderItemsList.Single());
+                var popup = await TopAsync<AddAssetToAgreementPopupViewModel>();
+                Assert.Equal("Gauge calibration system", popup.MasterAgreementAssetView.AssetName);
+                await RunAsync(popup, popup.AddAssetToAgreementCommand);
+            });
+
+            using (var context = new DatabaseContext(container.GetInstance<ISqLite>()))
+            {
+                Assert.Equal(16063, context.Set<ServiceOrderItem>().Single(item => item.ServiceOrderId == orderId).ServiceAgreementItemId);
+                Assert.Single(context.Set<AssetSystemComponent>().Where(row => row.AssetSystemId == 16062 && row.AssetComponentId == 16041).ToList());
             }
         }
 
