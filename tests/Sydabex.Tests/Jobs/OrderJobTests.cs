@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
@@ -10,6 +11,7 @@ using Sydabex.Core.Lib.Enums;
 using Sydabex.Data.Persistence.Context;
 using Sydabex.Database.Interfaces;
 using Sydabex.Entities.Assets;
+using Sydabex.Entities.Commons;
 using Sydabex.Entities.Orders;
 using Sydabex.Entities.Price;
 using Sydabex.Mobile;
@@ -295,6 +297,38 @@ namespace Sydabex.Tests.Jobs
                 Assert.Equal(16063, context.Set<ServiceOrderItem>().Single(item => item.ServiceOrderId == orderId).ServiceAgreementItemId);
                 Assert.Single(context.Set<AssetSystemComponent>().Where(row => row.AssetSystemId == 16062 && row.AssetComponentId == 16041).ToList());
             }
+        }
+
+        [Fact]
+        public async Task The_client_address_of_an_order_is_shown_and_opened_in_the_map()
+        {
+            await SyncedSeed.EnsureAsync();
+            int orderId;
+            var container = ProgramContainer.Container;
+            using (AsyncScopedLifestyle.BeginScope(container))
+            {
+                orderId = await container.GetInstance<IOrdersService>().CreateNewWorkOrderAsync(16001);
+            }
+            // The shipping address the server gives an order.
+            using (var context = new DatabaseContext(container.GetInstance<ISqLite>()))
+            {
+                context.Add(new Country { Id = 16071, Name = "Utopia", TwoLetterIsoCode = "UT", ThreeLetterIsoCode = "UTO" });
+                context.Add(new State { Id = 16072, CountryId = 16071, Name = "Harbor State", Abbreviation = "HS" });
+                context.Add(new Address { Id = 16073, CountryId = 16071, StateProvinceId = 16072, Address1 = "1 Quay Road", City = "Portside" });
+                context.Set<Order>().Single(order => order.Id == orderId).ShippingAddressId = 16073;
+                await context.SaveChangesAsync();
+            }
+            var console = Console.Out;
+            var map = new StringWriter();
+            await OnUiAsync(async () =>
+            {
+                var detail = await OpenAsync<OrderItemsListViewModel>(new OrderItemsListViewNavigationData { ServiceOrderId = orderId });
+                Assert.Contains("1 Quay Road", detail.Model.ClientShippingAddress);
+                Console.SetOut(map);
+                await RunAsync(detail, detail.OpenClientAddressCommand);
+            });
+            Console.SetOut(console);
+            Assert.Contains("1 Quay Road, Portside, Harbor State, Utopia", map.ToString());
         }
 
         /// <summary>The host's platform and the app, set up once.</summary>

@@ -239,6 +239,7 @@ namespace Sydabex.Mobile.Mvvm.Models.OrderItems
             await OrderInfoModel.LoadOrderInfoAsync(ServiceOrderId);
             TechnicianComment = OrderInfoModel.ServiceNotes;
             PrivateComment = OrderInfoModel.ServicePrivateComments;
+            ClientShippingAddress = OrderInfoModel.ComposedAddress;
             // The private comment is shown only for orders that are not internal.
             PrivateCommentVisible = !OrderInfoModel.Internal;
 
