@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using ServiceOrderCommon.Service.Services.ServiceOrders.Descriptors;
@@ -24,7 +23,6 @@ using Sydabex.Mobile.NavigationServices;
 using Sydabex.Mobile.UserControl.SydabexControls;
 using Sydabex.Services.Services.Orders.Interfaces;
 using Xamarin.Forms;
-using Xamarin.Forms.Internals;
 using Xunit;
 using Order = Sydabex.Entities.Orders.ServiceOrder;
 
@@ -332,22 +330,16 @@ namespace Sydabex.Tests.Jobs
             Assert.Contains("1 Quay Road, Portside, Harbor State, Utopia", map.ToString());
         }
 
-        /// <summary>The host's platform and the app, set up once.</summary>
-        private static readonly Lazy<INavigationService> Navigation = new Lazy<INavigationService>(() =>
-        {
-            var container = ProgramContainer.Container;
-            var host = Assembly.Load("Sydabex.Host");
-            Device.PlatformServices = (IPlatformServices)Activator.CreateInstance(host.GetType("Sydabex.Host.PlatformServices"),
-                Activator.CreateInstance(host.GetType("Sydabex.Host.UiLoop")));
-            Device.Info = (DeviceInfo)Activator.CreateInstance(host.GetType("Sydabex.Host.DesktopDeviceInfo"));
-            Application.Current = new App();
-            return container.GetInstance<INavigationService>();
-        });
+        private static INavigationService Navigation => ProgramContainer.Container.GetInstance<INavigationService>();
 
         /// <summary>Runs a test's steps on the UI thread, where the app runs its commands and the awaits after them.</summary>
         private static Task OnUiAsync(Func<Task> steps)
         {
-            _ = Navigation.Value;
+            ProgramUi.UseHostPlatform();
+            if (!(Application.Current is App))
+            {
+                Application.Current = new App();
+            }
             return Device.InvokeOnMainThreadAsync(steps);
         }
 
@@ -356,14 +348,14 @@ namespace Sydabex.Tests.Jobs
         {
             while (Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopupStack.Count > 0)
             {
-                await Navigation.Value.PopPopupAsync();
+                await Navigation.PopPopupAsync();
             }
             foreach (var page in Application.Current.MainPage?.Navigation.NavigationStack ?? new Page[0])
             {
                 (page.BindingContext as BaseViewModel)?.Cleanup();
             }
             Application.Current.MainPage = new NavigationPage(new ContentPage());
-            await Navigation.Value.NavigateToAsync<TViewModel>(data, false, false);
+            await Navigation.NavigateToAsync<TViewModel>(data, false, false);
             return await TopAsync<TViewModel>();
         }
 

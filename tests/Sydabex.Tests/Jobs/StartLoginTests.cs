@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using Microsoft.Data.Sqlite;
@@ -24,7 +23,6 @@ using Sydabex.Services.Services.Application.Interfaces;
 using Sydabex.Services.Services.Orders.Interfaces;
 using Xamarin.Essentials;
 using Xamarin.Forms;
-using Xamarin.Forms.Internals;
 using Xunit;
 
 namespace Sydabex.Tests.Jobs

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading.Tasks;
 using Newtonsoft.Json.Linq;
 using Rg.Plugins.Popup.Services;
@@ -26,7 +25,6 @@ using Sydabex.Mobile.Synchronization.Services.Managers;
 using Sydabex.Services.Services.Application.Interfaces;
 using Xamarin.Essentials;
 using Xamarin.Forms;
-using Xamarin.Forms.Internals;
 using Xunit;
 
 namespace Sydabex.Tests.Jobs
