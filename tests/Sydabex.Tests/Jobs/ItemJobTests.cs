@@ -14,6 +14,9 @@ using Sydabex.Mobile.Mvvm.NavigationModels;
 using Sydabex.Mobile.Mvvm.ViewModels.Common;
 using Sydabex.Mobile.Mvvm.ViewModels.Measurements;
 using Sydabex.Mobile.Mvvm.ViewModels.OrderItems;
+using Sydabex.Mobile.Mvvm.ViewModels.OrderItems.OrderItemParts;
+using Sydabex.Mobile.Mvvm.ViewModels.Alerts;
+using Sydabex.Mobile.Mvvm.DataModels.OrderItems;
 using Sydabex.Mobile.NavigationServices;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
@@ -53,6 +56,24 @@ namespace Sydabex.Tests.Jobs
             {
                 viewModel.Cleanup();
             }
+        }
+
+        /// <summary>The view model of the page on top of the navigation, once it is a new one of the given type.</summary>
+        private static async Task<T> TopAsync<T>(object previous = null) where T : class
+        {
+            T top = null;
+            for (var i = 0; i < 200 && (top == null || top == previous); i++)
+            {
+                top = Application.Current.MainPage.Navigation.NavigationStack.Last().BindingContext as T;
+                if (top == null || top == previous) await Task.Delay(50);
+            }
+            return top ?? throw new InvalidOperationException(typeof(T).Name + " is not on top");
+        }
+
+        private static async Task UntilAsync(Func<bool> condition)
+        {
+            for (var i = 0; i < 200 && !condition(); i++) await Task.Delay(50);
+            Assert.True(condition());
         }
 
         [Fact]
@@ -186,6 +207,95 @@ namespace Sydabex.Tests.Jobs
                 Assert.Equal(("T-17002", "Notes 17"), (vendor.VendorTag, vendor.VendorNotes));
                 var item = db.Set<ServiceOrderItem>().Single(row => row.Id == 2);
                 Assert.Equal((WorkStatus.Delayed, "Awaiting parts"), (item.WorkStatus, item.CustomWorkStatus));
+            }
+        }
+
+        [Fact]
+        public async Task Parts_and_labor_adds_a_part_turns_it_into_hourly_labor_and_deletes_it_with_the_totals_following()
+        {
+            await SyncedSeed.EnsureAsync();
+            var container = ProgramContainer.Container;
+            UseHostPlatform();
+            using (AsyncScopedLifestyle.BeginScope(container))
+            {
+                Settings.CurrentServiceOrderId = 1;
+                await container.GetInstance<INavigationService>().NavigateToAsync<ChecklistViewModel>(new ChecklistViewNavigationModel { ServiceOrderItemId = 2 });
+                var checklist = await TopAsync<ChecklistViewModel>();
+                await TapAsync(checklist, checklist.GotoPartsLaborCommand);
+                var parts = await TopAsync<PartsLaborViewModel>();
+
+                // "Add misc item": a new line is dated today and taxable.
+                await TapAsync(parts, parts.OrderItemPartPopupCommand);
+                var popup = await TopAsync<OrderItemPartPopupViewModel>();
+                Assert.Equal(DateTime.Today, popup.ChargeDate?.Date);
+                Assert.True(popup.SwitchIsTaxable);
+                popup.Name = "Gasket 17";
+                popup.Price = 12.5m;
+                popup.Quantity = 2;
+                await TapAsync(popup, popup.SaveOrderItemPartCommand);
+                await UntilAsync(() => parts.OrderItemPartViews?.Any(line => line.Name == "Gasket 17") == true);
+                Assert.Equal(25m, parts.OrderItemTotalCharge);
+
+                // Edited into labor: 90 minutes at 12.50 an hour.
+                await TapAsync(parts, parts.OrderItemPartPopupCommand, parts.OrderItemPartViews.Single(line => line.Name == "Gasket 17"));
+                var edit = await TopAsync<OrderItemPartPopupViewModel>(popup);
+                edit.SwitchIsHourlyPricingCommand.Execute(null);
+                edit.TimeSpentInMinutes = 90;
+                await TapAsync(edit, edit.SaveOrderItemPartCommand);
+                await UntilAsync(() => parts.OrderItemPartViews?.Single(line => line.Name == "Gasket 17").IsHourlyPricing == true);
+                Assert.Equal(18.75m, parts.OrderItemTotalCharge);
+
+                await TapAsync(parts, parts.DeleteOrderItemPartCommand, parts.OrderItemPartViews.Single(line => line.Name == "Gasket 17"));
+                var confirm = Assert.IsType<AlertViewModel>(PopupNavigation.Instance.PopupStack.Last().BindingContext);
+                confirm.AcceptCommand.Execute(null);
+                await UntilAsync(() => parts.OrderItemPartViews?.Any(line => line.Name == "Gasket 17") == false);
+                Assert.Equal(0m, parts.OrderItemTotalCharge);
+                ClosePages();
+            }
+        }
+
+        [Fact]
+        public async Task Charges_show_the_totals_and_status_history_price_the_hourly_task_by_its_time_and_override_the_parts_total()
+        {
+            await SyncedSeed.EnsureAsync();
+            var container = ProgramContainer.Container;
+            UseHostPlatform();
+            using (AsyncScopedLifestyle.BeginScope(container))
+            {
+                Settings.CurrentServiceOrderId = 1;
+                // A status change for the history.
+                var status = container.GetInstance<OrderItemWorkStatusPopupViewModel>();
+                await status.InitializeAsync(new OrderItemWorkStatusPopupViewNavigationModel { ServiceOrderItemId = 2 });
+                await TapAsync(status, status.ChangeWorkStatusCommand, WorkStatus.InProgress);
+                status.Cleanup();
+
+                await container.GetInstance<INavigationService>().NavigateToAsync<ChecklistViewModel>(new ChecklistViewNavigationModel { ServiceOrderItemId = 2 });
+                var checklist = await TopAsync<ChecklistViewModel>();
+                await TapAsync(checklist, checklist.GotoChargesCommand);
+                // ChargesViewModel is internal to the app: its members are read by name.
+                var charges = await TopAsync<BaseMeasurementsViewModel>(checklist);
+                object Get(string name) => charges.GetType().GetProperty(name).GetValue(charges);
+                Assert.Equal("ChargesViewModel", charges.GetType().Name);
+                object Of(object row, string name) => row?.GetType().GetProperty(name).GetValue(row);
+                Assert.Contains(((System.Collections.IEnumerable)Get("OrderItemStatusHistoryViews")).Cast<object>(),
+                    row => ((string)Of(Of(row, "Value"), "SelectedStatusName"))?.Contains("rogress") == true);
+
+                var labour = ((System.Collections.Generic.IEnumerable<OrderItemTaskPricingDataModel>)Get("TaskPrices")).Single(task => task.TaskName == "Repair labour");
+                labour.TimeSpent = 45;
+                await TapAsync(charges, (System.Windows.Input.ICommand)Get("ChangeTimeSpentCommand"), labour);
+
+                await TapAsync(charges, (System.Windows.Input.ICommand)Get("OverridePartsTotalCommand"));
+                charges.GetType().GetProperty("PartsTotalText").SetValue(charges, "99");
+                await TapAsync(charges, (System.Windows.Input.ICommand)Get("ChangePartsTotalCommand"));
+                Assert.Equal("99.00", Get("PartsTotalText"));
+                ClosePages();
+            }
+            using (var db = Db())
+            {
+                var task = db.Set<ServiceOrderItemTask>().Single(row => row.Id == 17000);
+                Assert.Equal((45m, 45m), (task.TimeSpent, task.ServiceCharge));
+                var item = db.Set<ServiceOrderItem>().Single(row => row.Id == 2);
+                Assert.Equal((99m, true), (item.PartsTotal, item.OverridePartsTotal));
             }
         }
     }
