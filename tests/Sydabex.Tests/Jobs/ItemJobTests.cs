@@ -10,6 +10,7 @@ using Sydabex.Database.Interfaces;
 using Sydabex.Entities.Assets;
 using Sydabex.Entities.Orders;
 using Sydabex.Mobile;
+using Sydabex.Mobile.Enums;
 using Sydabex.Mobile.Mvvm.NavigationModels;
 using Sydabex.Mobile.Mvvm.ViewModels.Common;
 using Sydabex.Mobile.Mvvm.ViewModels.Measurements;
@@ -26,8 +27,13 @@ using Xunit;
 namespace Sydabex.Tests.Jobs
 {
     /// <summary>The item pages of a synchronized order (item 2 of SO-1001), through the program's own view models.</summary>
-    public class ItemJobTests
+    public class ItemJobTests : IDisposable
     {
+        // The synchronized folders these tests log in to are left for the data folder the run had before.
+        private readonly string _data = ProgramContainer.Container == null ? null : Environment.GetEnvironmentVariable("SYDABEX_DATA");
+
+        public void Dispose() => Environment.SetEnvironmentVariable("SYDABEX_DATA", _data);
+
         private static DatabaseContext Db() => new DatabaseContext(ProgramContainer.Container.GetInstance<ISqLite>());
 
         /// <summary>Runs a command as a tap does and waits until the view model's ExecuteAsync is done.</summary>
@@ -101,6 +107,10 @@ namespace Sydabex.Tests.Jobs
                 model.PrivateComments = "Private 17";
                 await TapAsync(checklist, checklist.PrivateCommentsUpdateCommand);
                 await TapAsync(checklist, checklist.ServiceAsFoundCheckUpdateCommand);
+                // The task "Next check on [Due:Date]" shows a date field; the date popup sends the picked date.
+                var due = model.TaskDetailViews.SelectMany(item => item.ServiceOrderItemFields).Single(field => field.Model.Type == ServiceOrderItemFieldType.Date);
+                MessagingCenter.Send<BaseViewModel, DateTime>(checklist, MessagingEnum.ServiceOrderItemFieldDateSelected.ToString("G"), new DateTime(2027, 1, 15));
+                await UntilAsync(() => due.Model.DateValue != null && !due.IsBusy);
 
                 using (var db = Db())
                 {
@@ -111,6 +121,7 @@ namespace Sydabex.Tests.Jobs
                     Assert.Equal(model.AsFoundCheck, item.AsFoundCheck);
                     Assert.NotNull(item.AsFoundCheck);
                     Assert.Equal("worn", db.Set<ServiceOrderItemTask>().Single(row => row.Id == task.Id).AsFoundDetails);
+                    Assert.Equal(new DateTime(2027, 1, 15), DateTime.Parse(db.Set<ServiceOrderItemField>().Single(row => row.Id == 17000).Value));
                 }
 
                 await TapAsync(checklist, checklist.RemoveOrderItemTaskCommand, task);
