@@ -1,5 +1,7 @@
 using System;
+using System.Linq;
 using System.Reflection;
+using Sydabex.Mobile.Mvvm.ViewModels.Common;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 
@@ -18,6 +20,16 @@ namespace Sydabex.Tests
         {
             Device.PlatformServices = Platform.Value;
             Device.Info = (DeviceInfo)Activator.CreateInstance(Host.GetType("Sydabex.Host.DesktopDeviceInfo"));
+        }
+
+        /// <summary>Cleans the view models of the pages left open, so that their subscriptions do not answer other tests' messages.</summary>
+        public static void ClosePages(params BaseViewModel[] others)
+        {
+            foreach (var viewModel in (Application.Current?.MainPage?.Navigation.NavigationStack ?? new Page[0])
+                .Select(page => page.BindingContext).OfType<BaseViewModel>().Concat(others))
+            {
+                viewModel.Cleanup();
+            }
         }
     }
 }

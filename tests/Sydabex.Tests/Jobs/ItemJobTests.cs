@@ -10,10 +10,14 @@ using Sydabex.Database.Interfaces;
 using Sydabex.Entities.Assets;
 using Sydabex.Entities.Orders;
 using Sydabex.Mobile;
+using Sydabex.Mobile.Enums;
 using Sydabex.Mobile.Mvvm.NavigationModels;
 using Sydabex.Mobile.Mvvm.ViewModels.Common;
 using Sydabex.Mobile.Mvvm.ViewModels.Measurements;
 using Sydabex.Mobile.Mvvm.ViewModels.OrderItems;
+using Sydabex.Mobile.Mvvm.ViewModels.OrderItems.OrderItemParts;
+using Sydabex.Mobile.Mvvm.ViewModels.Alerts;
+using Sydabex.Mobile.Mvvm.DataModels.OrderItems;
 using Sydabex.Mobile.NavigationServices;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
@@ -24,8 +28,13 @@ namespace Sydabex.Tests.Jobs
 {
     /// <summary>The item pages of a synchronized order (item 2 of SO-1001), through the program's own view models.</summary>
     [Collection(SyncedSeed.Users)]
-    public class ItemJobTests
+    public class ItemJobTests : IDisposable
     {
+        // The synchronized folders these tests log in to are left for the data folder the run had before.
+        private readonly string _data = ProgramContainer.Container == null ? null : Environment.GetEnvironmentVariable("SYDABEX_DATA");
+
+        public void Dispose() => Environment.SetEnvironmentVariable("SYDABEX_DATA", _data);
+
         private static DatabaseContext Db() => new DatabaseContext(ProgramContainer.Container.GetInstance<ISqLite>());
 
         /// <summary>Runs a command as a tap does and waits until the view model's ExecuteAsync is done.</summary>
@@ -35,25 +44,29 @@ namespace Sydabex.Tests.Jobs
             for (var i = 0; i < 300 && viewModel.IsBusy; i++) await Task.Delay(50);
         }
 
-        /// <summary>The host's platform and the app with a navigation page, as PageTests sets them up, for flows that navigate.</summary>
+        /// <summary>The host's platform and the app with a navigation page, for flows that navigate.</summary>
         private static void UseHostPlatform()
         {
-            var host = Assembly.Load("Sydabex.Host");
-            Device.PlatformServices = (IPlatformServices)Activator.CreateInstance(host.GetType("Sydabex.Host.PlatformServices"),
-                Activator.CreateInstance(host.GetType("Sydabex.Host.UiLoop")));
-            Device.Info = (DeviceInfo)Activator.CreateInstance(host.GetType("Sydabex.Host.DesktopDeviceInfo"));
-            typeof(DependencyService).GetMethods().Single(m => m.Name == "Register" && m.GetGenericArguments().Length == 2)
-                .MakeGenericMethod(typeof(ISystemResourcesProvider), host.GetType("Sydabex.Host.SystemResourcesProvider")).Invoke(null, null);
+            ProgramUi.UseHostPlatform();
             Application.Current = new App { MainPage = new NavigationPage(new ContentPage()) };
         }
 
-        /// <summary>Cleans the view models of the pages left open, so that their subscriptions do not answer other tests' messages.</summary>
-        private static void ClosePages(params BaseViewModel[] others)
+        /// <summary>The view model of the page on top of the navigation, once it is a new one of the given type.</summary>
+        private static async Task<T> TopAsync<T>(object previous = null) where T : class
         {
-            foreach (var viewModel in Application.Current.MainPage.Navigation.NavigationStack.Select(page => page.BindingContext).OfType<BaseViewModel>().Concat(others))
+            T top = null;
+            for (var i = 0; i < 200 && (top == null || top == previous); i++)
             {
-                viewModel.Cleanup();
+                top = Application.Current.MainPage.Navigation.NavigationStack.Last().BindingContext as T;
+                if (top == null || top == previous) await Task.Delay(50);
             }
+            return top ?? throw new InvalidOperationException(typeof(T).Name + " is not on top");
+        }
+
+        private static async Task UntilAsync(Func<bool> condition)
+        {
+            for (var i = 0; i < 200 && !condition(); i++) await Task.Delay(50);
+            Assert.True(condition());
         }
 
         [Fact]
@@ -81,6 +94,10 @@ namespace Sydabex.Tests.Jobs
                 model.PrivateComments = "Private 17";
                 await TapAsync(checklist, checklist.PrivateCommentsUpdateCommand);
                 await TapAsync(checklist, checklist.ServiceAsFoundCheckUpdateCommand);
+                // The task "Next check on [Due:Date]" shows a date field; the date popup sends the picked date.
+                var due = model.TaskDetailViews.SelectMany(item => item.ServiceOrderItemFields).Single(field => field.Model.Type == ServiceOrderItemFieldType.Date);
+                MessagingCenter.Send<BaseViewModel, DateTime>(checklist, MessagingEnum.ServiceOrderItemFieldDateSelected.ToString("G"), new DateTime(2027, 1, 15));
+                await UntilAsync(() => due.Model.DateValue != null && !due.IsBusy);
 
                 using (var db = Db())
                 {
@@ -91,6 +108,7 @@ namespace Sydabex.Tests.Jobs
                     Assert.Equal(model.AsFoundCheck, item.AsFoundCheck);
                     Assert.NotNull(item.AsFoundCheck);
                     Assert.Equal("worn", db.Set<ServiceOrderItemTask>().Single(row => row.Id == task.Id).AsFoundDetails);
+                    Assert.Equal(new DateTime(2027, 1, 15), DateTime.Parse(db.Set<ServiceOrderItemField>().Single(row => row.Id == 17000).Value));
                 }
 
                 await TapAsync(checklist, checklist.RemoveOrderItemTaskCommand, task);
@@ -133,7 +151,7 @@ namespace Sydabex.Tests.Jobs
                     .Any(page => page.ServiceOrderItemId == 2 && page.OrderItemInfoViewModel?.Model.ServiceLevelName == "Repair");
                 for (var i = 0; i < 200 && !Reloaded(); i++) await Task.Delay(50);
                 Assert.True(Reloaded());
-                ClosePages(checklist, popup);
+                ProgramUi.ClosePages(checklist, popup);
             }
             using (var db = Db())
             {
@@ -179,7 +197,7 @@ namespace Sydabex.Tests.Jobs
                 var status = container.GetInstance<OrderItemWorkStatusPopupViewModel>();
                 await status.InitializeAsync(new OrderItemWorkStatusPopupViewNavigationModel { ServiceOrderItemId = 2 });
                 await TapAsync(status, status.ChangeCustomWorkStatusCommand, status.Model.DelayedWorkStatusModels.Single(view => view.CustomWorkStatus == "Awaiting parts"));
-                ClosePages(tag, status);
+                ProgramUi.ClosePages(tag, status);
             }
             using (var db = Db())
             {
@@ -187,6 +205,95 @@ namespace Sydabex.Tests.Jobs
                 Assert.Equal(("T-17002", "Notes 17"), (vendor.VendorTag, vendor.VendorNotes));
                 var item = db.Set<ServiceOrderItem>().Single(row => row.Id == 2);
                 Assert.Equal((WorkStatus.Delayed, "Awaiting parts"), (item.WorkStatus, item.CustomWorkStatus));
+            }
+        }
+
+        [Fact]
+        public async Task Parts_and_labor_adds_a_part_turns_it_into_hourly_labor_and_deletes_it_with_the_totals_following()
+        {
+            await SyncedSeed.EnsureAsync();
+            var container = ProgramContainer.Container;
+            UseHostPlatform();
+            using (AsyncScopedLifestyle.BeginScope(container))
+            {
+                Settings.CurrentServiceOrderId = 1;
+                await container.GetInstance<INavigationService>().NavigateToAsync<ChecklistViewModel>(new ChecklistViewNavigationModel { ServiceOrderItemId = 2 });
+                var checklist = await TopAsync<ChecklistViewModel>();
+                await TapAsync(checklist, checklist.GotoPartsLaborCommand);
+                var parts = await TopAsync<PartsLaborViewModel>();
+
+                // "Add misc item": a new line is dated today and taxable.
+                await TapAsync(parts, parts.OrderItemPartPopupCommand);
+                var popup = await TopAsync<OrderItemPartPopupViewModel>();
+                Assert.Equal(DateTime.Today, popup.ChargeDate?.Date);
+                Assert.True(popup.SwitchIsTaxable);
+                popup.Name = "Gasket 17";
+                popup.Price = 12.5m;
+                popup.Quantity = 2;
+                await TapAsync(popup, popup.SaveOrderItemPartCommand);
+                await UntilAsync(() => parts.OrderItemPartViews?.Any(line => line.Name == "Gasket 17") == true);
+                Assert.Equal(25m, parts.OrderItemTotalCharge);
+
+                // Edited into labor: 90 minutes at 12.50 an hour.
+                await TapAsync(parts, parts.OrderItemPartPopupCommand, parts.OrderItemPartViews.Single(line => line.Name == "Gasket 17"));
+                var edit = await TopAsync<OrderItemPartPopupViewModel>(popup);
+                edit.SwitchIsHourlyPricingCommand.Execute(null);
+                edit.TimeSpentInMinutes = 90;
+                await TapAsync(edit, edit.SaveOrderItemPartCommand);
+                await UntilAsync(() => parts.OrderItemPartViews?.Single(line => line.Name == "Gasket 17").IsHourlyPricing == true);
+                Assert.Equal(18.75m, parts.OrderItemTotalCharge);
+
+                await TapAsync(parts, parts.DeleteOrderItemPartCommand, parts.OrderItemPartViews.Single(line => line.Name == "Gasket 17"));
+                var confirm = Assert.IsType<AlertViewModel>(PopupNavigation.Instance.PopupStack.Last().BindingContext);
+                confirm.AcceptCommand.Execute(null);
+                await UntilAsync(() => parts.OrderItemPartViews?.Any(line => line.Name == "Gasket 17") == false);
+                Assert.Equal(0m, parts.OrderItemTotalCharge);
+                ProgramUi.ClosePages();
+            }
+        }
+
+        [Fact]
+        public async Task Charges_show_the_totals_and_status_history_price_the_hourly_task_by_its_time_and_override_the_parts_total()
+        {
+            await SyncedSeed.EnsureAsync();
+            var container = ProgramContainer.Container;
+            UseHostPlatform();
+            using (AsyncScopedLifestyle.BeginScope(container))
+            {
+                Settings.CurrentServiceOrderId = 1;
+                // A status change for the history.
+                var status = container.GetInstance<OrderItemWorkStatusPopupViewModel>();
+                await status.InitializeAsync(new OrderItemWorkStatusPopupViewNavigationModel { ServiceOrderItemId = 2 });
+                await TapAsync(status, status.ChangeWorkStatusCommand, WorkStatus.InProgress);
+                status.Cleanup();
+
+                await container.GetInstance<INavigationService>().NavigateToAsync<ChecklistViewModel>(new ChecklistViewNavigationModel { ServiceOrderItemId = 2 });
+                var checklist = await TopAsync<ChecklistViewModel>();
+                await TapAsync(checklist, checklist.GotoChargesCommand);
+                // ChargesViewModel is internal to the app: its members are read by name.
+                var charges = await TopAsync<BaseMeasurementsViewModel>(checklist);
+                object Get(string name) => charges.GetType().GetProperty(name).GetValue(charges);
+                Assert.Equal("ChargesViewModel", charges.GetType().Name);
+                object Of(object row, string name) => row?.GetType().GetProperty(name).GetValue(row);
+                Assert.Contains(((System.Collections.IEnumerable)Get("OrderItemStatusHistoryViews")).Cast<object>(),
+                    row => ((string)Of(Of(row, "Value"), "SelectedStatusName"))?.Contains("rogress") == true);
+
+                var labour = ((System.Collections.Generic.IEnumerable<OrderItemTaskPricingDataModel>)Get("TaskPrices")).Single(task => task.TaskName == "Repair labour");
+                labour.TimeSpent = 45;
+                await TapAsync(charges, (System.Windows.Input.ICommand)Get("ChangeTimeSpentCommand"), labour);
+
+                await TapAsync(charges, (System.Windows.Input.ICommand)Get("OverridePartsTotalCommand"));
+                charges.GetType().GetProperty("PartsTotalText").SetValue(charges, "99");
+                await TapAsync(charges, (System.Windows.Input.ICommand)Get("ChangePartsTotalCommand"));
+                Assert.Equal("99.00", Get("PartsTotalText"));
+                ProgramUi.ClosePages();
+            }
+            using (var db = Db())
+            {
+                var task = db.Set<ServiceOrderItemTask>().Single(row => row.Id == 17000);
+                Assert.Equal((45m, 45m), (task.TimeSpent, task.ServiceCharge));
+                var item = db.Set<ServiceOrderItem>().Single(row => row.Id == 2);
+                Assert.Equal((99m, true), (item.PartsTotal, item.OverridePartsTotal));
             }
         }
     }

@@ -350,10 +350,7 @@ namespace Sydabex.Tests.Jobs
             {
                 await Navigation.PopPopupAsync();
             }
-            foreach (var page in Application.Current.MainPage?.Navigation.NavigationStack ?? new Page[0])
-            {
-                (page.BindingContext as BaseViewModel)?.Cleanup();
-            }
+            ProgramUi.ClosePages();
             Application.Current.MainPage = new NavigationPage(new ContentPage());
             await Navigation.NavigateToAsync<TViewModel>(data, false, false);
             return await TopAsync<TViewModel>();

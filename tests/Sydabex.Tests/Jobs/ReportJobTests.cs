@@ -88,6 +88,7 @@ namespace Sydabex.Tests.Jobs
                 (await TopAsync<AlertViewModel>()).AcceptCommand.Execute(null);
                 await UntilAsync(() => page.Model.ReportsList.All(item => item.FileName != summary.FileName));
                 Assert.False(File.Exists(Path.Combine(folder, summary.FileName)));
+                page.Cleanup();
             }
         }
 
@@ -192,6 +193,7 @@ namespace Sydabex.Tests.Jobs
         {
             await SyncedSeed.EnsureAsync();
             var container = ProgramContainer.Container;
+            ProgramUi.ClosePages();
             Device.PlatformServices = DispatchProxy.Create<IPlatformServices, MainThread>();
             if (!(Application.Current is App))
             {
