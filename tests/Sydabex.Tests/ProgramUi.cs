@@ -1,6 +1,8 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using Rg.Plugins.Popup.Services;
+using Sydabex.Mobile;
 using Sydabex.Mobile.Mvvm.ViewModels.Common;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
@@ -22,14 +24,26 @@ namespace Sydabex.Tests
             Device.Info = (DeviceInfo)Activator.CreateInstance(Host.GetType("Sydabex.Host.DesktopDeviceInfo"));
         }
 
-        /// <summary>Cleans the view models of the pages left open, so that their subscriptions do not answer other tests' messages.</summary>
+        /// <summary>Cleans the view models of the pages and popups left open, so that their subscriptions do not answer other tests' messages.</summary>
         public static void ClosePages(params BaseViewModel[] others)
         {
-            foreach (var viewModel in (Application.Current?.MainPage?.Navigation.NavigationStack ?? new Page[0])
+            foreach (var viewModel in (Application.Current?.MainPage?.Navigation.NavigationStack ?? new Page[0]).Concat(PopupNavigation.Instance.PopupStack)
                 .Select(page => page.BindingContext).OfType<BaseViewModel>().Concat(others))
             {
                 viewModel.Cleanup();
             }
+        }
+
+        /// <summary>A new app, once the pages of the one before are closed.</summary>
+        public static App NewApp(Page mainPage = null)
+        {
+            ClosePages();
+            var app = new App();
+            if (mainPage != null)
+            {
+                app.MainPage = mainPage;
+            }
+            return app;
         }
     }
 }

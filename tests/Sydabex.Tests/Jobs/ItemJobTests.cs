@@ -48,7 +48,7 @@ namespace Sydabex.Tests.Jobs
         private static void UseHostPlatform()
         {
             ProgramUi.UseHostPlatform();
-            Application.Current = new App { MainPage = new NavigationPage(new ContentPage()) };
+            Application.Current = ProgramUi.NewApp(new NavigationPage(new ContentPage()));
         }
 
         /// <summary>The view model of the page on top of the navigation, once it is a new one of the given type.</summary>

@@ -338,7 +338,7 @@ namespace Sydabex.Tests.Jobs
             ProgramUi.UseHostPlatform();
             if (!(Application.Current is App))
             {
-                Application.Current = new App();
+                Application.Current = ProgramUi.NewApp();
             }
             return Device.InvokeOnMainThreadAsync(steps);
         }

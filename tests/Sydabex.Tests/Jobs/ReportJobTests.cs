@@ -197,7 +197,7 @@ namespace Sydabex.Tests.Jobs
             Device.PlatformServices = DispatchProxy.Create<IPlatformServices, MainThread>();
             if (!(Application.Current is App))
             {
-                Application.Current = new App();
+                Application.Current = ProgramUi.NewApp();
             }
             Application.Current.MainPage ??= new NavigationPage(new ContentPage());
             await PopupNavigation.Instance.PopAllAsync();

@@ -270,7 +270,7 @@ namespace Sydabex.Tests.Jobs
                 ProgramUi.UseHostPlatform();
             }
             // A new start: no page yet.
-            Application.Current = new App();
+            Application.Current = ProgramUi.NewApp();
             await navigation.InitializeAsync();
             var login = (LoginViewModel)await PageAsync<LoginViewModel>();
             login.LoginViewDataModel.Username.Value = User;

@@ -195,7 +195,7 @@ namespace Sydabex.Tests.Jobs
             var navigation = container.GetInstance<INavigationService>();
             await OnUi(async () =>
             {
-                Application.Current = new App { MainPage = new NavigationPage(new ContentPage()) };
+                Application.Current = ProgramUi.NewApp(new NavigationPage(new ContentPage()));
                 await navigation.PopAllPopupsAsync(false);
             });
             return navigation;

@@ -18,7 +18,7 @@ namespace Sydabex.Tests.Pages
             var container = ProgramContainer.Container;
             // The host's platform, as its start sets it up, and the app with its resources.
             ProgramUi.UseHostPlatform();
-            Application.Current = new App();
+            Application.Current = ProgramUi.NewApp();
 
             using (AsyncScopedLifestyle.BeginScope(container))
             {
