@@ -392,6 +392,7 @@ where mBatch.Id=@MeasurementBatchId";
 				{
 					Id = item.Id,
 					MeasurementName = item.MeasurementName,
+					ToolTypeId = item.ToolTypeId,
 					DecimalPlaces = item.DecimalPlaces,
 					DecimalPlacesLogic = item.DecimalPlacesLogic,
 					SignificantFigures = item.SignificantFigures,
@@ -412,6 +413,11 @@ where mBatch.Id=@MeasurementBatchId";
 					Metadata = item.Metadata
 
 				}).ToListAsync();
+
+			// Each set carries its points, which the specification form and the standard's
+			// application read.
+			var points = await _uow.MeasurementRepository.GetMeasurementPointViewsAsync(measurementBatchId);
+			views.ForEach(view => view.MeasurementPoints = points.Where(point => point.MeasurementSetId == view.Id).ToList());
 
 			return views;
 		}

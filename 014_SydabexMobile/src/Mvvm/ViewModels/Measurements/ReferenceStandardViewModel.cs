@@ -132,7 +132,8 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements
                 {
                     Message = Resources.Sydabex_Environment_DeleteToolsConfirmation,
                     IsConfirmationAlert = true,
-                    AcceptDelegate = async () =>
+                    // The confirmation is tapped after this command's scope has closed, so it opens its own.
+                    AcceptDelegate = async () => await ExecuteAsync(async () =>
                     {
                         var toolIds = DataModel.GetSelectedToolIds();
                         await _model.DeleteSelectedReferenceStandardsAsync(toolIds, ServiceOrderItemId);
@@ -151,7 +152,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements
                         // recomputed, so delete stays disabled until something is selected again.
                         DataModel.SelectAllFlagChecked = false;
                         DataModel.CalculateAnySelectedFlagEnabled();
-                    }
+                    })
                 };
 
                 await NavigationService.PushPopupAsync<AlertViewModel>(navData);

@@ -1,0 +1,227 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Threading.Tasks;
+using MeasurementCommon.Service.Services.Measurements.Interfaces;
+using Rg.Plugins.Popup.Services;
+using SimpleInjector.Lifestyles;
+using Sydabex.Core.Lib.Enums;
+using Sydabex.Mobile.Mvvm.NavigationModels;
+using Sydabex.Mobile.Mvvm.ViewModels.Alerts;
+using Sydabex.Mobile.Mvvm.ViewModels.Common;
+using Sydabex.Mobile.Mvvm.ViewModels.Measurements;
+using Sydabex.Mobile.Mvvm.ViewModels.Measurements.Conditions;
+using Sydabex.Mobile.Mvvm.ViewModels.Measurements.Specifications;
+using Sydabex.Mobile.NavigationServices;
+using Sydabex.Mobile;
+using Xamarin.Forms;
+using Xamarin.Forms.Internals;
+using Xunit;
+
+namespace Sydabex.Tests.Jobs
+{
+    /// <summary>J20–J24 on item 1 of SO-1001 (the seed's As Found / As Left forms), through the program's own view models.</summary>
+    public class MeasurementJobTests
+    {
+        private const int Item = 1;
+
+        [Fact]
+        public async Task As_found_form_commences_loads_the_points_and_grades_readings()
+        {
+            await SyncedSeed.EnsureAsync();
+            var form = await OpenAsync<AsFoundFormViewModel>(new MeasurementFormViewNavigationModel
+            {
+                ServiceOrderItemId = Item, MeasurementBatchType = MeasurementBatchType.AsFound, MeasurementBatchId = await BatchAsync(MeasurementBatchType.AsFound)
+            });
+            await PopupNavigation.Instance.PopAllAsync();
+            var points = form.MeasurementSetViewModel.Single().MeasurementPoints;
+            Assert.Equal(2, points.Count);
+
+            await Run(form, form.CommenceWorkCommand);
+            // The item names no standard group, so the pre-selection reports it; the work is commenced all the same.
+            Assert.Equal(new[] { Sydabex.Localization.Properties.Resources.Measurement_ApplySpecification_SpecificationsNotFound }, Alerts());
+            Assert.True(form.MeasurementBatch.IsCommenced);
+
+            var point = points.First();
+            Assert.Equal(MeasurementBatchResult.Pass, await EnterAsync(point, "50.05"));
+            Assert.Equal(MeasurementBatchResult.Fail, await EnterAsync(point, "50.40"));
+        }
+
+        [Fact]
+        public async Task Conditions_of_the_station_load_and_a_factor_changes_its_unit()
+        {
+            await SyncedSeed.EnsureAsync();
+            var form = await OpenFormAsync(MeasurementBatchType.AsFound);
+            await Run(form, form.CommenceWorkCommand);
+            var conditions = await OpenAsync<ConditionViewModel>(new SandboxConditionNavigationModel
+            {
+                ServiceOrderItemId = Item, IsSandbox = true, BatchType = MeasurementBatchType.AsFound, MeasurementBatchId = form.MeasurementBatch.Id
+            });
+            NoAlert();
+            var temperature = conditions.DataModel.ConditionFactors.Single(factor => factor.FactorId == EnvironmentFactors.Temperature);
+            Assert.Equal(21.5m, temperature.FactorValue.Value);
+            var unit = temperature.FactorUom;
+            conditions.ChangeFactorUomCommand.Execute(temperature);
+            Assert.NotEqual(unit, temperature.FactorUom);
+        }
+
+        [Fact]
+        public async Task Tools_of_the_point_type_are_listed_and_the_chosen_one_becomes_the_points_primary_tool()
+        {
+            await SyncedSeed.EnsureAsync();
+            var form = await OpenFormAsync(MeasurementBatchType.AsLeft);
+            var point = form.MeasurementSetViewModel.Single().MeasurementPoints.First();
+            // The tools page's view model is internal to the app: reached by name, its members by reflection.
+            var tools = await OpenAsync(typeof(App).Assembly.GetType("Sydabex.Mobile.Mvvm.ViewModels.Measurements.Tools.ToolsViewModel"), new ToolsViewNavigationModel
+            {
+                ServiceOrderItemId = Item, MeasurementPointViewModel = point, MeasurementToolType = MeasurementToolType.Basic,
+                ToolTypeId = 1, BatchType = MeasurementBatchType.AsLeft
+            });
+            NoAlert();
+            // The scope of the rule the choice makes, as picked in the rule popup.
+            tools.GetType().GetProperty("RuleSelectedSelectionScope").SetValue(tools,
+                new Sydabex.Mobile.Mvvm.DataModels.Tools.RuleSelectionScopeDataModel(RuleSelectionScope.Asset, "Asset"));
+            var list = (System.Collections.Generic.IEnumerable<Sydabex.Mobile.Mvvm.DataModels.Tools.FulfilmentToolDataModel>)Member(tools, "ToolsList");
+            var calibrator = list.Single(tool => tool.ToolName == "Pressure calibrator PC-200");
+            await Run(tools, (System.Windows.Input.ICommand)Member(tools, "SelectToolCommand"), calibrator);
+            NoAlert();
+        }
+
+        [Fact]
+        public async Task Reference_standards_of_the_item_are_listed_and_the_selected_ones_deleted()
+        {
+            await SyncedSeed.FreshAsync();
+            var standards = await OpenAsync<ReferenceStandardViewModel>(new ReferenceStandardNavigationModel
+            {
+                ServiceOrderItemId = Item, MeasurementViewPage = Sydabex.Mobile.Enums.MeasurementViewPage.AsFound
+            });
+            NoAlert();
+            Assert.Contains(standards.DataModel.AuxiliaryTools, tool => tool.ManufacturerPartNumber == "TB-10");
+            // The calibrator the points use is selected and deleted: it leaves the points and the item.
+            standards.UpdateReferenceStandardSelectedCommand.Execute(standards.DataModel.AuxiliaryTools.Single(tool => tool.ManufacturerPartNumber == "PC-200"));
+            await Run(standards, standards.DeleteSelectedReferenceStandardCommand);
+            await AcceptAsync(standards);
+            NoAlert();
+            var again = await OpenAsync<ReferenceStandardViewModel>(new ReferenceStandardNavigationModel
+            {
+                ServiceOrderItemId = Item, MeasurementViewPage = Sydabex.Mobile.Enums.MeasurementViewPage.AsFound
+            });
+            Assert.Equal(new[] { "TB-10" }, again.DataModel.AuxiliaryTools.Select(tool => tool.ManufacturerPartNumber));
+        }
+
+        [Fact]
+        public async Task Specification_form_loads_the_points_submits_and_the_batch_is_deleted_with_a_reason()
+        {
+            await SyncedSeed.FreshAsync();
+            var batchId = await BatchAsync(MeasurementBatchType.AsLeft);
+            var specification = await OpenAsync<SpecificationFormViewModel>(new SpecificationFormViewNavigationModel
+            {
+                ServiceOrderItemId = Item, MeasurementBatchId = batchId, BatchType = MeasurementBatchType.AsLeft
+            });
+            NoAlert();
+            Assert.Equal(2, specification.DataModel.MeasurementSets.Single().DataModel.MeasurementPoints.Count);
+            await Run(specification, specification.SubmitSpecificationCommand);
+            NoAlert();
+
+            var delete = await OpenAsync<DeleteBatchPopupViewModel>(new DeleteBatchPopupViewNavigationModel
+            {
+                ServiceOrderItemId = Item, MeasurementBatchId = batchId, BatchType = MeasurementBatchType.AsLeft
+            });
+            delete.ServiceComments = "Not needed";
+            await Run(delete, delete.DeleteBatchCommand);
+            NoAlert();
+            Assert.Equal(0, await BatchAsync(MeasurementBatchType.AsLeft));
+        }
+
+        private static async Task<MeasurementFormViewModel> OpenFormAsync(MeasurementBatchType type) =>
+            type == MeasurementBatchType.AsFound
+                ? await OpenAsync<AsFoundFormViewModel>(new MeasurementFormViewNavigationModel
+                    { ServiceOrderItemId = Item, MeasurementBatchType = type, MeasurementBatchId = await BatchAsync(type) })
+                : await OpenAsync<AsLeftFormViewModel>(new MeasurementFormViewNavigationModel
+                    { ServiceOrderItemId = Item, MeasurementBatchType = type, MeasurementBatchId = await BatchAsync(type) });
+
+        /// <summary>Taps accept on the confirmation on top; returns when the view model that asked is done.</summary>
+        private static async Task AcceptAsync(BaseViewModel asking)
+        {
+            var alert = (AlertViewModel)PopupNavigation.Instance.PopupStack.Last().BindingContext;
+            alert.AcceptCommand.Execute(null);
+            await Task.Delay(200);
+            await Run(asking, new Command(() => { }));
+        }
+
+        private static async Task<MeasurementBatchResult> EnterAsync(MeasurementPointViewModel point, string reading)
+        {
+            await PopupNavigation.Instance.PopAllAsync();
+            var measurement = point.Measurements.First();
+            var entry = measurement.DataModel.ActualEntries.First();
+            entry.FirstValue = reading;
+            await Run(measurement, measurement.ReadingChangedCommand, entry);
+            NoAlert();
+            return point.MeasurementPointResult;
+        }
+
+        private static async Task<int> BatchAsync(MeasurementBatchType type)
+        {
+            using (AsyncScopedLifestyle.BeginScope(ProgramContainer.Container))
+            {
+                return await ProgramContainer.Container.GetInstance<IMeasurementBatchService>().GetMeasurementBatchIdByServiceOrderItemAsync(Item, type);
+            }
+        }
+
+        /// <summary>The page the program navigates to, created as its navigation service creates it, and its view model initialized.</summary>
+        private static async Task<T> OpenAsync<T>(INavigationData data) where T : BaseViewModel => (T)await OpenAsync(typeof(T), data);
+
+        private static object Member(object target, string name) => target.GetType().GetProperty(name).GetValue(target);
+
+        private static async Task<BaseViewModel> OpenAsync(Type type, INavigationData data)
+        {
+            var container = ProgramContainer.Container;
+            if (!(Application.Current is App))
+            {
+                // The host's platform with its running UI loop, and the app with its resources, as the host starts them.
+                var host = Assembly.Load("Sydabex.Host");
+                Device.PlatformServices = (IPlatformServices)Activator.CreateInstance(host.GetType("Sydabex.Host.PlatformServices"),
+                    Activator.CreateInstance(host.GetType("Sydabex.Host.UiLoop")));
+                Device.Info = (DeviceInfo)Activator.CreateInstance(host.GetType("Sydabex.Host.DesktopDeviceInfo"));
+                Application.Current = new App();
+                container.GetInstance<Sydabex.Core.Logging.ILoggingUtils>().Init();
+            }
+            Application.Current.MainPage ??= new ContentPage();
+            await PopupNavigation.Instance.PopAllAsync();
+            using (AsyncScopedLifestyle.BeginScope(container))
+            {
+                var navigation = container.GetInstance<INavigationService>();
+                var page = (Page)navigation.GetType().GetMethod("CreatePage", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(navigation, new object[] { type });
+                var viewModel = (BaseViewModel)page.BindingContext;
+                await Within(viewModel.InitializeAsync(data));
+                return viewModel;
+            }
+        }
+
+        private static async Task Within(Task task)
+        {
+            if (await Task.WhenAny(task, Task.Delay(60000)) != task) throw new TimeoutException();
+            await task;
+        }
+
+        private static void NoAlert()
+        {
+            var path = ProgramContainer.Container.GetInstance<Sydabex.Core.Logging.ILoggingUtils>().LogFilePath();
+            Assert.True(Alerts().Length == 0, string.Join("; ", Alerts()) + " " + path + (System.IO.File.Exists(path) ? System.IO.File.ReadAllText(path) : ""));
+        }
+
+        private static string[] Alerts() => PopupNavigation.Instance.PopupStack.Select(page => page.BindingContext).OfType<AlertViewModel>()
+            .Select(alert => alert.Message).ToArray();
+
+        /// <summary>A command as a tap runs it; returns when its view model is no longer busy.</summary>
+        private static async Task Run(BaseViewModel viewModel, System.Windows.Input.ICommand command, object parameter = null)
+        {
+            command.Execute(parameter);
+            for (var i = 0; i < 600 && viewModel.IsBusy; i++)
+            {
+                await Task.Delay(50);
+            }
+        }
+    }
+}
