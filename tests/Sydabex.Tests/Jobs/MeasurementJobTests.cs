@@ -29,10 +29,7 @@ namespace Sydabex.Tests.Jobs
         public async Task As_found_form_commences_loads_the_points_and_grades_readings()
         {
             await SyncedSeed.EnsureAsync();
-            var form = await OpenAsync<AsFoundFormViewModel>(new MeasurementFormViewNavigationModel
-            {
-                ServiceOrderItemId = Item, MeasurementBatchType = MeasurementBatchType.AsFound, MeasurementBatchId = await BatchAsync(MeasurementBatchType.AsFound)
-            });
+            var form = await OpenFormAsync(MeasurementBatchType.AsFound);
             await PopupNavigation.Instance.PopAllAsync();
             var points = form.MeasurementSetViewModel.Single().MeasurementPoints;
             Assert.Equal(2, points.Count);
@@ -40,9 +37,12 @@ namespace Sydabex.Tests.Jobs
             await Run(form, form.CommenceWorkCommand);
             // The item names no standard group, so the pre-selection reports it; the work is commenced all the same.
             Assert.Equal(new[] { Sydabex.Localization.Properties.Resources.Measurement_ApplySpecification_SpecificationsNotFound }, Alerts());
+            // Reopened, the form shows the batch commenced by the technician.
+            form = await OpenFormAsync(MeasurementBatchType.AsFound);
             Assert.True(form.MeasurementBatch.IsCommenced);
+            Assert.Equal("Alex Rivera", form.MeasurementBatch.CommencedByEmployee);
 
-            var point = points.First();
+            var point = form.MeasurementSetViewModel.Single().MeasurementPoints.First();
             Assert.Equal(MeasurementBatchResult.Pass, await EnterAsync(point, "50.05"));
             Assert.Equal(MeasurementBatchResult.Fail, await EnterAsync(point, "50.40"));
         }
@@ -71,6 +71,7 @@ namespace Sydabex.Tests.Jobs
             await SyncedSeed.EnsureAsync();
             var form = await OpenFormAsync(MeasurementBatchType.AsLeft);
             var point = form.MeasurementSetViewModel.Single().MeasurementPoints.First();
+            Assert.True(point.ToolsRowIsVisible);
             // The tools page's view model is internal to the app: reached by name, its members by reflection.
             var tools = await OpenAsync(typeof(App).Assembly.GetType("Sydabex.Mobile.Mvvm.ViewModels.Measurements.Tools.ToolsViewModel"), new ToolsViewNavigationModel
             {
@@ -119,9 +120,24 @@ namespace Sydabex.Tests.Jobs
                 ServiceOrderItemId = Item, MeasurementBatchId = batchId, BatchType = MeasurementBatchType.AsLeft
             });
             NoAlert();
-            Assert.Equal(2, specification.DataModel.MeasurementSets.Single().DataModel.MeasurementPoints.Count);
+            var point = specification.DataModel.MeasurementSets.Single().DataModel.MeasurementPoints.Single(row => row.Nominal == 50m);
+            // The tolerance popup: the point's value changed to 55 psi.
+            point.ShowEditTolerancePopupCommand.Execute(null);
+            for (var i = 0; i < 100 && !(PopupNavigation.Instance.PopupStack.LastOrDefault()?.BindingContext is EditTolerancePopupViewModel { SpecificationMeasurementPointViewModel: not null }); i++)
+            {
+                await Task.Delay(50);
+            }
+            var tolerance = (EditTolerancePopupViewModel)PopupNavigation.Instance.PopupStack.Last().BindingContext;
+            Assert.Equal(50m, tolerance.RangeMax);
+            tolerance.ReferenceValueString = tolerance.RangeMinString = tolerance.RangeMaxString = "55";
+            await Run(tolerance, tolerance.ApplyCommand);
             await Run(specification, specification.SubmitSpecificationCommand);
             NoAlert();
+            var submitted = await OpenAsync<SpecificationFormViewModel>(new SpecificationFormViewNavigationModel
+            {
+                ServiceOrderItemId = Item, MeasurementBatchId = batchId, BatchType = MeasurementBatchType.AsLeft
+            });
+            Assert.Contains(submitted.DataModel.MeasurementSets.Single().DataModel.MeasurementPoints, row => row.Nominal == 55m);
 
             var delete = await OpenAsync<DeleteBatchPopupViewModel>(new DeleteBatchPopupViewNavigationModel
             {

@@ -27,6 +27,8 @@ namespace Sydabex.Core.Lib.Enums
         PassLimited = 15,
         FailLimited = 16,
         NaN = 17,
-        Incomplete = 18
+        // A batch without a result yet: new batches are created Pending, and commencing work claims
+        // an Incomplete one.
+        Incomplete = None
     }
 }

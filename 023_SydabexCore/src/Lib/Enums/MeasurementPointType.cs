@@ -5,8 +5,9 @@ namespace Sydabex.Core.Lib.Enums
     /// </summary>
     public enum MeasurementPointType
     {
-        NoMeasurement = 0,
-        Adjustment = 1,
-        MetConnect = 2
+        // An ordinary point (0, the seed's and a new point's value) is none of these: its tools row shows.
+        NoMeasurement = 1,
+        Adjustment = 2,
+        MetConnect = 3
     }
 }
