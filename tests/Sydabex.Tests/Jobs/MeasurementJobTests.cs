@@ -45,10 +45,15 @@ namespace Sydabex.Tests.Jobs
             var point = form.MeasurementSetViewModel.Single().MeasurementPoints.First();
             Assert.Equal(MeasurementBatchResult.Pass, await EnterAsync(point, "50.05"));
             Assert.Equal(MeasurementBatchResult.Fail, await EnterAsync(point, "50.40"));
+            // A mistyped reading is refused with the reading logic's message.
+            var measurement = point.Measurements.First();
+            measurement.DataModel.ActualEntries.First().FirstValue = "5O.1";
+            await Run(measurement, measurement.ReadingChangedCommand, measurement.DataModel.ActualEntries.First());
+            Assert.Equal(new[] { "'5O.1' is not a number." }, Alerts());
         }
 
         [Fact]
-        public async Task Conditions_of_the_station_load_and_a_factor_changes_its_unit()
+        public async Task Conditions_of_the_station_load_a_factor_changes_its_unit_and_they_override_the_points()
         {
             await SyncedSeed.EnsureAsync();
             var form = await OpenFormAsync(MeasurementBatchType.AsFound);
@@ -63,6 +68,12 @@ namespace Sydabex.Tests.Jobs
             var unit = temperature.FactorUom;
             conditions.ChangeFactorUomCommand.Execute(temperature);
             Assert.NotEqual(unit, temperature.FactorUom);
+
+            // The station's values override the points' own conditions, once confirmed.
+            conditions.UpdateOverridenFlagCommand.Execute(temperature);
+            await Run(conditions, conditions.OverrideConditionsCommand);
+            await AcceptAsync(conditions);
+            NoAlert();
         }
 
         [Fact]
@@ -79,13 +90,14 @@ namespace Sydabex.Tests.Jobs
                 ToolTypeId = 1, BatchType = MeasurementBatchType.AsLeft
             });
             NoAlert();
-            // The scope of the rule the choice makes, as picked in the rule popup.
-            tools.GetType().GetProperty("RuleSelectedSelectionScope").SetValue(tools,
-                new Sydabex.Mobile.Mvvm.DataModels.Tools.RuleSelectionScopeDataModel(RuleSelectionScope.Asset, "Asset"));
             var list = (System.Collections.Generic.IEnumerable<Sydabex.Mobile.Mvvm.DataModels.Tools.FulfilmentToolDataModel>)Member(tools, "ToolsList");
             var calibrator = list.Single(tool => tool.ToolName == "Pressure calibrator PC-200");
             await Run(tools, (System.Windows.Input.ICommand)Member(tools, "SelectToolCommand"), calibrator);
             NoAlert();
+            // The rule scope chosen (the page's default) is kept for the next selection; the point has its tool.
+            Assert.Equal(nameof(RuleSelectionScope.ModelAndSite), Sydabex.Core.Helpers.Settings.RuleSelectionScope);
+            form = await OpenFormAsync(MeasurementBatchType.AsLeft);
+            Assert.Equal(1, form.MeasurementSetViewModel.Single().MeasurementPoints.First().MeasurementTool?.ToolId);
         }
 
         [Fact]

@@ -213,6 +213,8 @@ public sealed class EmployeeToolSelectionService(IMeasurementUnitOfWork uow, IMa
             case RuleSelectionScope.SelectionDate:
                 employeeToolSelection.SelectionDate = _measurementContext.ClientLocalTime;
                 break;
+            // The tools page's default scope: the rule is kept by tool, employee and parameter alone.
+            case RuleSelectionScope.ModelAndSite:
             case RuleSelectionScope.AllEmployeeOrders:
                 break;
             default:

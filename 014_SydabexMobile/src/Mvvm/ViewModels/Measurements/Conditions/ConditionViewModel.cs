@@ -428,7 +428,8 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements.Conditions
             {
                 Message = Resources.Sydabex_OverrideMeasurementConditionConfirmation,
                 IsConfirmationAlert = true,
-                AcceptDelegate = async () =>
+                // The confirmation is tapped after this command's scope has closed, so it opens its own.
+                AcceptDelegate = async () => await ExecuteAsync(async () =>
                 {
                     // Only the factors marked as overridden are sent; if none remain, nothing is
                     // stored and no message is sent, but the page still closes.
@@ -447,7 +448,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements.Conditions
                     }
                     
                     await this.NavigationService.GoToPreviousPageAsync();
-                }
+                })
             };
 
             // The override happens only when the user accepts the confirmation popup; declining
