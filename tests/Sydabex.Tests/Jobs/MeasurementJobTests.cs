@@ -45,6 +45,13 @@ namespace Sydabex.Tests.Jobs
             var point = form.MeasurementSetViewModel.Single().MeasurementPoints.First();
             Assert.Equal(MeasurementBatchResult.Pass, await EnterAsync(point, "50.05"));
             Assert.Equal(MeasurementBatchResult.Fail, await EnterAsync(point, "50.40"));
+            // The uncertainties recalculated from the calibrator's budget; the last service's data overlaid.
+            await Run(form, form.RecalculateUncertaintiesCommand);
+            point = form.MeasurementSetViewModel.Single().MeasurementPoints.First();
+            Assert.Equal(0.05, point.Measurements.First().DataModel.CalculatedUncertainty ?? 0, 3);
+            await Run(form, form.OverlayLastServiceDataCommand);
+            NoAlert();
+
             // A mistyped reading is refused with the reading logic's message.
             var measurement = point.Measurements.First();
             measurement.DataModel.ActualEntries.First().FirstValue = "5O.1";
