@@ -24,6 +24,7 @@ namespace Sydabex.Tests
             _process = Process.Start(new ProcessStartInfo("dotnet",
                 $"run --no-build --project \"{project}\" -- --urls http://127.0.0.1:{Port} --data \"{Data}\" --seed \"{project}/seed\" {arguments}")
             { UseShellExecute = false, RedirectStandardOutput = true });
+            _process.BeginOutputReadLine(); // read and dropped, so that a full pipe never stops the server
             for (var i = 0; i < 120 && !Listening(); i++)
             {
                 Thread.Sleep(500);
