@@ -82,7 +82,7 @@ namespace Sydabex.Tests.Jobs
                 var written = File.GetLastWriteTimeUtc(Path.Combine(folder, summary.FileName));
                 page.RegenerateOrderReportCommand.Execute(summary);
                 (await TopAsync<AlertViewModel>()).AcceptCommand.Execute(null);
-                await UntilAsync(() => File.GetLastWriteTimeUtc(Path.Combine(folder, summary.FileName)) > written);
+                await UntilAsync(() => File.GetLastWriteTimeUtc(Path.Combine(folder, summary.FileName)) > written && !page.IsBusy);
 
                 page.RemoveOrderReportCommand.Execute(summary);
                 (await TopAsync<AlertViewModel>()).AcceptCommand.Execute(null);
@@ -193,13 +193,8 @@ namespace Sydabex.Tests.Jobs
         {
             await SyncedSeed.EnsureAsync();
             var container = ProgramContainer.Container;
-            ProgramUi.ClosePages();
             Device.PlatformServices = DispatchProxy.Create<IPlatformServices, MainThread>();
-            if (!(Application.Current is App))
-            {
-                Application.Current = ProgramUi.NewApp();
-            }
-            Application.Current.MainPage ??= new NavigationPage(new ContentPage());
+            Application.Current = ProgramUi.NewApp(new NavigationPage(new ContentPage()));
             await PopupNavigation.Instance.PopAllAsync();
             return container;
         }
