@@ -21,9 +21,14 @@ using Xunit;
 namespace Sydabex.Tests.Jobs
 {
     /// <summary>J20–J24 on item 1 of SO-1001 (the seed's As Found / As Left forms), through the program's own view models.</summary>
-    public class MeasurementJobTests
+    public class MeasurementJobTests : IDisposable
     {
         private const int Item = 1;
+
+        // The synchronized seed is a data folder of its own: the tests after these find the one they had.
+        private readonly string _data = ProgramContainer.Container != null ? Environment.GetEnvironmentVariable("SYDABEX_DATA") : null;
+
+        public void Dispose() => Environment.SetEnvironmentVariable("SYDABEX_DATA", _data);
 
         [Fact]
         public async Task As_found_form_commences_loads_the_points_and_grades_readings()
