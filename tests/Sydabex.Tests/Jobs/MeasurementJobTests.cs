@@ -217,14 +217,13 @@ namespace Sydabex.Tests.Jobs
         private static async Task<BaseViewModel> OpenAsync(Type type, INavigationData data)
         {
             var container = ProgramContainer.Container;
-            // The host's platform with its running UI loop, and the app with its resources, as the host starts them.
+            // The host's platform with its running UI loop, and a new app with its resources, as the host starts them.
             ProgramUi.UseHostPlatform();
             if (!(Application.Current is App))
             {
-                Application.Current = ProgramUi.NewApp();
                 container.GetInstance<Sydabex.Core.Logging.ILoggingUtils>().Init();
             }
-            Application.Current.MainPage ??= new ContentPage();
+            Application.Current = ProgramUi.NewApp(new NavigationPage(new ContentPage()));
             await PopupNavigation.Instance.PopAllAsync();
             using (AsyncScopedLifestyle.BeginScope(container))
             {
