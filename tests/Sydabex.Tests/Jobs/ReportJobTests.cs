@@ -115,6 +115,12 @@ namespace Sydabex.Tests.Jobs
                     await UntilAsync(() => !page.IsBusy);
                 }
 
+                // The ASR segment: the asset's one schedule offers its segment; saving it reaches the item's record.
+                var segment = page.LabelReport.ServiceScheduleSegmentList.Single();
+                Assert.Equal(("Annual check", 19500), (segment.Text, segment.Value));
+                page.UpdateServiceScheduleSegmentCommand.Execute(segment);
+                await UntilAsync(() => page.LabelReport.ServiceScheduleSegmentId == 19500);
+
                 // The next service as a date of one's own, through the change popup.
                 page.ChangeNextServiceCommand.Execute(null);
                 var change = await TopAsync<ChangeNextServicePopupViewModel>();
@@ -131,6 +137,7 @@ namespace Sydabex.Tests.Jobs
                     var record = context.Set<AssetServiceRecord>().Single(row => row.Id == 3);
                     Assert.Equal(("SN-19001", "CERT-19001", "TAG-19001", "User 19001", new DateTime(2026, 6, 10)),
                         (record.SerialNumberChange, record.CertificateNumber, record.AssetTagChange, record.AssetUserChange, record.NextServiceDate));
+                    Assert.Equal((19500, "Annual check"), (record.ServiceScheduleSegmentId, record.SegmentName));
                 }
 
                 // Item 1 (SO-1001) offers its certificate and label: the label is generated into the item's folder.
