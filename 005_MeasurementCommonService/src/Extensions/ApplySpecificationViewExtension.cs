@@ -12,7 +12,7 @@ namespace MeasurementCommon.Service.Extensions
         public static decimal? GetNominal(this ApplySpecificationView view)
         {
             var range = view.RangeMax ?? view.RangeMin;
-            return range > view.Nominal ? range : view.Nominal;
+            return range > view.Nominal ? range : view.Nominal ?? range;
         }
 
         public static string GetNominalString(this ApplySpecificationView view)

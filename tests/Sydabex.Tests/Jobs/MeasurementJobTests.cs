@@ -164,6 +164,19 @@ namespace Sydabex.Tests.Jobs
             });
             Assert.Contains(submitted.DataModel.MeasurementSets.Single().DataModel.MeasurementPoints, row => row.Nominal == 55m);
 
+            // Choosing the standard applies its points and tolerances to the batch.
+            var list = await OpenAsync(typeof(SpecificationFormViewModel).Assembly.GetType(typeof(SpecificationFormViewModel).Namespace + ".SpecificationsListViewModel"),
+                new SpecificationsListViewNavigationModel { ServiceOrderItemId = Item, MeasurementBatchId = batchId });
+            await Run(list, (System.Windows.Input.ICommand)Member(list, "FilterSpecificationCommand"), MeasurementStandardFilter.Product);
+            var standards = ((Sydabex.Mobile.Mvvm.DataModels.Measurements.SpecificationsListDataModel)Member(list, "DataModel")).SpecificationList;
+            await Run(list, (System.Windows.Input.ICommand)Member(list, "SelectCurrentSpecificationsCommand"), standards.Single(row => row.SpecificationType == SelectSpecificationType.StandardId && row.Id == 1));
+            NoAlert();
+            submitted = await OpenAsync<SpecificationFormViewModel>(new SpecificationFormViewNavigationModel
+            {
+                ServiceOrderItemId = Item, MeasurementBatchId = batchId, BatchType = MeasurementBatchType.AsLeft
+            });
+            Assert.Equal(new decimal?[] { 50m, 100m }, submitted.DataModel.MeasurementSets.Single().DataModel.MeasurementPoints.Select(row => row.Nominal));
+
             var delete = await OpenAsync<DeleteBatchPopupViewModel>(new DeleteBatchPopupViewNavigationModel
             {
                 ServiceOrderItemId = Item, MeasurementBatchId = batchId, BatchType = MeasurementBatchType.AsLeft
