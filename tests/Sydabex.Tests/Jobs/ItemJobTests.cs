@@ -151,6 +151,10 @@ namespace Sydabex.Tests.Jobs
                     .Any(page => page.ServiceOrderItemId == 2 && page.OrderItemInfoViewModel?.Model.ServiceLevelName == "Repair");
                 for (var i = 0; i < 200 && !Reloaded(); i++) await Task.Delay(50);
                 Assert.True(Reloaded());
+                // The checklist shows the new level's task (named after the level) as the item's default task.
+                var shown = Application.Current.MainPage.Navigation.NavigationStack.Select(page => page.BindingContext).OfType<ChecklistViewModel>().Append(checklist)
+                    .First(page => page.ServiceOrderItemId == 2 && page.OrderItemInfoViewModel?.Model.ServiceLevelName == "Repair");
+                await UntilAsync(() => shown.Model.DefaultTaskDetailView?.TaskName == "Repair");
                 ProgramUi.ClosePages(checklist, popup);
             }
             using (var db = Db())
