@@ -118,6 +118,9 @@ namespace Sydabex.Mobile.Synchronization.Services.Extensions
                 case "api/sync/ServicePricings":
                 case "api/sync/ServiceTaskPrices":
                 case "api/sync/ServiceTaskPriceAttributes":
+                case "api/sync/ServiceOptionPrices":
+                case "api/sync/TaggedAssets":
+                case "api/sync/TaggedAssetServiceTypes":
                 case "api/sync/ServicePartPrices":
                 case "api/sync/ServiceChargePrices":
                 case "api/sync/ClientAreas":
@@ -375,6 +378,9 @@ namespace Sydabex.Mobile.Synchronization.Services.Extensions
                 case "api/sync/ServicePricings":
                 case "api/sync/ServiceTaskPrices":
                 case "api/sync/ServiceTaskPriceAttributes":
+                case "api/sync/ServiceOptionPrices":
+                case "api/sync/TaggedAssets":
+                case "api/sync/TaggedAssetServiceTypes":
                 case "api/sync/ServicePartPrices":
                 case "api/sync/SegmentEmployees":
                 case "api/sync/ScheduleCategories":

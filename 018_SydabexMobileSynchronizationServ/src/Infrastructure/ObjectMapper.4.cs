@@ -234,6 +234,24 @@ namespace Sydabex.Mobile.Synchronization.Services.Infrastructure
                .Bidirectional(cfg)
                .IgnoreAllVirtual();
 
+            cfg.CreateMap<ServiceOptionPriceResponse, ServiceOptionPrice>()
+               .IgnoreBaseEntityMembers()
+               .IgnoreAllVirtual()
+               .Bidirectional(cfg)
+               .IgnoreAllVirtual();
+
+            cfg.CreateMap<TaggedAssetResponse, TaggedAsset>()
+               .IgnoreBaseEntityMembers()
+               .IgnoreAllVirtual()
+               .Bidirectional(cfg)
+               .IgnoreAllVirtual();
+
+            cfg.CreateMap<TaggedAssetServiceTypeResponse, TaggedAssetServiceType>()
+               .IgnoreBaseEntityMembers()
+               .IgnoreAllVirtual()
+               .Bidirectional(cfg)
+               .IgnoreAllVirtual();
+
             // Service Types.
             cfg.CreateMap<ServiceTypeResponse, ServiceType>()
                .IgnoreBaseEntityMembers()

@@ -321,6 +321,36 @@ namespace Sydabex.Mobile.Synchronization.Services.SyncModules
                 }, "api/sync/ServiceTaskPriceAttributes".NeedRequestDataSeparately(),
                 "api/sync/ServiceTaskPriceAttributes".ParticipateInInternalSync() || "api/sync/CompanyServicePricings".ParticipateInInternalSync(),
                 cancellationToken: cancellationToken);
+
+            onSyncing("Downloading ServiceOptionPrices...");
+            await ExecuteAsync<ServiceOptionPrice, ServiceOptionPriceResponse>(descriptor,
+                async (request, token) =>
+                {
+                    return await _levelService.GetServiceOptionPricesAsync(request, descriptor.Token,
+                        descriptor.Domain, token);
+                }, "api/sync/ServiceOptionPrices".NeedRequestDataSeparately(),
+                "api/sync/ServiceOptionPrices".ParticipateInInternalSync() || "api/sync/CompanyServicePricings".ParticipateInInternalSync(),
+                cancellationToken: cancellationToken);
+
+            onSyncing("Downloading TaggedAssets...");
+            await ExecuteAsync<TaggedAsset, TaggedAssetResponse>(descriptor,
+                async (request, token) =>
+                {
+                    return await _levelService.GetTaggedAssetsAsync(request, descriptor.Token,
+                        descriptor.Domain, token);
+                }, "api/sync/TaggedAssets".NeedRequestDataSeparately(),
+                "api/sync/TaggedAssets".ParticipateInInternalSync() || "api/sync/CompanyServicePricings".ParticipateInInternalSync(),
+                cancellationToken: cancellationToken);
+
+            onSyncing("Downloading TaggedAssetServiceTypes...");
+            await ExecuteAsync<TaggedAssetServiceType, TaggedAssetServiceTypeResponse>(descriptor,
+                async (request, token) =>
+                {
+                    return await _levelService.GetTaggedAssetServiceTypesAsync(request, descriptor.Token,
+                        descriptor.Domain, token);
+                }, "api/sync/TaggedAssetServiceTypes".NeedRequestDataSeparately(),
+                "api/sync/TaggedAssetServiceTypes".ParticipateInInternalSync() || "api/sync/CompanyServicePricings".ParticipateInInternalSync(),
+                cancellationToken: cancellationToken);
         }
     }
 }

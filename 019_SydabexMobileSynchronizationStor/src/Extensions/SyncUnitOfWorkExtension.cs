@@ -782,6 +782,12 @@ namespace Sydabex.Mobile.Synchronization.Storage.Extensions
                     return new SynchronizationRepository<ServiceTaskPrice>(context);
                 case nameof(ServiceTaskPriceAttribute):
                     return new SynchronizationRepository<ServiceTaskPriceAttribute>(context);
+                case nameof(ServiceOptionPrice):
+                    return new SynchronizationRepository<ServiceOptionPrice>(context);
+                case nameof(TaggedAsset):
+                    return new SynchronizationRepository<TaggedAsset>(context);
+                case nameof(TaggedAssetServiceType):
+                    return new SynchronizationRepository<TaggedAssetServiceType>(context);
                 case nameof(ServiceType):
                     return new SynchronizationRepository<ServiceType>(context);
                 case nameof(ServiceOrderItemField):

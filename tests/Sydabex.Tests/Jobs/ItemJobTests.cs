@@ -300,5 +300,36 @@ namespace Sydabex.Tests.Jobs
                 Assert.Equal((99m, true), (item.PartsTotal, item.OverridePartsTotal));
             }
         }
+
+        [Fact]
+        public async Task Service_level_change_on_an_item_with_a_service_tag_prices_the_level_task_by_the_tag()
+        {
+            // Item 3 (SO-1002) has the asset tag T-17003, which prices the Repair task at 95 instead of 120.
+            Environment.SetEnvironmentVariable("SYDABEX_DATA", await SyncedSeed.FreshAsync());
+            var container = ProgramContainer.Container;
+            UseHostPlatform();
+            using (AsyncScopedLifestyle.BeginScope(container))
+            {
+                Settings.CurrentServiceOrderId = 2;
+                var checklist = container.GetInstance<ChecklistViewModel>();
+                await checklist.InitializeAsync(new ChecklistViewNavigationModel { ServiceOrderItemId = 3 });
+                var popup = container.GetInstance<ChangeServiceLevelPopupViewModel>();
+                await popup.InitializeAsync(new ChangeServiceLevelPopupViewNavigationModel { ServiceOrderItemId = 3 });
+                // The group picker selects its only group, "Gauge repair", whose only level is Repair.
+                var data = popup.DataModel;
+                data.SelectedServiceGroup = Assert.Single(data.ServiceGroups);
+                data.ServiceGroupId = data.SelectedServiceGroup.Value;
+                await TapAsync(popup, popup.ChangeServiceGroupCommand);
+                Assert.Equal("Repair", Assert.Single(data.ServiceLevels).ServiceLevelName);
+                await TapAsync(popup, popup.ServiceLevelUpdateCommand);
+                await UntilAsync(() => checklist.Model.DefaultTaskDetailView?.TaskName == "Repair");
+                ProgramUi.ClosePages(checklist, popup);
+            }
+            using (var db = Db())
+            {
+                var task = db.Set<ServiceOrderItemTask>().Single(row => row.ServiceOrderItemId == 3 && row.TaskName == "Repair");
+                Assert.Equal((95m, 95m), (task.Price, task.ServiceCharge));
+            }
+        }
     }
 }

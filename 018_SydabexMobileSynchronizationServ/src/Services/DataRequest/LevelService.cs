@@ -102,6 +102,30 @@ namespace Sydabex.Mobile.Synchronization.Services.Services.DataRequest
             return await _restService.PostAsync<List<ServiceTaskPriceAttributeResponse>>(url, body, cancellationToken: cancellationToken);
         }
 
+        public async Task<RestResponse<List<ServiceOptionPriceResponse>>> GetServiceOptionPricesAsync(SyncRequest body,
+            string token, string domain, CancellationToken cancellationToken = default)
+        {
+            _restService.AddToken(token);
+            var url = $"{UrlUtils.ComposeBaseUrl(domain)}/api/sync/ServiceOptionPrices";
+            return await _restService.PostAsync<List<ServiceOptionPriceResponse>>(url, body, cancellationToken: cancellationToken);
+        }
+
+        public async Task<RestResponse<List<TaggedAssetResponse>>> GetTaggedAssetsAsync(SyncRequest body,
+            string token, string domain, CancellationToken cancellationToken = default)
+        {
+            _restService.AddToken(token);
+            var url = $"{UrlUtils.ComposeBaseUrl(domain)}/api/sync/TaggedAssets";
+            return await _restService.PostAsync<List<TaggedAssetResponse>>(url, body, cancellationToken: cancellationToken);
+        }
+
+        public async Task<RestResponse<List<TaggedAssetServiceTypeResponse>>> GetTaggedAssetServiceTypesAsync(SyncRequest body,
+            string token, string domain, CancellationToken cancellationToken = default)
+        {
+            _restService.AddToken(token);
+            var url = $"{UrlUtils.ComposeBaseUrl(domain)}/api/sync/TaggedAssetServiceTypes";
+            return await _restService.PostAsync<List<TaggedAssetServiceTypeResponse>>(url, body, cancellationToken: cancellationToken);
+        }
+
         /// <summary>
         /// The report definitions, variants, preferences, variables and variable values that follow
         /// each have their own route. Together they describe the reports the app can build offline.

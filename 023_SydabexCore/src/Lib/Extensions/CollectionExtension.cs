@@ -81,11 +81,11 @@ namespace Sydabex.Core.Lib.Extensions
 
         /// <summary>
         /// Comma-separated values for a SQL IN list, numbers in invariant format; enums give their
-        /// numeric value.
+        /// numeric value and nulls NULL.
         /// </summary>
         public static string AsSqlArray<T>(this IEnumerable<T> values)
         {
-            return string.Join(",", values.Select(item => item is Enum
+            return string.Join(",", values.Select(item => item == null ? "NULL" : item is Enum
                 ? Convert.ToInt64(item, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture)
                 : Convert.ToString(item, CultureInfo.InvariantCulture)));
         }

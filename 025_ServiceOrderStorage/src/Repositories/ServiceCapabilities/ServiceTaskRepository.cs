@@ -72,7 +72,8 @@ namespace ServiceOrder.Storage.Repositories.ServiceCapabilities
 			// The pricing ids are written into the SQL text, while the tag names go in as a Dapper
 			// list parameter that expands to one parameter per name.
 			string sql = $@"
-							select sp.ServiceLevelId as ServiceLevelId, sp.ServiceOptionId as ServiceOptionId, price.TaggedAssetServiceTypeId as TaggedAssetServiceTypeId, sop.ServiceTaskId ServiceTaskId 
+							select sop.ServiceLevelId as ServiceLevelId, sop.ServiceOptionId as ServiceOptionId, price.Id as TaggedAssetServiceTypeId, sop.ServiceTaskId ServiceTaskId,
+							sp.Id as ServiceTaskPricingId, ta.Name as ServiceTag, price.Price as ServiceTaskPrice, price.IsHourly as IsHourly 
 							from ServicePricing as sp 
 							join ServiceOptionPrice as sop on sop.ServicePricingId = sp.Id
 							join TaggedAssetServiceType as price on price.ServiceOptionPriceId = sop.Id and sop.PriceType = @PriceTypeUsingAdd

@@ -60,6 +60,12 @@ namespace Sydabex.Mobile.Synchronization.Services.Services.DataRequest.Interface
 
         Task<RestResponse<List<ServiceTaskPriceAttributeResponse>>> GetServiceTaskPriceAttributesAsync(SyncRequest body, string token, string domain, CancellationToken cancellationToken = default);
 
+        Task<RestResponse<List<ServiceOptionPriceResponse>>> GetServiceOptionPricesAsync(SyncRequest body, string token, string domain, CancellationToken cancellationToken = default);
+
+        Task<RestResponse<List<TaggedAssetResponse>>> GetTaggedAssetsAsync(SyncRequest body, string token, string domain, CancellationToken cancellationToken = default);
+
+        Task<RestResponse<List<TaggedAssetServiceTypeResponse>>> GetTaggedAssetServiceTypesAsync(SyncRequest body, string token, string domain, CancellationToken cancellationToken = default);
+
         Task<RestResponse<List<ServiceCategoryResponse>>> GetServiceCategoriesAsync(SyncRequest body, string token, string domain, CancellationToken cancellationToken = default);
 
         Task<RestResponse<List<ServiceGroupResponse>>> GetServiceGroupsAsync(SyncRequest body, string token, string domain, CancellationToken cancellationToken = default);
