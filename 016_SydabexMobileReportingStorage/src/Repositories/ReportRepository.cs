@@ -1821,7 +1821,7 @@ namespace Sydabex.Mobile.Reporting.Storage.Repositories
 
             (select _soit.ServiceCharge
             from ServiceOrderItemTask as _soit
-            where _soit.ServiceOrderItemId = soi.Id and _soit.Availability = 1 LIMIT 1) as ServiceChargeBase,
+            where _soit.ServiceOrderItemId = soi.Id and _soit.Availability = 0 LIMIT 1) as ServiceChargeBase,
 
             (select vendorShippingAddress.Address1
             from AssetVendor as _av

@@ -6,6 +6,7 @@ using SimpleInjector.Lifestyles;
 using Sydabex.Core.Helpers;
 using Sydabex.Core.Lib.Enums;
 using Sydabex.Data.Persistence.Context;
+using Sydabex.Data.Persistence.Uow;
 using Sydabex.Database.Interfaces;
 using Sydabex.Entities.Assets;
 using Sydabex.Entities.Orders;
@@ -19,6 +20,7 @@ using Sydabex.Mobile.Mvvm.ViewModels.OrderItems.OrderItemParts;
 using Sydabex.Mobile.Mvvm.ViewModels.Alerts;
 using Sydabex.Mobile.Mvvm.DataModels.OrderItems;
 using Sydabex.Mobile.NavigationServices;
+using Sydabex.Services.Services.Orders.Interfaces;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
@@ -118,9 +120,9 @@ namespace Sydabex.Tests.Jobs
         }
 
         [Fact]
-        public async Task Service_level_popup_lists_the_groups_level_with_its_price_and_options_and_applies_the_change_to_all_unassigned_items()
+        public async Task Service_level_popup_lists_the_groups_level_with_its_price_and_options_and_applies_the_level_with_a_ticked_option()
         {
-            // Applying to all unassigned changes item 1 too, so this works on a folder of its own.
+            // The level change is kept from the other tests, so this works on a folder of its own.
             Environment.SetEnvironmentVariable("SYDABEX_DATA", await SyncedSeed.FreshAsync());
             var container = ProgramContainer.Container;
             UseHostPlatform();
@@ -155,15 +157,20 @@ namespace Sydabex.Tests.Jobs
                 var shown = Application.Current.MainPage.Navigation.NavigationStack.Select(page => page.BindingContext).OfType<ChecklistViewModel>().Append(checklist)
                     .First(page => page.ServiceOrderItemId == 2 && page.OrderItemInfoViewModel?.Model.ServiceLevelName == "Repair");
                 await UntilAsync(() => shown.Model.DefaultTaskDetailView?.TaskName == "Repair");
+                // The ticked option's task is on the checklist too.
+                Assert.Contains(shown.Model.TaskDetailViews, task => task.TaskName == "Seal replacement");
+                // The item's reports, the order's reports and the order summary's base charge find the new level's priced task.
+                Assert.Equal(17000, await container.GetInstance<IOrderItemService>().GetServiceLevelIdByItemAsync(2));
+                Assert.Equal(new[] { 1, 17000 }, (await container.GetInstance<IUnitOfWork>().ServiceOrderItemRepository.GetServiceOrderItemLevelIdsAsync(1)).OrderBy(id => id));
+                Assert.Equal(120m, (await container.GetInstance<Sydabex.Mobile.Reporting.Service.Services.Interface.IOrderService>().GetServiceOrderItemReportsByItemsAsync(new[] { 2 })).First().ServiceChargeBase);
                 ProgramUi.ClosePages(checklist, popup);
             }
             using (var db = Db())
             {
-                Assert.All(db.Set<ServiceOrderItem>().Where(row => row.ServiceOrderId == 1).ToList(), item =>
-                {
-                    Assert.Equal(17000, item.ServiceGroupId);
-                    Assert.Equal("Repair", item.ServiceLevel);
-                });
+                var items = db.Set<ServiceOrderItem>().Where(row => row.ServiceOrderId == 1).ToDictionary(row => row.Id);
+                Assert.Equal((17000, "Repair"), (items[2].ServiceGroupId, items[2].ServiceLevel));
+                // Item 1 has its level (Calibration), so applying to all unassigned leaves it.
+                Assert.Equal((1, "Calibration"), (items[1].ServiceGroupId, items[1].ServiceLevel));
             }
         }
 
