@@ -17,6 +17,7 @@ using Sydabex.Core.Logging;
 using Sydabex.Data.Persistence.Context;
 using Sydabex.Database.Interfaces;
 using Sydabex.Entities.Assets;
+using Sydabex.Entities.Levels;
 using Sydabex.Entities.Orders;
 using Sydabex.Mobile.Mvvm.NavigationModels;
 using Sydabex.Mobile.Mvvm.ViewModels.Alerts;
@@ -60,7 +61,7 @@ namespace Sydabex.Tests.Jobs
                         settings.Model.StartRow.Value = 2;
                         settings.SetStartingPositionCommand.Execute(null);
                     }
-                    await UntilAsync(() => page.Model.ReportsList.Count == count + 1);
+                    await UntilAsync(() => page.Model.ReportsList.Count == count + 1 && !page.IsBusy);
                 }
 
                 var folder = Path.Combine(FileSystem.AppDataDirectory, "Reports", "ServiceOrder", "1");
@@ -182,6 +183,37 @@ namespace Sydabex.Tests.Jobs
             var shared = "open folder: " + Path.GetDirectoryName(log.LogFilePath()) + " selecting " + Path.GetFileName(log.LogFilePath());
             Assert.Equal(2, Regex.Matches(launched.ToString(), Regex.Escape(shared)).Count);
             Assert.Contains("J28", File.ReadAllText(log.LogFilePath()));
+        }
+
+        [Fact]
+        public async Task A_sheet_of_item_labels_asks_the_start_cell_and_is_generated_when_it_is_given()
+        {
+            var container = await StartAsync();
+            // A folder of its own, where item 1's service level also offers a sheet of 3 x 10 labels.
+            await SyncedSeed.FreshAsync();
+            using (var context = new DatabaseContext(container.GetInstance<ISqLite>()))
+            {
+                var variant = context.Set<ReportVariant>().Single(row => row.ReportDefinitionId == 7);
+                context.Add(new ReportDefinition { Id = 19001, CompanyId = 1, ReportName = "Label Sheet", ReportType = ReportType.ItemLabel, PageWidth = 612,
+                    PageHeight = 792, ReportWidth = 189, ReportHeight = 72, HorizontalCount = 3, VerticalCount = 10 });
+                context.Add(new ReportVariant { Id = 19001, ReportDefinitionId = 19001, RdlcTemplate = variant.RdlcTemplate, RdlcFileName = variant.RdlcFileName });
+                context.Add(new ReportPreference { Id = 19001, ServiceLevelId = 1, ReportDefinitionId = 19001 });
+                await context.SaveChangesAsync();
+            }
+            using (AsyncScopedLifestyle.BeginScope(container))
+            {
+                var page = container.GetInstance<LabelsReportsViewModel>();
+                await page.InitializeAsync(new LabelsReportsViewNavigationModel { ServiceOrderItemId = 1 });
+                page.GenerateOrderReportCommand.Execute(page.Reports.AvailableReportsList.Single(report => report.ReportDefinitionId == 19001));
+                var settings = await TopAsync<LabelSettingsPopupViewModel>();
+                await UntilAsync(() => settings.Model != null);
+                Assert.False(page.Reports.GeneratedDocumentsPresent);
+                settings.Model.StartRow.Value = 2;
+                settings.SetStartingPositionCommand.Execute(null);
+                await UntilAsync(() => page.Reports.GeneratedDocumentsPresent);
+                var file = Path.Combine(FileSystem.AppDataDirectory, "Reports", "ServiceOrderItem", "1", page.Reports.Reports.Single().FileName);
+                Assert.Contains("DPG-10001", PdfText(file));
+            }
         }
 
         /// <summary>The program's platform, whose main thread runs what it is given at once (popups wait for it).</summary>

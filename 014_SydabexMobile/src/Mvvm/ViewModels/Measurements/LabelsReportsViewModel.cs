@@ -120,16 +120,18 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements
         public Command<ReportDefinitionDataModel> GenerateOrderReportCommand => _generateOrderReportCommand ?? (_generateOrderReportCommand = new Command<ReportDefinitionDataModel>(async (report) =>
             await ExecuteAsync(async () =>
             {
+                // Labels per sheet across and down, from the definition's page setup.
+                var (horizontalCount, verticalCount) = await Model.GetReportDefinitionAsync(report.ReportDefinitionId);
                 if (report.ReportType.ToReportTypeGroup() == ReportTypeGroup.AssetDetailReport)
                 {
                     await DependencyResolver.Resolve<IAssetDetailFacade>().GenerateReportsByItemAsync(LabelReport.ServiceOrderId, ServiceOrderItemId, report.ReportDefinitionId);
                 }
-                else if (report.HorizontalCount > Constants.Numbers.ONE || report.VerticalCount > Constants.Numbers.ONE)
+                else if (horizontalCount > Constants.Numbers.ONE || verticalCount > Constants.Numbers.ONE)
                 {
                     var navigationModel = new LabelSettingsPopupViewNavigationModel
                     {
-                        AvailableColumnCount = report.VerticalCount ?? Constants.Numbers.ONE,
-                        AvailableRowCount = report.HorizontalCount ?? Constants.Numbers.ONE,
+                        AvailableColumnCount = verticalCount ?? Constants.Numbers.ONE,
+                        AvailableRowCount = horizontalCount ?? Constants.Numbers.ONE,
                         ReportDefinition = report.ReportDefinitionId,
                         OrderLevelReport = false
                     };
