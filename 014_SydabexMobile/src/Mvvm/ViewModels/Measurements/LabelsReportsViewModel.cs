@@ -7,7 +7,6 @@ using Sydabex.Data.Views.Reports;
 using Sydabex.Mobile.DataModels;
 using Sydabex.Mobile.DataViews.LabelReports;
 using Sydabex.Mobile.Enums;
-using Sydabex.Mobile.Helpers;
 using Sydabex.Mobile.Mvvm.Command;
 using Sydabex.Mobile.Mvvm.DataModels;
 using Sydabex.Mobile.Mvvm.DataModels.LabelReports;
