@@ -25,6 +25,7 @@ using Sydabex.Mobile.Mvvm.ViewModels.Measurements;
 using Sydabex.Mobile.Mvvm.ViewModels.Measurements.PartialViews;
 using Sydabex.Mobile.Mvvm.ViewModels.OrderItems;
 using Sydabex.Mobile.Mvvm.ViewModels.Reports;
+using Sydabex.Services.Services.Orders.Interfaces;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
@@ -116,11 +117,19 @@ namespace Sydabex.Tests.Jobs
                     await UntilAsync(() => !page.IsBusy);
                 }
 
-                // The ASR segment: the asset's one schedule offers its segment; saving it reaches the item's record.
+                // The ASR segment: the asset's one schedule offers its segment; saving it reaches the item's record and,
+                // from the service date the item has once completed, gives the next service a year on.
+                await container.GetInstance<IOrderItemService>().UpdateCompletedOnAsync(3, new DateTime(2025, 6, 20, 14, 30, 0));
                 var segment = page.LabelReport.ServiceScheduleSegmentList.Single();
                 Assert.Equal(("Annual check", 19500), (segment.Text, segment.Value));
                 page.UpdateServiceScheduleSegmentCommand.Execute(segment);
                 await UntilAsync(() => page.LabelReport.ServiceScheduleSegmentId == 19500);
+                Assert.Equal((new DateTime(2026, 6, 20), "Annual check"), (page.LabelReport.NextServiceDate, page.LabelReport.NextServiceLevel));
+                using (var context = new DatabaseContext(container.GetInstance<ISqLite>()))
+                {
+                    Assert.Equal(new DateTime(2026, 6, 20), context.Set<ServiceOrderItem>().Single(row => row.Id == 3).NextServiceDate);
+                    Assert.Equal(new DateTime(2026, 6, 20), context.Set<AssetServiceRecord>().Single(row => row.Id == 3).NextServiceDate);
+                }
 
                 // The next service as a date of one's own, through the change popup.
                 page.ChangeNextServiceCommand.Execute(null);
@@ -150,6 +159,15 @@ namespace Sydabex.Tests.Jobs
                 await UntilAsync(() => labels.Reports.GeneratedDocumentsPresent);
                 var file = Path.Combine(FileSystem.AppDataDirectory, "Reports", "ServiceOrderItem", "1", labels.Reports.Reports.Single().FileName);
                 Assert.Contains("DPG-10001", PdfText(file));
+
+                // The label is regenerated once the user confirms, then removed.
+                var written = File.GetLastWriteTimeUtc(file);
+                labels.RegenerateOrderReportCommand.Execute(labels.Reports.Reports.Single());
+                (await TopAsync<AlertViewModel>()).AcceptCommand.Execute(null);
+                await UntilAsync(() => File.GetLastWriteTimeUtc(file) > written && !labels.IsBusy);
+                labels.RemoveOrderReportCommand.Execute(labels.Reports.Reports.Single());
+                await UntilAsync(() => !labels.Reports.GeneratedDocumentsPresent);
+                Assert.False(File.Exists(file));
             }
         }
 

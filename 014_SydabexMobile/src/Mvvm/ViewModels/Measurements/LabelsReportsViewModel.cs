@@ -18,10 +18,13 @@ using Sydabex.Mobile.Mvvm.ViewModels.OrderItems;
 using Sydabex.Mobile.Mvvm.ViewModels.Reports;
 using Sydabex.Mobile.NavigationServices;
 using Sydabex.Mobile.Reporting.Service.Reports.Interfaces;
+using Sydabex.Mobile.Reporting.Service.Services.Interface;
 using Sydabex.Services.Services.Commons.Interfaces;
 using System;
+using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Forms;
+using Resource = Sydabex.Localization.Properties.Resources;
 
 namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements
 {
@@ -38,6 +41,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements
         private Command<SelectListItem<string, int>> _updateServiceScheduleSegmentCommand;
         private SydabexCommand _changeNextServiceCommand;
         private Command<ReportDefinitionDataModel> _generateOrderReportCommand;
+        private Command<OrderItemReportNameView> _regenerateOrderReportCommand;
         private Command<OrderItemReportNameView> _reportFileSelectedCommand;
         private Command<OrderItemReportNameView> _removeOrderReportCommand;
 
@@ -117,32 +121,39 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements
         /// cell first and is generated when the label settings popup answers.
         /// </summary>
         public Command<ReportDefinitionDataModel> GenerateOrderReportCommand => _generateOrderReportCommand ?? (_generateOrderReportCommand = new Command<ReportDefinitionDataModel>(async (report) =>
+            await ExecuteAsync(() => GenerateReportAsync(report), showShadowAnimation: false)));
+
+        /// <summary>
+        /// Asks first, then generates the report again from the definition whose file name it has.
+        /// </summary>
+        public Command<OrderItemReportNameView> RegenerateOrderReportCommand => _regenerateOrderReportCommand ?? (_regenerateOrderReportCommand = new Command<OrderItemReportNameView>(async (item) =>
             await ExecuteAsync(async () =>
             {
-                // Labels per sheet across and down, from the definition's page setup.
-                var (horizontalCount, verticalCount) = await Model.GetReportDefinitionAsync(report.ReportDefinitionId);
-                if (report.ReportType.ToReportTypeGroup() == ReportTypeGroup.AssetDetailReport)
+                var navigationModel = new AlertViewNavigationModel
                 {
-                    await DependencyResolver.Resolve<IAssetDetailFacade>().GenerateReportsByItemAsync(LabelReport.ServiceOrderId, ServiceOrderItemId, report.ReportDefinitionId);
-                }
-                else if (horizontalCount > Constants.Numbers.ONE || verticalCount > Constants.Numbers.ONE)
-                {
-                    var navigationModel = new LabelSettingsPopupViewNavigationModel
+                    Message = Resource.Reports_RegenerateDocument,
+                    IsConfirmationAlert = true,
+                    AcceptDelegate = async () => await ExecuteAsync(async () =>
                     {
-                        AvailableColumnCount = verticalCount ?? Constants.Numbers.ONE,
-                        AvailableRowCount = horizontalCount ?? Constants.Numbers.ONE,
-                        ReportDefinition = report.ReportDefinitionId,
-                        OrderLevelReport = false
-                    };
-                    await NavigationService.PushPopupAsync<LabelSettingsPopupViewModel>(navigationModel);
-                    return;
-                }
-                else
-                {
-                    await Model.GenerateItemAssetSummaryReportAsync(ServiceOrderItemId, report.ReportDefinitionId, null, null);
-                }
+                        var variableView = await DependencyResolver.Resolve<IReportService>().GetOrderItemVariableReportView(ServiceOrderItemId);
+                        ReportDefinitionDataModel report = null;
+                        foreach (var definition in Reports.AvailableReportsList.ToList())
+                        {
+                            var name = await DependencyResolver.Resolve<IReportNameService>().ComposeOrderItemReportFileNameAsync(definition.ReportDefinitionId, variableView);
+                            if (name.filename.Equals(item.FileName)) report = definition;
+                        }
 
-                Reports.UpdateReportList(Model.GetReports(ServiceOrderItemId));
+                        if (report == null)
+                        {
+                            await NavigationService.AlertAsync(Resource.Reports_MissingReport, string.Empty, string.Empty);
+                        }
+                        else
+                        {
+                            await GenerateReportAsync(report);
+                        }
+                    }, showShadowAnimation: false)
+                };
+                await NavigationService.PushPopupAsync<Alerts.AlertViewModel>(navigationModel);
             }, showShadowAnimation: false)));
 
         public Command<OrderItemReportNameView> ReportFileSelectedCommand => _reportFileSelectedCommand ?? (_reportFileSelectedCommand = new Command<OrderItemReportNameView>(async (item) =>
@@ -221,6 +232,34 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements
             MessagingCenter.Unsubscribe<BaseViewModel, NextServiceUpdateResultView>(this, MessagingEnum.NextServiceUpdated.ToString("G"));
             MessagingCenter.Unsubscribe<BaseViewModel, (int row, int column, int reportDefinitionId)>(this, MessagingEnum.ItemLabelPrintStartingPositionAquired.ToString("G"));
             base.UnSubscribe();
+        }
+
+        private async Task GenerateReportAsync(ReportDefinitionDataModel report)
+        {
+            // Labels per sheet across and down, from the definition's page setup.
+            var (horizontalCount, verticalCount) = await Model.GetReportDefinitionAsync(report.ReportDefinitionId);
+            if (report.ReportType.ToReportTypeGroup() == ReportTypeGroup.AssetDetailReport)
+            {
+                await DependencyResolver.Resolve<IAssetDetailFacade>().GenerateReportsByItemAsync(LabelReport.ServiceOrderId, ServiceOrderItemId, report.ReportDefinitionId);
+            }
+            else if (horizontalCount > Constants.Numbers.ONE || verticalCount > Constants.Numbers.ONE)
+            {
+                var navigationModel = new LabelSettingsPopupViewNavigationModel
+                {
+                    AvailableColumnCount = verticalCount ?? Constants.Numbers.ONE,
+                    AvailableRowCount = horizontalCount ?? Constants.Numbers.ONE,
+                    ReportDefinition = report.ReportDefinitionId,
+                    OrderLevelReport = false
+                };
+                await NavigationService.PushPopupAsync<LabelSettingsPopupViewModel>(navigationModel);
+                return;
+            }
+            else
+            {
+                await Model.GenerateItemAssetSummaryReportAsync(ServiceOrderItemId, report.ReportDefinitionId, null, null);
+            }
+
+            Reports.UpdateReportList(Model.GetReports(ServiceOrderItemId));
         }
 
         private void ShowNextService(DateTime? nextServiceDate, string nextServiceLevel)
