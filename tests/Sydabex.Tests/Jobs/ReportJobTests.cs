@@ -56,9 +56,10 @@ namespace Sydabex.Tests.Jobs
                     page.GenerateOrderReportCommand.Execute(report);
                     if (report.ReportType == ReportType.PackagingLabel)
                     {
-                        // A sheet of 3 x 10 labels asks for the start cell first.
+                        // A sheet of 3 x 10 labels asks for the start cell first: one of 10 rows and 3 columns.
                         var settings = await TopAsync<LabelSettingsPopupViewModel>();
                         await UntilAsync(() => settings.Model != null);
+                        Assert.Equal((10, 3), (settings.Model.AvailableRowCount, settings.Model.AvailableColumnCount));
                         settings.Model.StartRow.Value = 2;
                         settings.SetStartingPositionCommand.Execute(null);
                     }

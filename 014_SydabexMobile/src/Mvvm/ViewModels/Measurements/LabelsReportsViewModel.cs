@@ -246,8 +246,9 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements
             {
                 var navigationModel = new LabelSettingsPopupViewNavigationModel
                 {
-                    AvailableColumnCount = verticalCount ?? Constants.Numbers.ONE,
-                    AvailableRowCount = horizontalCount ?? Constants.Numbers.ONE,
+                    // Labels across the sheet are its columns, labels down its rows, as the sheet is laid out.
+                    AvailableColumnCount = horizontalCount ?? Constants.Numbers.ONE,
+                    AvailableRowCount = verticalCount ?? Constants.Numbers.ONE,
                     ReportDefinition = report.ReportDefinitionId,
                     OrderLevelReport = false
                 };

@@ -1313,8 +1313,9 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.OrderItems
                     {
                         var navigationModel = new LabelSettingsPopupViewNavigationModel
                         {
-                            AvailableColumnCount = report.VerticalCount ?? Constants.Numbers.ONE,
-                            AvailableRowCount = report.HorizontalCount ?? Constants.Numbers.ONE,
+                            // Labels across the sheet are its columns, labels down its rows, as the sheet is laid out.
+                            AvailableColumnCount = report.HorizontalCount ?? Constants.Numbers.ONE,
+                            AvailableRowCount = report.VerticalCount ?? Constants.Numbers.ONE,
                             ReportDefinition = reportDefinitionId,
                             OrderLevelReport = true
                         };
