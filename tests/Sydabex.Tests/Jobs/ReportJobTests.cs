@@ -11,19 +11,21 @@ using PdfSharpCore.Pdf.IO;
 using Rg.Plugins.Popup.Services;
 using SimpleInjector;
 using SimpleInjector.Lifestyles;
-using Sydabex.Mobile;
 using Sydabex.Core.Lib.Enums;
 using Sydabex.Core.Logging;
 using Sydabex.Data.Persistence.Context;
 using Sydabex.Database.Interfaces;
 using Sydabex.Entities.Assets;
+using Sydabex.Entities.Levels;
 using Sydabex.Entities.Orders;
+using Sydabex.Mobile;
 using Sydabex.Mobile.Mvvm.NavigationModels;
 using Sydabex.Mobile.Mvvm.ViewModels.Alerts;
 using Sydabex.Mobile.Mvvm.ViewModels.Measurements;
 using Sydabex.Mobile.Mvvm.ViewModels.Measurements.PartialViews;
 using Sydabex.Mobile.Mvvm.ViewModels.OrderItems;
 using Sydabex.Mobile.Mvvm.ViewModels.Reports;
+using Sydabex.Services.Services.Orders.Interfaces;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
@@ -54,13 +56,14 @@ namespace Sydabex.Tests.Jobs
                     page.GenerateOrderReportCommand.Execute(report);
                     if (report.ReportType == ReportType.PackagingLabel)
                     {
-                        // A sheet of 3 x 10 labels asks for the start cell first.
+                        // A sheet of 3 x 10 labels asks for the start cell first: one of 10 rows and 3 columns.
                         var settings = await TopAsync<LabelSettingsPopupViewModel>();
                         await UntilAsync(() => settings.Model != null);
+                        Assert.Equal((10, 3), (settings.Model.AvailableRowCount, settings.Model.AvailableColumnCount));
                         settings.Model.StartRow.Value = 2;
                         settings.SetStartingPositionCommand.Execute(null);
                     }
-                    await UntilAsync(() => page.Model.ReportsList.Count == count + 1);
+                    await UntilAsync(() => page.Model.ReportsList.Count == count + 1 && !page.IsBusy);
                 }
 
                 var folder = Path.Combine(FileSystem.AppDataDirectory, "Reports", "ServiceOrder", "1");
@@ -115,11 +118,19 @@ namespace Sydabex.Tests.Jobs
                     await UntilAsync(() => !page.IsBusy);
                 }
 
-                // The ASR segment: the asset's one schedule offers its segment; saving it reaches the item's record.
+                // The ASR segment: the asset's one schedule offers its segment; saving it reaches the item's record and,
+                // from the service date the item has once completed, gives the next service a year on.
+                await container.GetInstance<IOrderItemService>().UpdateCompletedOnAsync(3, new DateTime(2025, 6, 20, 14, 30, 0));
                 var segment = page.LabelReport.ServiceScheduleSegmentList.Single();
                 Assert.Equal(("Annual check", 19500), (segment.Text, segment.Value));
                 page.UpdateServiceScheduleSegmentCommand.Execute(segment);
                 await UntilAsync(() => page.LabelReport.ServiceScheduleSegmentId == 19500);
+                Assert.Equal((new DateTime(2026, 6, 20), "Annual check"), (page.LabelReport.NextServiceDate, page.LabelReport.NextServiceLevel));
+                using (var context = new DatabaseContext(container.GetInstance<ISqLite>()))
+                {
+                    Assert.Equal(new DateTime(2026, 6, 20), context.Set<ServiceOrderItem>().Single(row => row.Id == 3).NextServiceDate);
+                    Assert.Equal(new DateTime(2026, 6, 20), context.Set<AssetServiceRecord>().Single(row => row.Id == 3).NextServiceDate);
+                }
 
                 // The next service as a date of one's own, through the change popup.
                 page.ChangeNextServiceCommand.Execute(null);
@@ -149,6 +160,15 @@ namespace Sydabex.Tests.Jobs
                 await UntilAsync(() => labels.Reports.GeneratedDocumentsPresent);
                 var file = Path.Combine(FileSystem.AppDataDirectory, "Reports", "ServiceOrderItem", "1", labels.Reports.Reports.Single().FileName);
                 Assert.Contains("DPG-10001", PdfText(file));
+
+                // The label is regenerated once the user confirms, then removed.
+                var written = File.GetLastWriteTimeUtc(file);
+                labels.RegenerateOrderReportCommand.Execute(labels.Reports.Reports.Single());
+                (await TopAsync<AlertViewModel>()).AcceptCommand.Execute(null);
+                await UntilAsync(() => File.GetLastWriteTimeUtc(file) > written && !labels.IsBusy);
+                labels.RemoveOrderReportCommand.Execute(labels.Reports.Reports.Single());
+                await UntilAsync(() => !labels.Reports.GeneratedDocumentsPresent);
+                Assert.False(File.Exists(file));
             }
         }
 
@@ -182,6 +202,37 @@ namespace Sydabex.Tests.Jobs
             var shared = "open folder: " + Path.GetDirectoryName(log.LogFilePath()) + " selecting " + Path.GetFileName(log.LogFilePath());
             Assert.Equal(2, Regex.Matches(launched.ToString(), Regex.Escape(shared)).Count);
             Assert.Contains("J28", File.ReadAllText(log.LogFilePath()));
+        }
+
+        [Fact]
+        public async Task A_sheet_of_item_labels_asks_the_start_cell_and_is_generated_when_it_is_given()
+        {
+            var container = await StartAsync();
+            // A folder of its own, where item 1's service level also offers a sheet of 3 x 10 labels.
+            await SyncedSeed.FreshAsync();
+            using (var context = new DatabaseContext(container.GetInstance<ISqLite>()))
+            {
+                var variant = context.Set<ReportVariant>().Single(row => row.ReportDefinitionId == 7);
+                context.Add(new ReportDefinition { Id = 19001, CompanyId = 1, ReportName = "Label Sheet", ReportType = ReportType.ItemLabel, PageWidth = 612,
+                    PageHeight = 792, ReportWidth = 189, ReportHeight = 72, HorizontalCount = 3, VerticalCount = 10 });
+                context.Add(new ReportVariant { Id = 19001, ReportDefinitionId = 19001, RdlcTemplate = variant.RdlcTemplate, RdlcFileName = variant.RdlcFileName });
+                context.Add(new ReportPreference { Id = 19001, ServiceLevelId = 1, ReportDefinitionId = 19001 });
+                await context.SaveChangesAsync();
+            }
+            using (AsyncScopedLifestyle.BeginScope(container))
+            {
+                var page = container.GetInstance<LabelsReportsViewModel>();
+                await page.InitializeAsync(new LabelsReportsViewNavigationModel { ServiceOrderItemId = 1 });
+                page.GenerateOrderReportCommand.Execute(page.Reports.AvailableReportsList.Single(report => report.ReportDefinitionId == 19001));
+                var settings = await TopAsync<LabelSettingsPopupViewModel>();
+                await UntilAsync(() => settings.Model != null);
+                Assert.False(page.Reports.GeneratedDocumentsPresent);
+                settings.Model.StartRow.Value = 2;
+                settings.SetStartingPositionCommand.Execute(null);
+                await UntilAsync(() => page.Reports.GeneratedDocumentsPresent);
+                var file = Path.Combine(FileSystem.AppDataDirectory, "Reports", "ServiceOrderItem", "1", page.Reports.Reports.Single().FileName);
+                Assert.Contains("DPG-10001", PdfText(file));
+            }
         }
 
         /// <summary>The program's platform, whose main thread runs what it is given at once (popups wait for it).</summary>
