@@ -182,6 +182,10 @@ HashSet<int> Allowed(Caller who, JsonNode clientIds, JsonNode vendorData)
 }
 
 string[] scopeKeys = { "CompanyId", "VendorCompanyId", "ClientCompanyId" };
+// A row with no company of its own belongs to the row it points at: an order or agreement to the client
+// of its client vendor, an item to its order, a record to its asset, an asset to its site.
+var owners = new[] { ("VendorId", "clientvendors"), ("ClientVendorId", "clientvendors"), ("ServiceOrderId", "serviceorders"),
+    ("AssetId", "assets"), ("SiteId", "sites") };
 bool InScope(string table, JsonObject row, HashSet<int> allowed)
 {
     if (Eq(table, "companies"))
@@ -192,7 +196,11 @@ bool InScope(string table, JsonObject row, HashSet<int> allowed)
             (Int(cv["VendorCompanyId"]) == id && allowed.Contains(Int(cv["ClientCompanyId"]))));
     }
     var keys = scopeKeys.Where(k => row[k] != null).ToList();
-    return keys.Count == 0 || keys.Any(k => allowed.Contains(Int(row[k])));
+    if (keys.Count > 0) return keys.Any(k => allowed.Contains(Int(row[k])));
+    var (key, owner) = owners.FirstOrDefault(o => row[o.Item1] != null);
+    var parent = key == null ? null : ById(owner, Int(row[key]));
+    if (parent == null) return true;
+    return owner == "clientvendors" ? allowed.Contains(Int(parent["ClientCompanyId"])) : InScope(owner, parent, allowed);
 }
 
 // The app keeps rows of these routes in one table, so they share one id range.

@@ -3,25 +3,24 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using ServiceOrderCommon.Service.Services.ServiceOrders.Descriptors;
-using ServiceOrderCommon.Service.Services.ServiceOrders.Interfaces;
 using SimpleInjector.Lifestyles;
 using Sydabex.Core.Lib.Enums;
 using Sydabex.Data.Persistence.Context;
 using Sydabex.Database.Interfaces;
 using Sydabex.Entities.Assets;
-using Sydabex.Entities.Commons;
 using Sydabex.Entities.Orders;
-using Sydabex.Entities.Price;
 using Sydabex.Mobile;
+using Sydabex.Mobile.Mvvm.Models.Logins;
 using Sydabex.Mobile.Mvvm.NavigationModels;
 using Sydabex.Mobile.Mvvm.ViewModels.Alerts;
 using Sydabex.Mobile.Mvvm.ViewModels.Common;
 using Sydabex.Mobile.Mvvm.ViewModels.OrderItems;
 using Sydabex.Mobile.Mvvm.ViewModels.Orders;
 using Sydabex.Mobile.NavigationServices;
+using Sydabex.Mobile.Synchronization.Services.Managers;
 using Sydabex.Mobile.UserControl.SydabexControls;
 using Sydabex.Services.Services.Orders.Interfaces;
+using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xunit;
 using Order = Sydabex.Entities.Orders.ServiceOrder;
@@ -30,7 +29,8 @@ namespace Sydabex.Tests.Jobs
 {
     /// <summary>
     /// The order jobs after a sync of the seed, through the program's own navigation, pages and view models on the
-    /// host's UI thread (order SO-1002, id 2, item 3; rows of this class's own in 16000-16999).
+    /// host's UI thread (order SO-1002, id 2, item 3; SO-16501 of Harbor Water Works, with its address and
+    /// agreement, once that client is chosen; rows of this class's own in 16000-16999).
     /// </summary>
     [Collection(SyncedSeed.Users)]
     public class OrderJobTests
@@ -257,77 +257,73 @@ namespace Sydabex.Tests.Jobs
         [Fact]
         public async Task An_order_asset_is_added_to_the_item_of_the_order_s_master_agreement()
         {
-            await SyncedSeed.EnsureAsync();
-            // The seed's own client has an accepted agreement (16061) whose item (16063) covers a system asset (16062);
-            // agreements come down only for the clients chosen in the client manager, so they are written here.
-            int orderId;
-            var container = ProgramContainer.Container;
-            using (AsyncScopedLifestyle.BeginScope(container))
+            await SyncWithClientsAsync();
+            try
             {
-                orderId = await container.GetInstance<IOrdersService>().CreateNewWorkOrderAsync(App.CurrentCompanyId);
-            }
-            using (var context = new DatabaseContext(container.GetInstance<ISqLite>()))
-            {
-                context.Add(new Asset { Id = 16062, SiteId = 1, ProductId = 2, SerialNumber = "SYS-16062", AssetName = "Gauge calibration system",
-                    RecordType = AssetRecordType.MainTainer });
-                context.Add(new ServiceAgreement { Id = 16061, ClientVendorId = 1, Status = ServiceAgreementStatus.Accepted,
-                    EffectiveDate = DateTime.Today, ExpirationDate = DateTime.Today.AddYears(1) });
-                context.Add(new ServiceAgreementItem { Id = 16063, ServiceAgreementId = 16061, AssetId = 16062, ServiceDescription = "Annual calibration" });
-                context.Set<Order>().Single(order => order.Id == orderId).MasterAgreementId = 16061;
-                await context.SaveChangesAsync();
-            }
-            using (AsyncScopedLifestyle.BeginScope(container))
-            {
-                await container.GetInstance<IServiceOrderService>().AddAssetsToServiceOrderAsync(
-                    new AddAssetsToServiceOrderDescriptor(new[] { 16041 }, new int[0], orderId));
-            }
+                await OnUiAsync(async () =>
+                {
+                    // SO-16501 of Harbor Water Works, under the seed's agreement 16506 whose item 16507 covers SYS-16502.
+                    var detail = await OpenAsync<OrderItemsListViewModel>(new OrderItemsListViewNavigationData { ServiceOrderId = 16501 });
+                    await RunAsync(detail, detail.ShowAddToServiceAgreementPopupCommand, detail.Model.ServiceOrderItemsList.Single());
+                    var popup = await TopAsync<AddAssetToAgreementPopupViewModel>();
+                    Assert.Equal("Gauge calibration system", popup.MasterAgreementAssetView.AssetName);
+                    await RunAsync(popup, popup.AddAssetToAgreementCommand);
+                });
 
-            await OnUiAsync(async () =>
+                using (var context = new DatabaseContext(ProgramContainer.Container.GetInstance<ISqLite>()))
+                {
+                    Assert.Equal(16507, context.Set<ServiceOrderItem>().Single(item => item.Id == 16508).ServiceAgreementItemId);
+                    Assert.Single(context.Set<AssetSystemComponent>().Where(row => row.AssetSystemId == 16502 && row.AssetComponentId == 16503).ToList());
+                }
+            }
+            finally
             {
-                var detail = await OpenAsync<OrderItemsListViewModel>(new OrderItemsListViewNavigationData { ServiceOrderId = orderId });
-                await RunAsync(detail, detail.ShowAddToServiceAgreementPopupCommand, detail.Model.ServiceOrderItemsList.Single());
-                var popup = await TopAsync<AddAssetToAgreementPopupViewModel>();
-                Assert.Equal("Gauge calibration system", popup.MasterAgreementAssetView.AssetName);
-                await RunAsync(popup, popup.AddAssetToAgreementCommand);
-            });
-
-            using (var context = new DatabaseContext(container.GetInstance<ISqLite>()))
-            {
-                Assert.Equal(16063, context.Set<ServiceOrderItem>().Single(item => item.ServiceOrderId == orderId).ServiceAgreementItemId);
-                Assert.Single(context.Set<AssetSystemComponent>().Where(row => row.AssetSystemId == 16062 && row.AssetComponentId == 16041).ToList());
+                await SyncedSeed.EnsureAsync();
             }
         }
 
         [Fact]
         public async Task The_client_address_of_an_order_is_shown_and_opened_in_the_map()
         {
-            await SyncedSeed.EnsureAsync();
-            int orderId;
-            var container = ProgramContainer.Container;
-            using (AsyncScopedLifestyle.BeginScope(container))
-            {
-                orderId = await container.GetInstance<IOrdersService>().CreateNewWorkOrderAsync(16001);
-            }
-            // The shipping address the server gives an order.
-            using (var context = new DatabaseContext(container.GetInstance<ISqLite>()))
-            {
-                context.Add(new Country { Id = 16071, Name = "Utopia", TwoLetterIsoCode = "UT", ThreeLetterIsoCode = "UTO" });
-                context.Add(new State { Id = 16072, CountryId = 16071, Name = "Harbor State", Abbreviation = "HS" });
-                context.Add(new Address { Id = 16073, CountryId = 16071, StateProvinceId = 16072, Address1 = "1 Quay Road", City = "Portside" });
-                context.Set<Order>().Single(order => order.Id == orderId).ShippingAddressId = 16073;
-                await context.SaveChangesAsync();
-            }
+            await SyncWithClientsAsync();
             var console = Console.Out;
             var map = new StringWriter();
-            await OnUiAsync(async () =>
+            try
             {
-                var detail = await OpenAsync<OrderItemsListViewModel>(new OrderItemsListViewNavigationData { ServiceOrderId = orderId });
-                Assert.Contains("1 Quay Road", detail.Model.ClientShippingAddress);
-                Console.SetOut(map);
-                await RunAsync(detail, detail.OpenClientAddressCommand);
-            });
-            Console.SetOut(console);
-            Assert.Contains("1 Quay Road, Portside, Harbor State, Utopia", map.ToString());
+                await OnUiAsync(async () =>
+                {
+                    // SO-16501's shipping address.
+                    var detail = await OpenAsync<OrderItemsListViewModel>(new OrderItemsListViewNavigationData { ServiceOrderId = 16501 });
+                    Assert.Contains("2 Dock Street", detail.Model.ClientShippingAddress);
+                    Console.SetOut(map);
+                    await RunAsync(detail, detail.OpenClientAddressCommand);
+                });
+            }
+            finally
+            {
+                Console.SetOut(console);
+                await SyncedSeed.EnsureAsync();
+            }
+            Assert.Contains("2 Dock Street, Portside, Harbor State, 16505, Utopia", map.ToString());
+        }
+
+        /// <summary>
+        /// A new data folder whose first sync is the one after choosing the internal orders and Harbor Water Works in the
+        /// client manager: that client's orders and agreements come down only then. The tests give the shared folder back.
+        /// </summary>
+        private static async Task SyncWithClientsAsync()
+        {
+            var container = ProgramContainer.Container;
+            Environment.SetEnvironmentVariable("SYDABEX_DATA", Path.Combine(Path.GetTempPath(), "sydabex-seed-" + Guid.NewGuid()));
+            Preferences.Set("DefaultPort", SyncedSeed.Server.Port.ToString());
+            using (AsyncScopedLifestyle.BeginScope(container))
+            {
+                var login = new LoginPageModel();
+                var domains = await login.GetDomainsAsync("tech@demo.example", "demo");
+                Assert.True((await login.AuthorizeAsync("tech@demo.example", "demo", domains.DomainModels.Single())).Success);
+                await container.GetInstance<ISyncManager>().SyncAll(App.AuthToken.ToString(), App.CurrentCompanyId, App.CurrentEmployeeId,
+                    App.CurrentDomain, new[] { App.CurrentCompanyId, 16001 });
+            }
         }
 
         private static INavigationService Navigation => ProgramContainer.Container.GetInstance<INavigationService>();
