@@ -114,6 +114,104 @@ namespace Sydabex.Tests.Jobs
         }
 
         [Fact]
+        public async Task Tools_are_sorted_filtered_grouped_and_limited_to_the_orders_site()
+        {
+            await SyncedSeed.EnsureAsync();
+            var tools = await OpenToolsAsync(MeasurementToolType.Basic);
+            Assert.Equal(new[] { "LAB-T01", "NP-T18601" }, Tools(tools, "ToolsList").Select(tool => tool.AssetTag));
+            // A column tapped sorts by it, tapped again reverses.
+            await Run(tools, Command(tools, "SortByAlphabetCommand"), Sydabex.Mobile.Enums.ToolFilterColumn.ToolName);
+            Assert.Equal("Field calibrator PC-200", Tools(tools, "ToolsList").First().ToolName);
+            await Run(tools, Command(tools, "SortByAlphabetCommand"), Sydabex.Mobile.Enums.ToolFilterColumn.ToolName);
+            Assert.Equal("Pressure calibrator PC-200", Tools(tools, "ToolsList").First().ToolName);
+
+            await Run(tools, Command(tools, "FilterToolCommand"), ToolFilter.PreviouslyUsed);
+            await Run(tools, Command(tools, "FilterToolCommand"), ToolFilter.FindTool);
+            NoAlert();
+            Assert.True((bool)Member(tools, "IsFindToolGridVisible"));
+
+            // The area's tools, in a group of their own.
+            await Run(tools, Command(tools, "LoadToolGroupsListCommand"));
+            var group = Assert.Single((System.Collections.Generic.IEnumerable<Sydabex.Data.Views.Tools.FulfilmentToolGroupView>)Member(tools, "ToolGroupsList"));
+            Assert.Equal(("Calibrators", 2), (group.GroupName, group.ToolsCount));
+            await Run(tools, Command(tools, "SelectToolGroupCommand"), group);
+            NoAlert();
+            Assert.Equal(2, Tools(tools, "GroupedToolsList").Count());
+
+            // A company that limits tools by site lists only those of the order's site.
+            await SyncedSeed.FreshAsync();
+            using (var context = new Sydabex.Data.Persistence.Context.DatabaseContext(ProgramContainer.Container.GetInstance<Sydabex.Database.Interfaces.ISqLite>()))
+            {
+                context.Set<Sydabex.Entities.Companies.Company>().Single(company => company.Id == 1).LimitToolBySite = true;
+                context.SaveChanges();
+            }
+            tools = await OpenToolsAsync(MeasurementToolType.Basic);
+            Assert.Equal(new[] { "LAB-T01" }, Tools(tools, "ToolsList").Select(tool => tool.AssetTag));
+        }
+
+        [Fact]
+        public async Task Additional_tool_is_assigned_with_the_chosen_scopes_they_show_again_and_tools_are_unassigned()
+        {
+            await SyncedSeed.FreshAsync();
+            // The seed's sets take no additional tool: this folder's As Left set does.
+            using (var context = new Sydabex.Data.Persistence.Context.DatabaseContext(ProgramContainer.Container.GetInstance<Sydabex.Database.Interfaces.ISqLite>()))
+            {
+                Microsoft.EntityFrameworkCore.RelationalDatabaseFacadeExtensions.ExecuteSqlRaw(context.Database,
+                    "UPDATE MeasurementSet SET IsSecondaryToolEnabled = 1 WHERE MeasurementBatchId = {0}", await BatchAsync(MeasurementBatchType.AsLeft));
+            }
+            var tools = await OpenToolsAsync(MeasurementToolType.Additional);
+            // The rule and tool scopes, each picked in its popup.
+            await Run(tools, Command(tools, "OpenRuleSelectionPopupCommand"));
+            var rules = await PopupAsync<Sydabex.Mobile.Mvvm.ViewModels.Measurements.Tools.RuleSelectionPopupViewModel>();
+            rules.SelectionScopeSelectedCommand.Execute(rules.RuleSelectionScopes.Single(scope => scope.SelectionScope == RuleSelectionScope.Asset));
+            await Run(tools, Command(tools, "OpenToolSelectionPopupCommand"));
+            var scopes = await PopupAsync<Sydabex.Mobile.Mvvm.ViewModels.Measurements.Tools.ToolSelectionPopupViewModel>();
+            scopes.SelectionScopeSelectedCommand.Execute(scopes.ToolSelectionScopes.Single(scope => scope.SelectionScope == ToolSelectionScope.Set));
+            await Run(tools, Command(tools, "SelectToolCommand"), Tools(tools, "ToolsList").Single(tool => tool.AssetTag == "NP-T18601"));
+            NoAlert();
+            var point = (await OpenFormAsync(MeasurementBatchType.AsLeft)).MeasurementSetViewModel.Single().MeasurementPoints.First();
+            Assert.Equal(18601, point.MeasurementAdditionalTool?.ToolId);
+
+            // Opened again, the page shows the scopes chosen last; the additional tool is unassigned.
+            tools = await OpenToolsAsync(MeasurementToolType.Additional);
+            Assert.Equal(RuleSelectionScope.Asset, ((Sydabex.Mobile.Mvvm.DataModels.Tools.RuleSelectionScopeDataModel)Member(tools, "RuleSelectedSelectionScope")).SelectionScope);
+            Assert.Equal(ToolSelectionScope.Set, ((Sydabex.Mobile.Mvvm.DataModels.Tools.ToolSelectionScopeDataModel)Member(tools, "ToolSelectedSelectionScope")).SelectionScope);
+            await Run(tools, Command(tools, "UnselectAdditionalToolCommand"));
+            NoAlert();
+            point = (await OpenFormAsync(MeasurementBatchType.AsLeft)).MeasurementSetViewModel.Single().MeasurementPoints.First();
+            Assert.Null(point.MeasurementAdditionalTool);
+
+            // The primary tool is unassigned from the point through its popup.
+            tools = await OpenToolsAsync(MeasurementToolType.Basic);
+            await Run(tools, Command(tools, "UnassignPrimaryToolCommand"));
+            var unassign = await PopupAsync<Sydabex.Mobile.Mvvm.ViewModels.Measurements.Tools.UnassignPrimaryToolPopupViewModel>();
+            await Run(unassign, unassign.UnassignPrimaryToolFromPointCommand);
+            NoAlert();
+            point = (await OpenFormAsync(MeasurementBatchType.AsLeft)).MeasurementSetViewModel.Single().MeasurementPoints.First();
+            Assert.Null(point.MeasurementTool);
+        }
+
+        [Fact]
+        public async Task Range_of_the_points_tool_is_chosen_among_the_tools_ranges()
+        {
+            await SyncedSeed.FreshAsync();
+            var point = (await OpenFormAsync(MeasurementBatchType.AsFound)).MeasurementSetViewModel.Single().MeasurementPoints.First();
+            point.SelectToolRangeCommand.Execute(MeasurementToolType.Primary);
+            var ranges = await PopupAsync<Sydabex.Mobile.Mvvm.ViewModels.Measurements.Tools.ToolRanges.ToolRangeSelectorViewModel>(popup => popup.ToolRangeSelectorView != null);
+            NoAlert();
+            Assert.True(ranges.ShowToolRangeRecords);
+            var high = ranges.ToolRangeSelectorView.ToolRangeSelectorViews.Single(range => range.RangeTitle == "0-1000 psi");
+            await Run(ranges, ranges.SelectToolRangeCommand, high);
+            NoAlert();
+            using (AsyncScopedLifestyle.BeginScope(ProgramContainer.Container))
+            {
+                var chosen = await ProgramContainer.Container.GetInstance<MeasurementCommon.Storage.Repositories.Measurements.Interfaces.IMeasurementPointToolRangeRepository>()
+                    .GetByMeasurementPointIdAsync(point.Id, MeasurementToolType.Primary);
+                Assert.Equal(2, Assert.Single(chosen).ToolRangeId);
+            }
+        }
+
+        [Fact]
         public async Task Reference_standards_of_the_item_are_listed_and_the_selected_ones_deleted()
         {
             await SyncedSeed.FreshAsync();
@@ -186,6 +284,36 @@ namespace Sydabex.Tests.Jobs
             NoAlert();
             Assert.Equal(0, await BatchAsync(MeasurementBatchType.AsLeft));
         }
+
+        /// <summary>The tools page of the As Left form's first point, as the point's tool buttons open it.</summary>
+        private static async Task<BaseViewModel> OpenToolsAsync(MeasurementToolType type)
+        {
+            var point = (await OpenFormAsync(MeasurementBatchType.AsLeft)).MeasurementSetViewModel.Single().MeasurementPoints.First();
+            var tools = await OpenAsync(typeof(App).Assembly.GetType("Sydabex.Mobile.Mvvm.ViewModels.Measurements.Tools.ToolsViewModel"), new ToolsViewNavigationModel
+            {
+                ServiceOrderItemId = Item, MeasurementPointViewModel = point, MeasurementToolType = type, ToolTypeId = 1, BatchType = MeasurementBatchType.AsLeft
+            });
+            NoAlert();
+            return tools;
+        }
+
+        private static System.Collections.Generic.IEnumerable<Sydabex.Mobile.Mvvm.DataModels.Tools.FulfilmentToolDataModel> Tools(object tools, string list) =>
+            (System.Collections.Generic.IEnumerable<Sydabex.Mobile.Mvvm.DataModels.Tools.FulfilmentToolDataModel>)Member(tools, list);
+
+        /// <summary>The popup of the given view model, once it is initialized (and ready, when a test is given).</summary>
+        private static async Task<T> PopupAsync<T>(Func<T, bool> ready = null) where T : BaseViewModel
+        {
+            T popup = null;
+            for (var i = 0; i < 200 && ((popup = PopupNavigation.Instance.PopupStack.Select(page => page.BindingContext).OfType<T>().LastOrDefault()) == null
+                || ready != null && !ready(popup)); i++)
+            {
+                await Task.Delay(50);
+            }
+            await Run(popup, new Command(() => { }));
+            return popup;
+        }
+
+        private static System.Windows.Input.ICommand Command(object viewModel, string name) => (System.Windows.Input.ICommand)Member(viewModel, name);
 
         private static async Task<MeasurementFormViewModel> OpenFormAsync(MeasurementBatchType type) =>
             type == MeasurementBatchType.AsFound

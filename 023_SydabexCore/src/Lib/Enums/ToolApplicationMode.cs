@@ -5,10 +5,13 @@ namespace Sydabex.Core.Lib.Enums
     /// </summary>
     public enum ToolApplicationMode
     {
-        Applicable = 0,
-        ToolRangeCombo = 1,
-        MeasurementPoints = 2,
-        Grouped = 3,
+        // A tool's ranges are offered one by one (0). The range choices of an Applicable tool are
+        // the combinations of its ranges, in groups, which the range selector reads as
+        // ToolRangeCombo, the range preselection as Grouped and the tool model as MeasurementPoints.
+        Applicable = 1,
+        ToolRangeCombo = Applicable,
+        MeasurementPoints = Applicable,
+        Grouped = Applicable,
         Conversion = 4
     }
 }

@@ -5,6 +5,8 @@ namespace Sydabex.Core.Lib.Enums
     /// </summary>
     public enum ToolRangeMode
     {
-        TestValue = 0
+        // The range selector's SQL offers a range of mode 0 or 1 for any value from its minimum to
+        // its maximum, so a test-value range (the value is the maximum) is neither.
+        TestValue = 2
     }
 }

@@ -158,8 +158,10 @@ public sealed class ToolModel : BaseModel
     var filterCriteria = AssetToolPreferenceFilter.Create(
       filter, measurementBatchView, _sydabexContext, toolTypeId, null);
 
-    // Preselection filters never return tools from here; the list is empty.
-    if (filter == ToolFilter.MeasurementPointPreselection || filter == ToolFilter.MeasurementBatchPreselection)
+    // Preselection filters never return tools from here, nor do the manual entry forms (find a
+    // tool, enter a reagent), which show no list; the list is empty.
+    if (filter == ToolFilter.MeasurementPointPreselection || filter == ToolFilter.MeasurementBatchPreselection
+        || filter == ToolFilter.FindTool || filter == ToolFilter.EnterReagent)
     {
       return new List<FulfilmentToolView>();
     }
