@@ -125,6 +125,7 @@ namespace Sydabex.Tests.Jobs
             await Run(tools, Command(tools, "SortByAlphabetCommand"), Sydabex.Mobile.Enums.ToolFilterColumn.ToolName);
             Assert.Equal("Pressure calibrator PC-200", Tools(tools, "ToolsList").First().ToolName);
 
+            await Run(tools, Command(tools, "FilterToolCommand"), ToolFilter.My);
             await Run(tools, Command(tools, "FilterToolCommand"), ToolFilter.PreviouslyUsed);
             await Run(tools, Command(tools, "FilterToolCommand"), ToolFilter.FindTool);
             NoAlert();
@@ -174,15 +175,22 @@ namespace Sydabex.Tests.Jobs
 
             // Opened again, the page shows the scopes chosen last; the additional tool is unassigned.
             tools = await OpenToolsAsync(MeasurementToolType.Additional);
-            Assert.Equal(RuleSelectionScope.Asset, ((Sydabex.Mobile.Mvvm.DataModels.Tools.RuleSelectionScopeDataModel)Member(tools, "RuleSelectedSelectionScope")).SelectionScope);
+            var rule = (Sydabex.Mobile.Mvvm.DataModels.Tools.RuleSelectionScopeDataModel)Member(tools, "RuleSelectedSelectionScope");
+            Assert.Equal((RuleSelectionScope.Asset, "Asset"), (rule.SelectionScope, rule.SelectedScopeName));
             Assert.Equal(ToolSelectionScope.Set, ((Sydabex.Mobile.Mvvm.DataModels.Tools.ToolSelectionScopeDataModel)Member(tools, "ToolSelectedSelectionScope")).SelectionScope);
             await Run(tools, Command(tools, "UnselectAdditionalToolCommand"));
             NoAlert();
             point = (await OpenFormAsync(MeasurementBatchType.AsLeft)).MeasurementSetViewModel.Single().MeasurementPoints.First();
             Assert.Null(point.MeasurementAdditionalTool);
 
-            // The primary tool is unassigned from the point through its popup.
+            // The automatic selection reset, once confirmed, keeps the employee scopes; the primary
+            // tool is unassigned from the point through its popup.
             tools = await OpenToolsAsync(MeasurementToolType.Basic);
+            await Run(tools, Command(tools, "ResetEmployeetoolSelectionCommand"));
+            await PopupAsync<AlertViewModel>();
+            await AcceptAsync(tools);
+            NoAlert();
+            Assert.Equal(nameof(ToolSelectionScope.Employee), Sydabex.Core.Helpers.Settings.ToolSelectionScope);
             await Run(tools, Command(tools, "UnassignPrimaryToolCommand"));
             var unassign = await PopupAsync<Sydabex.Mobile.Mvvm.ViewModels.Measurements.Tools.UnassignPrimaryToolPopupViewModel>();
             await Run(unassign, unassign.UnassignPrimaryToolFromPointCommand);
