@@ -116,7 +116,7 @@ namespace Sydabex.Tests.Jobs
         [Fact]
         public async Task Tools_are_sorted_filtered_grouped_and_limited_to_the_orders_site()
         {
-            await SyncedSeed.EnsureAsync();
+            await SyncedSeed.FreshAsync();
             var tools = await OpenToolsAsync(MeasurementToolType.Basic);
             Assert.Equal(new[] { "LAB-T01", "NP-T18601" }, Tools(tools, "ToolsList").Select(tool => tool.AssetTag));
             // A column tapped sorts by it, tapped again reverses.
@@ -138,9 +138,17 @@ namespace Sydabex.Tests.Jobs
             await Run(tools, Command(tools, "SelectToolGroupCommand"), group);
             NoAlert();
             Assert.Equal(2, Tools(tools, "GroupedToolsList").Count());
+            // The group's tools, all checked, join the item's auxiliary tools.
+            await Run(tools, Command(tools, "SelectAllGroupedToolsCommand"));
+            await Run(tools, Command(tools, "SelectToolsCommand"));
+            NoAlert();
+            var standards = await OpenAsync<ReferenceStandardViewModel>(new ReferenceStandardNavigationModel
+            {
+                ServiceOrderItemId = Item, MeasurementViewPage = Sydabex.Mobile.Enums.MeasurementViewPage.AsFound
+            });
+            Assert.Contains(standards.DataModel.AuxiliaryTools, tool => tool.ToolId == 18601);
 
             // A company that limits tools by site lists only those of the order's site.
-            await SyncedSeed.FreshAsync();
             using (var context = new Sydabex.Data.Persistence.Context.DatabaseContext(ProgramContainer.Container.GetInstance<Sydabex.Database.Interfaces.ISqLite>()))
             {
                 context.Set<Sydabex.Entities.Companies.Company>().Single(company => company.Id == 1).LimitToolBySite = true;

@@ -326,8 +326,9 @@ public sealed class EmployeeToolSelectionService(IMeasurementUnitOfWork uow, IMa
             {
                 case RuleSelectionScope.None:
                 // None and Asset leave the selection with reset parameters and its scope
-                // unchanged.
+                // unchanged; so does the tools page's default scope.
                 case RuleSelectionScope.Asset:
+                case RuleSelectionScope.ModelAndSite:
                     break;
                 case RuleSelectionScope.Order:
                     employeeToolSelection.ServiceOrderId = serviceOrderId;
