@@ -827,6 +827,7 @@ namespace MeasurementCommon.Service.Services.Measurements
             var decimalPlacesViews = await _uow.MeasurementSetRepository.GetDecimalPlacesViewsByPointsAsync(measurementPointIds);
 
             var createdPoints = new List<MeasurementPoint>();
+            var createdViews = new List<MeasurementPointView>();
 
             foreach (var groupedPointViews in newMeasurementPoints.GroupBy(item => item.MeasurementSetId))
             {
@@ -860,12 +861,21 @@ namespace MeasurementCommon.Service.Services.Measurements
                         1);
 
                     createdPoints.Add(measurementPoint);
+                    createdViews.Add(pointView);
                     order++;
                 }
             }
 
             _uow.MeasurementPointRepository.AddRange(createdPoints);
             await _uow.CompleteAsync();
+
+            // The saved points' ids go to their views and tolerance rows, which the event's
+            // handlers store next.
+            for (var i = 0; i < createdPoints.Count; i++)
+            {
+                createdViews[i].MeasurementPointId = createdPoints[i].Id;
+                createdViews[i].MeasurementPointToleranceViews?.ForEach(item => item.MeasurementPointId = createdPoints[i].Id);
+            }
 
             // The creation event carries the input views, published after the points are saved.
             await _mediator.Publish(new MeasurementPointsCreatedEvent(newMeasurementPoints));

@@ -39,6 +39,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Specifications
         private int _readings;
         private int _channelCount;
         private bool _isMultiTolerance;
+        private MeasurementPointType _measurementPointType;
 
         public SpecificationMeasurementSetViewModel MeasurementSet { get; set; }
 
@@ -200,6 +201,17 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Specifications
             {
                 if (value == _channelCount) return;
                 _channelCount = value;
+                OnPropertyChanged();
+            }
+        }
+
+        public MeasurementPointType MeasurementPointType
+        {
+            get => _measurementPointType;
+            set
+            {
+                if (value == _measurementPointType) return;
+                _measurementPointType = value;
                 OnPropertyChanged();
             }
         }

@@ -791,6 +791,9 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements.Specifications
                 SpecificationMeasurementPointViewModel.ToleranceMinimumRaw = ToleranceMinimum;
                 SpecificationMeasurementPointViewModel.ToleranceMaximum = ToleranceMaximum;
                 SpecificationMeasurementPointViewModel.ToleranceMaximumRaw = ToleranceMaximum;
+                // The point's formulas would win over the limits entered here, so they are cleared.
+                SpecificationMeasurementPointViewModel.ToleranceMinimumFormula = null;
+                SpecificationMeasurementPointViewModel.ToleranceMaximumFormula = null;
                 SpecificationMeasurementPointViewModel.Resolution = Resolution;
                 SpecificationMeasurementPointViewModel.ResolutionCount = ResolutionCount;
                 // In multi-row mode the point's single limits are replaced, and both take the
