@@ -187,12 +187,117 @@ namespace Sydabex.Tests.Jobs
             Assert.Equal(0, await BatchAsync(MeasurementBatchType.AsLeft));
         }
 
+        [Fact]
+        public async Task Specification_edits_of_a_set_its_points_tolerances_decimals_and_unit_are_submitted()
+        {
+            await SyncedSeed.FreshAsync();
+            var batchId = await BatchAsync(MeasurementBatchType.AsFound);
+            var navigation = new SpecificationFormViewNavigationModel { ServiceOrderItemId = Item, MeasurementBatchId = batchId, BatchType = MeasurementBatchType.AsFound };
+            var specification = await OpenAsync<SpecificationFormViewModel>(navigation);
+            specification.EditModeCommand.Execute(null);
+            var set = specification.DataModel.MeasurementSets.Single();
+            set.DecimalPlacesIncreaseCommand.Execute(null);
+            set.SignificantFiguresIncreaseCommand.Execute(null);
+            set.DataModel.MeasurementPoints.Single(row => row.Nominal == 100m).RemoveMeasurementPointCommand.Execute(null);
+            set.CreateMeasurementPointCommand.Execute(null);
+            // The new point: 75 psi, ±0.5 psi, through its tolerance popup.
+            set.DataModel.MeasurementPoints.Last().ShowEditTolerancePopupCommand.Execute(null);
+            var tolerance = await PopupAsync<EditTolerancePopupViewModel>(popup => popup.SpecificationMeasurementPointViewModel != null);
+            tolerance.ReferenceValueString = "75";
+            tolerance.ToleranceClick.Execute(ToleranceType.Absolute);
+            tolerance.ToleranceMaximum = 0.5m;
+            tolerance.AccuracyPlusMinusChangedCommand.Execute(null);
+            await Run(tolerance, tolerance.ApplyCommand);
+            NoAlert();
+            set.DataModel.MeasurementPoints.First().SwithcPrecisionTypeCommand.Execute(null);
+            // The set's unit, chosen in its popup menu, goes to every point.
+            set.DisplayPointPopupMenuCommand.Execute(null);
+            var units = await PopupAsync<EditMeasurementPointsUomPopupViewModel>(popup => popup.AvailableUomList != null);
+            units.SelectedParamaterId = units.AvailableUomList.Single(row => row.UnitOfMeasure == "kPa").ParameterId;
+            await Run(units, units.ApplyChangeUomCommand);
+            await Run(specification, specification.SubmitSpecificationCommand);
+            NoAlert();
+
+            var submitted = (await OpenAsync<SpecificationFormViewModel>(navigation)).DataModel.MeasurementSets.Single();
+            Assert.Equal(((int?)3, (int?)1), (submitted.DataModel.MeasurementDecimalPlaces, submitted.DataModel.SignificantFigures));
+            var points = submitted.DataModel.MeasurementPoints;
+            Assert.Equal(new decimal?[] { 50m, 75m }, points.Select(row => row.Nominal));
+            Assert.All(points, row => Assert.Equal("kPa", row.UnitOfMeasure));
+            Assert.Equal(PrecisionType.Percent, points[0].PrecisionType);
+            Assert.Equal((ToleranceType.Absolute, 0.5m, 0.5m), (points[1].ToleranceType, points[1].ToleranceMinimum, points[1].ToleranceMaximum));
+        }
+
+        [Fact]
+        public async Task Condition_factors_edited_in_another_unit_are_saved()
+        {
+            await SyncedSeed.FreshAsync();
+            var form = await OpenFormAsync(MeasurementBatchType.AsFound);
+            await Run(form, form.CommenceWorkCommand);
+            var navigation = new SandboxConditionNavigationModel
+            {
+                ServiceOrderItemId = Item, IsSandbox = true, BatchType = MeasurementBatchType.AsFound, MeasurementBatchId = form.MeasurementBatch.Id
+            };
+            var conditions = await OpenAsync<ConditionViewModel>(navigation);
+            var temperature = conditions.DataModel.ConditionFactors.Single(factor => factor.FactorId == EnvironmentFactors.Temperature);
+            conditions.ChangeFactorUomCommand.Execute(temperature);
+            temperature.FactorValue.Value = 72.5m;
+            conditions.FactorValueChangedCommand.Execute(temperature);
+            await Run(conditions, conditions.UpdateMeasurementConditionCommand);
+            NoAlert();
+
+            temperature = (await OpenAsync<ConditionViewModel>(navigation)).DataModel.ConditionFactors.Single(factor => factor.FactorId == EnvironmentFactors.Temperature);
+            // Saved in the unit chosen, with the valid range converted to it (-40..200 °C).
+            Assert.Equal(("F", 72.5m, -40m, 392m), (temperature.FactorUom, temperature.FactorValue.Value, temperature.ValidRangeMin, temperature.ValidRangeMax));
+        }
+
+        [Fact]
+        public async Task Reference_standards_are_selected_and_a_sensor_is_added()
+        {
+            await SyncedSeed.FreshAsync();
+            var standards = await OpenAsync<ReferenceStandardViewModel>(new ReferenceStandardNavigationModel
+            {
+                ServiceOrderItemId = Item, MeasurementViewPage = Sydabex.Mobile.Enums.MeasurementViewPage.AsFound
+            });
+            standards.SelectAllReferenceStandardCommand.Execute(null);
+            Assert.True(standards.DataModel.AnySelectedFlagEnabled && standards.DataModel.AuxiliaryTools.All(tool => tool.IsSelected));
+            standards.SelectAllReferenceStandardCommand.Execute(null);
+            Assert.False(standards.DataModel.AnySelectedFlagEnabled);
+            // The thermo-barometer is taken off the item, then added back as a sensor from the tools page.
+            standards.UpdateReferenceStandardSelectedCommand.Execute(standards.DataModel.AuxiliaryTools.Single(tool => tool.ManufacturerPartNumber == "TB-10"));
+            await Run(standards, standards.DeleteSelectedReferenceStandardCommand);
+            await AcceptAsync(standards);
+            Assert.Equal(new[] { "PC-200" }, standards.DataModel.AuxiliaryTools.Select(tool => tool.ManufacturerPartNumber));
+
+            await Run(standards, standards.AddNewSensorCommand);
+            NoAlert();
+            var tools = (BaseViewModel)Application.Current.MainPage.Navigation.NavigationStack.Last().BindingContext;
+            var list = (System.Collections.Generic.IEnumerable<Sydabex.Mobile.Mvvm.DataModels.Tools.FulfilmentToolDataModel>)Member(tools, "ToolsList");
+            await Run(tools, (System.Windows.Input.ICommand)Member(tools, "SelectToolCommand"), list.Single(tool => tool.ToolName == "Thermo-barometer TB-10"));
+            await Run(standards, new Command(() => { }));
+            NoAlert();
+            var again = await OpenAsync<ReferenceStandardViewModel>(new ReferenceStandardNavigationModel
+            {
+                ServiceOrderItemId = Item, MeasurementViewPage = Sydabex.Mobile.Enums.MeasurementViewPage.AsFound
+            });
+            Assert.Equal(new[] { "PC-200", "TB-10" }, again.DataModel.AuxiliaryTools.Select(tool => tool.ManufacturerPartNumber).OrderBy(name => name));
+        }
+
         private static async Task<MeasurementFormViewModel> OpenFormAsync(MeasurementBatchType type) =>
             type == MeasurementBatchType.AsFound
                 ? await OpenAsync<AsFoundFormViewModel>(new MeasurementFormViewNavigationModel
                     { ServiceOrderItemId = Item, MeasurementBatchType = type, MeasurementBatchId = await BatchAsync(type) })
                 : await OpenAsync<AsLeftFormViewModel>(new MeasurementFormViewNavigationModel
                     { ServiceOrderItemId = Item, MeasurementBatchType = type, MeasurementBatchId = await BatchAsync(type) });
+
+        /// <summary>The popup on top once it shows a view model of the type, initialized.</summary>
+        private static async Task<T> PopupAsync<T>(Func<T, bool> ready) where T : BaseViewModel
+        {
+            for (var i = 0; i < 100 && !(PopupNavigation.Instance.PopupStack.LastOrDefault()?.BindingContext is T popup && ready(popup)); i++)
+            {
+                await Task.Delay(50);
+            }
+            return (T)PopupNavigation.Instance.PopupStack.Last().BindingContext;
+        }
 
         /// <summary>Taps accept on the confirmation on top; returns when the view model that asked is done.</summary>
         private static async Task AcceptAsync(BaseViewModel asking)

@@ -344,6 +344,10 @@ public sealed class EmployeeToolSelectionService(IMeasurementUnitOfWork uow, IMa
                 case RuleSelectionScope.AllEmployeeOrders:
                     employeeToolSelection.SelectionScope = RuleSelectionScope.AllEmployeeOrders;
                     break;
+                // The tools page's default scope, kept as the primary tool's selection keeps it.
+                case RuleSelectionScope.ModelAndSite:
+                    employeeToolSelection.SelectionScope = RuleSelectionScope.ModelAndSite;
+                    break;
                 default:
                     // The message shows the entity's scope, not the descriptor scope that caused
                     // the throw.
