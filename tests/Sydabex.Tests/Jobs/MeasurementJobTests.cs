@@ -12,6 +12,8 @@ using Sydabex.Mobile.Mvvm.ViewModels.Common;
 using Sydabex.Mobile.Mvvm.ViewModels.Measurements;
 using Sydabex.Mobile.Mvvm.ViewModels.Measurements.Conditions;
 using Sydabex.Mobile.Mvvm.ViewModels.Measurements.Specifications;
+using Sydabex.Mobile.Mvvm.Views.Measurements.Conditions;
+using Sydabex.Mobile.Mvvm.Views.Measurements.Specifications;
 using Sydabex.Mobile.NavigationServices;
 using Sydabex.Mobile;
 using Xamarin.Forms;
@@ -194,6 +196,8 @@ namespace Sydabex.Tests.Jobs
             var batchId = await BatchAsync(MeasurementBatchType.AsFound);
             var navigation = new SpecificationFormViewNavigationModel { ServiceOrderItemId = Item, MeasurementBatchId = batchId, BatchType = MeasurementBatchType.AsFound };
             var specification = await OpenAsync<SpecificationFormViewModel>(navigation);
+            // The page shows the set with its points.
+            Assert.Equal(new[] { "50", "100" }, Shown<Sydabex.Mobile.UserControl.ExtendedTextEntry>(Page(typeof(SpecificationFormView), specification)).Select(entry => entry.Text));
             specification.EditModeCommand.Execute(null);
             var set = specification.DataModel.MeasurementSets.Single();
             set.DecimalPlacesIncreaseCommand.Execute(null);
@@ -238,6 +242,7 @@ namespace Sydabex.Tests.Jobs
                 ServiceOrderItemId = Item, IsSandbox = true, BatchType = MeasurementBatchType.AsFound, MeasurementBatchId = form.MeasurementBatch.Id
             };
             var conditions = await OpenAsync<ConditionViewModel>(navigation);
+            Assert.Equal(new decimal?[] { 21.5m, 1013.2m }, Shown<Sydabex.Mobile.UserControl.Numeric.DecimalNumberEntry>(Page(typeof(ConditionView), conditions)).Select(entry => entry.Value));
             var temperature = conditions.DataModel.ConditionFactors.Single(factor => factor.FactorId == EnvironmentFactors.Temperature);
             conditions.ChangeFactorUomCommand.Execute(temperature);
             temperature.FactorValue.Value = 72.5m;
@@ -288,6 +293,20 @@ namespace Sydabex.Tests.Jobs
                     { ServiceOrderItemId = Item, MeasurementBatchType = type, MeasurementBatchId = await BatchAsync(type) })
                 : await OpenAsync<AsLeftFormViewModel>(new MeasurementFormViewNavigationModel
                     { ServiceOrderItemId = Item, MeasurementBatchType = type, MeasurementBatchId = await BatchAsync(type) });
+
+        /// <summary>The view model's page as the program builds it.</summary>
+        private static Page Page(Type type, BaseViewModel viewModel)
+        {
+            using (AsyncScopedLifestyle.BeginScope(ProgramContainer.Container))
+            {
+                var page = (Page)Activator.CreateInstance(type);
+                page.BindingContext = viewModel;
+                return page;
+            }
+        }
+
+        private static T[] Shown<T>(Element element) where T : Element =>
+            ((IElementController)element).LogicalChildren.SelectMany(child => (child is T found ? new[] { found } : new T[0]).Concat(Shown<T>(child))).ToArray();
 
         /// <summary>The popup on top once it shows a view model of the type, initialized.</summary>
         private static async Task<T> PopupAsync<T>(Func<T, bool> ready) where T : BaseViewModel

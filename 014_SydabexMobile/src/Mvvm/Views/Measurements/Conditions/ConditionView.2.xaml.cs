@@ -33,6 +33,8 @@ namespace Sydabex.Mobile.Mvvm.Views.Measurements.Conditions
             resources.Add("ConditionFactorLastModifiedOnUtcToText", new ConditionFactorLastModifiedOnUtcToTextConverter());
             resources.Add("ConditionFactorLastModifiedOnUtcToColor", new ConditionFactorLastModifiedOnUtcToColorConverter());
             resources.Add("ConditionFactorRangeToText", new ConditionFactorRangeToTextConverter());
+            // The factor value entries' own colour, which their error and valid triggers replace.
+            resources.Add("ConditionFactorEntry", new Style(typeof(Entry)) { Setters = { new Setter { Property = Entry.TextColorProperty, Value = Application.Current.Resources["TextColor"] } } });
             Resources = resources;
 
             SetValue(ViewModelLocator.AutoWireViewModelProperty, true);

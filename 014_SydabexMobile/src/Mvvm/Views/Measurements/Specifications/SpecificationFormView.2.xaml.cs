@@ -15,6 +15,7 @@ namespace Sydabex.Mobile.Mvvm.Views.Measurements.Specifications
             // Builds the row; the delete button and tolerance label read edit mode through this
             // page's BindingContext via x:Name SpecificationForm.
             InitializeComponent();
+            MeasurementSets.ItemTemplate = new DataTemplate(new cm { parentValues = new object[] { this } }.LoadDataTemplate);
         }
 
         #endregion
