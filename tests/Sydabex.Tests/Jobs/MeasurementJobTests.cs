@@ -206,7 +206,7 @@ namespace Sydabex.Tests.Jobs
             set.CreateMeasurementPointCommand.Execute(null);
             // The new point: 75 psi, ±0.5 psi, through its tolerance popup.
             set.DataModel.MeasurementPoints.Last().ShowEditTolerancePopupCommand.Execute(null);
-            var tolerance = await PopupAsync<EditTolerancePopupViewModel>(popup => popup.SpecificationMeasurementPointViewModel != null);
+            var tolerance = await PopupAsync<EditTolerancePopupViewModel>(popup => popup.IsReferenceValue);
             tolerance.ReferenceValueString = "75";
             tolerance.ToleranceClick.Execute(ToleranceType.Absolute);
             tolerance.ToleranceMaximum = 0.5m;
@@ -222,13 +222,16 @@ namespace Sydabex.Tests.Jobs
             await Run(specification, specification.SubmitSpecificationCommand);
             NoAlert();
 
-            var submitted = (await OpenAsync<SpecificationFormViewModel>(navigation)).DataModel.MeasurementSets.Single();
+            var reopened = await OpenAsync<SpecificationFormViewModel>(navigation);
+            var submitted = reopened.DataModel.MeasurementSets.Single();
             Assert.Equal(((int?)3, (int?)1), (submitted.DataModel.MeasurementDecimalPlaces, submitted.DataModel.SignificantFigures));
             var points = submitted.DataModel.MeasurementPoints;
             Assert.Equal(new decimal?[] { 50m, 75m }, points.Select(row => row.Nominal));
             Assert.All(points, row => Assert.Equal("kPa", row.UnitOfMeasure));
             Assert.Equal(PrecisionType.Percent, points[0].PrecisionType);
             Assert.Equal((ToleranceType.Absolute, 0.5m, 0.5m), (points[1].ToleranceType, points[1].ToleranceMinimum, points[1].ToleranceMaximum));
+            // Their pages closed, the forms no longer answer the other tests' messages.
+            ProgramUi.ClosePages(specification, reopened);
         }
 
         [Fact]
@@ -285,6 +288,7 @@ namespace Sydabex.Tests.Jobs
                 ServiceOrderItemId = Item, MeasurementViewPage = Sydabex.Mobile.Enums.MeasurementViewPage.AsFound
             });
             Assert.Equal(new[] { "PC-200", "TB-10" }, again.DataModel.AuxiliaryTools.Select(tool => tool.ManufacturerPartNumber).OrderBy(name => name));
+            ProgramUi.ClosePages(standards, again);
         }
 
         private static async Task<MeasurementFormViewModel> OpenFormAsync(MeasurementBatchType type) =>
