@@ -197,7 +197,7 @@ namespace Sydabex.Tests.Jobs
             var navigation = new SpecificationFormViewNavigationModel { ServiceOrderItemId = Item, MeasurementBatchId = batchId, BatchType = MeasurementBatchType.AsFound };
             var specification = await OpenAsync<SpecificationFormViewModel>(navigation);
             // The page shows the set with its points.
-            Assert.Equal(new[] { "50", "100" }, Shown<Sydabex.Mobile.UserControl.ExtendedTextEntry>(Page(typeof(SpecificationFormView), specification)).Select(entry => entry.Text));
+            Assert.Equal(new[] { "50", "100" }, Shown<Sydabex.Mobile.UserControl.ExtendedTextEntry>(await Page(typeof(SpecificationFormView), specification)).Select(entry => entry.Text));
             specification.EditModeCommand.Execute(null);
             var set = specification.DataModel.MeasurementSets.Single();
             set.DecimalPlacesIncreaseCommand.Execute(null);
@@ -245,7 +245,7 @@ namespace Sydabex.Tests.Jobs
                 ServiceOrderItemId = Item, IsSandbox = true, BatchType = MeasurementBatchType.AsFound, MeasurementBatchId = form.MeasurementBatch.Id
             };
             var conditions = await OpenAsync<ConditionViewModel>(navigation);
-            Assert.Equal(new decimal?[] { 21.5m, 1013.2m }, Shown<Sydabex.Mobile.UserControl.Numeric.DecimalNumberEntry>(Page(typeof(ConditionView), conditions)).Select(entry => entry.Value));
+            Assert.Equal(new decimal?[] { 21.5m, 1013.2m }, Shown<Sydabex.Mobile.UserControl.Numeric.DecimalNumberEntry>(await Page(typeof(ConditionView), conditions)).Select(entry => entry.Value));
             var temperature = conditions.DataModel.ConditionFactors.Single(factor => factor.FactorId == EnvironmentFactors.Temperature);
             conditions.ChangeFactorUomCommand.Execute(temperature);
             temperature.FactorValue.Value = 72.5m;
@@ -298,8 +298,8 @@ namespace Sydabex.Tests.Jobs
                 : await OpenAsync<AsLeftFormViewModel>(new MeasurementFormViewNavigationModel
                     { ServiceOrderItemId = Item, MeasurementBatchType = type, MeasurementBatchId = await BatchAsync(type) });
 
-        /// <summary>The view model's page as the program builds it.</summary>
-        private static Page Page(Type type, BaseViewModel viewModel)
+        /// <summary>The view model's page as the program builds it, on the UI loop.</summary>
+        private static Task<Page> Page(Type type, BaseViewModel viewModel) => Device.InvokeOnMainThreadAsync(() =>
         {
             using (AsyncScopedLifestyle.BeginScope(ProgramContainer.Container))
             {
@@ -307,7 +307,7 @@ namespace Sydabex.Tests.Jobs
                 page.BindingContext = viewModel;
                 return page;
             }
-        }
+        });
 
         private static T[] Shown<T>(Element element) where T : Element =>
             ((IElementController)element).LogicalChildren.SelectMany(child => (child is T found ? new[] { found } : new T[0]).Concat(Shown<T>(child))).ToArray();
