@@ -326,9 +326,8 @@ public sealed class EmployeeToolSelectionService(IMeasurementUnitOfWork uow, IMa
             {
                 case RuleSelectionScope.None:
                 // None and Asset leave the selection with reset parameters and its scope
-                // unchanged; so does the tools page's default scope.
+                // unchanged.
                 case RuleSelectionScope.Asset:
-                case RuleSelectionScope.ModelAndSite:
                     break;
                 case RuleSelectionScope.Order:
                     employeeToolSelection.ServiceOrderId = serviceOrderId;
@@ -344,6 +343,10 @@ public sealed class EmployeeToolSelectionService(IMeasurementUnitOfWork uow, IMa
                     break;
                 case RuleSelectionScope.AllEmployeeOrders:
                     employeeToolSelection.SelectionScope = RuleSelectionScope.AllEmployeeOrders;
+                    break;
+                // The tools page's default scope, kept as the primary tool's selection keeps it.
+                case RuleSelectionScope.ModelAndSite:
+                    employeeToolSelection.SelectionScope = RuleSelectionScope.ModelAndSite;
                     break;
                 default:
                     // The message shows the entity's scope, not the descriptor scope that caused
