@@ -66,6 +66,102 @@ namespace Sydabex.Tests.Jobs
         }
 
         [Fact]
+        public async Task A_point_takes_a_budgets_MU_an_expected_value_is_not_taken_and_its_readings_are_discarded()
+        {
+            var data = await SyncedSeed.FreshAsync();
+            // The seed's sets use no expected values: this folder's As Found set is one that does, as the server may send it.
+            using (var connection = new Microsoft.Data.Sqlite.SqliteConnection("Data Source=" + System.IO.Path.Combine(data, "Sydabex.db3")))
+            {
+                connection.Open();
+                new Microsoft.Data.Sqlite.SqliteCommand("UPDATE MeasurementSet SET UseExpectedValue = 1 WHERE Id = 1", connection).ExecuteNonQuery();
+            }
+            var form = await OpenFormAsync(MeasurementBatchType.AsFound);
+            await Run(form, form.CommenceWorkCommand);
+            var point = form.MeasurementSetViewModel.Single().MeasurementPoints.First();
+            Assert.Equal(MeasurementBatchResult.Pass, await EnterAsync(point, "50.05"));
+
+            // The MU popup offers the calibrator's budget; chosen, its value is the measurement's.
+            var measurement = point.Measurements.First();
+            var mu = await PopupAsync<Sydabex.Mobile.Mvvm.ViewModels.Measurements.PartialViews.MuChangePopupViewModel>(measurement, measurement.ChangedMUCommand);
+            var budget = mu.Model.Uncertainties.Single(item => item.Id > 0);
+            await Run(mu, mu.UncertaintyBudgetIdChangedCommand, budget);
+            await Run(mu, mu.MuUpdateCommand);
+            NoAlert();
+            Assert.Equal(budget.Id, measurement.DataModel.UncertaintyBudgetId);
+            Assert.Equal(0.05, double.Parse(measurement.DataModel.DisplayUncertainty, System.Globalization.CultureInfo.InvariantCulture), 3);
+
+            // The expected value popup: a test value of 50.1 psi becomes the point's expected value.
+            var expected = await PopupAsync(typeof(App).Assembly.GetType("Sydabex.Mobile.Mvvm.ViewModels.Measurements.PartialViews.ExpectedValuePopupViewModel"), point, point.UpdateExpectedValueCommand);
+            ((Sydabex.Mobile.Mvvm.DataModels.Measurements.ExpectedValuePopupDataModel)Member(expected, "DataModel")).TestValue = "50.1";
+            await Run(expected, (System.Windows.Input.ICommand)Member(expected, "SaveCommand"));
+            await Run(point, new Command(() => { }));
+            NoAlert();
+            Assert.Equal(50.1m, point.ExpectedValue);
+
+            // Not taken needs a reason; given one, the point is not taken until it is retaken.
+            var notTaken = await PopupAsync<MeasurementNotTakenPopupViewModel>(point, point.MeasurementNotTakenCommand);
+            await Run(notTaken, notTaken.SaveMeasurementNotTakenResultCommand);
+            Assert.Single(Alerts());
+            await PopupNavigation.Instance.RemovePageAsync(PopupNavigation.Instance.PopupStack.Last());
+            notTaken.Model.MeasurementNotTakenReason = "Gauge stuck";
+            notTaken.ChangeNotTakenResultCommand.Execute(MeasurementNotTakenResult.NotTakenCantBeFixed);
+            await Run(notTaken, notTaken.SaveMeasurementNotTakenResultCommand);
+            await Run(point, new Command(() => { }));
+            NoAlert();
+            Assert.Equal(MeasurementNotTakenResult.NotTakenCantBeFixed, point.MeasurementPointNotTakenResult);
+            notTaken = await PopupAsync<MeasurementNotTakenPopupViewModel>(point, point.MeasurementNotTakenCommand);
+            Assert.Equal("Gauge stuck", notTaken.Model.MeasurementNotTakenReason);
+            await Run(notTaken, notTaken.RetakeMeasurementCommand);
+            await Run(point, new Command(() => { }));
+            Assert.Null(point.MeasurementPointNotTakenResult);
+
+            // The line's readings discarded, once confirmed.
+            await Run(point, point.DiscardLineReadingsCommand);
+            await AcceptAsync(point);
+            NoAlert();
+            Assert.True(string.IsNullOrEmpty(point.Measurements.First().DataModel.ActualEntries.First().FirstValue));
+            await CloseAsync(form);
+        }
+
+        [Fact]
+        public async Task A_custom_field_reverts_to_its_original_value_and_As_Left_copies_the_As_Found_readings_and_fields()
+        {
+            await SyncedSeed.FreshAsync();
+            var form = await OpenFormAsync(MeasurementBatchType.AsFound);
+            await Run(form, form.CommenceWorkCommand);
+            Assert.Equal(MeasurementBatchResult.Pass, await EnterAsync(form.MeasurementSetViewModel.Single().MeasurementPoints.First(), "50.05"));
+
+            // The linked field edited shows as changed; its history reverts it to the original value.
+            var field = form.MeasurementSetViewModel.Single().BelowMeasurementFields.Single();
+            field.Model.Value = "0-100 psi";
+            await Run(field, field.UpdateMeasurementFieldCommand);
+            Assert.True(field.Model.IsValueChanged);
+            var history = await PopupAsync<CustomFieldHistoryPopupViewModel>(field, field.ShowCustomFieldHistoryPopupCommand);
+            await Run(history, history.RevertToOriginalValueCommand);
+            NoAlert();
+            Assert.Equal("0-150 psi", field.Model.Value);
+            await CloseAsync(form);
+
+            // As Left copies the As Found data and custom fields. The As Left forms earlier tests left (each listening
+            // on its own app) would copy too: they are collected first.
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            form = await OpenFormAsync(MeasurementBatchType.AsLeft);
+            var copy = await PopupAsync(typeof(App).Assembly.GetType(typeof(MeasurementFormViewModel).Namespace + ".CopyFromAsFoundPopupViewModel"), form, form.CopyFromAsFoundCommand);
+            ((System.Windows.Input.ICommand)Member(copy, "DataIsCheckedSwitchCommand")).Execute(null);
+            ((System.Windows.Input.ICommand)Member(copy, "CustomFieldsIsCheckedSwitchCommand")).Execute(null);
+            await Run(copy, (System.Windows.Input.ICommand)Member(copy, "DialogConfirmCommand"));
+            await Task.Delay(500);
+            await Run(form, new Command(() => { }));
+            NoAlert();
+            var set = form.MeasurementSetViewModel.Single();
+            Assert.Equal("50.05", set.MeasurementPoints.First().Measurements.First().DataModel.ActualEntries.First().FirstValue);
+            Assert.Equal("0-150 psi", set.BelowMeasurementFields.Single().Model.Value);
+            // The copy is a new As Left batch, which the other tests' data folders do not have.
+            await CloseAsync(form);
+        }
+
+        [Fact]
         public async Task Conditions_of_the_station_load_a_factor_changes_its_unit_and_they_override_the_points()
         {
             await SyncedSeed.EnsureAsync();
@@ -212,6 +308,29 @@ namespace Sydabex.Tests.Jobs
             await Run(measurement, measurement.ReadingChangedCommand, entry);
             NoAlert();
             return point.MeasurementPointResult;
+        }
+
+        /// <summary>Cleans forms on the UI loop (their app is the current one), so that they answer no later test's messages.</summary>
+        private static Task CloseAsync(params BaseViewModel[] viewModels) => Device.InvokeOnMainThreadAsync(() => ProgramUi.ClosePages(viewModels));
+
+        /// <summary>The popup a command pushes, once its view model is initialized.</summary>
+        private static async Task<T> PopupAsync<T>(BaseViewModel viewModel, System.Windows.Input.ICommand command) where T : BaseViewModel =>
+            (T)await PopupAsync(typeof(T), viewModel, command);
+
+        private static async Task<BaseViewModel> PopupAsync(Type type, BaseViewModel viewModel, System.Windows.Input.ICommand command)
+        {
+            await PopupNavigation.Instance.PopAllAsync();
+            await Run(viewModel, command);
+            for (var i = 0; i < 200 && PopupNavigation.Instance.PopupStack.LastOrDefault()?.BindingContext?.GetType() != type; i++)
+            {
+                await Task.Delay(50);
+            }
+            // The popup is pushed before its view model is initialized.
+            await Task.Delay(300);
+            var popup = (BaseViewModel)PopupNavigation.Instance.PopupStack.Last().BindingContext;
+            await Run(popup, new Command(() => { }));
+            NoAlert();
+            return popup;
         }
 
         private static async Task<int> BatchAsync(MeasurementBatchType type)

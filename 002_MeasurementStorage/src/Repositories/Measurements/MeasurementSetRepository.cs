@@ -281,6 +281,7 @@ where mBatch.Id=@MeasurementBatchId";
 					IsRequired = item.IsRequired,
 					Value = item.Value,
 					OriginalValue = item.OriginalValue,
+					LinkedAttribute = item.LinkedAttribute,
 					DefaultValue = item.DefaultValue,
 					LineBreakAfter = item.LineBreakAfter,
 					Type = item.Type,

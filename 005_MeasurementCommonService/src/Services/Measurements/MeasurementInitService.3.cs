@@ -159,9 +159,9 @@ namespace MeasurementCommon.Service.Services.Measurements
                     clonedMeasurementPointToolRange.ToolRange = null;
                 }
 
-                // Tolerance rows keep their own Id, unlike every other cloned row.
                 foreach (var clonedMeasurementPointTolerance in clonedMeasurementPointTolerancesToLink)
                 {
+                    clonedMeasurementPointTolerance.Id = 0;
                     clonedMeasurementPointTolerance.MeasurementPointId = 0;
                     clonedMeasurementPointTolerance.MeasurementPoint = measurementPoint;
                     clonedMeasurementPointTolerance.Tolerance = Tolerance.Create(clonedMeasurementPointTolerance.Tolerance.Minimum, clonedMeasurementPointTolerance.Tolerance.Maximum, clonedMeasurementPointTolerance.Tolerance.Precision, clonedMeasurementPointTolerance.Tolerance.ResolutionCount);
