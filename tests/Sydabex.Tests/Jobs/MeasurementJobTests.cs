@@ -120,7 +120,18 @@ namespace Sydabex.Tests.Jobs
             await AcceptAsync(point);
             NoAlert();
             Assert.True(string.IsNullOrEmpty(point.Measurements.First().DataModel.ActualEntries.First().FirstValue));
+            var conditionId = point.EnvironmentValuesViewModel.MeasurementConditionId.Value;
             await CloseAsync(form);
+
+            // The reading's conditions: a factor's unit changed converts its value.
+            var conditions = await OpenAsync<ConditionViewModel>(new MeasurementConditionNavigationModel
+            {
+                ServiceOrderItemId = Item, BatchType = MeasurementBatchType.AsFound, MeasurementConditionId = conditionId
+            });
+            var temperature = conditions.DataModel.ConditionFactors.Single(factor => factor.FactorId == EnvironmentFactors.Temperature);
+            conditions.ChangeFactorUomCommand.Execute(temperature);
+            Assert.Equal(("F", 70.7m), (temperature.FactorUom, temperature.FactorValue.Value));
+            await CloseAsync(conditions);
         }
 
         [Fact]
@@ -355,7 +366,8 @@ namespace Sydabex.Tests.Jobs
             {
                 container.GetInstance<Sydabex.Core.Logging.ILoggingUtils>().Init();
             }
-            Application.Current = ProgramUi.NewApp(new NavigationPage(new ContentPage()));
+            // On the UI loop, so that closing the pages left open does not race with their loading.
+            Application.Current = await Device.InvokeOnMainThreadAsync(() => ProgramUi.NewApp(new NavigationPage(new ContentPage())));
             await PopupNavigation.Instance.PopAllAsync();
             using (AsyncScopedLifestyle.BeginScope(container))
             {

@@ -1,13 +1,38 @@
 namespace Sydabex.Core.Lib.EnvFactorUom
 {
     using System;
+    using Sydabex.Core.Lib.Enums;
 
     /// <summary>
     /// Units of measure of the environment factors: temperature ("C", "F", "K") and pressure
     /// ("mbar", "hPa", "kPa", "Pa", "psi", "mmHg", "inHg"). Unit names are matched without case.
     /// </summary>
-    internal static class EnvironmentFactorUomConverter
+    public static class EnvironmentFactorUomConverter
     {
+        /// <summary>
+        /// A factor's value in another of its units, e.g. 21.5 C is 70.7 F; the value as it is for
+        /// a factor of another kind or a unit not known.
+        /// </summary>
+        public static decimal? Convert(EnvironmentFactors factorId, decimal? value, string fromUom, string toUom)
+        {
+            if (!value.HasValue) return null;
+
+            double? result = null;
+            switch (factorId)
+            {
+                case EnvironmentFactors.Temperature:
+                    var celsius = ToCelsius((double)value.Value, fromUom);
+                    result = celsius.HasValue ? FromCelsius(celsius.Value, toUom) : null;
+                    break;
+                case EnvironmentFactors.Pressure:
+                    var hectopascal = ToHectopascal((double)value.Value, fromUom);
+                    result = hectopascal.HasValue ? FromHectopascal(hectopascal.Value, toUom) : null;
+                    break;
+            }
+
+            return result.HasValue ? (decimal)result.Value : value;
+        }
+
         public static double? ToCelsius(double value, string uom)
         {
             switch (Normalize(uom))

@@ -257,10 +257,15 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements.Conditions
                                                                                    // last unit it wraps to the first, e.g. with 3 units
                                                                                    // index 2 moves to 0.
                                                                                    var currentIndex = conditionFactor.ValidUoms.IndexOf(conditionFactor.FactorUom) + 1;
+                                                                                   var previousUom = conditionFactor.FactorUom;
 
                                                                                    conditionFactor.FactorUom = currentIndex > conditionFactor.ValidUoms.Count -1 ?
                                                                                                                conditionFactor.ValidUoms.First() :
                                                                                                                conditionFactor.ValidUoms[currentIndex];
+
+                                                                                   // The value follows its unit.
+                                                                                   conditionFactor.FactorValue.Value = EnvironmentFactorUomConverter.Convert(
+                                                                                       conditionFactor.FactorId, conditionFactor.FactorValue.Value, previousUom, conditionFactor.FactorUom);
 
                                                                                    var resultValidRange = EnvironmentFactorValidRange
                                                                                        .GetValidUomRange(conditionFactor.FactorId, conditionFactor.FactorUom);
