@@ -410,35 +410,6 @@ namespace Sydabex.Tests.Jobs
             Assert.Equal(0, await BatchAsync(MeasurementBatchType.AsLeft));
         }
 
-        /// <summary>The tools page of the As Left form's first point, as the point's tool buttons open it.</summary>
-        private static async Task<BaseViewModel> OpenToolsAsync(MeasurementToolType type)
-        {
-            var point = (await OpenFormAsync(MeasurementBatchType.AsLeft)).MeasurementSetViewModel.Single().MeasurementPoints.First();
-            var tools = await OpenAsync(typeof(App).Assembly.GetType("Sydabex.Mobile.Mvvm.ViewModels.Measurements.Tools.ToolsViewModel"), new ToolsViewNavigationModel
-            {
-                ServiceOrderItemId = Item, MeasurementPointViewModel = point, MeasurementToolType = type, ToolTypeId = 1, BatchType = MeasurementBatchType.AsLeft
-            });
-            NoAlert();
-            return tools;
-        }
-
-        private static System.Collections.Generic.IEnumerable<Sydabex.Mobile.Mvvm.DataModels.Tools.FulfilmentToolDataModel> Tools(object tools, string list) =>
-            (System.Collections.Generic.IEnumerable<Sydabex.Mobile.Mvvm.DataModels.Tools.FulfilmentToolDataModel>)Member(tools, list);
-
-        /// <summary>The popup of the given view model, once it is initialized (and ready, when a test is given).</summary>
-        private static async Task<T> PopupAsync<T>(Func<T, bool> ready = null) where T : BaseViewModel
-        {
-            T popup = null;
-            for (var i = 0; i < 200 && ((popup = PopupNavigation.Instance.PopupStack.Select(page => page.BindingContext).OfType<T>().LastOrDefault()) == null
-                || ready != null && !ready(popup)); i++)
-            {
-                await Task.Delay(50);
-            }
-            await Run(popup, new Command(() => { }));
-            return popup;
-        }
-
-        private static System.Windows.Input.ICommand Command(object viewModel, string name) => (System.Windows.Input.ICommand)Member(viewModel, name);
         [Fact]
         public async Task Specification_edits_of_a_set_its_points_tolerances_decimals_and_unit_are_submitted()
         {
@@ -540,6 +511,36 @@ namespace Sydabex.Tests.Jobs
             Assert.Equal(new[] { "PC-200", "TB-10" }, again.DataModel.AuxiliaryTools.Select(tool => tool.ManufacturerPartNumber).OrderBy(name => name));
             ProgramUi.ClosePages(standards, again);
         }
+
+        /// <summary>The tools page of the As Left form's first point, as the point's tool buttons open it.</summary>
+        private static async Task<BaseViewModel> OpenToolsAsync(MeasurementToolType type)
+        {
+            var point = (await OpenFormAsync(MeasurementBatchType.AsLeft)).MeasurementSetViewModel.Single().MeasurementPoints.First();
+            var tools = await OpenAsync(typeof(App).Assembly.GetType("Sydabex.Mobile.Mvvm.ViewModels.Measurements.Tools.ToolsViewModel"), new ToolsViewNavigationModel
+            {
+                ServiceOrderItemId = Item, MeasurementPointViewModel = point, MeasurementToolType = type, ToolTypeId = 1, BatchType = MeasurementBatchType.AsLeft
+            });
+            NoAlert();
+            return tools;
+        }
+
+        private static System.Collections.Generic.IEnumerable<Sydabex.Mobile.Mvvm.DataModels.Tools.FulfilmentToolDataModel> Tools(object tools, string list) =>
+            (System.Collections.Generic.IEnumerable<Sydabex.Mobile.Mvvm.DataModels.Tools.FulfilmentToolDataModel>)Member(tools, list);
+
+        /// <summary>The popup of the given view model, once it is initialized (and ready, when a test is given).</summary>
+        private static async Task<T> PopupAsync<T>(Func<T, bool> ready = null) where T : BaseViewModel
+        {
+            T popup = null;
+            for (var i = 0; i < 200 && ((popup = PopupNavigation.Instance.PopupStack.Select(page => page.BindingContext).OfType<T>().LastOrDefault()) == null
+                || ready != null && !ready(popup)); i++)
+            {
+                await Task.Delay(50);
+            }
+            await Run(popup, new Command(() => { }));
+            return popup;
+        }
+
+        private static System.Windows.Input.ICommand Command(object viewModel, string name) => (System.Windows.Input.ICommand)Member(viewModel, name);
 
         private static async Task<MeasurementFormViewModel> OpenFormAsync(MeasurementBatchType type) =>
             type == MeasurementBatchType.AsFound
