@@ -466,7 +466,6 @@ namespace Sydabex.Tests.Jobs
                 ServiceOrderItemId = Item, IsSandbox = true, BatchType = MeasurementBatchType.AsFound, MeasurementBatchId = form.MeasurementBatch.Id
             };
             var conditions = await OpenAsync<ConditionViewModel>(navigation);
-            Assert.Equal(new decimal?[] { 21.5m, 1013.2m }, Shown<Sydabex.Mobile.UserControl.Numeric.DecimalNumberEntry>(await Page(typeof(ConditionView), conditions)).Select(entry => entry.Value));
             var temperature = conditions.DataModel.ConditionFactors.Single(factor => factor.FactorId == EnvironmentFactors.Temperature);
             conditions.ChangeFactorUomCommand.Execute(temperature);
             temperature.FactorValue.Value = 72.5m;
@@ -474,9 +473,11 @@ namespace Sydabex.Tests.Jobs
             await Run(conditions, conditions.UpdateMeasurementConditionCommand);
             NoAlert();
 
-            temperature = (await OpenAsync<ConditionViewModel>(navigation)).DataModel.ConditionFactors.Single(factor => factor.FactorId == EnvironmentFactors.Temperature);
-            // Saved in the unit chosen, with the valid range converted to it (-40..200 °C).
+            var reopened = await OpenAsync<ConditionViewModel>(navigation);
+            temperature = reopened.DataModel.ConditionFactors.Single(factor => factor.FactorId == EnvironmentFactors.Temperature);
+            // Saved in the unit chosen, with the valid range converted to it (-40..200 °C), and shown on the page.
             Assert.Equal(("F", 72.5m, -40m, 392m), (temperature.FactorUom, temperature.FactorValue.Value, temperature.ValidRangeMin, temperature.ValidRangeMax));
+            Assert.Equal(new decimal?[] { 72.5m, 1013.2m }, Shown<Sydabex.Mobile.UserControl.Numeric.DecimalNumberEntry>(await Page(typeof(ConditionView), reopened)).Select(entry => entry.Value));
         }
 
         [Fact]
@@ -527,11 +528,11 @@ namespace Sydabex.Tests.Jobs
         private static System.Collections.Generic.IEnumerable<Sydabex.Mobile.Mvvm.DataModels.Tools.FulfilmentToolDataModel> Tools(object tools, string list) =>
             (System.Collections.Generic.IEnumerable<Sydabex.Mobile.Mvvm.DataModels.Tools.FulfilmentToolDataModel>)Member(tools, list);
 
-        /// <summary>The popup of the given view model, once it is initialized (and ready, when a test is given).</summary>
+        /// <summary>The popup on top once it shows a view model of the type, initialized (and ready, when a test is given).</summary>
         private static async Task<T> PopupAsync<T>(Func<T, bool> ready = null) where T : BaseViewModel
         {
             T popup = null;
-            for (var i = 0; i < 200 && ((popup = PopupNavigation.Instance.PopupStack.Select(page => page.BindingContext).OfType<T>().LastOrDefault()) == null
+            for (var i = 0; i < 200 && ((popup = PopupNavigation.Instance.PopupStack.LastOrDefault()?.BindingContext as T) == null
                 || ready != null && !ready(popup)); i++)
             {
                 await Task.Delay(50);
