@@ -417,8 +417,6 @@ namespace Sydabex.Tests.Jobs
             var batchId = await BatchAsync(MeasurementBatchType.AsFound);
             var navigation = new SpecificationFormViewNavigationModel { ServiceOrderItemId = Item, MeasurementBatchId = batchId, BatchType = MeasurementBatchType.AsFound };
             var specification = await OpenAsync<SpecificationFormViewModel>(navigation);
-            // The page shows the set with its points.
-            Assert.Equal(new[] { "50", "100" }, Shown<Sydabex.Mobile.UserControl.ExtendedTextEntry>(await Page(typeof(SpecificationFormView), specification)).Select(entry => entry.Text));
             specification.EditModeCommand.Execute(null);
             var set = specification.DataModel.MeasurementSets.Single();
             set.DecimalPlacesIncreaseCommand.Execute(null);
@@ -451,6 +449,8 @@ namespace Sydabex.Tests.Jobs
             Assert.All(points, row => Assert.Equal("kPa", row.UnitOfMeasure));
             Assert.Equal(PrecisionType.Percent, points[0].PrecisionType);
             Assert.Equal((ToleranceType.Absolute, 0.5m, 0.5m), (points[1].ToleranceType, points[1].ToleranceMinimum, points[1].ToleranceMaximum));
+            // The page shows the set with its points.
+            Assert.Equal(new[] { "50", "75" }, Shown<Sydabex.Mobile.UserControl.ExtendedTextEntry>(await Page(typeof(SpecificationFormView), reopened)).Select(entry => entry.Text));
             // Their pages closed, the forms no longer answer the other tests' messages.
             ProgramUi.ClosePages(specification, reopened);
         }
