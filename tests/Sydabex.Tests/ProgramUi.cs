@@ -1,11 +1,14 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using System.Threading.Tasks;
+using System.Windows.Input;
 using Rg.Plugins.Popup.Services;
 using Sydabex.Mobile;
 using Sydabex.Mobile.Mvvm.ViewModels.Common;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
+using Xunit;
 
 namespace Sydabex.Tests
 {
@@ -44,6 +47,23 @@ namespace Sydabex.Tests
                 app.MainPage = mainPage;
             }
             return app;
+        }
+
+        /// <summary>Runs a command as a tap does and waits until its view model is done.</summary>
+        public static async Task RunAsync(BaseViewModel viewModel, ICommand command, object parameter = null)
+        {
+            command.Execute(parameter);
+            await UntilAsync(() => !viewModel.IsBusy);
+        }
+
+        /// <summary>Waits until the condition holds, and fails when it doesn't within the time.</summary>
+        public static async Task UntilAsync(Func<bool> condition, int seconds = 60)
+        {
+            for (var end = DateTime.Now.AddSeconds(seconds); !condition() && DateTime.Now < end; )
+            {
+                await Task.Delay(50);
+            }
+            Assert.True(condition());
         }
     }
 }

@@ -25,6 +25,7 @@ using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Xunit;
+using static Sydabex.Tests.ProgramUi;
 
 namespace Sydabex.Tests.Jobs
 {
@@ -38,13 +39,6 @@ namespace Sydabex.Tests.Jobs
         public void Dispose() => Environment.SetEnvironmentVariable("SYDABEX_DATA", _data);
 
         private static DatabaseContext Db() => new DatabaseContext(ProgramContainer.Container.GetInstance<ISqLite>());
-
-        /// <summary>Runs a command as a tap does and waits until the view model's ExecuteAsync is done.</summary>
-        private static async Task TapAsync(BaseViewModel viewModel, System.Windows.Input.ICommand command, object parameter = null)
-        {
-            command.Execute(parameter);
-            for (var i = 0; i < 300 && viewModel.IsBusy; i++) await Task.Delay(50);
-        }
 
         /// <summary>The host's platform and the app with a navigation page, for flows that navigate.</summary>
         private static void UseHostPlatform()
@@ -65,12 +59,6 @@ namespace Sydabex.Tests.Jobs
             return top ?? throw new InvalidOperationException(typeof(T).Name + " is not on top");
         }
 
-        private static async Task UntilAsync(Func<bool> condition)
-        {
-            for (var i = 0; i < 200 && !condition(); i++) await Task.Delay(50);
-            Assert.True(condition());
-        }
-
         [Fact]
         public async Task Checklist_commences_work_adds_a_task_with_details_saves_comments_cycles_the_check_and_removes_the_task()
         {
@@ -82,20 +70,20 @@ namespace Sydabex.Tests.Jobs
                 await checklist.InitializeAsync(new ChecklistViewNavigationModel { ServiceOrderItemId = 2 });
                 var model = checklist.Model;
 
-                await TapAsync(checklist, checklist.CommenceWorkCommand);
+                await RunAsync(checklist, checklist.CommenceWorkCommand);
                 Assert.True(model.IsCommenced);
 
                 model.AddTaskDetailViews.TaskName = "Seal 17";
-                await TapAsync(checklist, checklist.AddOrderItemTaskCommand, model.AddTaskDetailViews);
+                await RunAsync(checklist, checklist.AddOrderItemTaskCommand, model.AddTaskDetailViews);
                 var task = model.TaskDetailViews.Single(item => item.TaskName == "Seal 17");
                 task.AsFoundDetails = "worn";
-                await TapAsync(checklist, checklist.AsFoundDetailsChangedCommand, task);
+                await RunAsync(checklist, checklist.AsFoundDetailsChangedCommand, task);
 
                 model.ServiceComments = "Service 17";
-                await TapAsync(checklist, checklist.SeviceCommentsUpdateCommand);
+                await RunAsync(checklist, checklist.SeviceCommentsUpdateCommand);
                 model.PrivateComments = "Private 17";
-                await TapAsync(checklist, checklist.PrivateCommentsUpdateCommand);
-                await TapAsync(checklist, checklist.ServiceAsFoundCheckUpdateCommand);
+                await RunAsync(checklist, checklist.PrivateCommentsUpdateCommand);
+                await RunAsync(checklist, checklist.ServiceAsFoundCheckUpdateCommand);
                 // The task "Next check on [Due:Date]" shows a date field; the date popup sends the picked date.
                 var due = model.TaskDetailViews.SelectMany(item => item.ServiceOrderItemFields).Single(field => field.Model.Type == ServiceOrderItemFieldType.Date);
                 MessagingCenter.Send<BaseViewModel, DateTime>(checklist, MessagingEnum.ServiceOrderItemFieldDateSelected.ToString("G"), new DateTime(2027, 1, 15));
@@ -113,7 +101,7 @@ namespace Sydabex.Tests.Jobs
                     Assert.Equal(new DateTime(2027, 1, 15), DateTime.Parse(db.Set<ServiceOrderItemField>().Single(row => row.Id == 17000).Value));
                 }
 
-                await TapAsync(checklist, checklist.RemoveOrderItemTaskCommand, task);
+                await RunAsync(checklist, checklist.RemoveOrderItemTaskCommand, task);
                 Assert.DoesNotContain(model.TaskDetailViews, item => item.TaskName == "Seal 17");
                 checklist.Cleanup();
             }
@@ -138,7 +126,7 @@ namespace Sydabex.Tests.Jobs
                 // The group picker selects the item's group (the first one here), then the user picks "Gauge repair".
                 data.SelectedServiceGroup = data.ServiceGroups.Single(group => group.Text == "Gauge repair");
                 data.ServiceGroupId = data.SelectedServiceGroup.Value;
-                await TapAsync(popup, popup.ChangeServiceGroupCommand);
+                await RunAsync(popup, popup.ChangeServiceGroupCommand);
                 Assert.Equal("Repair", Assert.Single(data.ServiceLevels).ServiceLevelName);
                 var option = Assert.Single(data.ServiceOptions);
                 Assert.Equal("Seal replacement", option.ServiceOptionName);
@@ -147,7 +135,7 @@ namespace Sydabex.Tests.Jobs
 
                 popup.ServiceLevelOptionIsCheckedSwitchCommand.Execute(option);
                 popup.ApplyToAllUnassignedCommand.Execute(null);
-                await TapAsync(popup, popup.ServiceLevelUpdateCommand);
+                await RunAsync(popup, popup.ServiceLevelUpdateCommand);
                 // ServiceLevelUpdated reloads the item's checklist (or opens it again), which shows the new level.
                 bool Reloaded() => Application.Current.MainPage.Navigation.NavigationStack.Select(page => page.BindingContext).OfType<ChecklistViewModel>().Append(checklist)
                     .Any(page => page.ServiceOrderItemId == 2 && page.OrderItemInfoViewModel?.Model.ServiceLevelName == "Repair");
@@ -188,14 +176,14 @@ namespace Sydabex.Tests.Jobs
                 var info = Top().OrderItemInfoViewModel;
                 Assert.Equal(2, info.Model.ServiceOrderItemId);
 
-                await TapAsync(info, info.NavigateToPreviousOrderItemCommand);
+                await RunAsync(info, info.NavigateToPreviousOrderItemCommand);
                 for (var i = 0; i < 100 && Top()?.OrderItemInfoViewModel?.Model.ServiceOrderItemId != 1; i++) await Task.Delay(50);
                 info = Top().OrderItemInfoViewModel;
                 Assert.Equal(1, info.Model.ServiceOrderItemId);
 
                 // The tag of item 3 (SO-1002) is not in this order: the navigation popup offers its order.
                 info.SearchText = "T-17003";
-                await TapAsync(info, info.NavigateToOrderItemBySearchTextCommand);
+                await RunAsync(info, info.NavigateToOrderItemBySearchTextCommand);
                 Assert.IsType<OrderItemNavigationPopupViewModel>(PopupNavigation.Instance.PopupStack.Last().BindingContext);
                 await PopupNavigation.Instance.PopAllAsync();
 
@@ -203,11 +191,11 @@ namespace Sydabex.Tests.Jobs
                 await tag.InitializeAsync(new EditServiceTagPopupViewNavigationModel { ServiceOrderItemId = 2, AssetVendorId = 17000 });
                 tag.ServiceTag = "T-17002";
                 tag.ServiceNotes = "Notes 17";
-                await TapAsync(tag, tag.SaveChangesCommand);
+                await RunAsync(tag, tag.SaveChangesCommand);
 
                 var status = container.GetInstance<OrderItemWorkStatusPopupViewModel>();
                 await status.InitializeAsync(new OrderItemWorkStatusPopupViewNavigationModel { ServiceOrderItemId = 2 });
-                await TapAsync(status, status.ChangeCustomWorkStatusCommand, status.Model.DelayedWorkStatusModels.Single(view => view.CustomWorkStatus == "Awaiting parts"));
+                await RunAsync(status, status.ChangeCustomWorkStatusCommand, status.Model.DelayedWorkStatusModels.Single(view => view.CustomWorkStatus == "Awaiting parts"));
                 ProgramUi.ClosePages(tag, status);
             }
             using (var db = Db())
@@ -230,31 +218,31 @@ namespace Sydabex.Tests.Jobs
                 Settings.CurrentServiceOrderId = 1;
                 await container.GetInstance<INavigationService>().NavigateToAsync<ChecklistViewModel>(new ChecklistViewNavigationModel { ServiceOrderItemId = 2 });
                 var checklist = await TopAsync<ChecklistViewModel>();
-                await TapAsync(checklist, checklist.GotoPartsLaborCommand);
+                await RunAsync(checklist, checklist.GotoPartsLaborCommand);
                 var parts = await TopAsync<PartsLaborViewModel>();
 
                 // "Add misc item": a new line is dated today and taxable.
-                await TapAsync(parts, parts.OrderItemPartPopupCommand);
+                await RunAsync(parts, parts.OrderItemPartPopupCommand);
                 var popup = await TopAsync<OrderItemPartPopupViewModel>();
                 Assert.Equal(DateTime.Today, popup.ChargeDate?.Date);
                 Assert.True(popup.SwitchIsTaxable);
                 popup.Name = "Gasket 17";
                 popup.Price = 12.5m;
                 popup.Quantity = 2;
-                await TapAsync(popup, popup.SaveOrderItemPartCommand);
+                await RunAsync(popup, popup.SaveOrderItemPartCommand);
                 await UntilAsync(() => parts.OrderItemPartViews?.Any(line => line.Name == "Gasket 17") == true);
                 Assert.Equal(25m, parts.OrderItemTotalCharge);
 
                 // Edited into labor: 90 minutes at 12.50 an hour.
-                await TapAsync(parts, parts.OrderItemPartPopupCommand, parts.OrderItemPartViews.Single(line => line.Name == "Gasket 17"));
+                await RunAsync(parts, parts.OrderItemPartPopupCommand, parts.OrderItemPartViews.Single(line => line.Name == "Gasket 17"));
                 var edit = await TopAsync<OrderItemPartPopupViewModel>(popup);
                 edit.SwitchIsHourlyPricingCommand.Execute(null);
                 edit.TimeSpentInMinutes = 90;
-                await TapAsync(edit, edit.SaveOrderItemPartCommand);
+                await RunAsync(edit, edit.SaveOrderItemPartCommand);
                 await UntilAsync(() => parts.OrderItemPartViews?.Single(line => line.Name == "Gasket 17").IsHourlyPricing == true);
                 Assert.Equal(18.75m, parts.OrderItemTotalCharge);
 
-                await TapAsync(parts, parts.DeleteOrderItemPartCommand, parts.OrderItemPartViews.Single(line => line.Name == "Gasket 17"));
+                await RunAsync(parts, parts.DeleteOrderItemPartCommand, parts.OrderItemPartViews.Single(line => line.Name == "Gasket 17"));
                 var confirm = Assert.IsType<AlertViewModel>(PopupNavigation.Instance.PopupStack.Last().BindingContext);
                 confirm.AcceptCommand.Execute(null);
                 await UntilAsync(() => parts.OrderItemPartViews?.Any(line => line.Name == "Gasket 17") == false);
@@ -275,12 +263,12 @@ namespace Sydabex.Tests.Jobs
                 // A status change for the history.
                 var status = container.GetInstance<OrderItemWorkStatusPopupViewModel>();
                 await status.InitializeAsync(new OrderItemWorkStatusPopupViewNavigationModel { ServiceOrderItemId = 2 });
-                await TapAsync(status, status.ChangeWorkStatusCommand, WorkStatus.InProgress);
+                await RunAsync(status, status.ChangeWorkStatusCommand, WorkStatus.InProgress);
                 status.Cleanup();
 
                 await container.GetInstance<INavigationService>().NavigateToAsync<ChecklistViewModel>(new ChecklistViewNavigationModel { ServiceOrderItemId = 2 });
                 var checklist = await TopAsync<ChecklistViewModel>();
-                await TapAsync(checklist, checklist.GotoChargesCommand);
+                await RunAsync(checklist, checklist.GotoChargesCommand);
                 // ChargesViewModel is internal to the app: its members are read by name.
                 var charges = await TopAsync<BaseMeasurementsViewModel>(checklist);
                 object Get(string name) => charges.GetType().GetProperty(name).GetValue(charges);
@@ -291,11 +279,11 @@ namespace Sydabex.Tests.Jobs
 
                 var labour = ((System.Collections.Generic.IEnumerable<OrderItemTaskPricingDataModel>)Get("TaskPrices")).Single(task => task.TaskName == "Repair labour");
                 labour.TimeSpent = 45;
-                await TapAsync(charges, (System.Windows.Input.ICommand)Get("ChangeTimeSpentCommand"), labour);
+                await RunAsync(charges, (System.Windows.Input.ICommand)Get("ChangeTimeSpentCommand"), labour);
 
-                await TapAsync(charges, (System.Windows.Input.ICommand)Get("OverridePartsTotalCommand"));
+                await RunAsync(charges, (System.Windows.Input.ICommand)Get("OverridePartsTotalCommand"));
                 charges.GetType().GetProperty("PartsTotalText").SetValue(charges, "99");
-                await TapAsync(charges, (System.Windows.Input.ICommand)Get("ChangePartsTotalCommand"));
+                await RunAsync(charges, (System.Windows.Input.ICommand)Get("ChangePartsTotalCommand"));
                 Assert.Equal("99.00", Get("PartsTotalText"));
                 ProgramUi.ClosePages();
             }
@@ -326,9 +314,9 @@ namespace Sydabex.Tests.Jobs
                 var data = popup.DataModel;
                 data.SelectedServiceGroup = Assert.Single(data.ServiceGroups);
                 data.ServiceGroupId = data.SelectedServiceGroup.Value;
-                await TapAsync(popup, popup.ChangeServiceGroupCommand);
+                await RunAsync(popup, popup.ChangeServiceGroupCommand);
                 Assert.Equal("Repair", Assert.Single(data.ServiceLevels).ServiceLevelName);
-                await TapAsync(popup, popup.ServiceLevelUpdateCommand);
+                await RunAsync(popup, popup.ServiceLevelUpdateCommand);
                 await UntilAsync(() => checklist.Model.DefaultTaskDetailView?.TaskName == "Repair");
                 ProgramUi.ClosePages(checklist, popup);
             }

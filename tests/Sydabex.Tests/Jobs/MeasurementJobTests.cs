@@ -19,6 +19,7 @@ using Sydabex.Mobile;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Xunit;
+using static Sydabex.Tests.ProgramUi;
 
 namespace Sydabex.Tests.Jobs
 {
@@ -42,7 +43,7 @@ namespace Sydabex.Tests.Jobs
             var points = form.MeasurementSetViewModel.Single().MeasurementPoints;
             Assert.Equal(2, points.Count);
 
-            await Run(form, form.CommenceWorkCommand);
+            await RunAsync(form, form.CommenceWorkCommand);
             // The item names no standard group, so the pre-selection reports it; the work is commenced all the same.
             Assert.Equal(new[] { Sydabex.Localization.Properties.Resources.Measurement_ApplySpecification_SpecificationsNotFound }, Alerts());
             // Reopened, the form shows the batch commenced by the technician.
@@ -54,16 +55,16 @@ namespace Sydabex.Tests.Jobs
             Assert.Equal(MeasurementBatchResult.Pass, await EnterAsync(point, "50.05"));
             Assert.Equal(MeasurementBatchResult.Fail, await EnterAsync(point, "50.40"));
             // The uncertainties recalculated from the calibrator's budget; the last service's data overlaid.
-            await Run(form, form.RecalculateUncertaintiesCommand);
+            await RunAsync(form, form.RecalculateUncertaintiesCommand);
             point = form.MeasurementSetViewModel.Single().MeasurementPoints.First();
             Assert.Equal(0.05, point.Measurements.First().DataModel.CalculatedUncertainty ?? 0, 3);
-            await Run(form, form.OverlayLastServiceDataCommand);
+            await RunAsync(form, form.OverlayLastServiceDataCommand);
             NoAlert();
 
             // A mistyped reading is refused with the reading logic's message.
             var measurement = point.Measurements.First();
             measurement.DataModel.ActualEntries.First().FirstValue = "5O.1";
-            await Run(measurement, measurement.ReadingChangedCommand, measurement.DataModel.ActualEntries.First());
+            await RunAsync(measurement, measurement.ReadingChangedCommand, measurement.DataModel.ActualEntries.First());
             Assert.Equal(new[] { "'5O.1' is not a number." }, Alerts());
         }
 
@@ -78,7 +79,7 @@ namespace Sydabex.Tests.Jobs
                 new Microsoft.Data.Sqlite.SqliteCommand("UPDATE MeasurementSet SET UseExpectedValue = 1 WHERE Id = 1", connection).ExecuteNonQuery();
             }
             var form = await OpenFormAsync(MeasurementBatchType.AsFound);
-            await Run(form, form.CommenceWorkCommand);
+            await RunAsync(form, form.CommenceWorkCommand);
             var point = form.MeasurementSetViewModel.Single().MeasurementPoints.First();
             Assert.Equal(MeasurementBatchResult.Pass, await EnterAsync(point, "50.05"));
 
@@ -86,8 +87,8 @@ namespace Sydabex.Tests.Jobs
             var measurement = point.Measurements.First();
             var mu = await PopupAsync<Sydabex.Mobile.Mvvm.ViewModels.Measurements.PartialViews.MuChangePopupViewModel>(measurement, measurement.ChangedMUCommand);
             var budget = mu.Model.Uncertainties.Single(item => item.Id > 0);
-            await Run(mu, mu.UncertaintyBudgetIdChangedCommand, budget);
-            await Run(mu, mu.MuUpdateCommand);
+            await RunAsync(mu, mu.UncertaintyBudgetIdChangedCommand, budget);
+            await RunAsync(mu, mu.MuUpdateCommand);
             NoAlert();
             Assert.Equal(budget.Id, measurement.DataModel.UncertaintyBudgetId);
             Assert.Equal(0.05, double.Parse(measurement.DataModel.DisplayUncertainty, System.Globalization.CultureInfo.InvariantCulture), 3);
@@ -95,30 +96,30 @@ namespace Sydabex.Tests.Jobs
             // The expected value popup: a test value of 50.1 psi becomes the point's expected value.
             var expected = await PopupAsync(typeof(App).Assembly.GetType("Sydabex.Mobile.Mvvm.ViewModels.Measurements.PartialViews.ExpectedValuePopupViewModel"), point, point.UpdateExpectedValueCommand);
             ((Sydabex.Mobile.Mvvm.DataModels.Measurements.ExpectedValuePopupDataModel)Member(expected, "DataModel")).TestValue = "50.1";
-            await Run(expected, (System.Windows.Input.ICommand)Member(expected, "SaveCommand"));
-            await Run(point, new Command(() => { }));
+            await RunAsync(expected, (System.Windows.Input.ICommand)Member(expected, "SaveCommand"));
+            await RunAsync(point, new Command(() => { }));
             NoAlert();
             Assert.Equal(50.1m, point.ExpectedValue);
 
             // Not taken needs a reason; given one, the point is not taken until it is retaken.
             var notTaken = await PopupAsync<MeasurementNotTakenPopupViewModel>(point, point.MeasurementNotTakenCommand);
-            await Run(notTaken, notTaken.SaveMeasurementNotTakenResultCommand);
+            await RunAsync(notTaken, notTaken.SaveMeasurementNotTakenResultCommand);
             Assert.Single(Alerts());
             await PopupNavigation.Instance.RemovePageAsync(PopupNavigation.Instance.PopupStack.Last());
             notTaken.Model.MeasurementNotTakenReason = "Gauge stuck";
             notTaken.ChangeNotTakenResultCommand.Execute(MeasurementNotTakenResult.NotTakenCantBeFixed);
-            await Run(notTaken, notTaken.SaveMeasurementNotTakenResultCommand);
-            await Run(point, new Command(() => { }));
+            await RunAsync(notTaken, notTaken.SaveMeasurementNotTakenResultCommand);
+            await RunAsync(point, new Command(() => { }));
             NoAlert();
             Assert.Equal(MeasurementNotTakenResult.NotTakenCantBeFixed, point.MeasurementPointNotTakenResult);
             notTaken = await PopupAsync<MeasurementNotTakenPopupViewModel>(point, point.MeasurementNotTakenCommand);
             Assert.Equal("Gauge stuck", notTaken.Model.MeasurementNotTakenReason);
-            await Run(notTaken, notTaken.RetakeMeasurementCommand);
-            await Run(point, new Command(() => { }));
+            await RunAsync(notTaken, notTaken.RetakeMeasurementCommand);
+            await RunAsync(point, new Command(() => { }));
             Assert.Null(point.MeasurementPointNotTakenResult);
 
             // The line's readings discarded, once confirmed.
-            await Run(point, point.DiscardLineReadingsCommand);
+            await RunAsync(point, point.DiscardLineReadingsCommand);
             await AcceptAsync(point);
             NoAlert();
             Assert.True(string.IsNullOrEmpty(point.Measurements.First().DataModel.ActualEntries.First().FirstValue));
@@ -141,16 +142,16 @@ namespace Sydabex.Tests.Jobs
         {
             await SyncedSeed.FreshAsync();
             var form = await OpenFormAsync(MeasurementBatchType.AsFound);
-            await Run(form, form.CommenceWorkCommand);
+            await RunAsync(form, form.CommenceWorkCommand);
             Assert.Equal(MeasurementBatchResult.Pass, await EnterAsync(form.MeasurementSetViewModel.Single().MeasurementPoints.First(), "50.05"));
 
             // The linked field edited shows as changed; its history reverts it to the original value.
             var field = form.MeasurementSetViewModel.Single().BelowMeasurementFields.Single();
             field.Model.Value = "0-100 psi";
-            await Run(field, field.UpdateMeasurementFieldCommand);
+            await RunAsync(field, field.UpdateMeasurementFieldCommand);
             Assert.True(field.Model.IsValueChanged);
             var history = await PopupAsync<CustomFieldHistoryPopupViewModel>(field, field.ShowCustomFieldHistoryPopupCommand);
-            await Run(history, history.RevertToOriginalValueCommand);
+            await RunAsync(history, history.RevertToOriginalValueCommand);
             NoAlert();
             Assert.Equal("0-150 psi", field.Model.Value);
             await CloseAsync(form);
@@ -163,9 +164,9 @@ namespace Sydabex.Tests.Jobs
             var copy = await PopupAsync(typeof(App).Assembly.GetType(typeof(MeasurementFormViewModel).Namespace + ".CopyFromAsFoundPopupViewModel"), form, form.CopyFromAsFoundCommand);
             ((System.Windows.Input.ICommand)Member(copy, "DataIsCheckedSwitchCommand")).Execute(null);
             ((System.Windows.Input.ICommand)Member(copy, "CustomFieldsIsCheckedSwitchCommand")).Execute(null);
-            await Run(copy, (System.Windows.Input.ICommand)Member(copy, "DialogConfirmCommand"));
+            await RunAsync(copy, (System.Windows.Input.ICommand)Member(copy, "DialogConfirmCommand"));
             await Task.Delay(500);
-            await Run(form, new Command(() => { }));
+            await RunAsync(form, new Command(() => { }));
             NoAlert();
             var set = form.MeasurementSetViewModel.Single();
             Assert.Equal("50.05", set.MeasurementPoints.First().Measurements.First().DataModel.ActualEntries.First().FirstValue);
@@ -179,7 +180,7 @@ namespace Sydabex.Tests.Jobs
         {
             await SyncedSeed.EnsureAsync();
             var form = await OpenFormAsync(MeasurementBatchType.AsFound);
-            await Run(form, form.CommenceWorkCommand);
+            await RunAsync(form, form.CommenceWorkCommand);
             var conditions = await OpenAsync<ConditionViewModel>(new SandboxConditionNavigationModel
             {
                 ServiceOrderItemId = Item, IsSandbox = true, BatchType = MeasurementBatchType.AsFound, MeasurementBatchId = form.MeasurementBatch.Id
@@ -193,7 +194,7 @@ namespace Sydabex.Tests.Jobs
 
             // The station's values override the points' own conditions, once confirmed.
             conditions.UpdateOverridenFlagCommand.Execute(temperature);
-            await Run(conditions, conditions.OverrideConditionsCommand);
+            await RunAsync(conditions, conditions.OverrideConditionsCommand);
             await AcceptAsync(conditions);
             NoAlert();
         }
@@ -214,7 +215,7 @@ namespace Sydabex.Tests.Jobs
             NoAlert();
             var list = (System.Collections.Generic.IEnumerable<Sydabex.Mobile.Mvvm.DataModels.Tools.FulfilmentToolDataModel>)Member(tools, "ToolsList");
             var calibrator = list.Single(tool => tool.ToolName == "Pressure calibrator PC-200");
-            await Run(tools, (System.Windows.Input.ICommand)Member(tools, "SelectToolCommand"), calibrator);
+            await RunAsync(tools, (System.Windows.Input.ICommand)Member(tools, "SelectToolCommand"), calibrator);
             NoAlert();
             // The rule scope chosen (the page's default) is kept for the next selection; the point has its tool.
             Assert.Equal(nameof(RuleSelectionScope.ModelAndSite), Sydabex.Core.Helpers.Settings.RuleSelectionScope);
@@ -229,27 +230,27 @@ namespace Sydabex.Tests.Jobs
             var tools = await OpenToolsAsync(MeasurementToolType.Basic);
             Assert.Equal(new[] { "LAB-T01", "NP-T18601" }, Tools(tools, "ToolsList").Select(tool => tool.AssetTag));
             // A column tapped sorts by it, tapped again reverses.
-            await Run(tools, Command(tools, "SortByAlphabetCommand"), Sydabex.Mobile.Enums.ToolFilterColumn.ToolName);
+            await RunAsync(tools, Command(tools, "SortByAlphabetCommand"), Sydabex.Mobile.Enums.ToolFilterColumn.ToolName);
             Assert.Equal("Field calibrator PC-200", Tools(tools, "ToolsList").First().ToolName);
-            await Run(tools, Command(tools, "SortByAlphabetCommand"), Sydabex.Mobile.Enums.ToolFilterColumn.ToolName);
+            await RunAsync(tools, Command(tools, "SortByAlphabetCommand"), Sydabex.Mobile.Enums.ToolFilterColumn.ToolName);
             Assert.Equal("Pressure calibrator PC-200", Tools(tools, "ToolsList").First().ToolName);
 
-            await Run(tools, Command(tools, "FilterToolCommand"), ToolFilter.My);
-            await Run(tools, Command(tools, "FilterToolCommand"), ToolFilter.PreviouslyUsed);
-            await Run(tools, Command(tools, "FilterToolCommand"), ToolFilter.FindTool);
+            await RunAsync(tools, Command(tools, "FilterToolCommand"), ToolFilter.My);
+            await RunAsync(tools, Command(tools, "FilterToolCommand"), ToolFilter.PreviouslyUsed);
+            await RunAsync(tools, Command(tools, "FilterToolCommand"), ToolFilter.FindTool);
             NoAlert();
             Assert.True((bool)Member(tools, "IsFindToolGridVisible"));
 
             // The area's tools, in a group of their own.
-            await Run(tools, Command(tools, "LoadToolGroupsListCommand"));
+            await RunAsync(tools, Command(tools, "LoadToolGroupsListCommand"));
             var group = Assert.Single((System.Collections.Generic.IEnumerable<Sydabex.Data.Views.Tools.FulfilmentToolGroupView>)Member(tools, "ToolGroupsList"));
             Assert.Equal(("Calibrators", 2), (group.GroupName, group.ToolsCount));
-            await Run(tools, Command(tools, "SelectToolGroupCommand"), group);
+            await RunAsync(tools, Command(tools, "SelectToolGroupCommand"), group);
             NoAlert();
             Assert.Equal(2, Tools(tools, "GroupedToolsList").Count());
             // The group's tools, all checked, join the item's auxiliary tools.
-            await Run(tools, Command(tools, "SelectAllGroupedToolsCommand"));
-            await Run(tools, Command(tools, "SelectToolsCommand"));
+            await RunAsync(tools, Command(tools, "SelectAllGroupedToolsCommand"));
+            await RunAsync(tools, Command(tools, "SelectToolsCommand"));
             NoAlert();
             var standards = await OpenAsync<ReferenceStandardViewModel>(new ReferenceStandardNavigationModel
             {
@@ -279,13 +280,13 @@ namespace Sydabex.Tests.Jobs
             }
             var tools = await OpenToolsAsync(MeasurementToolType.Additional);
             // The rule and tool scopes, each picked in its popup.
-            await Run(tools, Command(tools, "OpenRuleSelectionPopupCommand"));
+            await RunAsync(tools, Command(tools, "OpenRuleSelectionPopupCommand"));
             var rules = await PopupAsync<Sydabex.Mobile.Mvvm.ViewModels.Measurements.Tools.RuleSelectionPopupViewModel>();
             rules.SelectionScopeSelectedCommand.Execute(rules.RuleSelectionScopes.Single(scope => scope.SelectionScope == RuleSelectionScope.Asset));
-            await Run(tools, Command(tools, "OpenToolSelectionPopupCommand"));
+            await RunAsync(tools, Command(tools, "OpenToolSelectionPopupCommand"));
             var scopes = await PopupAsync<Sydabex.Mobile.Mvvm.ViewModels.Measurements.Tools.ToolSelectionPopupViewModel>();
             scopes.SelectionScopeSelectedCommand.Execute(scopes.ToolSelectionScopes.Single(scope => scope.SelectionScope == ToolSelectionScope.Set));
-            await Run(tools, Command(tools, "SelectToolCommand"), Tools(tools, "ToolsList").Single(tool => tool.AssetTag == "NP-T18601"));
+            await RunAsync(tools, Command(tools, "SelectToolCommand"), Tools(tools, "ToolsList").Single(tool => tool.AssetTag == "NP-T18601"));
             NoAlert();
             var point = (await OpenFormAsync(MeasurementBatchType.AsLeft)).MeasurementSetViewModel.Single().MeasurementPoints.First();
             Assert.Equal(18601, point.MeasurementAdditionalTool?.ToolId);
@@ -295,7 +296,7 @@ namespace Sydabex.Tests.Jobs
             var rule = (Sydabex.Mobile.Mvvm.DataModels.Tools.RuleSelectionScopeDataModel)Member(tools, "RuleSelectedSelectionScope");
             Assert.Equal((RuleSelectionScope.Asset, "Asset"), (rule.SelectionScope, rule.SelectedScopeName));
             Assert.Equal(ToolSelectionScope.Set, ((Sydabex.Mobile.Mvvm.DataModels.Tools.ToolSelectionScopeDataModel)Member(tools, "ToolSelectedSelectionScope")).SelectionScope);
-            await Run(tools, Command(tools, "UnselectAdditionalToolCommand"));
+            await RunAsync(tools, Command(tools, "UnselectAdditionalToolCommand"));
             NoAlert();
             point = (await OpenFormAsync(MeasurementBatchType.AsLeft)).MeasurementSetViewModel.Single().MeasurementPoints.First();
             Assert.Null(point.MeasurementAdditionalTool);
@@ -303,14 +304,14 @@ namespace Sydabex.Tests.Jobs
             // The automatic selection reset, once confirmed, keeps the employee scopes; the primary
             // tool is unassigned from the point through its popup.
             tools = await OpenToolsAsync(MeasurementToolType.Basic);
-            await Run(tools, Command(tools, "ResetEmployeetoolSelectionCommand"));
+            await RunAsync(tools, Command(tools, "ResetEmployeetoolSelectionCommand"));
             await PopupAsync<AlertViewModel>();
             await AcceptAsync(tools);
             NoAlert();
             Assert.Equal(nameof(ToolSelectionScope.Employee), Sydabex.Core.Helpers.Settings.ToolSelectionScope);
-            await Run(tools, Command(tools, "UnassignPrimaryToolCommand"));
+            await RunAsync(tools, Command(tools, "UnassignPrimaryToolCommand"));
             var unassign = await PopupAsync<Sydabex.Mobile.Mvvm.ViewModels.Measurements.Tools.UnassignPrimaryToolPopupViewModel>();
-            await Run(unassign, unassign.UnassignPrimaryToolFromPointCommand);
+            await RunAsync(unassign, unassign.UnassignPrimaryToolFromPointCommand);
             NoAlert();
             point = (await OpenFormAsync(MeasurementBatchType.AsLeft)).MeasurementSetViewModel.Single().MeasurementPoints.First();
             Assert.Null(point.MeasurementTool);
@@ -326,7 +327,7 @@ namespace Sydabex.Tests.Jobs
             NoAlert();
             Assert.True(ranges.ShowToolRangeRecords);
             var high = ranges.ToolRangeSelectorView.ToolRangeSelectorViews.Single(range => range.RangeTitle == "0-1000 psi");
-            await Run(ranges, ranges.SelectToolRangeCommand, high);
+            await RunAsync(ranges, ranges.SelectToolRangeCommand, high);
             NoAlert();
             using (AsyncScopedLifestyle.BeginScope(ProgramContainer.Container))
             {
@@ -348,7 +349,7 @@ namespace Sydabex.Tests.Jobs
             Assert.Contains(standards.DataModel.AuxiliaryTools, tool => tool.ManufacturerPartNumber == "TB-10");
             // The calibrator the points use is selected and deleted: it leaves the points and the item.
             standards.UpdateReferenceStandardSelectedCommand.Execute(standards.DataModel.AuxiliaryTools.Single(tool => tool.ManufacturerPartNumber == "PC-200"));
-            await Run(standards, standards.DeleteSelectedReferenceStandardCommand);
+            await RunAsync(standards, standards.DeleteSelectedReferenceStandardCommand);
             await AcceptAsync(standards);
             NoAlert();
             var again = await OpenAsync<ReferenceStandardViewModel>(new ReferenceStandardNavigationModel
@@ -375,11 +376,12 @@ namespace Sydabex.Tests.Jobs
             {
                 await Task.Delay(50);
             }
+            await Task.Delay(300);
             var tolerance = (EditTolerancePopupViewModel)PopupNavigation.Instance.PopupStack.Last().BindingContext;
             Assert.Equal(50m, tolerance.RangeMax);
             tolerance.ReferenceValueString = tolerance.RangeMinString = tolerance.RangeMaxString = "55";
-            await Run(tolerance, tolerance.ApplyCommand);
-            await Run(specification, specification.SubmitSpecificationCommand);
+            await RunAsync(tolerance, tolerance.ApplyCommand);
+            await RunAsync(specification, specification.SubmitSpecificationCommand);
             NoAlert();
             var submitted = await OpenAsync<SpecificationFormViewModel>(new SpecificationFormViewNavigationModel
             {
@@ -390,9 +392,9 @@ namespace Sydabex.Tests.Jobs
             // Choosing the standard applies its points and tolerances to the batch.
             var list = await OpenAsync(typeof(SpecificationFormViewModel).Assembly.GetType(typeof(SpecificationFormViewModel).Namespace + ".SpecificationsListViewModel"),
                 new SpecificationsListViewNavigationModel { ServiceOrderItemId = Item, MeasurementBatchId = batchId });
-            await Run(list, (System.Windows.Input.ICommand)Member(list, "FilterSpecificationCommand"), MeasurementStandardFilter.Product);
+            await RunAsync(list, (System.Windows.Input.ICommand)Member(list, "FilterSpecificationCommand"), MeasurementStandardFilter.Product);
             var standards = ((Sydabex.Mobile.Mvvm.DataModels.Measurements.SpecificationsListDataModel)Member(list, "DataModel")).SpecificationList;
-            await Run(list, (System.Windows.Input.ICommand)Member(list, "SelectCurrentSpecificationsCommand"), standards.Single(row => row.SpecificationType == SelectSpecificationType.StandardId && row.Id == 1));
+            await RunAsync(list, (System.Windows.Input.ICommand)Member(list, "SelectCurrentSpecificationsCommand"), standards.Single(row => row.SpecificationType == SelectSpecificationType.StandardId && row.Id == 1));
             NoAlert();
             submitted = await OpenAsync<SpecificationFormViewModel>(new SpecificationFormViewNavigationModel
             {
@@ -405,7 +407,7 @@ namespace Sydabex.Tests.Jobs
                 ServiceOrderItemId = Item, MeasurementBatchId = batchId, BatchType = MeasurementBatchType.AsLeft
             });
             delete.ServiceComments = "Not needed";
-            await Run(delete, delete.DeleteBatchCommand);
+            await RunAsync(delete, delete.DeleteBatchCommand);
             NoAlert();
             Assert.Equal(0, await BatchAsync(MeasurementBatchType.AsLeft));
         }
@@ -430,15 +432,15 @@ namespace Sydabex.Tests.Jobs
             tolerance.ToleranceClick.Execute(ToleranceType.Absolute);
             tolerance.ToleranceMaximum = 0.5m;
             tolerance.AccuracyPlusMinusChangedCommand.Execute(null);
-            await Run(tolerance, tolerance.ApplyCommand);
+            await RunAsync(tolerance, tolerance.ApplyCommand);
             NoAlert();
             set.DataModel.MeasurementPoints.First().SwithcPrecisionTypeCommand.Execute(null);
             // The set's unit, chosen in its popup menu, goes to every point.
             set.DisplayPointPopupMenuCommand.Execute(null);
             var units = await PopupAsync<EditMeasurementPointsUomPopupViewModel>(popup => popup.AvailableUomList != null);
             units.SelectedParamaterId = units.AvailableUomList.Single(row => row.UnitOfMeasure == "kPa").ParameterId;
-            await Run(units, units.ApplyChangeUomCommand);
-            await Run(specification, specification.SubmitSpecificationCommand);
+            await RunAsync(units, units.ApplyChangeUomCommand);
+            await RunAsync(specification, specification.SubmitSpecificationCommand);
             NoAlert();
 
             var reopened = await OpenAsync<SpecificationFormViewModel>(navigation);
@@ -460,7 +462,7 @@ namespace Sydabex.Tests.Jobs
         {
             await SyncedSeed.FreshAsync();
             var form = await OpenFormAsync(MeasurementBatchType.AsFound);
-            await Run(form, form.CommenceWorkCommand);
+            await RunAsync(form, form.CommenceWorkCommand);
             var navigation = new SandboxConditionNavigationModel
             {
                 ServiceOrderItemId = Item, IsSandbox = true, BatchType = MeasurementBatchType.AsFound, MeasurementBatchId = form.MeasurementBatch.Id
@@ -470,7 +472,7 @@ namespace Sydabex.Tests.Jobs
             conditions.ChangeFactorUomCommand.Execute(temperature);
             temperature.FactorValue.Value = 72.5m;
             conditions.FactorValueChangedCommand.Execute(temperature);
-            await Run(conditions, conditions.UpdateMeasurementConditionCommand);
+            await RunAsync(conditions, conditions.UpdateMeasurementConditionCommand);
             NoAlert();
 
             var reopened = await OpenAsync<ConditionViewModel>(navigation);
@@ -494,16 +496,16 @@ namespace Sydabex.Tests.Jobs
             Assert.False(standards.DataModel.AnySelectedFlagEnabled);
             // The thermo-barometer is taken off the item, then added back as a sensor from the tools page.
             standards.UpdateReferenceStandardSelectedCommand.Execute(standards.DataModel.AuxiliaryTools.Single(tool => tool.ManufacturerPartNumber == "TB-10"));
-            await Run(standards, standards.DeleteSelectedReferenceStandardCommand);
+            await RunAsync(standards, standards.DeleteSelectedReferenceStandardCommand);
             await AcceptAsync(standards);
             Assert.Equal(new[] { "PC-200" }, standards.DataModel.AuxiliaryTools.Select(tool => tool.ManufacturerPartNumber));
 
-            await Run(standards, standards.AddNewSensorCommand);
+            await RunAsync(standards, standards.AddNewSensorCommand);
             NoAlert();
             var tools = (BaseViewModel)Application.Current.MainPage.Navigation.NavigationStack.Last().BindingContext;
             var list = (System.Collections.Generic.IEnumerable<Sydabex.Mobile.Mvvm.DataModels.Tools.FulfilmentToolDataModel>)Member(tools, "ToolsList");
-            await Run(tools, (System.Windows.Input.ICommand)Member(tools, "SelectToolCommand"), list.Single(tool => tool.ToolName == "Thermo-barometer TB-10"));
-            await Run(standards, new Command(() => { }));
+            await RunAsync(tools, (System.Windows.Input.ICommand)Member(tools, "SelectToolCommand"), list.Single(tool => tool.ToolName == "Thermo-barometer TB-10"));
+            await RunAsync(standards, new Command(() => { }));
             NoAlert();
             var again = await OpenAsync<ReferenceStandardViewModel>(new ReferenceStandardNavigationModel
             {
@@ -537,7 +539,9 @@ namespace Sydabex.Tests.Jobs
             {
                 await Task.Delay(50);
             }
-            await Run(popup, new Command(() => { }));
+            // Its InitializeAsync, run after the push, sets the fields one by one: let it finish.
+            await Task.Delay(300);
+            await RunAsync(popup, new Command(() => { }));
             return popup;
         }
 
@@ -570,7 +574,7 @@ namespace Sydabex.Tests.Jobs
             var alert = (AlertViewModel)PopupNavigation.Instance.PopupStack.Last().BindingContext;
             alert.AcceptCommand.Execute(null);
             await Task.Delay(200);
-            await Run(asking, new Command(() => { }));
+            await RunAsync(asking, new Command(() => { }));
         }
 
         private static async Task<MeasurementBatchResult> EnterAsync(MeasurementPointViewModel point, string reading)
@@ -579,7 +583,7 @@ namespace Sydabex.Tests.Jobs
             var measurement = point.Measurements.First();
             var entry = measurement.DataModel.ActualEntries.First();
             entry.FirstValue = reading;
-            await Run(measurement, measurement.ReadingChangedCommand, entry);
+            await RunAsync(measurement, measurement.ReadingChangedCommand, entry);
             NoAlert();
             return point.MeasurementPointResult;
         }
@@ -594,7 +598,7 @@ namespace Sydabex.Tests.Jobs
         private static async Task<BaseViewModel> PopupAsync(Type type, BaseViewModel viewModel, System.Windows.Input.ICommand command)
         {
             await PopupNavigation.Instance.PopAllAsync();
-            await Run(viewModel, command);
+            await RunAsync(viewModel, command);
             for (var i = 0; i < 200 && PopupNavigation.Instance.PopupStack.LastOrDefault()?.BindingContext?.GetType() != type; i++)
             {
                 await Task.Delay(50);
@@ -602,7 +606,7 @@ namespace Sydabex.Tests.Jobs
             // The popup is pushed before its view model is initialized.
             await Task.Delay(300);
             var popup = (BaseViewModel)PopupNavigation.Instance.PopupStack.Last().BindingContext;
-            await Run(popup, new Command(() => { }));
+            await RunAsync(popup, new Command(() => { }));
             NoAlert();
             return popup;
         }
@@ -657,15 +661,5 @@ namespace Sydabex.Tests.Jobs
 
         private static string[] Alerts() => PopupNavigation.Instance.PopupStack.Select(page => page.BindingContext).OfType<AlertViewModel>()
             .Select(alert => alert.Message).ToArray();
-
-        /// <summary>A command as a tap runs it; returns when its view model is no longer busy.</summary>
-        private static async Task Run(BaseViewModel viewModel, System.Windows.Input.ICommand command, object parameter = null)
-        {
-            command.Execute(parameter);
-            for (var i = 0; i < 600 && viewModel.IsBusy; i++)
-            {
-                await Task.Delay(50);
-            }
-        }
     }
 }

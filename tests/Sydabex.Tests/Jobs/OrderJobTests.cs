@@ -24,6 +24,7 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xunit;
 using Order = Sydabex.Entities.Orders.ServiceOrder;
+using static Sydabex.Tests.ProgramUi;
 
 namespace Sydabex.Tests.Jobs
 {
@@ -364,22 +365,6 @@ namespace Sydabex.Tests.Jobs
                 return top != null && !top.IsBusy;
             });
             return top;
-        }
-
-        /// <summary>Runs a command as a tap does and waits until its view model is done.</summary>
-        private static async Task RunAsync(BaseViewModel viewModel, ICommand command, object parameter = null)
-        {
-            command.Execute(parameter);
-            await UntilAsync(() => !viewModel.IsBusy);
-        }
-
-        private static async Task UntilAsync(Func<bool> done)
-        {
-            for (var i = 0; i < 100 && !done(); i++)
-            {
-                await Task.Delay(100);
-            }
-            Assert.True(done());
         }
     }
 }

@@ -24,6 +24,7 @@ using Sydabex.Services.Services.Orders.Interfaces;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xunit;
+using static Sydabex.Tests.ProgramUi;
 
 namespace Sydabex.Tests.Jobs
 {
@@ -277,13 +278,6 @@ namespace Sydabex.Tests.Jobs
             return login;
         }
 
-        /// <summary>Runs a command as a tap does and waits until its view model is no longer busy.</summary>
-        private static async Task RunAsync(BaseViewModel model, System.Windows.Input.ICommand command, object parameter = null)
-        {
-            command.Execute(parameter);
-            await UntilAsync(() => !model.IsBusy);
-        }
-
         private static TViewModel Popup<TViewModel>() =>
             PopupNavigation.Instance.PopupStack.Select(page => page.BindingContext).OfType<TViewModel>().Last();
 
@@ -292,15 +286,6 @@ namespace Sydabex.Tests.Jobs
             BaseViewModel Top() => Application.Current.MainPage?.Navigation.NavigationStack.LastOrDefault()?.BindingContext as BaseViewModel;
             await UntilAsync(() => Top() is TViewModel && !Top().IsBusy);
             return Top();
-        }
-
-        private static async Task UntilAsync(Func<bool> done)
-        {
-            for (var i = 0; i < 600 && !done(); i++)
-            {
-                await Task.Delay(100);
-            }
-            Assert.True(done());
         }
     }
 }
