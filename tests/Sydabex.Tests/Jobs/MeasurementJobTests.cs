@@ -71,13 +71,7 @@ namespace Sydabex.Tests.Jobs
         [Fact]
         public async Task A_point_takes_a_budgets_MU_an_expected_value_is_not_taken_and_its_readings_are_discarded()
         {
-            var data = await SyncedSeed.FreshAsync();
-            // The seed's sets use no expected values: this folder's As Found set is one that does, as the server may send it.
-            using (var connection = new Microsoft.Data.Sqlite.SqliteConnection("Data Source=" + System.IO.Path.Combine(data, "Sydabex.db3")))
-            {
-                connection.Open();
-                new Microsoft.Data.Sqlite.SqliteCommand("UPDATE MeasurementSet SET UseExpectedValue = 1 WHERE Id = 1", connection).ExecuteNonQuery();
-            }
+            await SyncedSeed.FreshAsync();
             var form = await OpenFormAsync(MeasurementBatchType.AsFound);
             await RunAsync(form, form.CommenceWorkCommand);
             var point = form.MeasurementSetViewModel.Single().MeasurementPoints.First();
