@@ -366,12 +366,7 @@ namespace Sydabex.Tests.Jobs
             var point = specification.DataModel.MeasurementSets.Single().DataModel.MeasurementPoints.Single(row => row.Nominal == 50m);
             // The tolerance popup: the point's value changed to 55 psi.
             point.ShowEditTolerancePopupCommand.Execute(null);
-            for (var i = 0; i < 100 && !(PopupNavigation.Instance.PopupStack.LastOrDefault()?.BindingContext is EditTolerancePopupViewModel { SpecificationMeasurementPointViewModel: not null }); i++)
-            {
-                await Task.Delay(50);
-            }
-            await Task.Delay(300);
-            var tolerance = (EditTolerancePopupViewModel)PopupNavigation.Instance.PopupStack.Last().BindingContext;
+            var tolerance = await PopupAsync<EditTolerancePopupViewModel>(popup => popup.SpecificationMeasurementPointViewModel != null);
             Assert.Equal(50m, tolerance.RangeMax);
             tolerance.ReferenceValueString = tolerance.RangeMinString = tolerance.RangeMaxString = "55";
             await RunAsync(tolerance, tolerance.ApplyCommand);
@@ -525,11 +520,14 @@ namespace Sydabex.Tests.Jobs
             (System.Collections.Generic.IEnumerable<Sydabex.Mobile.Mvvm.DataModels.Tools.FulfilmentToolDataModel>)Member(tools, list);
 
         /// <summary>The popup on top once it shows a view model of the type, initialized (and ready, when a test is given).</summary>
-        private static async Task<T> PopupAsync<T>(Func<T, bool> ready = null) where T : BaseViewModel
+        private static async Task<T> PopupAsync<T>(Func<T, bool> ready = null) where T : BaseViewModel =>
+            (T)await PopupAsync(typeof(T), popup => ready == null || ready((T)popup));
+
+        private static async Task<BaseViewModel> PopupAsync(Type type, Func<BaseViewModel, bool> ready)
         {
-            T popup = null;
-            for (var i = 0; i < 200 && ((popup = PopupNavigation.Instance.PopupStack.LastOrDefault()?.BindingContext as T) == null
-                || ready != null && !ready(popup)); i++)
+            BaseViewModel popup = null;
+            for (var i = 0; i < 200 && !((popup = PopupNavigation.Instance.PopupStack.LastOrDefault()?.BindingContext as BaseViewModel) != null
+                && type.IsInstanceOfType(popup) && ready(popup)); i++)
             {
                 await Task.Delay(50);
             }
@@ -593,14 +591,7 @@ namespace Sydabex.Tests.Jobs
         {
             await PopupNavigation.Instance.PopAllAsync();
             await RunAsync(viewModel, command);
-            for (var i = 0; i < 200 && PopupNavigation.Instance.PopupStack.LastOrDefault()?.BindingContext?.GetType() != type; i++)
-            {
-                await Task.Delay(50);
-            }
-            // The popup is pushed before its view model is initialized.
-            await Task.Delay(300);
-            var popup = (BaseViewModel)PopupNavigation.Instance.PopupStack.Last().BindingContext;
-            await RunAsync(popup, new Command(() => { }));
+            var popup = await PopupAsync(type, _ => true);
             NoAlert();
             return popup;
         }
