@@ -412,8 +412,12 @@ namespace Sydabex.Tests.Jobs
             var set = specification.DataModel.MeasurementSets.Single();
             set.DecimalPlacesIncreaseCommand.Execute(null);
             set.SignificantFiguresIncreaseCommand.Execute(null);
-            set.DataModel.MeasurementPoints.Single(row => row.Nominal == 100m).RemoveMeasurementPointCommand.Execute(null);
-            set.CreateMeasurementPointCommand.Execute(null);
+            // Taps run on the UI loop, where the open page lists the points.
+            await Device.InvokeOnMainThreadAsync(() =>
+            {
+                set.DataModel.MeasurementPoints.Single(row => row.Nominal == 100m).RemoveMeasurementPointCommand.Execute(null);
+                set.CreateMeasurementPointCommand.Execute(null);
+            });
             // The new point: 75 psi, ±0.5 psi, through its tolerance popup.
             set.DataModel.MeasurementPoints.Last().ShowEditTolerancePopupCommand.Execute(null);
             var tolerance = await PopupAsync<EditTolerancePopupViewModel>(popup => popup.IsReferenceValue);
