@@ -1386,7 +1386,7 @@ namespace MeasurementCommon.Service.Services.Measurements
             await _measurementService.RecalculateMeasurementsByPointsAsync(measurementPointIds, updateTechnician: false);
             await RecalculateBatchesAndRelatedAsync(descriptor.ServiceOrderItemId);
         }
-            /// <summary>
+        /// <summary>
         /// Stores the entered readings on the model through the reading conversion rule. The
         /// entry of one reading sends all readings, so all are stored again.
         /// </summary>

@@ -426,7 +426,7 @@ namespace MeasurementCommon.Service.Services.Measurements
 
             }
         }
-            /// <summary>
+        /// <summary>
         /// An interpreter failure gives its message and default(T); other exceptions propagate.
         /// </summary>
         private static (string errors, T result) EvaluateExpression<T>(string expressionFormula, List<OperationInterpreterParameter> interpreterParameters)
@@ -473,7 +473,7 @@ namespace MeasurementCommon.Service.Services.Measurements
 
             await DeleteMeasurementSetsAndRelatedAsync(measurementBatchId, emptyMeasurementSetIds);
         }
-            /// <summary>
+        /// <summary>
         /// The values the specification's formulas name: the asset's attributes of those names
         /// (with the usual fallbacks) and the specification's nominal.
         /// </summary>
@@ -641,7 +641,7 @@ namespace MeasurementCommon.Service.Services.Measurements
 
             await _uow.CompleteAsync();
         }
-            /// <summary>
+        /// <summary>
         /// Gives each point of the batch without an asset range the range of the asset, for the
         /// point's parameter, that holds its expected value, else the narrowest one; saves once.
         /// </summary>

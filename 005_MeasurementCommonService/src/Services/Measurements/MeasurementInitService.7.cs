@@ -238,7 +238,7 @@ namespace MeasurementCommon.Service.Services.Measurements
             // exist.
             await this._mediator.Publish(new MeasurementFormCreatedEvent(itemConfigurationView.AssetId, itemConfigurationView.ServiceOrderItemId));
         }
-            /// <summary>
+        /// <summary>
         /// Matches the specifications of the service level standard against the point count.
         /// </summary>
         private async Task<MatchStandardResult> GetServiceLevelMatchStandardResultAsync(int? serviceLevelStandardId, int measurementPointCounts)
@@ -264,7 +264,7 @@ namespace MeasurementCommon.Service.Services.Measurements
 
             return await specificationStandardViews.MatchStandardByPointsCountAsync(this._uow.StandardRepository.GetMeasurementStandardViewAsync, measurementPointCounts);
         }
-            /// <summary>
+        /// <summary>
         /// One configuration per service measurement that sets up the item's measurements of the
         /// batch type, with its point and reading counts for that type, its conversion rules and
         /// its fields.

@@ -995,7 +995,7 @@ namespace MeasurementCommon.Service.Services.Measurements
             var specification = new MeasurementInMeasurementBatchSpecification(measurementBatchId);
             return _uow.MeasurementRepository.HasMeasurementsAsync(specification);
         }
-            /// <summary>
+        /// <summary>
         /// Calculates a measurement from its stored readings: the statistics of the readings, each
         /// one passed through its conversion rule, the hysteresis, the CMC, the uncertainty, the
         /// matching tolerance with its accuracy class, the guard band and the result; then saves

@@ -273,7 +273,7 @@ namespace MeasurementCommon.Service.Services.Measurements
             var result = CalculationUtil.ComposeCalculationParameter<UncertaintyCalculationParameters, UncertaintyCalculationParametersBuilder, UncertaintyComponentParameterView>(items);
             return result;
         }
-            /// <summary>
+        /// <summary>
         /// Takes the budget's parameters and fills each from the measurement: the tested value
         /// from the mean (callers then write the expected value into it), influence quantities
         /// from the point's environment conditions, and the other parameters from the

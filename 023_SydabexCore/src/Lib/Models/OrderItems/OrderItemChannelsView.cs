@@ -5,7 +5,7 @@ namespace Sydabex.Core.Lib.Models.OrderItems
 {
     /// <summary>
     /// The "Channels" attribute of an order item's asset and of its product, as stored (text).
-    /// The unmapped members are filled from the asset's input/output channel rows instead.
+    /// The unmapped members are not stored and stay unset when the view is read.
     /// </summary>
     public class OrderItemChannelsView
     {
