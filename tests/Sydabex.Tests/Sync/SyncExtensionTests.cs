@@ -12,7 +12,7 @@ namespace Sydabex.Tests.Sync
         {
             Assert.False(ApiConstants.Login.NeedRequestDataSeparately());
             Assert.Throws<ArgumentNullException>(() => " ".NeedRequestDataSeparately());
-            Assert.ThrowsAny<Exception>(() => "api/sync/nothing".NeedRequestDataSeparately());
+            Assert.Throws<ArgumentException>(() => "api/sync/nothing".NeedRequestDataSeparately());
         }
     }
 }

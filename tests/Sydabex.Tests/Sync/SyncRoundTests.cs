@@ -9,6 +9,7 @@ using Newtonsoft.Json.Linq;
 using SimpleInjector;
 using SimpleInjector.Lifestyles;
 using Sydabex.Core.DependencyInjection;
+using Sydabex.Core.Exceptions;
 using Sydabex.Core.Lib.Sync.Entities.Put.ServerOutput;
 using Sydabex.Core.Logging;
 using Sydabex.Database.Interfaces;
@@ -113,7 +114,7 @@ namespace Sydabex.Tests.Sync
             {
                 var server = AnswerOnce(listener, 400, "\"bad\"");
                 var items = new List<PutOrder> { new PutOrder { Id = -1 } };
-                await Assert.ThrowsAnyAsync<Exception>(() => WithOrderService(s => s.AddServiceOrdersAsync(items, "tok", domain, null, DateTime.UtcNow)));
+                await Assert.ThrowsAsync<SyncException>(() => WithOrderService(s => s.AddServiceOrdersAsync(items, "tok", domain, null, DateTime.UtcNow)));
                 await server;
             }
         }
