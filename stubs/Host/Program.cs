@@ -52,7 +52,7 @@ namespace Sydabex.Host
                 return 1;
             }
 
-            Console.WriteLine("Commands: page | tap NAME | type NAME TEXT | pick NAME INDEX | row LIST INDEX | back | quit");
+            Console.WriteLine("Commands: page | tap NAME | type NAME TEXT | pick NAME INDEX | row LIST INDEX | draw PAD X,Y X,Y ... | back | quit (a NAME with spaces in double quotes)");
             string line;
             while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
             {

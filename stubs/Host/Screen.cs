@@ -1,17 +1,21 @@
 // What a person sees and uses, read from the Xamarin.Forms tree: the page or popup on top (or an
 // open alert), its visible elements by name (x:Name or AutomationId; unnamed ones as Type#n) with
-// text or value and whether they are enabled, and list rows by index. It also does the platform's
-// part of showing pages: the shown page is sent Appearing and Disappearing, 020's renderers are
-// given each element once, and alerts and action sheets wait for an answer.
+// text or value, whether they are enabled and whether a round check box is ticked, and list rows by
+// index. It also does the platform's part of showing pages: the shown page is sent Appearing and
+// Disappearing, 020's renderers are given each element once, and alerts and action sheets wait for
+// an answer.
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Windows.Input;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
+using SignaturePad.Forms;
+using Sydabex.Mobile.UserControl;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Xamarin.Forms.Platform.UWP;
@@ -73,9 +77,15 @@ namespace Sydabex.Host
             }
 
             var command = parts[0].ToLowerInvariant();
+            var rest = parts.Length > 1 ? line.Trim().Substring(parts[0].Length).Trim() : string.Empty;
             if (command == "tap" && parts.Length > 1)
             {
-                parts[1] = line.Trim().Substring(parts[0].Length).Trim();
+                parts[1] = rest;
+            }
+            else if (rest.StartsWith("\"") && rest.IndexOf('"', 1) > 0)
+            {
+                // A name with spaces is given in double quotes.
+                parts = new[] { parts[0], rest.Substring(1, rest.IndexOf('"', 1) - 1), rest.Substring(rest.IndexOf('"', 1) + 1).Trim() };
             }
 
             var view = Read();
@@ -93,7 +103,7 @@ namespace Sydabex.Host
 
             if (parts.Length < 2 || (command != "tap" && parts.Length < 3))
             {
-                Console.WriteLine("Commands: page | tap NAME | type NAME TEXT | pick NAME INDEX | row LIST INDEX | back | quit");
+                Console.WriteLine("Commands: page | tap NAME | type NAME TEXT | pick NAME INDEX | row LIST INDEX | draw PAD X,Y X,Y ... | back | quit (a NAME with spaces in double quotes)");
                 return;
             }
 
@@ -129,6 +139,9 @@ namespace Sydabex.Host
                     break;
                 case "row":
                     SelectRow(target, parts[2]);
+                    break;
+                case "draw":
+                    Draw(target.Element, parts[2]);
                     break;
                 default:
                     Console.WriteLine($"Unknown command '{command}'.");
@@ -280,6 +293,9 @@ namespace Sydabex.Host
                 case Button button:
                     button.SendClicked();
                     return;
+                case SearchBar searchBar:
+                    searchBar.OnSearchButtonPressed();
+                    return;
                 case ImageButton imageButton:
                     imageButton.SendClicked();
                     return;
@@ -351,6 +367,29 @@ namespace Sydabex.Host
             picker.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, true);
             picker.SelectedIndex = selected;
             picker.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, false);
+        }
+
+        private static void Draw(Element element, string points)
+        {
+            var stroke = new List<Point>();
+            foreach (var xy in points.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(point => point.Split(',')))
+            {
+                if (xy.Length != 2 || !double.TryParse(xy[0], NumberStyles.Float, CultureInfo.InvariantCulture, out var x) || !double.TryParse(xy[1], NumberStyles.Float, CultureInfo.InvariantCulture, out var y))
+                {
+                    stroke.Clear();
+                    break;
+                }
+
+                stroke.Add(new Point(x, y));
+            }
+
+            if (!(element is SignaturePadView pad) || stroke.Count == 0)
+            {
+                Console.WriteLine("Give a signature pad and the stroke's points as X,Y X,Y ...");
+                return;
+            }
+
+            pad.SignaturePadCanvas.AddStroke(stroke);
         }
 
         private static void SelectRow(Shown list, string index)
@@ -494,6 +533,8 @@ namespace Sydabex.Host
                     return Quote(imageButton.Source?.ToString());
                 case Button button:
                     return Quote(button.Text);
+                case SignaturePadView pad:
+                    return $"{pad.SignaturePadCanvas.Strokes.Count} strokes";
             }
 
             var text = element.GetType().GetProperty("Text")?.GetValue(element) as string;
@@ -652,9 +693,10 @@ namespace Sydabex.Host
                 var shown = new Shown { Key = key, Element = element, Text = text?.Trim('"') };
                 var disabled = element is VisualElement visual && !IsEnabled(visual) ? " [disabled]" : string.Empty;
                 var type = name == null ? string.Empty : $" ({typeName})";
+                var ticked = element is CircleCheckbox box && box.IsChecked ? " [ticked]" : string.Empty;
                 if (!isList)
                 {
-                    _view.Add(depth, shown, $"{key}{type}: {text ?? "(tappable)"}{disabled}");
+                    _view.Add(depth, shown, $"{key}{type}: {text ?? "(tappable)"}{ticked}{disabled}");
                     return;
                 }
 
