@@ -60,6 +60,11 @@ namespace Sydabex.Tests.Jobs
                         var settings = await TopAsync<LabelSettingsPopupViewModel>();
                         await UntilAsync(() => settings.Model != null);
                         Assert.Equal((10, 3), (settings.Model.AvailableRowCount, settings.Model.AvailableColumnCount));
+                        // Row 0 is off the sheet: the popup stays with the range it offers.
+                        settings.Model.StartRow.Value = 0;
+                        settings.SetStartingPositionCommand.Execute(null);
+                        Assert.Equal("Should be between 1 and 10", settings.Model.StartRow.ErrorMessage);
+                        Assert.Same(settings, PopupNavigation.Instance.PopupStack.Last().BindingContext);
                         settings.Model.StartRow.Value = 2;
                         settings.SetStartingPositionCommand.Execute(null);
                     }

@@ -73,15 +73,15 @@ namespace Sydabex.Mobile.Mvvm.DataModels.LabelReports
             ReportDefinition = reportDefinition;
             OrderLevelReport = orderLevelReport;
 
-            // The range includes 0 and the maximum. For a sheet with 5 rows, any value from 0 to 5
+            // The range includes 1 and the maximum. For a sheet with 5 rows, any value from 1 to 5
             // passes. The bound is read once here, so a later change to AvailableRowCount leaves
             // it stale.
             StartRow.AddValidationRule(new IntegerValueRangeValidationRule
             {
-                Min = 0,
+                Min = 1,
                 Max = AvailableRowCount,
                 IncludeBorderEquality = true,
-                ValidationMessage = string.Format(Resources.Common_ValueOutsideRange_ShouldBeBetween, 0, AvailableRowCount)
+                ValidationMessage = string.Format(Resources.Common_ValueOutsideRange_ShouldBeBetween, 1, AvailableRowCount)
             });
 
             // Catches an empty entry, which the range rule alone may not catch.
@@ -90,14 +90,14 @@ namespace Sydabex.Mobile.Mvvm.DataModels.LabelReports
                 ValidationMessage = string.Format(Resources.Common_ValueShouldNotBeEmpty, 0, AvailableRowCount)
             });
 
-            // Same as the row rule: 0 through AvailableColumnCount inclusive, fixed when the
+            // Same as the row rule: 1 through AvailableColumnCount inclusive, fixed when the
             // object is built.
             StartColumn.AddValidationRule(new IntegerValueRangeValidationRule
             {
-                Min = 0,
+                Min = 1,
                 Max = AvailableColumnCount,
                 IncludeBorderEquality = true,
-                ValidationMessage = string.Format(Resources.Common_ValueOutsideRange_ShouldBeBetween, 0, AvailableColumnCount)
+                ValidationMessage = string.Format(Resources.Common_ValueOutsideRange_ShouldBeBetween, 1, AvailableColumnCount)
             });
 
             StartColumn.AddValidationRule(new NotNullValidationRule<int?>
