@@ -88,7 +88,7 @@ namespace Sydabex.Report.Reports
 
                 List<ReportDatasetView> reportDataset = new()
                     {
-                    new ReportDatasetView("SydabexAssetServiceRecord", reports),
+                    new ReportDatasetView("SydabexAssetServiceRecord", new[] { report }),
                     new ReportDatasetView("SydabexAssetAttribute", assetAttributeReports)
                     };
 

@@ -74,7 +74,13 @@ namespace Sydabex.Tests.Jobs
                 var folder = Path.Combine(FileSystem.AppDataDirectory, "Reports", "ServiceOrder", "1");
                 var summary = page.Model.ReportsList.Single(item => item.FileName == "Order Summary SO-1001.pdf");
                 Assert.Contains("SiteName: Main Laboratory", PdfText(Path.Combine(folder, summary.FileName)));
-                Assert.Contains("SerialNumber: DPG-10001", PdfText(Path.Combine(folder, "Packaging Labels SO-1001.pdf")));
+                Assert.Contains("ServiceOrderNumberText: SO-1001", PdfText(Path.Combine(folder, summary.FileName)));
+                // Each label lists its own item only.
+                foreach (var labels in new[] { "Packaging Labels SO-1001.pdf", "Serial Numbers SO-1001.pdf" })
+                {
+                    Assert.Equal(new[] { "SerialNumber: APG-20002", "SerialNumber: DPG-10001" },
+                        Regex.Matches(PdfText(Path.Combine(folder, labels)), "SerialNumber: \\S+").Select(match => match.Value).OrderBy(text => text));
+                }
 
                 Console.SetOut(launched);
                 try
