@@ -129,6 +129,14 @@ namespace Sydabex.Tests.Jobs
                     await UntilAsync(() => !page.IsBusy);
                 }
 
+                // Reopened, the page shows the document saved on the item, and item 2 its seeded document and section.
+                var reopened = container.GetInstance<LabelsReportsViewModel>();
+                await reopened.InitializeAsync(new LabelsReportsViewNavigationModel { ServiceOrderItemId = 3 });
+                Assert.Equal("DOC-19001", reopened.LabelReport.DocumentNumber);
+                var item2 = container.GetInstance<LabelsReportsViewModel>();
+                await item2.InitializeAsync(new LabelsReportsViewNavigationModel { ServiceOrderItemId = 2 });
+                Assert.Equal(("SOP-17", "4.2"), (item2.LabelReport.DocumentNumber, item2.LabelReport.DocumentSection));
+
                 // The ASR segment: the asset's one schedule offers its segment; saving it reaches the item's record and,
                 // from the service date the item has once completed, gives the next service a year on.
                 await container.GetInstance<IOrderItemService>().UpdateCompletedOnAsync(3, new DateTime(2025, 6, 20, 14, 30, 0));

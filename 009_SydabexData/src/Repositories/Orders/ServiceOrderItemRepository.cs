@@ -448,8 +448,8 @@ soi.Id = @ServiceOrderItemId",
                 .Where(item => item.Id == serviceOrderItemId)
                 .Select(item => new FulfilmentLabelsReportsView
                 {
-                    DocumentNumber = item.AssetServiceRecord.Asset.DocumentNumber,
-                    DocumentSection = item.AssetServiceRecord.Asset.DocumentSection,
+                    DocumentNumber = item.DocumentNumber,
+                    DocumentSection = item.DocumentSection,
                     CertificateProviderReportDefinitionId = item.CertificateProviderReportDefinitionId,
                     LabelProviderReportDefinitionId = item.LabelProviderReportDefinitionId,
                     AssetServiceRecordId = item.AssetServiceRecordId,
