@@ -156,8 +156,22 @@ namespace Sydabex.Tests.Jobs
                 var change = await TopAsync<ChangeNextServicePopupViewModel>();
                 await UntilAsync(() => change.DataModel != null);
                 change.EnterCustomDateTaskCommand.Execute(null);
-                change.DataModel.NextServiceDate.Value = new DateTime(2026, 6, 10).ToString("d");
-                change.UpdateCommand.Execute(null);
+                // Typed into the popup's entry as a user does: a non-date is refused with its message, Update is disabled.
+                var popup = PopupNavigation.Instance.PopupStack.Last();
+                Element Named(Element element, string id) => element.AutomationId == id ? element
+                    : ((IElementController)element).LogicalChildren.Select(child => Named(child, id)).FirstOrDefault(found => found != null);
+                var entry = (Entry)Named(popup, "NextServiceDateEntry");
+                var update = (Button)Named(popup, "UpdateNextServiceButton");
+                void Type(string text)
+                {
+                    entry.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, true);
+                    entry.Text = text;
+                    entry.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, false);
+                }
+                Type("45/99/2026");
+                Assert.Equal((false, "Please input valid date"), (update.IsEnabled, change.DataModel.NextServiceDate.ErrorMessage));
+                Type(new DateTime(2026, 6, 10).ToString("d"));
+                update.SendClicked();
                 await UntilAsync(() => page.LabelReport.NextServiceDate == new DateTime(2026, 6, 10));
 
                 using (var context = new DatabaseContext(container.GetInstance<ISqLite>()))

@@ -119,6 +119,16 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements.PartialViews
             }
         }
 
+        private SydabexCommand _updateNextServiceDateCommand;
+        public SydabexCommand UpdateNextServiceDateCommand
+        {
+            get
+            {
+                // The entry's text is checked when it loses focus: Update is enabled again only for a date.
+                return _updateNextServiceDateCommand ?? (_updateNextServiceDateCommand = new SydabexCommand(() => UpdateCommand.ChangeCanExecute()));
+            }
+        }
+
         private SydabexCommand _openNextServiceDatePopupCommand;
         public SydabexCommand OpenNextServiceDatePopupCommand
         {
@@ -184,7 +194,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements.PartialViews
             bool isOneTimeService = selectedAssetService.IsOneTimeServiceSelected();
 
             // A custom date always sends forward as true and the chosen next service task id,
-            // replacing any segment id. Text that does not parse sends a null date.
+            // replacing any segment id. An empty text sends a null date.
             if (DataModel.EnterCustomDateTask)
             {
                 if (DateTime.TryParse(DataModel.NextServiceDate.Value, out var customDate))
@@ -229,6 +239,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements.PartialViews
             MessagingCenter.Subscribe<BaseViewModel, DateTime>(this, MessagingEnum.ChangeNextServiceDateUpdated.ToString("G"), (sender, updatedDate) =>
             {
                 DataModel.NextServiceDate.Value = updatedDate.ToString("d");
+                UpdateCommand.ChangeCanExecute();
             });
             base.Subscribe();
         }
