@@ -60,6 +60,11 @@ namespace Sydabex.Tests.Jobs
                         var settings = await TopAsync<LabelSettingsPopupViewModel>();
                         await UntilAsync(() => settings.Model != null);
                         Assert.Equal((10, 3), (settings.Model.AvailableRowCount, settings.Model.AvailableColumnCount));
+                        // Row 0 is off the sheet: the popup stays with the range it offers.
+                        settings.Model.StartRow.Value = 0;
+                        settings.SetStartingPositionCommand.Execute(null);
+                        Assert.Equal("Should be between 1 and 10", settings.Model.StartRow.ErrorMessage);
+                        Assert.Same(settings, PopupNavigation.Instance.PopupStack.Last().BindingContext);
                         settings.Model.StartRow.Value = 2;
                         settings.SetStartingPositionCommand.Execute(null);
                     }
@@ -69,7 +74,13 @@ namespace Sydabex.Tests.Jobs
                 var folder = Path.Combine(FileSystem.AppDataDirectory, "Reports", "ServiceOrder", "1");
                 var summary = page.Model.ReportsList.Single(item => item.FileName == "Order Summary SO-1001.pdf");
                 Assert.Contains("SiteName: Main Laboratory", PdfText(Path.Combine(folder, summary.FileName)));
-                Assert.Contains("SerialNumber: DPG-10001", PdfText(Path.Combine(folder, "Packaging Labels SO-1001.pdf")));
+                Assert.Contains("ServiceOrderNumberText: SO-1001", PdfText(Path.Combine(folder, summary.FileName)));
+                // Each label lists its own item only.
+                foreach (var labels in new[] { "Packaging Labels SO-1001.pdf", "Serial Numbers SO-1001.pdf" })
+                {
+                    Assert.Equal(new[] { "SerialNumber: APG-20002", "SerialNumber: DPG-10001" },
+                        Regex.Matches(PdfText(Path.Combine(folder, labels)), "SerialNumber: \\S+").Select(match => match.Value).OrderBy(text => text));
+                }
 
                 Console.SetOut(launched);
                 try
@@ -118,6 +129,14 @@ namespace Sydabex.Tests.Jobs
                     await UntilAsync(() => !page.IsBusy);
                 }
 
+                // Reopened, the page shows the document saved on the item, and item 2 its seeded document and section.
+                var reopened = container.GetInstance<LabelsReportsViewModel>();
+                await reopened.InitializeAsync(new LabelsReportsViewNavigationModel { ServiceOrderItemId = 3 });
+                Assert.Equal("DOC-19001", reopened.LabelReport.DocumentNumber);
+                var item2 = container.GetInstance<LabelsReportsViewModel>();
+                await item2.InitializeAsync(new LabelsReportsViewNavigationModel { ServiceOrderItemId = 2 });
+                Assert.Equal(("SOP-17", "4.2"), (item2.LabelReport.DocumentNumber, item2.LabelReport.DocumentSection));
+
                 // The ASR segment: the asset's one schedule offers its segment; saving it reaches the item's record and,
                 // from the service date the item has once completed, gives the next service a year on.
                 await container.GetInstance<IOrderItemService>().UpdateCompletedOnAsync(3, new DateTime(2025, 6, 20, 14, 30, 0));
@@ -137,8 +156,22 @@ namespace Sydabex.Tests.Jobs
                 var change = await TopAsync<ChangeNextServicePopupViewModel>();
                 await UntilAsync(() => change.DataModel != null);
                 change.EnterCustomDateTaskCommand.Execute(null);
-                change.DataModel.NextServiceDate.Value = new DateTime(2026, 6, 10).ToString("d");
-                change.UpdateCommand.Execute(null);
+                // Typed into the popup's entry as a user does: a non-date is refused with its message, Update is disabled.
+                var popup = PopupNavigation.Instance.PopupStack.Last();
+                Element Named(Element element, string id) => element.AutomationId == id ? element
+                    : ((IElementController)element).LogicalChildren.Select(child => Named(child, id)).FirstOrDefault(found => found != null);
+                var entry = (Entry)Named(popup, "NextServiceDateEntry");
+                var update = (Button)Named(popup, "UpdateNextServiceButton");
+                void Type(string text)
+                {
+                    entry.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, true);
+                    entry.Text = text;
+                    entry.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, false);
+                }
+                Type("45/99/2026");
+                Assert.Equal((false, "Please input valid date"), (update.IsEnabled, change.DataModel.NextServiceDate.ErrorMessage));
+                Type(new DateTime(2026, 6, 10).ToString("d"));
+                update.SendClicked();
                 await UntilAsync(() => page.LabelReport.NextServiceDate == new DateTime(2026, 6, 10));
 
                 using (var context = new DatabaseContext(container.GetInstance<ISqLite>()))
