@@ -68,6 +68,31 @@ namespace Sydabex.Tests.Jobs
 
             var stored = JArray.Parse(File.ReadAllText(Path.Combine(SyncedSeed.Server.Data, "serviceorders.json")));
             Assert.Contains(stored, row => (int)row["Id"] == 2 && (string)row["ServiceNotes"] == "Bench gauge checked (15000)");
+
+            // A service provider (as its login sets) chose Internal and Harbor Water Utility before Harbor Water Works
+            // had orders for this employee: the sync offers that one, whose select-all adds it to the companies chosen.
+            App.IsServiceProvider = true;
+            using (AsyncScopedLifestyle.BeginScope(ProgramContainer.Container))
+            {
+                var users = ProgramContainer.Container.GetInstance<IUserService>();
+                await users.UpdateSyncCompaniesIdsAsync(App.CurrentCompanyId, App.CurrentEmployeeId, new[] { 1, 15001 }.ToList());
+                await users.UpdateAvailableCompaniesIdsAsync(App.CurrentCompanyId, App.CurrentEmployeeId, new[] { 1, 15001 }.ToList());
+            }
+            await OnUi(() => navigation.PushPopupAsync<SyncServiceOrderViewModel>(new SyncServiceOrderViewNavigationModel()));
+            sync = Popup<SyncServiceOrderViewModel>();
+            await Until(() => Execute(sync.SyncServiceOrderCommand));
+            await Until(() => Popup<AddClientCompanyToSyncPopupViewModel>() != null && !sync.IsBusy);
+            var offered = Popup<AddClientCompanyToSyncPopupViewModel>();
+            Assert.Equal(16001, offered.ClientInfoDataModels.Single().ClientCompanyId);
+            await Until(() => Execute(offered.SynchronizeAllCommand));
+            await Until(() => !offered.IsBusy && Execute(offered.DialogConfirmCommand));
+            await Until(() => sync.IsSyncedSuccess && !Settings.IsSynchronizationProcessing);
+            App.IsServiceProvider = false;
+            using (AsyncScopedLifestyle.BeginScope(ProgramContainer.Container))
+            {
+                var chosen = await ProgramContainer.Container.GetInstance<IUserService>().GetSyncCompaniesIdsAsync(App.CurrentCompanyId, App.CurrentEmployeeId);
+                Assert.Equal(new[] { 16001, 1, 15001 }, chosen);
+            }
         }
 
         [Fact]

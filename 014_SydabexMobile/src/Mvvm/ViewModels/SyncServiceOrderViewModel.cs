@@ -892,12 +892,12 @@ namespace Sydabex.Mobile.Mvvm.ViewModels
                     await ExecuteAsync(async () =>
                     {
                         // The session check runs before the chosen companies are saved. An empty
-                        // selection saves nothing.
+                        // selection saves nothing; the chosen ones join the companies chosen earlier.
                         await CheckActiveSyncSessionAsync(App.AuthToken.ToString());
 
                         if (companies.Count > 0)
                         {
-                            await DependencyResolver.Resolve<IUserService>().UpdateSyncCompaniesIdsAsync(
+                            await DependencyResolver.Resolve<IUserService>().AddSyncCompaniesIdsAsync(
                                 App.CurrentCompanyId, App.CurrentEmployeeId,
                                 companies.Select(item => item.ClientCompanyId).ToList());
                         }

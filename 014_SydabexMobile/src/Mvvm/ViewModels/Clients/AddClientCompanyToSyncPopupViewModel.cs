@@ -123,8 +123,9 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Clients
                 var clientCompanyIds = ClientInfoDataModels.Select(item => item.ClientCompanyId).Distinct().ToList();
                 await clientsService.SynchronizeAllClientsAsync(clientCompanyIds, SynchronizeAll);
                 var userService = DependencyResolver.Resolve<IUserService>();
-                // The full id list is passed whichever way the toggle went.
-                await userService.UpdateSyncCompaniesIdsAsync(App.CurrentCompanyId, App.CurrentEmployeeId, clientCompanyIds);
+                // The full id list is passed whichever way the toggle went; it joins the companies
+                // chosen earlier.
+                await userService.AddSyncCompaniesIdsAsync(App.CurrentCompanyId, App.CurrentEmployeeId, clientCompanyIds);
                 await userService.UpdateAvailableCompaniesIdsAsync(App.CurrentCompanyId, App.CurrentEmployeeId, clientCompanyIds);
             });
         }));
