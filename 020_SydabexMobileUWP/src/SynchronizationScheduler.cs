@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Sydabex.Core.Helpers;
 using Sydabex.Core.Interfaces;
+using Sydabex.Core.Utils;
 using Sydabex.Mobile.Mvvm.NavigationModels;
 using Sydabex.Mobile.Mvvm.ViewModels;
 using Sydabex.Mobile.NavigationServices;
@@ -127,24 +128,10 @@ namespace Sydabex.Mobile.UWP
                 return;
             }
 
-            var currentTime = GetCurrentTime();
+            // The run is due on the next sync date the order list shows, at the scheduled time.
+            var nextSynchronizationDate = SchedulerUtil.GetNextSynchronizationDate(_synchronizationDays.ToList(), _scheduledOn.Value, DateTime.Now.DayOfWeek);
 
-            var difference = _scheduledOn.Value - currentTime;
-
-            var doSyncInMs = CalculateSynchronizationDelay(difference);
-
-            ScheduleSynchronizationAsync(doSyncInMs);
-        }
-
-        private TimeSpan CalculateSynchronizationDelay(TimeSpan difference)
-        {
-            // A negative difference means the time has already passed today, so the next run is
-            // tomorrow. For example, scheduled 08:00 at 09:30 gives -01:30, plus 24h makes a delay
-            // of 22:30.
-            if (difference.TotalMilliseconds < 0)
-                return TimeSpan.FromHours(24) + difference;
-
-            return difference;
+            ScheduleSynchronizationAsync(nextSynchronizationDate.Date + _scheduledOn.Value - DateTime.Now);
         }
 
         private bool IsTimeDifferenceApplicableForSchedulling()
@@ -190,8 +177,8 @@ namespace Sydabex.Mobile.UWP
 
             foreach (var dayOfWeek in _synchronizationDays.Sort())
             {
-                // A day qualifies if it is today or tomorrow, because the computed delay is always
-                // under 24 hours.
+                // A day qualifies if it is today or tomorrow; the daily check comes back for the
+                // others.
                 var contains = currentDayOfWeek == dayOfWeek || (int) currentDayOfWeek + 1 == (int) dayOfWeek;
 
                 if (contains)

@@ -175,6 +175,19 @@ namespace Sydabex.Tests.Jobs
             Assert.Equal(new DateTime(due.Year, due.Month, due.Day, due.Hour, due.Minute, 0), orders.Model.NextSyncDate);
             // When due, the UWP scheduler opens the sync popup, which synchronizes by itself.
             await Until(() => Popup<SyncServiceOrderViewModel>()?.IsSyncedSuccess == true && !Settings.IsSynchronizationProcessing);
+            await Until(() => Execute(Popup<SyncServiceOrderViewModel>().CancelCommand));
+            await Until(() => Popup<SyncServiceOrderViewModel>() == null);
+
+            // Tomorrow only, at a time a few seconds ahead: the list shows tomorrow, and nothing runs today.
+            await OnUi(() => navigation.PushPopupAsync<ScheduledSynchronizationViewModel>());
+            schedule = Popup<ScheduledSynchronizationViewModel>();
+            due = DateTime.Now.AddSeconds(3);
+            schedule.SynchronizeOn = new TimeSpan(due.Hour, due.Minute, due.Second);
+            await Until(() => Execute(schedule.SwitchIsCheckedCommand, due.DayOfWeek) && Execute(schedule.SwitchIsCheckedCommand, due.AddDays(1).DayOfWeek));
+            await Until(() => Execute(schedule.SaveCommand));
+            await Until(() => orders.Model.NextSyncDate?.Date == due.Date.AddDays(1));
+            await Task.Delay(TimeSpan.FromSeconds(6));
+            Assert.Null(Popup<SyncServiceOrderViewModel>());
         }
 
         [Fact]
