@@ -216,7 +216,9 @@ namespace Sydabex.Tests.Jobs
         [Fact]
         public async Task A_newer_version_on_the_index_page_shows_the_update_popup_until_it_is_ignored()
         {
-            using (var server = new TestServer("--app-version 9.9.9.9"))
+            // Compared as versions: 100.0.0.0 is newer than the installed version (the entry assembly's: the host's
+            // 2.9.5.21294, the test host's 15.0.0.0), though it sorts before it as text; 2.9.5.9999 is older, though it sorts after.
+            using (var server = new TestServer("--app-version 100.0.0.0"))
             {
                 await LoginPageAsync(server.Port, null);
                 var popup = Popup<AppUpdatesAvailablePopupViewModel>();
@@ -225,6 +227,11 @@ namespace Sydabex.Tests.Jobs
                 Assert.True(Settings.IsIgnoreUpdatesUntilNewVersionComes);
 
                 await LoginPageAsync(server.Port, Environment.GetEnvironmentVariable("SYDABEX_DATA"));
+                Assert.Empty(PopupNavigation.Instance.PopupStack);
+            }
+            using (var server = new TestServer("--app-version 2.9.5.9999"))
+            {
+                await LoginPageAsync(server.Port, null);
                 Assert.Empty(PopupNavigation.Instance.PopupStack);
             }
         }

@@ -39,11 +39,10 @@ namespace Sydabex.Services.Services.Application
         {
             var lastAvailableVersion = await GetLastAvailableApplicationVersion();
 
-            // Ordinal, case-insensitive string comparison. The result is true when the installed
-            // version sorts at or after the latest available one.
+            // Compared as versions, part by part (2.10.0.0 is after 2.9.5.21294). The result is true
+            // when the installed version is at or after the latest available one.
             var isNewVersionAvailable =
-                    string.Compare(Settings.AppVersion, lastAvailableVersion,
-                            System.StringComparison.OrdinalIgnoreCase) >= 0;
+                    System.Version.Parse(Settings.AppVersion) >= System.Version.Parse(lastAvailableVersion);
             return isNewVersionAvailable;
         }
 
