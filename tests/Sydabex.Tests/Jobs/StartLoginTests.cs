@@ -140,13 +140,19 @@ namespace Sydabex.Tests.Jobs
                 await RunAsync(login, login.DomainSelectedCommand, login.LoginViewDataModel.EmployeeDomain.Single());
                 // No local password yet: the popup proposes a PIN from the token, refuses an empty one and stays until one is saved.
                 var pin = Popup<PinPopupViewModel>();
+                // The popup's Cancel button, as its page shows it.
+                static Button Cancel(Element element) => element is Button { AutomationId: "ClosePinPopup" } button ? button
+                    : ((IElementController)element).LogicalChildren.Select(Cancel).FirstOrDefault(found => found != null);
+                var cancel = Cancel(PopupNavigation.Instance.PopupStack.Last());
                 var proposed = pin.NewPin;
                 Assert.Equal(4, proposed.Length);
+                Assert.False(cancel.IsEnabled);
                 pin.NewPin = string.Empty;
                 await RunAsync(pin, pin.ChangePinCommand);
-                Assert.False(pin.IsNewPinSaved || pin.ClosePopupCommand.CanExecute(null));
+                Assert.False(pin.IsNewPinSaved || pin.ClosePopupCommand.CanExecute(null) || cancel.IsEnabled);
                 pin.NewPin = proposed;
                 await RunAsync(pin, pin.ChangePinCommand);
+                Assert.True(cancel.IsEnabled);
                 pin.ClosePopupCommand.Execute(null);
                 await PageAsync<ClientManagerViewModel>();
 

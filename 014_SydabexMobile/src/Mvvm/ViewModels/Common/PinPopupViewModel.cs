@@ -32,6 +32,8 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Common
             var navigationModel = navigationData.GetDataOfType<PinPopupViewNavigationModel>();
             _username = navigationModel.Username;
             _isPinRequired = navigationModel.IsPinRequired;
+            // The Cancel button bound before the flag was set; it reads Close's can-execute again.
+            ClosePopupCommand.ChangeCanExecute();
             // The lookup is by username and decides whether a suggested PIN is prefilled below.
             IsPinExist = await DependencyResolver.Resolve<IUserService>().IsPasswordExistAsync(_username);
             NewPin = string.Empty;
@@ -131,6 +133,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Common
             });
             // Setting this enables the close command when a PIN is required.
             IsNewPinSaved = true;
+            ClosePopupCommand.ChangeCanExecute();
         }
     }
 }
