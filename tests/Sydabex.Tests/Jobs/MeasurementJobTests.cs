@@ -315,7 +315,11 @@ namespace Sydabex.Tests.Jobs
         public async Task Range_of_the_points_tool_is_chosen_among_the_tools_ranges()
         {
             await SyncedSeed.FreshAsync();
-            var point = (await OpenFormAsync(MeasurementBatchType.AsFound)).MeasurementSetViewModel.Single().MeasurementPoints.First();
+            // Commenced, as a technician starts: the points take their expected values.
+            var form = await OpenFormAsync(MeasurementBatchType.AsFound);
+            await RunAsync(form, form.CommenceWorkCommand);
+            var point = form.MeasurementSetViewModel.Single().MeasurementPoints.First();
+            await PopupNavigation.Instance.PopAllAsync();
             point.SelectToolRangeCommand.Execute(MeasurementToolType.Primary);
             var ranges = await PopupAsync<Sydabex.Mobile.Mvvm.ViewModels.Measurements.Tools.ToolRanges.ToolRangeSelectorViewModel>(popup => popup.ToolRangeSelectorView != null);
             NoAlert();
