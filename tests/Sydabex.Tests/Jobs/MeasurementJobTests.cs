@@ -381,6 +381,10 @@ namespace Sydabex.Tests.Jobs
                 ServiceOrderItemId = Item, MeasurementBatchId = batchId, BatchType = MeasurementBatchType.AsLeft
             });
             Assert.Contains(submitted.DataModel.MeasurementSets.Single().DataModel.MeasurementPoints, row => row.Nominal == 55m);
+            // The submitted points' readings are still graded against their tolerances.
+            var form = await OpenFormAsync(MeasurementBatchType.AsLeft);
+            Assert.Equal(MeasurementBatchResult.Pass, await EnterAsync(form.MeasurementSetViewModel.Single().MeasurementPoints.Single(row => row.Nominal == 100m), "100.10"));
+            await CloseAsync(form);
 
             // Choosing the standard applies its points and tolerances to the batch.
             var list = await OpenAsync(typeof(SpecificationFormViewModel).Assembly.GetType(typeof(SpecificationFormViewModel).Namespace + ".SpecificationsListViewModel"),

@@ -42,9 +42,9 @@ public class MeasurementPointToleranceService : IMeasurementPointToleranceServic
 
             if (!(newValue is null))
             {
-                // Precision and resolution count are rebuilt into a tolerance without min/max; the
-                // raw minimum and maximum are passed separately to Update.
-                var tolerance = Tolerance.CreateWithoutMinMax(newValue.Precision, newValue.ResolutionCount);
+                // The edited limits are the ones grading reads; the raw minimum and maximum are
+                // passed separately to Update.
+                var tolerance = Tolerance.Create(newValue.ToleranceMinimum, newValue.ToleranceMaximum, newValue.Precision, newValue.ResolutionCount);
 
                 measurementPointTolerance
                     .Update(newValue.AccuracyClass, newValue.EvaluationOrder, tolerance,
@@ -70,7 +70,7 @@ public class MeasurementPointToleranceService : IMeasurementPointToleranceServic
 
         foreach (var measurementPointToleranceView in measurementPointToleranceViews)
         {
-            var tolerance = Tolerance.CreateWithoutMinMax(measurementPointToleranceView.Precision, measurementPointToleranceView.ResolutionCount);
+            var tolerance = Tolerance.Create(measurementPointToleranceView.ToleranceMinimum, measurementPointToleranceView.ToleranceMaximum, measurementPointToleranceView.Precision, measurementPointToleranceView.ResolutionCount);
 
             measurementPointTolerances.Add(Domain.Models.Measurements.MeasurementPointTolerance.Create(measurementPointToleranceView.AccuracyClass, measurementPointToleranceView.EvaluationOrder, measurementPointToleranceView.MeasurementPointId, tolerance,
                 measurementPointToleranceView.PrecisionFormula,
