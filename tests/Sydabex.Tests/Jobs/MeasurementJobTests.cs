@@ -513,7 +513,17 @@ namespace Sydabex.Tests.Jobs
                 ServiceOrderItemId = Item, MeasurementViewPage = Sydabex.Mobile.Enums.MeasurementViewPage.AsFound
             });
             Assert.Equal(new[] { "PC-200", "TB-10" }, again.DataModel.AuxiliaryTools.Select(tool => tool.ManufacturerPartNumber).OrderBy(name => name));
-            ProgramUi.ClosePages(standards, again);
+            // The sensor added is deleted in its turn: reopened, the item no longer has it.
+            again.UpdateReferenceStandardSelectedCommand.Execute(again.DataModel.AuxiliaryTools.Single(tool => tool.ManufacturerPartNumber == "TB-10"));
+            await RunAsync(again, again.DeleteSelectedReferenceStandardCommand);
+            await AcceptAsync(again);
+            NoAlert();
+            var reopened = await OpenAsync<ReferenceStandardViewModel>(new ReferenceStandardNavigationModel
+            {
+                ServiceOrderItemId = Item, MeasurementViewPage = Sydabex.Mobile.Enums.MeasurementViewPage.AsFound
+            });
+            Assert.Equal(new[] { "PC-200" }, reopened.DataModel.AuxiliaryTools.Select(tool => tool.ManufacturerPartNumber));
+            ProgramUi.ClosePages(standards, again, reopened);
         }
 
         /// <summary>The tools page of the As Left form's first point, as the point's tool buttons open it.</summary>

@@ -1437,15 +1437,15 @@ namespace MeasurementCommon.Service.Services.Measurements
             return Task.CompletedTask;
         }
             /// <summary>
-        /// Takes the given tools off the order item's points, as primary and as secondary tool,
-        /// in one save; the event then resets the points' ranges and removes the tools no point
-        /// uses any more.
+        /// Takes the given measurement tools (the reference standards list's ids) off the order
+        /// item's points, as primary and as secondary tool, and off the item, in one save; the
+        /// event then resets the points' ranges and removes the tools no point uses any more.
         /// </summary>
-        public async Task DeleteReferenceStandardsAsync(int[] toolIds, int serviceOrderItemId)
+        public async Task DeleteReferenceStandardsAsync(int[] measurementToolIds, int serviceOrderItemId)
         {
             List<MeasurementTool> measurementTools = await _uow.MeasurementToolRepository.GetMeasurementToolsAsync(
-                new OrderItemMeasurementToolSpecification(serviceOrderItemId).And(new MeasurementToolByToolsSpecification(toolIds)));
-            int[] measurementToolIds = measurementTools.Select(item => item.Id).ToArray();
+                new OrderItemMeasurementToolSpecification(serviceOrderItemId).And(new MeasurementToolByMeasurementToolsSpecification(measurementToolIds)));
+            measurementToolIds = measurementTools.Select(item => item.Id).ToArray();
             if (!measurementToolIds.Any()) { return; }
 
             List<MeasurementPoint> measurementPoints = await _uow.MeasurementPointRepository.GetMeasurementPointsAsync(
@@ -1465,6 +1465,7 @@ namespace MeasurementCommon.Service.Services.Measurements
                 }
             }
 
+            _uow.MeasurementToolRepository.RemoveRange(measurementTools);
             await _uow.CompleteAsync();
             await _mediator.Publish(new ReferenceStandardsDeletedEvent(serviceOrderItemId, measurementPoints.Select(item => item.Id).Distinct().ToArray()));
         }

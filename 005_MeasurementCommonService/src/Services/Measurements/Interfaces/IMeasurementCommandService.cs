@@ -80,7 +80,7 @@ namespace MeasurementCommon.Service.Services.Measurements.Interfaces
 
         Task DiscardAllReadingsAsync(int measurementBatchId);
 
-        Task DeleteReferenceStandardsAsync(int[] toolIds, int serviceOrderItemId);
+        Task DeleteReferenceStandardsAsync(int[] measurementToolIds, int serviceOrderItemId);
 
         Task UnassignSecondaryToolAsync(int measurementPointId);
 
