@@ -315,7 +315,11 @@ namespace Sydabex.Tests.Jobs
         public async Task Range_of_the_points_tool_is_chosen_among_the_tools_ranges()
         {
             await SyncedSeed.FreshAsync();
-            var point = (await OpenFormAsync(MeasurementBatchType.AsFound)).MeasurementSetViewModel.Single().MeasurementPoints.First();
+            // Commenced, as a technician starts: the points take their expected values.
+            var form = await OpenFormAsync(MeasurementBatchType.AsFound);
+            await RunAsync(form, form.CommenceWorkCommand);
+            var point = form.MeasurementSetViewModel.Single().MeasurementPoints.First();
+            await PopupNavigation.Instance.PopAllAsync();
             point.SelectToolRangeCommand.Execute(MeasurementToolType.Primary);
             var ranges = await PopupAsync<Sydabex.Mobile.Mvvm.ViewModels.Measurements.Tools.ToolRanges.ToolRangeSelectorViewModel>(popup => popup.ToolRangeSelectorView != null);
             NoAlert();
@@ -377,6 +381,10 @@ namespace Sydabex.Tests.Jobs
                 ServiceOrderItemId = Item, MeasurementBatchId = batchId, BatchType = MeasurementBatchType.AsLeft
             });
             Assert.Contains(submitted.DataModel.MeasurementSets.Single().DataModel.MeasurementPoints, row => row.Nominal == 55m);
+            // The submitted points' readings are still graded against their tolerances.
+            var form = await OpenFormAsync(MeasurementBatchType.AsLeft);
+            Assert.Equal(MeasurementBatchResult.Pass, await EnterAsync(form.MeasurementSetViewModel.Single().MeasurementPoints.Single(row => row.Nominal == 100m), "100.10"));
+            await CloseAsync(form);
 
             // Choosing the standard applies its points and tolerances to the batch.
             var list = await OpenAsync(typeof(SpecificationFormViewModel).Assembly.GetType(typeof(SpecificationFormViewModel).Namespace + ".SpecificationsListViewModel"),
@@ -505,7 +513,17 @@ namespace Sydabex.Tests.Jobs
                 ServiceOrderItemId = Item, MeasurementViewPage = Sydabex.Mobile.Enums.MeasurementViewPage.AsFound
             });
             Assert.Equal(new[] { "PC-200", "TB-10" }, again.DataModel.AuxiliaryTools.Select(tool => tool.ManufacturerPartNumber).OrderBy(name => name));
-            ProgramUi.ClosePages(standards, again);
+            // The sensor added is deleted in its turn: reopened, the item no longer has it.
+            again.UpdateReferenceStandardSelectedCommand.Execute(again.DataModel.AuxiliaryTools.Single(tool => tool.ManufacturerPartNumber == "TB-10"));
+            await RunAsync(again, again.DeleteSelectedReferenceStandardCommand);
+            await AcceptAsync(again);
+            NoAlert();
+            var reopened = await OpenAsync<ReferenceStandardViewModel>(new ReferenceStandardNavigationModel
+            {
+                ServiceOrderItemId = Item, MeasurementViewPage = Sydabex.Mobile.Enums.MeasurementViewPage.AsFound
+            });
+            Assert.Equal(new[] { "PC-200" }, reopened.DataModel.AuxiliaryTools.Select(tool => tool.ManufacturerPartNumber));
+            ProgramUi.ClosePages(standards, again, reopened);
         }
 
         /// <summary>The tools page of the As Left form's first point, as the point's tool buttons open it.</summary>
