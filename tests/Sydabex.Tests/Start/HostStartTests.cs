@@ -37,7 +37,7 @@ namespace Sydabex.Tests.Start
                     host.Send("tap Login");
                     Assert.True(host.WaitFor("Page ClientManagerView", 60), host.Output);
                     host.Send("tap ListView#1[0].Checkbox|Internal service orders");
-                    host.Send("tap Synchronization");
+                    host.Send("tap Proceed to synchronization");
                     Assert.True(host.WaitFor("ResultTextLabel (Label): \"Successful\"", 120), host.Output);
                     host.Send("tap SyncServiceOrderPopupSuccess|CancelButton");
                     Assert.True(host.WaitFor("SO-1001", 30), host.Output);
