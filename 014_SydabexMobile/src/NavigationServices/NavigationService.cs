@@ -290,11 +290,12 @@ namespace Sydabex.Mobile.NavigationServices
             {
                 return false;
             }
-            // A single-page stack whose root is already the target counts as success, and the view
-            // model is not initialized again with the new data.
+            // A single-page stack whose root is already the target keeps that page, and its view
+            // model is initialized again with the new data.
             if (Application.Current.MainPage.Navigation.NavigationStack.Count == 1 &&
                pageType == Application.Current.MainPage.Navigation.NavigationStack.First().GetType())
             {
+                await (Application.Current.MainPage.Navigation.NavigationStack.First().BindingContext as BaseViewModel).InitializeAsync(navigationData);
                 return true;
             }
 

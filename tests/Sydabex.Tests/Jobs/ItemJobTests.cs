@@ -181,11 +181,22 @@ namespace Sydabex.Tests.Jobs
                 info = Top().OrderItemInfoViewModel;
                 Assert.Equal(1, info.Model.ServiceOrderItemId);
 
-                // The tag of item 3 (SO-1002) is not in this order: the navigation popup offers its order.
+                // The item's page is now the only one: ">" and "Go" with a number open their item on it again.
+                await RunAsync(info, info.NavigateToNextOrderItemCommand);
+                await UntilAsync(() => Top()?.OrderItemInfoViewModel?.Model.ServiceOrderItemId == 2);
+                info = Top().OrderItemInfoViewModel;
+                info.SearchText = "1";
+                await RunAsync(info, info.NavigateToOrderItemBySearchTextCommand);
+                await UntilAsync(() => Top()?.OrderItemInfoViewModel?.Model.ServiceOrderItemId == 1);
+                info = Top().OrderItemInfoViewModel;
+
+                // The tag of item 3 (SO-1002) is not in this order: the navigation popup offers its order, and "Ok" opens the item.
                 info.SearchText = "T-17003";
                 await RunAsync(info, info.NavigateToOrderItemBySearchTextCommand);
-                Assert.IsType<OrderItemNavigationPopupViewModel>(PopupNavigation.Instance.PopupStack.Last().BindingContext);
-                await PopupNavigation.Instance.PopAllAsync();
+                var other = Assert.IsType<OrderItemNavigationPopupViewModel>(PopupNavigation.Instance.PopupStack.Last().BindingContext);
+                Assert.Equal("SO-1002", other.OrderItemNavigationPopupDataModel.CustomOrderNumber);
+                other.NavigateToOrderItemCommand.Execute(null);
+                await UntilAsync(() => Top()?.OrderItemInfoViewModel?.Model.ServiceOrderItemId == 3);
 
                 var tag = container.GetInstance<EditServiceTagPopupViewModel>();
                 await tag.InitializeAsync(new EditServiceTagPopupViewNavigationModel { ServiceOrderItemId = 2, AssetVendorId = 17000 });

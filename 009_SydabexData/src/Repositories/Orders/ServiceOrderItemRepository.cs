@@ -167,7 +167,8 @@ GROUP BY result.ServiceOrderItemId, result.ClientVendorId";
                 .Select(item => new ServiceOrderItemSearchView
                 {
                     ServiceOrderId = item.ServiceOrderId,
-                    ServiceOrderItemId = item.WorkStatus == WorkStatus.Pending ? 0 : item.Id
+                    ServiceOrderItemId = item.WorkStatus == WorkStatus.Pending ? 0 : item.Id,
+                    CustomOrderNumber = item.ServiceOrder.CustomOrderNumber
                 })
                 .OrderByDescending(item => item.ServiceOrderItemId)
                 .FirstOrDefaultAsync();
