@@ -291,6 +291,8 @@ namespace Sydabex.Tests.Jobs
                 var labour = ((System.Collections.Generic.IEnumerable<OrderItemTaskPricingDataModel>)Get("TaskPrices")).Single(task => task.TaskName == "Repair labour");
                 labour.TimeSpent = 45;
                 await RunAsync(charges, (System.Windows.Input.ICommand)Get("ChangeTimeSpentCommand"), labour);
+                // The service total's field shows the total priced by the new time.
+                Assert.Equal("45.00", Get("ServiceTotalText"));
 
                 await RunAsync(charges, (System.Windows.Input.ICommand)Get("OverridePartsTotalCommand"));
                 charges.GetType().GetProperty("PartsTotalText").SetValue(charges, "99");

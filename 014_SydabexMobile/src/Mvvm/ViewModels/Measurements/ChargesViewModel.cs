@@ -503,9 +503,8 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements
             await Model.UpdateTimeSpentAsync(model.ServiceOrderItemTaskId, model.TimeSpent);
 
             var orderItemTaskChangeView = await Model.GetOrderItemTaskChargeViewAsync(model.ServiceOrderItemTaskId);
-            // Only the service total is refreshed. ServiceTotalText is not reformatted here, so
-            // the text can differ from the value until the next load.
             ServiceTotal = orderItemTaskChangeView.OrderItemServiceTotal;
+            ServiceTotalText = $"{ServiceTotal.GetValueOrDefault():0.00}";
 
             OnPropertyChanged(nameof(ServiceTotal));
 
