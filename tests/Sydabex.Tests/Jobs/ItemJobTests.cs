@@ -64,14 +64,34 @@ namespace Sydabex.Tests.Jobs
         {
             await SyncedSeed.EnsureAsync();
             var container = ProgramContainer.Container;
+            UseHostPlatform();
             using (AsyncScopedLifestyle.BeginScope(container))
             {
-                var checklist = container.GetInstance<ChecklistViewModel>();
-                await checklist.InitializeAsync(new ChecklistViewNavigationModel { ServiceOrderItemId = 2 });
+                Settings.CurrentServiceOrderId = 1;
+                await container.GetInstance<INavigationService>().NavigateToAsync<ChecklistViewModel>(new ChecklistViewNavigationModel { ServiceOrderItemId = 2 });
+                var checklist = await TopAsync<ChecklistViewModel>();
                 var model = checklist.Model;
+                // The level's own task (the hourly "Repair labour") shows on the page among the tasks.
+                System.Collections.Generic.IEnumerable<Element> Visible(Element element) => ((IElementController)element).LogicalChildren
+                    .Where(child => (child as VisualElement)?.IsVisible != false).SelectMany(child => new[] { child }.Concat(Visible(child)));
+                await UntilAsync(() => Visible(Application.Current.MainPage.Navigation.NavigationStack.Last()).OfType<Label>().Any(label => label.Text == "Repair labour"));
 
                 await RunAsync(checklist, checklist.CommenceWorkCommand);
                 Assert.True(model.IsCommenced);
+
+                // The As Found and As Left code buttons list the item's group's own notes; the picked code is added to the task's details.
+                string[] listed = null;
+                Application.Current.MainPage.IsPlatformEnabled = true;
+                MessagingCenter.Subscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName, (page, sheet) =>
+                {
+                    listed = sheet.Buttons.ToArray();
+                    sheet.SetResult(listed.First());
+                });
+                await RunAsync(checklist, checklist.ShowAsFoundTaskCodesCommand, model.DefaultTaskDetailView);
+                Assert.Equal(new[] { "OOT - Out of tolerance", "DMG - Damaged" }, listed);
+                await RunAsync(checklist, checklist.ShowAsLeftTaskCodesCommand, model.DefaultTaskDetailView);
+                Assert.Equal(new[] { "ADJ - Adjusted", "RPR - Repaired" }, listed);
+                MessagingCenter.Unsubscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName);
 
                 model.AddTaskDetailViews.TaskName = "Seal 17";
                 await RunAsync(checklist, checklist.AddOrderItemTaskCommand, model.AddTaskDetailViews);
@@ -98,12 +118,14 @@ namespace Sydabex.Tests.Jobs
                     Assert.Equal(model.AsFoundCheck, item.AsFoundCheck);
                     Assert.NotNull(item.AsFoundCheck);
                     Assert.Equal("worn", db.Set<ServiceOrderItemTask>().Single(row => row.Id == task.Id).AsFoundDetails);
+                    var labour = db.Set<ServiceOrderItemTask>().Single(row => row.Id == 17000);
+                    Assert.Equal(("OOT", "ADJ"), (labour.AsFoundDetails.Trim(), labour.AsLeftDetails.Trim()));
                     Assert.Equal(new DateTime(2027, 1, 15), DateTime.Parse(db.Set<ServiceOrderItemField>().Single(row => row.Id == 17000).Value));
                 }
 
                 await RunAsync(checklist, checklist.RemoveOrderItemTaskCommand, task);
                 Assert.DoesNotContain(model.TaskDetailViews, item => item.TaskName == "Seal 17");
-                checklist.Cleanup();
+                ProgramUi.ClosePages();
             }
         }
 

@@ -519,15 +519,13 @@ namespace Sydabex.Mobile.Mvvm.Models.Measurements
                 temp.ShowServiceOrderItemFields = temp.ServiceOrderItemFields.IsAny();
 
                 // Only one task is kept as the default task. If more than one is flagged, the last
-                // one loaded replaces the earlier ones.
+                // one loaded replaces the earlier ones. The default task is listed with the others.
                 if (task.IsDefaultServiceTask)
                 {
                     DefaultTaskDetailView = temp;
                 }
-                else
-                {
-                    taskList.Add(temp);
-                }
+
+                taskList.Add(temp);
 
                 // Service options depend only on the order item, yet they are fetched on every
                 // pass of the loop. With no tasks, ServiceOptions is left unchanged.
