@@ -1436,7 +1436,7 @@ namespace MeasurementCommon.Service.Services.Measurements
 
             return Task.CompletedTask;
         }
-            /// <summary>
+        /// <summary>
         /// Takes the given measurement tools (the reference standards list's ids) off the order
         /// item's points, as primary and as secondary tool, and off the item, in one save; the
         /// event then resets the points' ranges and removes the tools no point uses any more.

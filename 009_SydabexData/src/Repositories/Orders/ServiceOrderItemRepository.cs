@@ -161,8 +161,8 @@ GROUP BY result.ServiceOrderItemId, result.ClientVendorId";
                 return null;
             }
 
-            // A pending item reports a null item id, so only the order is offered. Sorting by item
-            // id descending puts items with ids before null ones and picks the highest id.
+            // A pending item reports item id 0, so only the order is offered. Sorting by item id
+            // descending puts items with ids before those with 0 and picks the highest id.
             var result = await Source.Where(item => item.AssetServiceRecord.AssetId == assetId)
                 .Select(item => new ServiceOrderItemSearchView
                 {
