@@ -17,7 +17,7 @@ namespace Sydabex.Mobile.UserControl
                 nameof(Value),
                 typeof(decimal?),
                 typeof(Entry),
-                defaultBindingMode: BindingMode.OneWay,
+                defaultBindingMode: BindingMode.TwoWay,
                 propertyChanged: PropertyChanged);
 
         public TimeMinuteEntry()

@@ -18,10 +18,12 @@ using Sydabex.Mobile.Mvvm.ViewModels.OrderItems;
 using Sydabex.Mobile.Mvvm.ViewModels.Orders;
 using Sydabex.Mobile.NavigationServices;
 using Sydabex.Mobile.Synchronization.Services.Managers;
+using Sydabex.Mobile.UserControl;
 using Sydabex.Mobile.UserControl.SydabexControls;
 using Sydabex.Services.Services.Orders.Interfaces;
 using Xamarin.Essentials;
 using Xamarin.Forms;
+using Xamarin.Forms.Internals;
 using Xunit;
 using Order = Sydabex.Entities.Orders.ServiceOrder;
 using static Sydabex.Tests.ProgramUi;
@@ -93,10 +95,22 @@ namespace Sydabex.Tests.Jobs
                     detail.AddOrderTaskView.TaskName = name;
                     await RunAsync(detail, detail.AddOrderTaskCommand, detail.AddOrderTaskView);
                 }
-                var seal = detail.OrderTaskViews.Single(task => task.TaskName == "Seal");
-                await RunAsync(detail, detail.MoveUpOrderTaskCommand, seal);
-                seal.TimeSpent = 30;
-                await RunAsync(detail, detail.UpdateTimeSpentCommand, seal);
+                await RunAsync(detail, detail.MoveUpOrderTaskCommand, detail.OrderTaskViews.Single(task => task.TaskName == "Seal"));
+                // A move lasts: the reopened order shows the tasks as moved, down and up again.
+                detail = await OpenAsync<OrderItemsListViewModel>(new OrderItemsListViewNavigationData { ServiceOrderId = 2 });
+                Assert.Equal(new[] { "Seal", "Clean" }, detail.OrderTaskViews.Select(task => task.TaskName));
+                await RunAsync(detail, detail.MoveDownOrderTaskCommand, detail.OrderTaskViews.First());
+                detail = await OpenAsync<OrderItemsListViewModel>(new OrderItemsListViewNavigationData { ServiceOrderId = 2 });
+                Assert.Equal(new[] { "Clean", "Seal" }, detail.OrderTaskViews.Select(task => task.TaskName));
+                await RunAsync(detail, detail.MoveUpOrderTaskCommand, detail.OrderTaskViews.Last());
+
+                // 30 typed into the page's minutes entry of Seal is saved when the entry loses focus.
+                var minutes = Application.Current.MainPage.Navigation.NavigationStack.Last().FindByName<StackLayout>("OrderTasksLayout").Children
+                    .OfType<Grid>().SelectMany(row => row.Children).OfType<TimeMinuteEntry>().Single(entry => entry.AutomationId == "TimeSpent|Seal");
+                minutes.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, true);
+                minutes.Text = "30";
+                minutes.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, false);
+                await UntilAsync(() => !detail.IsBusy);
                 await RunAsync(detail, detail.DeleteOrderTaskCommand, detail.OrderTaskViews.Single(task => task.TaskName == "Clean"));
                 // The confirmation's accept runs the deletion.
                 var confirmation = await TopAsync<AlertViewModel>();
@@ -109,6 +123,34 @@ namespace Sydabex.Tests.Jobs
                 Assert.Equal("Seals checked", context.Set<Order>().Single(order => order.Id == 2).ServiceNotes);
                 var task = context.Set<ServiceOrderTask>().Single(row => row.ServiceOrderId == 2);
                 Assert.Equal(("Seal", 1, 0.5m), (task.TaskName, task.TaskOrder, task.TimeSpent));
+            }
+
+            // "Service level" on SO-1001 gives its pending item 1 the level's task again, named after the level (in a folder of
+            // its own: other tests use the item's seed task and forms).
+            await SyncedSeed.FreshAsync();
+            try
+            {
+                await OnUiAsync(async () =>
+                {
+                    var detail = await OpenAsync<OrderItemsListViewModel>(new OrderItemsListViewNavigationData { ServiceOrderId = 1 });
+                    Assert.True(detail.IsApplyAvailable);
+                    var items = detail.Model.ServiceOrderItemsList;
+                    await RunAsync(detail, detail.ReassignServiceLevelCommand);
+                    var confirmation = await TopAsync<AlertViewModel>();
+                    await RunAsync(confirmation, confirmation.AcceptCommand);
+                    // The accepted level is applied, then the items are loaded again.
+                    await UntilAsync(() => detail.Model.ServiceOrderItemsList != items && !detail.IsBusy);
+                });
+
+                using (var context = new DatabaseContext(ProgramContainer.Container.GetInstance<ISqLite>()))
+                {
+                    var task = context.Set<ServiceOrderItemTask>().Single(row => row.ServiceOrderItemId == 1);
+                    Assert.Equal((1, "Calibration"), (task.ServiceTaskId, task.TaskName));
+                }
+            }
+            finally
+            {
+                await SyncedSeed.EnsureAsync();
             }
         }
 

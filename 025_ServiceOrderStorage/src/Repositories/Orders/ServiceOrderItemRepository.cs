@@ -654,7 +654,7 @@ ServiceOption.result as OptionIds
             LEFT JOIN ServiceGroup ServiceGroup ON ServiceOrderItem.ServiceGroupId = ServiceGroup.Id 
             LEFT JOIN ServiceLevel ServiceLevel ON ServiceTask.ServiceLevelId = ServiceLevel.Id 
             
-cross join (
+left join (
     select 
     GROUP_CONCAT(_so.id, ';') as result,
 soi.id as ServiceOrderItemId
@@ -666,6 +666,7 @@ where
 _soit.Availability = 2 and
 soi.Id In ({serviceOrderItemIds.AsSqlArray()}) and 
 soi.IsDeleted = 0
+group by soi.id
 ) ServiceOption On ServiceOption.ServiceOrderItemId = ServiceOrderItem.Id
 
           WHERE

@@ -1524,10 +1524,11 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.OrderItems
                         OrderTaskViews[currentIndex] = pervious;
                         OrderTaskViews[currentIndex - 1] = view;
 
-                        // Only the moved task's TaskOrder is decremented and stored; the neighbour
-                        // it swapped with keeps its stored TaskOrder.
-                        view.TaskOrder--;
+                        // The moved task and the neighbour it swapped with swap their TaskOrder,
+                        // and both are stored.
+                        (view.TaskOrder, pervious.TaskOrder) = (pervious.TaskOrder, view.TaskOrder);
                         await _model.UpdateOrderTaskAsync(view, false);
+                        await _model.UpdateOrderTaskAsync(pervious, false);
 
                         // The collection is replaced with a copy so that bound views see a whole
                         // new list after the swap.
@@ -1563,10 +1564,11 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.OrderItems
                         OrderTaskViews[currentIndex] = next;
                         OrderTaskViews[currentIndex + 1] = view;
 
-                        // Only the moved task's TaskOrder is incremented and stored; the swapped
-                        // neighbour keeps its stored TaskOrder.
-                        view.TaskOrder++;
+                        // The moved task and the swapped neighbour swap their TaskOrder, and both
+                        // are stored.
+                        (view.TaskOrder, next.TaskOrder) = (next.TaskOrder, view.TaskOrder);
                         await _model.UpdateOrderTaskAsync(view, false);
+                        await _model.UpdateOrderTaskAsync(next, false);
 
                         var orderTasks = new ObservableCollection<OrderTaskDataModel>(OrderTaskViews);
                         OrderTaskViews = orderTasks;
