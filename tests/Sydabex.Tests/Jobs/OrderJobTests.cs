@@ -245,6 +245,10 @@ namespace Sydabex.Tests.Jobs
                 await RunAsync(part, part.SaveCommand);
 
                 await UntilAsync(() => detail.PartsCharges.OrderParts.Single(row => row.Name == "Gasket").Quantity == 3);
+                // The page's totals: 3 x 4 and 10 x 1.50 make the subtotal, the travel's fixed 25 the delivery, and the total both.
+                var page = Application.Current.MainPage.Navigation.NavigationStack.Last();
+                Assert.Equal(new[] { 27m, 25m, 52m }.Select(sum => sum.ToString("0.00")),
+                    new[] { "PartsSubtotal", "PartsDeliveryCharge", "PartsTotal" }.Select(name => page.FindByName<Label>(name).Text));
                 await RunAsync(detail, detail.DeleteOrderPartCommand, detail.PartsCharges.OrderParts.Single(row => row.Name == "Travel").Id);
                 var confirmation = await TopAsync<AlertViewModel>();
                 await RunAsync(confirmation, confirmation.AcceptCommand);

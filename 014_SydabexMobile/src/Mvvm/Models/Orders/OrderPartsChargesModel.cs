@@ -76,6 +76,18 @@ namespace Sydabex.Mobile.Mvvm.Models.Orders
             }
         }
 
+        private decimal _total;
+
+        public decimal Total
+        {
+            get { return _total; }
+            set
+            {
+                _total = value;
+                OnPropertyChanged("Total");
+            }
+        }
+
         #endregion
 
         /// <summary>
@@ -119,11 +131,12 @@ namespace Sydabex.Mobile.Mvvm.Models.Orders
         /// </summary>
         private void CalculateOrderPartSummaryInfo()
         {
-            var subtotal = OrderParts.Sum(item => item.TotalPrice.GetValueOrDefault());
+            Total = OrderParts.Sum(item => item.TotalPrice.GetValueOrDefault());
             TotalDelivery = OrderParts.Sum(item => item.DeliveryCharge.GetValueOrDefault());
             // Subtotal excludes delivery: parts with TotalPrice 100 and 50 and DeliveryCharge 10
-            // and 0 give TotalDelivery 10 and Subtotal 140. A null price or charge counts as 0.
-            Subtotal = subtotal - TotalDelivery;
+            // and 0 give Total 150, TotalDelivery 10 and Subtotal 140. A null price or charge
+            // counts as 0.
+            Subtotal = Total - TotalDelivery;
         }
 
         /// <summary>
