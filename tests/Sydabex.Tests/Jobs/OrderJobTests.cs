@@ -291,6 +291,13 @@ namespace Sydabex.Tests.Jobs
                 await RunAsync(create, create.NewAssetAddToOrderCommand);
                 // The search popup adds the created asset to the order and closes.
                 await UntilAsync(() => Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopupStack.Count == 0);
+
+                // The search finds the created asset beside the field asset.
+                await RunAsync(detail, detail.ShowAssetSearchPopupCommand);
+                search = await TopAsync<AssetSearchPopupViewModel>();
+                search.Model.AssetSearchString = "APG-160";
+                await RunAsync(search, search.SearchAssetCommand);
+                Assert.Equal(new[] { "APG-16001", "APG-16041" }, search.Model.ClientAssetViews.Select(view => view.SerialNumber).OrderBy(serial => serial));
             });
 
             using (var context = new DatabaseContext(ProgramContainer.Container.GetInstance<ISqLite>()))

@@ -31,7 +31,7 @@ internal sealed class AssetRepository : Repository<Asset>, IAssetRepository
         // matches every row whose column is not null.
         search = $"%{search?.ToLower() ?? string.Empty}%";
 
-        var validRecordTypes = new[] { (int)AssetRecordType.Master, (int)AssetRecordType.Field };
+        var validRecordTypes = new[] { (int)AssetRecordType.Asset, (int)AssetRecordType.Master, (int)AssetRecordType.Field };
 
         // Only @Search is passed as a parameter. The company id and record types are written into
         // the SQL text, which works because they are ints.
