@@ -6,6 +6,7 @@ using SimpleInjector.Lifestyles;
 using Sydabex.Mobile;
 using Sydabex.Mobile.Mvvm.Models.Logins;
 using Sydabex.Mobile.Synchronization.Services.Managers;
+using Sydabex.Services.Services.Application.Interfaces;
 using Xamarin.Essentials;
 using Xunit;
 
@@ -46,7 +47,23 @@ namespace Sydabex.Tests
                 await container.GetInstance<ISyncManager>().SyncAll(App.AuthToken.ToString(), App.CurrentCompanyId, App.CurrentEmployeeId,
                     App.CurrentDomain, new int[0]);
             }
+            await ChooseInternalOrdersAsync();
             return data;
+        }
+
+        /// <summary>
+        /// The client manager's first choice, the internal orders only: the clients it lists are known from then on, so the
+        /// sync of the seed company (a service provider) offers none of them as new.
+        /// </summary>
+        public static async Task ChooseInternalOrdersAsync()
+        {
+            var container = ProgramContainer.Container;
+            using (AsyncScopedLifestyle.BeginScope(container))
+            {
+                var clients = await container.GetInstance<IClientManager>().RequestClientsDataAsync(App.CurrentDomain, App.AuthToken.ToString(), false);
+                await container.GetInstance<IUserService>().UpdateAvailableCompaniesIdsAsync(App.CurrentCompanyId, App.CurrentEmployeeId,
+                    clients.Select(client => client.ClientCompanyId).ToList());
+            }
         }
 
         private static async Task LogInAsync(string data)

@@ -60,6 +60,7 @@ namespace Sydabex.Tests.Jobs
         public async Task A_client_found_in_the_selector_gets_a_new_work_order_that_opens()
         {
             await SyncedSeed.EnsureAsync();
+            var orderId = 0;
             await OnUiAsync(async () =>
             {
                 var list = await OpenAsync<OrdersListViewModel>();
@@ -74,6 +75,11 @@ namespace Sydabex.Tests.Jobs
                 await UntilAsync(() => detail.Model.OrderInfoModel != null);
                 Assert.Equal(16001, detail.Model.OrderInfoModel.ClientCompanyId);
                 Assert.Empty(detail.Model.ServiceOrderItemsList);
+                orderId = detail.ServiceOrderId;
+
+                // The provider's client tab lists the new order, so that it can be opened again.
+                list = await OpenAsync<OrdersListViewModel>();
+                await UntilAsync(() => list.Model.ExternalServiceOrderList?.Any(order => order.ServiceOrderId == orderId) == true);
             });
         }
 

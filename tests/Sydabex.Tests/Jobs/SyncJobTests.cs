@@ -86,6 +86,7 @@ namespace Sydabex.Tests.Jobs
                     Assert.True((await login.AuthorizeAsync("tech@demo.example", "demo", domains.DomainModels.Single())).Success);
                     await container.GetInstance<ISyncManager>().SyncAll(App.AuthToken.ToString(), App.CurrentCompanyId, App.CurrentEmployeeId, App.CurrentDomain, new int[0]);
                 }
+                await SyncedSeed.ChooseInternalOrdersAsync();
                 using (AsyncScopedLifestyle.BeginScope(container))
                 {
                     // The seed's As Found reading at 50 psi of SO-1001's first item.

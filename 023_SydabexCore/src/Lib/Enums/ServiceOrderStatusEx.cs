@@ -6,9 +6,9 @@ namespace Sydabex.Core.Lib.Enums
     public static class ServiceOrderStatusEx
     {
         /// <summary>
-        /// An order created on the device that has not been submitted yet.
+        /// An order created or copied on the device: pending, one of the statuses the order lists take.
         /// </summary>
-        public const ServiceOrderStatus NotSubmitted = ServiceOrderStatus.New;
+        public const ServiceOrderStatus NotSubmitted = ServiceOrderStatus.Pending;
 
         public const ServiceOrderStatus Completed = ServiceOrderStatus.Completed;
     }
