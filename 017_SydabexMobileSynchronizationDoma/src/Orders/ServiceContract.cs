@@ -50,6 +50,11 @@ namespace Sydabex.Mobile.Synchronization.Domain.Models.Orders
         public bool AutoRenew { get; set; }
 
         /// <summary>
+        /// Gets or sets a value indicating whether the contract is tax exempt
+        /// </summary>
+        public bool IsTaxExempt { get; set; }
+
+        /// <summary>
         /// Gets or sets the Site this Contract is for
         /// </summary>
         public int ProviderSiteId { get; set; }

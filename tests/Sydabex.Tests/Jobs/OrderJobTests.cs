@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
+using Newtonsoft.Json.Linq;
 using SimpleInjector.Lifestyles;
 using Sydabex.Core.Lib.Enums;
 using Sydabex.Data.Persistence.Context;
@@ -81,6 +82,20 @@ namespace Sydabex.Tests.Jobs
                 list = await OpenAsync<OrdersListViewModel>();
                 await UntilAsync(() => list.Model.ExternalServiceOrderList?.Any(order => order.ServiceOrderId == orderId) == true);
             });
+
+            // The next sync takes the new order up, with the contract made for its client.
+            string number;
+            using (var context = new DatabaseContext(ProgramContainer.Container.GetInstance<ISqLite>()))
+            {
+                number = context.Set<Order>().Single(order => order.Id == orderId).CustomOrderNumber;
+            }
+            using (AsyncScopedLifestyle.BeginScope(ProgramContainer.Container))
+            {
+                await ProgramContainer.Container.GetInstance<ISyncManager>().SyncAll(App.AuthToken.ToString(), App.CurrentCompanyId,
+                    App.CurrentEmployeeId, App.CurrentDomain, new int[0]);
+            }
+            var stored = JArray.Parse(File.ReadAllText(Path.Combine(SyncedSeed.Server.Data, "serviceorders.json")));
+            Assert.Contains(stored, row => (string)row["CustomOrderNumber"] == number && (int)row["OrderStatus"] == (int)ServiceOrderStatus.Pending);
         }
 
         [Fact]
