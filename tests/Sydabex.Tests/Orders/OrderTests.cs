@@ -78,7 +78,7 @@ namespace Sydabex.Tests.Orders
             {
                 var order = context.Set<Order>().Single(row => row.Id == orderId);
                 Assert.Equal(501, order.ServiceOrderNumber);
-                Assert.Equal(ServiceOrderStatus.Completed, order.OrderStatus);
+                Assert.Equal(ServiceOrderStatus.Ready, order.OrderStatus);
                 Assert.All(context.Set<ServiceOrderItem>().Where(item => item.ServiceOrderId == orderId).ToList(),
                     item => Assert.Equal(WorkStatus.Completed, item.WorkStatus));
                 foreach (var itemId in itemIds)

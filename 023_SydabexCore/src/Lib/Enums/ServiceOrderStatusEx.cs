@@ -10,6 +10,9 @@ namespace Sydabex.Core.Lib.Enums
         /// </summary>
         public const ServiceOrderStatus NotSubmitted = ServiceOrderStatus.Pending;
 
-        public const ServiceOrderStatus Completed = ServiceOrderStatus.Completed;
+        /// <summary>
+        /// An order whose work is done (the header's "Ready"): Ready, as the header shows it and the sync reports it.
+        /// </summary>
+        public const ServiceOrderStatus Completed = ServiceOrderStatus.Ready;
     }
 }

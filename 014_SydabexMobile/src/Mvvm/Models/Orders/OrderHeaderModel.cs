@@ -119,9 +119,9 @@ namespace Sydabex.Mobile.Mvvm.Models.Orders
             ClientSiteName = orderInfoHeaderView.ClientSiteName;
             OrderStatus = orderInfoHeaderView.OrderStatus;
             ServiceOrderId = serviceOrderId;
-            // The readiness query only runs when the order is not InProgress; && short-circuits,
-            // so an in-progress order is never ready and costs no service call.
-            IsOrderCanBeReady = OrderStatus != ServiceOrderStatus.InProgress && await ordersService.IsOrderReadyToCompleteAsync(serviceOrderId);
+            // The readiness query only runs when the order is not Ready yet; && short-circuits,
+            // so a Ready order is not offered again and costs no service call.
+            IsOrderCanBeReady = OrderStatus != ServiceOrderStatus.Ready && await ordersService.IsOrderReadyToCompleteAsync(serviceOrderId);
         }
     }
 }
