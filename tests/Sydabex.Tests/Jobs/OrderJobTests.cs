@@ -168,12 +168,13 @@ namespace Sydabex.Tests.Jobs
             var copies = new int[2];
             await OnUiAsync(async () =>
             {
-                foreach (var all in new[] { true, false })
+                // SO-1001 (two items, item 1 on the Calibration level) with all options, SO-1002 (one item) with none.
+                foreach (var (source, all) in new[] { (1, true), (2, false) })
                 {
-                    await OpenAsync<OrderItemsListViewModel>(new OrderItemsListViewNavigationData { ServiceOrderId = 2 });
+                    await OpenAsync<OrderItemsListViewModel>(new OrderItemsListViewNavigationData { ServiceOrderId = source });
                     // The order's header, as its view creates it.
                     var header = ProgramContainer.Container.GetInstance<OrderHeaderViewModel>();
-                    await header.InitializeAsync(new OrderInfoViewNavigationModel { ServiceOrderId = 2 });
+                    await header.InitializeAsync(new OrderInfoViewNavigationModel { ServiceOrderId = source });
                     await RunAsync(header, header.CopyOrderCommand);
                     var copy = await TopAsync<CopyOrderPopupViewModel>();
                     if (!all)
@@ -184,14 +185,20 @@ namespace Sydabex.Tests.Jobs
                     }
                     await RunAsync(copy, copy.CopyOrderCommand);
                     var opened = await TopAsync<OrderItemsListViewModel>();
-                    await UntilAsync(() => opened.ServiceOrderId != 2 && opened.Model.ServiceOrderItemsList?.Count == 1);
+                    await UntilAsync(() => opened.ServiceOrderId != source && opened.Model.ServiceOrderItemsList?.Count == (all ? 2 : 1));
                     copies[all ? 0 : 1] = opened.ServiceOrderId;
+
+                    // The copy went by the order list, which lists it, so that it can be opened again.
+                    var list = (OrdersListViewModel)Application.Current.MainPage.Navigation.NavigationStack
+                        .Single(page => page.BindingContext is OrdersListViewModel).BindingContext;
+                    await UntilAsync(() => list.Model.InternalServiceOrderList?.Any(order => order.ServiceOrderId == opened.ServiceOrderId) == true);
                 }
             });
 
             using (var context = new DatabaseContext(ProgramContainer.Container.GetInstance<ISqLite>()))
             {
-                Assert.All(copies, copy => Assert.Equal(2, context.Set<Order>().Single(order => order.Id == copy).CopiedFromOrderId));
+                Assert.Equal(new int?[] { 1, 2 }, copies.Select(copy => context.Set<Order>().Single(order => order.Id == copy).CopiedFromOrderId));
+                Assert.Equal("Calibration", context.Set<ServiceOrderItem>().Single(item => item.ServiceOrderId == copies[0] && item.OrderItemNumber == 1).ServiceLevel);
             }
         }
 

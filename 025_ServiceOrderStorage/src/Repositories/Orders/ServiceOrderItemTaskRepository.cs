@@ -104,14 +104,15 @@ namespace ServiceOrder.Storage.Repositories.Orders
         }
 
         /// <summary>
-        /// Only mandatory tasks whose service level runs in house count; Distinct collapses items
-        /// sharing a level, so two items on the same level yield one id.
+        /// Only the level's own tasks (Default, as the items' level views read them) of regular (not
+        /// repair) levels count; Distinct collapses items sharing a level, so two items on the same
+        /// level yield one id.
         /// </summary>
         public async Task<int[]> GetServiceLevelIdsByServiceOrderItemsAsync(IEnumerable<int> serviceOrderItemIds)
         {
             return await Source.Where(item => serviceOrderItemIds.Contains(item.ServiceOrderItemId))
-                               .Where(item => item.Availability == Sydabex.Core.Lib.Enums.ServiceTaskAvailability.Mandatory)
-                               .Where(item => item.ServiceTask.ServiceLevel.SystemMode == Sydabex.Core.Lib.Enums.ServiceSystemMode.InHouse)
+                               .Where(item => item.Availability == Sydabex.Core.Lib.Enums.ServiceTaskAvailability.Default)
+                               .Where(item => item.ServiceTask.ServiceLevel.SystemMode == Sydabex.Core.Lib.Enums.ServiceSystemMode.Regular)
                                .Select(item => item.ServiceTask.ServiceLevelId)
                                .Distinct()
                                .ToArrayAsync();
