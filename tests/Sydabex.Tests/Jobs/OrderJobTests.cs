@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
+using Newtonsoft.Json.Linq;
 using SimpleInjector.Lifestyles;
 using Sydabex.Core.Lib.Enums;
 using Sydabex.Data.Persistence.Context;
@@ -62,6 +63,7 @@ namespace Sydabex.Tests.Jobs
         public async Task A_client_found_in_the_selector_gets_a_new_work_order_that_opens()
         {
             await SyncedSeed.EnsureAsync();
+            var orderId = 0;
             await OnUiAsync(async () =>
             {
                 var list = await OpenAsync<OrdersListViewModel>();
@@ -76,7 +78,26 @@ namespace Sydabex.Tests.Jobs
                 await UntilAsync(() => detail.Model.OrderInfoModel != null);
                 Assert.Equal(16001, detail.Model.OrderInfoModel.ClientCompanyId);
                 Assert.Empty(detail.Model.ServiceOrderItemsList);
+                orderId = detail.ServiceOrderId;
+
+                // The provider's client tab lists the new order, so that it can be opened again.
+                list = await OpenAsync<OrdersListViewModel>();
+                await UntilAsync(() => list.Model.ExternalServiceOrderList?.Any(order => order.ServiceOrderId == orderId) == true);
             });
+
+            // The next sync takes the new order up, with the contract made for its client.
+            string number;
+            using (var context = new DatabaseContext(ProgramContainer.Container.GetInstance<ISqLite>()))
+            {
+                number = context.Set<Order>().Single(order => order.Id == orderId).CustomOrderNumber;
+            }
+            using (AsyncScopedLifestyle.BeginScope(ProgramContainer.Container))
+            {
+                await ProgramContainer.Container.GetInstance<ISyncManager>().SyncAll(App.AuthToken.ToString(), App.CurrentCompanyId,
+                    App.CurrentEmployeeId, App.CurrentDomain, new int[0]);
+            }
+            var stored = JArray.Parse(File.ReadAllText(Path.Combine(SyncedSeed.Server.Data, "serviceorders.json")));
+            Assert.Contains(stored, row => (string)row["CustomOrderNumber"] == number && (int)row["OrderStatus"] == (int)ServiceOrderStatus.Pending);
         }
 
         [Fact]
@@ -189,12 +210,13 @@ namespace Sydabex.Tests.Jobs
             var copies = new int[2];
             await OnUiAsync(async () =>
             {
-                foreach (var all in new[] { true, false })
+                // SO-1001 (two items, item 1 on the Calibration level) with all options, SO-1002 (one item) with none.
+                foreach (var (source, all) in new[] { (1, true), (2, false) })
                 {
-                    await OpenAsync<OrderItemsListViewModel>(new OrderItemsListViewNavigationData { ServiceOrderId = 2 });
+                    await OpenAsync<OrderItemsListViewModel>(new OrderItemsListViewNavigationData { ServiceOrderId = source });
                     // The order's header, as its view creates it.
                     var header = ProgramContainer.Container.GetInstance<OrderHeaderViewModel>();
-                    await header.InitializeAsync(new OrderInfoViewNavigationModel { ServiceOrderId = 2 });
+                    await header.InitializeAsync(new OrderInfoViewNavigationModel { ServiceOrderId = source });
                     await RunAsync(header, header.CopyOrderCommand);
                     var copy = await TopAsync<CopyOrderPopupViewModel>();
                     if (!all)
@@ -205,14 +227,20 @@ namespace Sydabex.Tests.Jobs
                     }
                     await RunAsync(copy, copy.CopyOrderCommand);
                     var opened = await TopAsync<OrderItemsListViewModel>();
-                    await UntilAsync(() => opened.ServiceOrderId != 2 && opened.Model.ServiceOrderItemsList?.Count == 1);
+                    await UntilAsync(() => opened.ServiceOrderId != source && opened.Model.ServiceOrderItemsList?.Count == (all ? 2 : 1));
                     copies[all ? 0 : 1] = opened.ServiceOrderId;
+
+                    // The copy went by the order list, which lists it, so that it can be opened again.
+                    var list = (OrdersListViewModel)Application.Current.MainPage.Navigation.NavigationStack
+                        .Single(page => page.BindingContext is OrdersListViewModel).BindingContext;
+                    await UntilAsync(() => list.Model.InternalServiceOrderList?.Any(order => order.ServiceOrderId == opened.ServiceOrderId) == true);
                 }
             });
 
             using (var context = new DatabaseContext(ProgramContainer.Container.GetInstance<ISqLite>()))
             {
-                Assert.All(copies, copy => Assert.Equal(2, context.Set<Order>().Single(order => order.Id == copy).CopiedFromOrderId));
+                Assert.Equal(new int?[] { 1, 2 }, copies.Select(copy => context.Set<Order>().Single(order => order.Id == copy).CopiedFromOrderId));
+                Assert.Equal("Calibration", context.Set<ServiceOrderItem>().Single(item => item.ServiceOrderId == copies[0] && item.OrderItemNumber == 1).ServiceLevel);
             }
         }
 

@@ -6,10 +6,13 @@ namespace Sydabex.Core.Lib.Enums
     public static class ServiceOrderStatusEx
     {
         /// <summary>
-        /// An order created on the device that has not been submitted yet.
+        /// An order created or copied on the device: pending, one of the statuses the order lists take.
         /// </summary>
-        public const ServiceOrderStatus NotSubmitted = ServiceOrderStatus.New;
+        public const ServiceOrderStatus NotSubmitted = ServiceOrderStatus.Pending;
 
-        public const ServiceOrderStatus Completed = ServiceOrderStatus.Completed;
+        /// <summary>
+        /// An order whose work is done (the header's "Ready"): Ready, as the header shows it and the sync reports it.
+        /// </summary>
+        public const ServiceOrderStatus Completed = ServiceOrderStatus.Ready;
     }
 }
