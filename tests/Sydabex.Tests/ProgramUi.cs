@@ -56,6 +56,19 @@ namespace Sydabex.Tests
             await UntilAsync(() => !viewModel.IsBusy);
         }
 
+        /// <summary>The view model of the popup or page on top, once it is one of the type (not the previous one) and not busy.</summary>
+        public static async Task<T> TopAsync<T>(object previous = null) where T : class
+        {
+            T top = null;
+            await UntilAsync(() =>
+            {
+                var popups = PopupNavigation.Instance.PopupStack;
+                top = (popups.Count > 0 ? popups.Last() : Application.Current.MainPage.Navigation.NavigationStack.Last()).BindingContext as T;
+                return top != null && top != previous && (top as BaseViewModel)?.IsBusy != true;
+            });
+            return top;
+        }
+
         /// <summary>Waits until the condition holds, and fails when it doesn't within the time.</summary>
         public static async Task UntilAsync(Func<bool> condition, int seconds = 60)
         {
