@@ -76,7 +76,12 @@ namespace Sydabex.Tests.Jobs
             {
                 var users = ProgramContainer.Container.GetInstance<IUserService>();
                 await users.UpdateSyncCompaniesIdsAsync(App.CurrentCompanyId, App.CurrentEmployeeId, new[] { 1, 15001 }.ToList());
-                await users.UpdateAvailableCompaniesIdsAsync(App.CurrentCompanyId, App.CurrentEmployeeId, new[] { 1, 15001 }.ToList());
+            }
+            using (var context = new DatabaseContext(ProgramContainer.Container.GetInstance<ISqLite>()))
+            {
+                // The client manager's choice then knew these two only (the seed's first choice knows all the server's clients).
+                context.Set<User>().Single(row => row.EmployeeId == App.CurrentEmployeeId).AvailableCompaniesIds = "1|15001";
+                context.SaveChanges();
             }
             await OnUi(() => navigation.PushPopupAsync<SyncServiceOrderViewModel>(new SyncServiceOrderViewNavigationModel()));
             sync = Popup<SyncServiceOrderViewModel>();
