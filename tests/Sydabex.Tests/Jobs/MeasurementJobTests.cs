@@ -435,6 +435,11 @@ namespace Sydabex.Tests.Jobs
             tolerance.AccuracyPlusMinusChangedCommand.Execute(null);
             await RunAsync(tolerance, tolerance.ApplyCommand);
             NoAlert();
+            // The 50 psi point's single tolerance narrowed to 49.8-50.2 psi in its popup.
+            set.DataModel.MeasurementPoints.First().ShowEditTolerancePopupCommand.Execute(null);
+            tolerance = await PopupAsync<EditTolerancePopupViewModel>(popup => popup.SpecificationMeasurementPointViewModel?.Nominal == 50m);
+            (tolerance.ToleranceMinimum, tolerance.ToleranceMaximum) = (49.8m, 50.2m);
+            await RunAsync(tolerance, tolerance.ApplyCommand);
             set.DataModel.MeasurementPoints.First().SwithcPrecisionTypeCommand.Execute(null);
             // The set's unit, chosen in its popup menu, goes to every point.
             set.DisplayPointPopupMenuCommand.Execute(null);
@@ -454,8 +459,12 @@ namespace Sydabex.Tests.Jobs
             Assert.Equal((ToleranceType.Absolute, 0.5m, 0.5m), (points[1].ToleranceType, points[1].ToleranceMinimum, points[1].ToleranceMaximum));
             // The page shows the set with its points.
             Assert.Equal(new[] { "50", "75" }, Shown<Sydabex.Mobile.UserControl.ExtendedTextEntry>(await Page(typeof(SpecificationFormView), reopened)).Select(entry => entry.Text));
+            // Readings are graded by the edited limits: 50.22 is out of 49.8-50.2, 75.30 within 74.5-75.5.
+            var form = await OpenFormAsync(MeasurementBatchType.AsFound);
+            Assert.Equal(MeasurementBatchResult.Fail, await EnterAsync(form.MeasurementSetViewModel.Single().MeasurementPoints.Single(row => row.Nominal == 50m), "50.22"));
+            Assert.Equal(MeasurementBatchResult.Pass, await EnterAsync(form.MeasurementSetViewModel.Single().MeasurementPoints.Single(row => row.Nominal == 75m), "75.30"));
             // Their pages closed, the forms no longer answer the other tests' messages.
-            ProgramUi.ClosePages(specification, reopened);
+            ProgramUi.ClosePages(specification, reopened, form);
         }
 
         [Fact]

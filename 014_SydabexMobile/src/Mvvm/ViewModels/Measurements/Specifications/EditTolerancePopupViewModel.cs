@@ -3,6 +3,7 @@ using System.Collections.ObjectModel;
 using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
+using Sydabex.Core.Lib.Calculation;
 using Sydabex.Core.Lib.Enums;
 using Sydabex.Core.Lib.Extensions;
 using Sydabex.Localization.Properties;
@@ -817,6 +818,14 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements.Specifications
                 SpecificationMeasurementPointViewModel.NominalString = RangeMaxString.IsNotNullOrWhiteSpace() ? RangeMaxString : RangeMinString;
                 SpecificationMeasurementPointViewModel.RangeMaxString = RangeMaxString;
                 SpecificationMeasurementPointViewModel.RangeMinString = IsReferenceValue ? RangeMaxString : RangeMinString;
+                // A single tolerance's rows, whose limits grading reads, take the limits entered here
+                // around the point's value.
+                if (!IsMultiTolerance)
+                {
+                    var (minimum, maximum) = MeasurementMath.MeasurementMinMaxOld(SpecificationMeasurementPointViewModel.Nominal, ToleranceMinimum, ToleranceMaximum, ToleranceType,
+                        SpecificationMeasurementPointViewModel.ToleranceMode, SpecificationMeasurementPointViewModel.ToleranceUnit, ResolutionCount, Resolution);
+                    MeasurementPointTolerances.ForEach(item => (item.Minimum, item.MinimumRaw, item.Maximum, item.MaximumRaw) = (minimum, minimum, maximum, maximum));
+                }
 
                 // Refreshes the point's summary text after all fields are written, so it reflects
                 // the new values.
