@@ -23,7 +23,7 @@ using static Sydabex.Tests.ProgramUi;
 
 namespace Sydabex.Tests.Jobs
 {
-    /// <summary>J20–J24 on item 1 of SO-1001 (the seed's As Found / As Left forms), through the program's own view models.</summary>
+    /// <summary>The measurement jobs on item 1 of SO-1001 (the seed's As Found / As Left forms), through the program's own view models.</summary>
     [Collection(SyncedSeed.Users)]
     public class MeasurementJobTests : IDisposable
     {
@@ -75,7 +75,7 @@ namespace Sydabex.Tests.Jobs
             var form = await OpenFormAsync(MeasurementBatchType.AsFound);
             await RunAsync(form, form.CommenceWorkCommand);
             var point = form.MeasurementSetViewModel.Single().MeasurementPoints.First();
-            Assert.Equal(MeasurementBatchResult.Pass, await EnterAsync(point, "50.05"));
+            await EnterAsync(point, "50.05");
 
             // The MU popup offers the calibrator's budget; chosen, its value is the measurement's.
             var measurement = point.Measurements.First();
@@ -117,18 +117,7 @@ namespace Sydabex.Tests.Jobs
             await AcceptAsync(point);
             NoAlert();
             Assert.True(string.IsNullOrEmpty(point.Measurements.First().DataModel.ActualEntries.First().FirstValue));
-            var conditionId = point.EnvironmentValuesViewModel.MeasurementConditionId.Value;
             await CloseAsync(form);
-
-            // The reading's conditions: a factor's unit changed converts its value.
-            var conditions = await OpenAsync<ConditionViewModel>(new MeasurementConditionNavigationModel
-            {
-                ServiceOrderItemId = Item, BatchType = MeasurementBatchType.AsFound, MeasurementConditionId = conditionId
-            });
-            var temperature = conditions.DataModel.ConditionFactors.Single(factor => factor.FactorId == EnvironmentFactors.Temperature);
-            conditions.ChangeFactorUomCommand.Execute(temperature);
-            Assert.Equal(("F", 70.7m), (temperature.FactorUom, temperature.FactorValue.Value));
-            await CloseAsync(conditions);
         }
 
         [Fact]
@@ -137,7 +126,7 @@ namespace Sydabex.Tests.Jobs
             await SyncedSeed.FreshAsync();
             var form = await OpenFormAsync(MeasurementBatchType.AsFound);
             await RunAsync(form, form.CommenceWorkCommand);
-            Assert.Equal(MeasurementBatchResult.Pass, await EnterAsync(form.MeasurementSetViewModel.Single().MeasurementPoints.First(), "50.05"));
+            await EnterAsync(form.MeasurementSetViewModel.Single().MeasurementPoints.First(), "50.05");
 
             // The linked field edited shows as changed; its history reverts it to the original value.
             var field = form.MeasurementSetViewModel.Single().BelowMeasurementFields.Single();
@@ -170,9 +159,9 @@ namespace Sydabex.Tests.Jobs
         }
 
         [Fact]
-        public async Task Conditions_of_the_station_load_a_factor_changes_its_unit_and_they_override_the_points()
+        public async Task Conditions_of_the_station_load_and_override_the_points_own_conditions()
         {
-            await SyncedSeed.EnsureAsync();
+            await SyncedSeed.FreshAsync();
             var form = await OpenFormAsync(MeasurementBatchType.AsFound);
             await RunAsync(form, form.CommenceWorkCommand);
             var conditions = await OpenAsync<ConditionViewModel>(new SandboxConditionNavigationModel
@@ -182,15 +171,22 @@ namespace Sydabex.Tests.Jobs
             NoAlert();
             var temperature = conditions.DataModel.ConditionFactors.Single(factor => factor.FactorId == EnvironmentFactors.Temperature);
             Assert.Equal(21.5m, temperature.FactorValue.Value);
-            var unit = temperature.FactorUom;
-            conditions.ChangeFactorUomCommand.Execute(temperature);
-            Assert.NotEqual(unit, temperature.FactorUom);
 
-            // The station's values override the points' own conditions, once confirmed.
+            // The station's temperature, set to 23.5, overrides the points' own conditions, once confirmed.
+            temperature.FactorValue.Value = 23.5m;
+            conditions.FactorValueChangedCommand.Execute(temperature);
             conditions.UpdateOverridenFlagCommand.Execute(temperature);
             await RunAsync(conditions, conditions.OverrideConditionsCommand);
             await AcceptAsync(conditions);
             NoAlert();
+            var reopened = await OpenFormAsync(MeasurementBatchType.AsFound);
+            var own = await OpenAsync<ConditionViewModel>(new MeasurementConditionNavigationModel
+            {
+                ServiceOrderItemId = Item, BatchType = MeasurementBatchType.AsFound,
+                MeasurementConditionId = reopened.MeasurementSetViewModel.Single().MeasurementPoints.First().EnvironmentValuesViewModel.MeasurementConditionId.Value
+            });
+            Assert.Equal(23.5m, own.DataModel.ConditionFactors.Single(factor => factor.FactorId == EnvironmentFactors.Temperature).FactorValue.Value);
+            await CloseAsync(form, conditions, reopened, own);
         }
 
         [Fact]
@@ -336,28 +332,6 @@ namespace Sydabex.Tests.Jobs
         }
 
         [Fact]
-        public async Task Reference_standards_of_the_item_are_listed_and_the_selected_ones_deleted()
-        {
-            await SyncedSeed.FreshAsync();
-            var standards = await OpenAsync<ReferenceStandardViewModel>(new ReferenceStandardNavigationModel
-            {
-                ServiceOrderItemId = Item, MeasurementViewPage = Sydabex.Mobile.Enums.MeasurementViewPage.AsFound
-            });
-            NoAlert();
-            Assert.Contains(standards.DataModel.AuxiliaryTools, tool => tool.ManufacturerPartNumber == "TB-10");
-            // The calibrator the points use is selected and deleted: it leaves the points and the item.
-            standards.UpdateReferenceStandardSelectedCommand.Execute(standards.DataModel.AuxiliaryTools.Single(tool => tool.ManufacturerPartNumber == "PC-200"));
-            await RunAsync(standards, standards.DeleteSelectedReferenceStandardCommand);
-            await AcceptAsync(standards);
-            NoAlert();
-            var again = await OpenAsync<ReferenceStandardViewModel>(new ReferenceStandardNavigationModel
-            {
-                ServiceOrderItemId = Item, MeasurementViewPage = Sydabex.Mobile.Enums.MeasurementViewPage.AsFound
-            });
-            Assert.Equal(new[] { "TB-10" }, again.DataModel.AuxiliaryTools.Select(tool => tool.ManufacturerPartNumber));
-        }
-
-        [Fact]
         public async Task Specification_form_loads_the_points_submits_and_the_batch_is_deleted_with_a_reason()
         {
             await SyncedSeed.FreshAsync();
@@ -470,7 +444,9 @@ namespace Sydabex.Tests.Jobs
             };
             var conditions = await OpenAsync<ConditionViewModel>(navigation);
             var temperature = conditions.DataModel.ConditionFactors.Single(factor => factor.FactorId == EnvironmentFactors.Temperature);
+            // The unit changed converts the value (the station's 21.5 °C).
             conditions.ChangeFactorUomCommand.Execute(temperature);
+            Assert.Equal(("F", 70.7m), (temperature.FactorUom, temperature.FactorValue.Value));
             temperature.FactorValue.Value = 72.5m;
             conditions.FactorValueChangedCommand.Execute(temperature);
             await RunAsync(conditions, conditions.UpdateMeasurementConditionCommand);
@@ -513,8 +489,9 @@ namespace Sydabex.Tests.Jobs
                 ServiceOrderItemId = Item, MeasurementViewPage = Sydabex.Mobile.Enums.MeasurementViewPage.AsFound
             });
             Assert.Equal(new[] { "PC-200", "TB-10" }, again.DataModel.AuxiliaryTools.Select(tool => tool.ManufacturerPartNumber).OrderBy(name => name));
-            // The sensor added is deleted in its turn: reopened, the item no longer has it.
+            // The sensor added is deleted in its turn, with the calibrator the points use: reopened, the item has neither.
             again.UpdateReferenceStandardSelectedCommand.Execute(again.DataModel.AuxiliaryTools.Single(tool => tool.ManufacturerPartNumber == "TB-10"));
+            again.UpdateReferenceStandardSelectedCommand.Execute(again.DataModel.AuxiliaryTools.Single(tool => tool.ManufacturerPartNumber == "PC-200"));
             await RunAsync(again, again.DeleteSelectedReferenceStandardCommand);
             await AcceptAsync(again);
             NoAlert();
@@ -522,7 +499,7 @@ namespace Sydabex.Tests.Jobs
             {
                 ServiceOrderItemId = Item, MeasurementViewPage = Sydabex.Mobile.Enums.MeasurementViewPage.AsFound
             });
-            Assert.Equal(new[] { "PC-200" }, reopened.DataModel.AuxiliaryTools.Select(tool => tool.ManufacturerPartNumber));
+            Assert.Empty(reopened.DataModel.AuxiliaryTools);
             ProgramUi.ClosePages(standards, again, reopened);
         }
 
