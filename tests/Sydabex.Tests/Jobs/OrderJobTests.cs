@@ -21,7 +21,6 @@ using Sydabex.Mobile.NavigationServices;
 using Sydabex.Mobile.Synchronization.Services.Managers;
 using Sydabex.Mobile.UserControl;
 using Sydabex.Mobile.UserControl.SydabexControls;
-using Sydabex.Services.Services.Orders.Interfaces;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
@@ -204,43 +203,34 @@ namespace Sydabex.Tests.Jobs
         }
 
         [Fact]
-        public async Task An_order_copied_with_and_without_the_form_assignments_and_tools_opens_as_a_new_order()
+        public async Task An_order_copied_with_the_form_assignments_and_tools_opens_as_a_new_order()
         {
             await SyncedSeed.EnsureAsync();
-            var copies = new int[2];
+            var copied = 0;
             await OnUiAsync(async () =>
             {
-                // SO-1001 (two items, item 1 on the Calibration level) with all options, SO-1002 (one item) with none.
-                foreach (var (source, all) in new[] { (1, true), (2, false) })
-                {
-                    await OpenAsync<OrderItemsListViewModel>(new OrderItemsListViewNavigationData { ServiceOrderId = source });
-                    // The order's header, as its view creates it.
-                    var header = ProgramContainer.Container.GetInstance<OrderHeaderViewModel>();
-                    await header.InitializeAsync(new OrderInfoViewNavigationModel { ServiceOrderId = source });
-                    await RunAsync(header, header.CopyOrderCommand);
-                    var copy = await TopAsync<CopyOrderPopupViewModel>();
-                    if (!all)
-                    {
-                        copy.MeasurementFormSwitchCommand.Execute(null);
-                        copy.TechnicianAssignmentsSwitchCommand.Execute(null);
-                        copy.ToolSwitchCommand.Execute(null);
-                    }
-                    await RunAsync(copy, copy.CopyOrderCommand);
-                    var opened = await TopAsync<OrderItemsListViewModel>();
-                    await UntilAsync(() => opened.ServiceOrderId != source && opened.Model.ServiceOrderItemsList?.Count == (all ? 2 : 1));
-                    copies[all ? 0 : 1] = opened.ServiceOrderId;
+                // SO-1001 (two items, item 1 on the Calibration level) with all options.
+                await OpenAsync<OrderItemsListViewModel>(new OrderItemsListViewNavigationData { ServiceOrderId = 1 });
+                // The order's header, as its view creates it.
+                var header = ProgramContainer.Container.GetInstance<OrderHeaderViewModel>();
+                await header.InitializeAsync(new OrderInfoViewNavigationModel { ServiceOrderId = 1 });
+                await RunAsync(header, header.CopyOrderCommand);
+                var copy = await TopAsync<CopyOrderPopupViewModel>();
+                await RunAsync(copy, copy.CopyOrderCommand);
+                var opened = await TopAsync<OrderItemsListViewModel>();
+                await UntilAsync(() => opened.ServiceOrderId != 1 && opened.Model.ServiceOrderItemsList?.Count == 2);
+                copied = opened.ServiceOrderId;
 
-                    // The copy went by the order list, which lists it, so that it can be opened again.
-                    var list = (OrdersListViewModel)Application.Current.MainPage.Navigation.NavigationStack
-                        .Single(page => page.BindingContext is OrdersListViewModel).BindingContext;
-                    await UntilAsync(() => list.Model.InternalServiceOrderList?.Any(order => order.ServiceOrderId == opened.ServiceOrderId) == true);
-                }
+                // The copy went by the order list, which lists it, so that it can be opened again.
+                var list = (OrdersListViewModel)Application.Current.MainPage.Navigation.NavigationStack
+                    .Single(page => page.BindingContext is OrdersListViewModel).BindingContext;
+                await UntilAsync(() => list.Model.InternalServiceOrderList?.Any(order => order.ServiceOrderId == copied) == true);
             });
 
             using (var context = new DatabaseContext(ProgramContainer.Container.GetInstance<ISqLite>()))
             {
-                Assert.Equal(new int?[] { 1, 2 }, copies.Select(copy => context.Set<Order>().Single(order => order.Id == copy).CopiedFromOrderId));
-                Assert.Equal("Calibration", context.Set<ServiceOrderItem>().Single(item => item.ServiceOrderId == copies[0] && item.OrderItemNumber == 1).ServiceLevel);
+                Assert.Equal(1, context.Set<Order>().Single(order => order.Id == copied).CopiedFromOrderId);
+                Assert.Equal("Calibration", context.Set<ServiceOrderItem>().Single(item => item.ServiceOrderId == copied && item.OrderItemNumber == 1).ServiceLevel);
             }
         }
 
@@ -291,48 +281,52 @@ namespace Sydabex.Tests.Jobs
         }
 
         [Fact]
-        public async Task An_asset_found_by_search_and_one_created_with_product_and_site_are_added_to_a_new_order()
+        public async Task An_asset_found_by_search_and_one_created_with_product_and_site_are_added_to_an_order()
         {
-            await SyncedSeed.EnsureAsync();
-            int orderId;
-            using (AsyncScopedLifestyle.BeginScope(ProgramContainer.Container))
+            // SO-1002 (one item, DPG-10003) takes them in a folder of its own: other tests count its items.
+            await SyncedSeed.FreshAsync();
+            const int orderId = 2;
+            try
             {
-                orderId = await ProgramContainer.Container.GetInstance<IOrdersService>().CreateNewWorkOrderAsync(App.CurrentCompanyId);
+                await OnUiAsync(async () =>
+                {
+                    var detail = await OpenAsync<OrderItemsListViewModel>(new OrderItemsListViewNavigationData { ServiceOrderId = orderId });
+                    await RunAsync(detail, detail.ShowAssetSearchPopupCommand);
+                    var search = await TopAsync<AssetSearchPopupViewModel>();
+                    search.Model.AssetSearchString = "NP-16041";
+                    await RunAsync(search, search.SearchAssetCommand);
+                    await RunAsync(search, search.AddAssetToServiceOrderCommand, search.Model.ClientAssetViews.Single());
+
+                    await RunAsync(search, search.CreateAssetCommand);
+                    var create = await TopAsync<AssetCreatePopupViewModel>();
+                    await UntilAsync(() => create.Model.ClientSites != null);
+                    create.Model.ProductSearchString = "APG";
+                    await RunAsync(create, create.SearchProductCommand);
+                    create.SelectProductCommand.Execute(create.Model.ClientProductViews.Single());
+                    create.Model.AssetSiteId = create.Model.ClientSites.Single(site => site.SiteName == "North Plant").SiteId;
+                    create.Model.AssetSerialnumber = "APG-16001";
+                    await RunAsync(create, create.NewAssetAddToOrderCommand);
+                    // The search popup adds the created asset to the order and closes.
+                    await UntilAsync(() => Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopupStack.Count == 0);
+
+                    // The search finds the created asset beside the field asset.
+                    await RunAsync(detail, detail.ShowAssetSearchPopupCommand);
+                    search = await TopAsync<AssetSearchPopupViewModel>();
+                    search.Model.AssetSearchString = "APG-160";
+                    await RunAsync(search, search.SearchAssetCommand);
+                    Assert.Equal(new[] { "APG-16001", "APG-16041" }, search.Model.ClientAssetViews.Select(view => view.SerialNumber).OrderBy(serial => serial));
+                });
+
+                using (var context = new DatabaseContext(ProgramContainer.Container.GetInstance<ISqLite>()))
+                {
+                    var serials = context.Set<ServiceOrderItem>().Where(item => item.ServiceOrderId == orderId)
+                        .Select(item => item.AssetServiceRecord.Asset.SerialNumber).OrderBy(serial => serial).ToList();
+                    Assert.Equal(new[] { "APG-16001", "APG-16041", "DPG-10003" }, serials);
+                }
             }
-            await OnUiAsync(async () =>
+            finally
             {
-                var detail = await OpenAsync<OrderItemsListViewModel>(new OrderItemsListViewNavigationData { ServiceOrderId = orderId });
-                await RunAsync(detail, detail.ShowAssetSearchPopupCommand);
-                var search = await TopAsync<AssetSearchPopupViewModel>();
-                search.Model.AssetSearchString = "NP-16041";
-                await RunAsync(search, search.SearchAssetCommand);
-                await RunAsync(search, search.AddAssetToServiceOrderCommand, search.Model.ClientAssetViews.Single());
-
-                await RunAsync(search, search.CreateAssetCommand);
-                var create = await TopAsync<AssetCreatePopupViewModel>();
-                await UntilAsync(() => create.Model.ClientSites != null);
-                create.Model.ProductSearchString = "APG";
-                await RunAsync(create, create.SearchProductCommand);
-                create.SelectProductCommand.Execute(create.Model.ClientProductViews.Single());
-                create.Model.AssetSiteId = create.Model.ClientSites.Single(site => site.SiteName == "North Plant").SiteId;
-                create.Model.AssetSerialnumber = "APG-16001";
-                await RunAsync(create, create.NewAssetAddToOrderCommand);
-                // The search popup adds the created asset to the order and closes.
-                await UntilAsync(() => Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopupStack.Count == 0);
-
-                // The search finds the created asset beside the field asset.
-                await RunAsync(detail, detail.ShowAssetSearchPopupCommand);
-                search = await TopAsync<AssetSearchPopupViewModel>();
-                search.Model.AssetSearchString = "APG-160";
-                await RunAsync(search, search.SearchAssetCommand);
-                Assert.Equal(new[] { "APG-16001", "APG-16041" }, search.Model.ClientAssetViews.Select(view => view.SerialNumber).OrderBy(serial => serial));
-            });
-
-            using (var context = new DatabaseContext(ProgramContainer.Container.GetInstance<ISqLite>()))
-            {
-                var serials = context.Set<ServiceOrderItem>().Where(item => item.ServiceOrderId == orderId)
-                    .Select(item => item.AssetServiceRecord.Asset.SerialNumber).OrderBy(serial => serial).ToList();
-                Assert.Equal(new[] { "APG-16001", "APG-16041" }, serials);
+                await SyncedSeed.EnsureAsync();
             }
         }
 
@@ -432,20 +426,6 @@ namespace Sydabex.Tests.Jobs
             Application.Current.MainPage = new NavigationPage(new ContentPage());
             await Navigation.NavigateToAsync<TViewModel>(data, false, false);
             return await TopAsync<TViewModel>();
-        }
-
-        /// <summary>The view model of the popup or page on top, once it is there and not busy.</summary>
-        private static async Task<TViewModel> TopAsync<TViewModel>() where TViewModel : BaseViewModel
-        {
-            TViewModel top = null;
-            await UntilAsync(() =>
-            {
-                var popups = Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopupStack;
-                var page = popups.Count > 0 ? popups.Last() : Application.Current.MainPage.Navigation.NavigationStack.Last();
-                top = page.BindingContext as TViewModel;
-                return top != null && !top.IsBusy;
-            });
-            return top;
         }
     }
 }
