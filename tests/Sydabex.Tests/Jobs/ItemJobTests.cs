@@ -40,23 +40,12 @@ namespace Sydabex.Tests.Jobs
 
         private static DatabaseContext Db() => new DatabaseContext(ProgramContainer.Container.GetInstance<ISqLite>());
 
-        /// <summary>The host's platform and the app with a navigation page, for flows that navigate.</summary>
-        private static void UseHostPlatform()
+        /// <summary>The host's platform and the app with a navigation page, for flows that navigate; no popup left from other tests.</summary>
+        private static async Task UseHostPlatformAsync()
         {
             ProgramUi.UseHostPlatform();
             Application.Current = ProgramUi.NewApp(new NavigationPage(new ContentPage()));
-        }
-
-        /// <summary>The view model of the page on top of the navigation, once it is a new one of the given type.</summary>
-        private static async Task<T> TopAsync<T>(object previous = null) where T : class
-        {
-            T top = null;
-            for (var i = 0; i < 200 && (top == null || top == previous); i++)
-            {
-                top = Application.Current.MainPage.Navigation.NavigationStack.Last().BindingContext as T;
-                if (top == null || top == previous) await Task.Delay(50);
-            }
-            return top ?? throw new InvalidOperationException(typeof(T).Name + " is not on top");
+            await PopupNavigation.Instance.PopAllAsync();
         }
 
         [Fact]
@@ -64,7 +53,7 @@ namespace Sydabex.Tests.Jobs
         {
             await SyncedSeed.EnsureAsync();
             var container = ProgramContainer.Container;
-            UseHostPlatform();
+            await UseHostPlatformAsync();
             using (AsyncScopedLifestyle.BeginScope(container))
             {
                 Settings.CurrentServiceOrderId = 1;
@@ -93,15 +82,15 @@ namespace Sydabex.Tests.Jobs
                 Assert.Equal(new[] { "ADJ - Adjusted", "RPR - Repaired" }, listed);
                 MessagingCenter.Unsubscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName);
 
-                model.AddTaskDetailViews.TaskName = "Seal 17";
+                model.AddTaskDetailViews.TaskName = "Seal";
                 await RunAsync(checklist, checklist.AddOrderItemTaskCommand, model.AddTaskDetailViews);
-                var task = model.TaskDetailViews.Single(item => item.TaskName == "Seal 17");
+                var task = model.TaskDetailViews.Single(item => item.TaskName == "Seal");
                 task.AsFoundDetails = "worn";
                 await RunAsync(checklist, checklist.AsFoundDetailsChangedCommand, task);
 
-                model.ServiceComments = "Service 17";
+                model.ServiceComments = "Gauge cleaned";
                 await RunAsync(checklist, checklist.SeviceCommentsUpdateCommand);
-                model.PrivateComments = "Private 17";
+                model.PrivateComments = "Call before the next visit";
                 await RunAsync(checklist, checklist.PrivateCommentsUpdateCommand);
                 await RunAsync(checklist, checklist.ServiceAsFoundCheckUpdateCommand);
                 // The task "Next check on [Due:Date]" shows a date field; the date popup sends the picked date.
@@ -113,8 +102,8 @@ namespace Sydabex.Tests.Jobs
                 {
                     var item = db.Set<ServiceOrderItem>().Single(row => row.Id == 2);
                     Assert.Equal(App.CurrentEmployeeId, item.CheckedById);
-                    Assert.Equal("Service 17", item.ServiceComments);
-                    Assert.Equal("Private 17", item.PrivateComments);
+                    Assert.Equal("Gauge cleaned", item.ServiceComments);
+                    Assert.Equal("Call before the next visit", item.PrivateComments);
                     Assert.Equal(model.AsFoundCheck, item.AsFoundCheck);
                     Assert.NotNull(item.AsFoundCheck);
                     Assert.Equal("worn", db.Set<ServiceOrderItemTask>().Single(row => row.Id == task.Id).AsFoundDetails);
@@ -124,7 +113,7 @@ namespace Sydabex.Tests.Jobs
                 }
 
                 await RunAsync(checklist, checklist.RemoveOrderItemTaskCommand, task);
-                Assert.DoesNotContain(model.TaskDetailViews, item => item.TaskName == "Seal 17");
+                Assert.DoesNotContain(model.TaskDetailViews, item => item.TaskName == "Seal");
                 ProgramUi.ClosePages();
             }
         }
@@ -135,7 +124,7 @@ namespace Sydabex.Tests.Jobs
             // The level change is kept from the other tests, so this works on a folder of its own.
             Environment.SetEnvironmentVariable("SYDABEX_DATA", await SyncedSeed.FreshAsync());
             var container = ProgramContainer.Container;
-            UseHostPlatform();
+            await UseHostPlatformAsync();
             using (AsyncScopedLifestyle.BeginScope(container))
             {
                 Settings.CurrentServiceOrderId = 1;
@@ -189,7 +178,7 @@ namespace Sydabex.Tests.Jobs
         {
             await SyncedSeed.EnsureAsync();
             var container = ProgramContainer.Container;
-            UseHostPlatform();
+            await UseHostPlatformAsync();
             using (AsyncScopedLifestyle.BeginScope(container))
             {
                 Settings.CurrentServiceOrderId = 1;
@@ -223,7 +212,7 @@ namespace Sydabex.Tests.Jobs
                 var tag = container.GetInstance<EditServiceTagPopupViewModel>();
                 await tag.InitializeAsync(new EditServiceTagPopupViewNavigationModel { ServiceOrderItemId = 2, AssetVendorId = 17000 });
                 tag.ServiceTag = "T-17002";
-                tag.ServiceNotes = "Notes 17";
+                tag.ServiceNotes = "Mounted on line 2";
                 await RunAsync(tag, tag.SaveChangesCommand);
 
                 var status = container.GetInstance<OrderItemWorkStatusPopupViewModel>();
@@ -234,7 +223,7 @@ namespace Sydabex.Tests.Jobs
             using (var db = Db())
             {
                 var vendor = db.Set<AssetVendor>().Single(row => row.Id == 17000);
-                Assert.Equal(("T-17002", "Notes 17"), (vendor.VendorTag, vendor.VendorNotes));
+                Assert.Equal(("T-17002", "Mounted on line 2"), (vendor.VendorTag, vendor.VendorNotes));
                 var item = db.Set<ServiceOrderItem>().Single(row => row.Id == 2);
                 Assert.Equal((WorkStatus.Delayed, "Awaiting parts"), (item.WorkStatus, item.CustomWorkStatus));
             }
@@ -245,7 +234,7 @@ namespace Sydabex.Tests.Jobs
         {
             await SyncedSeed.EnsureAsync();
             var container = ProgramContainer.Container;
-            UseHostPlatform();
+            await UseHostPlatformAsync();
             using (AsyncScopedLifestyle.BeginScope(container))
             {
                 Settings.CurrentServiceOrderId = 1;
@@ -259,26 +248,26 @@ namespace Sydabex.Tests.Jobs
                 var popup = await TopAsync<OrderItemPartPopupViewModel>();
                 Assert.Equal(DateTime.Today, popup.ChargeDate?.Date);
                 Assert.True(popup.SwitchIsTaxable);
-                popup.Name = "Gasket 17";
+                popup.Name = "Gasket";
                 popup.Price = 12.5m;
                 popup.Quantity = 2;
                 await RunAsync(popup, popup.SaveOrderItemPartCommand);
-                await UntilAsync(() => parts.OrderItemPartViews?.Any(line => line.Name == "Gasket 17") == true);
+                await UntilAsync(() => parts.OrderItemPartViews?.Any(line => line.Name == "Gasket") == true);
                 Assert.Equal(25m, parts.OrderItemTotalCharge);
 
                 // Edited into labor: 90 minutes at 12.50 an hour.
-                await RunAsync(parts, parts.OrderItemPartPopupCommand, parts.OrderItemPartViews.Single(line => line.Name == "Gasket 17"));
+                await RunAsync(parts, parts.OrderItemPartPopupCommand, parts.OrderItemPartViews.Single(line => line.Name == "Gasket"));
                 var edit = await TopAsync<OrderItemPartPopupViewModel>(popup);
                 edit.SwitchIsHourlyPricingCommand.Execute(null);
                 edit.TimeSpentInMinutes = 90;
                 await RunAsync(edit, edit.SaveOrderItemPartCommand);
-                await UntilAsync(() => parts.OrderItemPartViews?.Single(line => line.Name == "Gasket 17").IsHourlyPricing == true);
+                await UntilAsync(() => parts.OrderItemPartViews?.Single(line => line.Name == "Gasket").IsHourlyPricing == true);
                 Assert.Equal(18.75m, parts.OrderItemTotalCharge);
 
-                await RunAsync(parts, parts.DeleteOrderItemPartCommand, parts.OrderItemPartViews.Single(line => line.Name == "Gasket 17"));
+                await RunAsync(parts, parts.DeleteOrderItemPartCommand, parts.OrderItemPartViews.Single(line => line.Name == "Gasket"));
                 var confirm = Assert.IsType<AlertViewModel>(PopupNavigation.Instance.PopupStack.Last().BindingContext);
                 confirm.AcceptCommand.Execute(null);
-                await UntilAsync(() => parts.OrderItemPartViews?.Any(line => line.Name == "Gasket 17") == false);
+                await UntilAsync(() => parts.OrderItemPartViews?.Any(line => line.Name == "Gasket") == false);
                 Assert.Equal(0m, parts.OrderItemTotalCharge);
                 ProgramUi.ClosePages();
             }
@@ -289,7 +278,7 @@ namespace Sydabex.Tests.Jobs
         {
             await SyncedSeed.EnsureAsync();
             var container = ProgramContainer.Container;
-            UseHostPlatform();
+            await UseHostPlatformAsync();
             using (AsyncScopedLifestyle.BeginScope(container))
             {
                 Settings.CurrentServiceOrderId = 1;
@@ -337,7 +326,7 @@ namespace Sydabex.Tests.Jobs
             // Item 3 (SO-1002) has the asset tag T-17003, which prices the Repair task at 95 instead of 120.
             Environment.SetEnvironmentVariable("SYDABEX_DATA", await SyncedSeed.FreshAsync());
             var container = ProgramContainer.Container;
-            UseHostPlatform();
+            await UseHostPlatformAsync();
             using (AsyncScopedLifestyle.BeginScope(container))
             {
                 Settings.CurrentServiceOrderId = 2;
