@@ -16,7 +16,6 @@ using Sydabex.Core.Logging;
 using Sydabex.Data.Persistence.Context;
 using Sydabex.Database.Interfaces;
 using Sydabex.Entities.Assets;
-using Sydabex.Entities.Levels;
 using Sydabex.Entities.Orders;
 using Sydabex.Mobile;
 using Sydabex.Mobile.Mvvm.NavigationModels;
@@ -30,6 +29,7 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Xunit;
+using static Sydabex.Tests.ProgramUi;
 
 namespace Sydabex.Tests.Jobs
 {
@@ -44,7 +44,7 @@ namespace Sydabex.Tests.Jobs
             var launched = new StringWriter();
             using (AsyncScopedLifestyle.BeginScope(container))
             {
-                // J16 on SO-1001: the order page and its report buttons.
+                // SO-1001: the order page and its report buttons.
                 var page = container.GetInstance<OrderItemsListViewModel>();
                 await page.InitializeAsync(new OrderItemsListViewNavigationData { ServiceOrderId = 1 });
                 var reports = page.Model.AvailableReportsList.ToList();
@@ -60,11 +60,12 @@ namespace Sydabex.Tests.Jobs
                         var settings = await TopAsync<LabelSettingsPopupViewModel>();
                         await UntilAsync(() => settings.Model != null);
                         Assert.Equal((10, 3), (settings.Model.AvailableRowCount, settings.Model.AvailableColumnCount));
-                        // Row 0 is off the sheet: the popup stays with the range it offers.
+                        // Row 0 is off the sheet: the popup stays with the range it offers, and no labels are generated until a cell is given.
                         settings.Model.StartRow.Value = 0;
                         settings.SetStartingPositionCommand.Execute(null);
                         Assert.Equal("Should be between 1 and 10", settings.Model.StartRow.ErrorMessage);
                         Assert.Same(settings, PopupNavigation.Instance.PopupStack.Last().BindingContext);
+                        Assert.Equal(count, page.Model.ReportsList.Count);
                         settings.Model.StartRow.Value = 2;
                         settings.SetStartingPositionCommand.Execute(null);
                     }
@@ -112,7 +113,7 @@ namespace Sydabex.Tests.Jobs
             var container = await StartAsync();
             using (AsyncScopedLifestyle.BeginScope(container))
             {
-                // J27 on item 3 (SO-1002): the fields as the user types them, each saved with its button.
+                // Item 3 (SO-1002): the fields as the user types them, each saved with its button.
                 var page = container.GetInstance<LabelsReportsViewModel>();
                 await page.InitializeAsync(new LabelsReportsViewNavigationModel { ServiceOrderItemId = 3 });
                 Assert.Equal("DPG-10003", page.LabelReport.AssetSerialNumber);
@@ -220,8 +221,8 @@ namespace Sydabex.Tests.Jobs
                 Console.SetOut(launched);
                 try
                 {
-                    // J28: the error alert's "send report", then the page's contact support button.
-                    await page.HandleUnexpectedErrorAsync(new InvalidOperationException("J28"));
+                    // The error alert's "send report", then the page's contact support button.
+                    await page.HandleUnexpectedErrorAsync(new InvalidOperationException("Report failed"));
                     (await TopAsync<AlertViewModel>()).AcceptCommand.Execute(null);
                     await UntilAsync(() => launched.ToString().Contains("open folder"));
                     page.ContactSupportCommand.Execute(null);
@@ -234,38 +235,7 @@ namespace Sydabex.Tests.Jobs
             }
             var shared = "open folder: " + Path.GetDirectoryName(log.LogFilePath()) + " selecting " + Path.GetFileName(log.LogFilePath());
             Assert.Equal(2, Regex.Matches(launched.ToString(), Regex.Escape(shared)).Count);
-            Assert.Contains("J28", File.ReadAllText(log.LogFilePath()));
-        }
-
-        [Fact]
-        public async Task A_sheet_of_item_labels_asks_the_start_cell_and_is_generated_when_it_is_given()
-        {
-            var container = await StartAsync();
-            // A folder of its own, where item 1's service level also offers a sheet of 3 x 10 labels.
-            await SyncedSeed.FreshAsync();
-            using (var context = new DatabaseContext(container.GetInstance<ISqLite>()))
-            {
-                var variant = context.Set<ReportVariant>().Single(row => row.ReportDefinitionId == 7);
-                context.Add(new ReportDefinition { Id = 19001, CompanyId = 1, ReportName = "Label Sheet", ReportType = ReportType.ItemLabel, PageWidth = 612,
-                    PageHeight = 792, ReportWidth = 189, ReportHeight = 72, HorizontalCount = 3, VerticalCount = 10 });
-                context.Add(new ReportVariant { Id = 19001, ReportDefinitionId = 19001, RdlcTemplate = variant.RdlcTemplate, RdlcFileName = variant.RdlcFileName });
-                context.Add(new ReportPreference { Id = 19001, ServiceLevelId = 1, ReportDefinitionId = 19001 });
-                await context.SaveChangesAsync();
-            }
-            using (AsyncScopedLifestyle.BeginScope(container))
-            {
-                var page = container.GetInstance<LabelsReportsViewModel>();
-                await page.InitializeAsync(new LabelsReportsViewNavigationModel { ServiceOrderItemId = 1 });
-                page.GenerateOrderReportCommand.Execute(page.Reports.AvailableReportsList.Single(report => report.ReportDefinitionId == 19001));
-                var settings = await TopAsync<LabelSettingsPopupViewModel>();
-                await UntilAsync(() => settings.Model != null);
-                Assert.False(page.Reports.GeneratedDocumentsPresent);
-                settings.Model.StartRow.Value = 2;
-                settings.SetStartingPositionCommand.Execute(null);
-                await UntilAsync(() => page.Reports.GeneratedDocumentsPresent);
-                var file = Path.Combine(FileSystem.AppDataDirectory, "Reports", "ServiceOrderItem", "1", page.Reports.Reports.Single().FileName);
-                Assert.Contains("DPG-10001", PdfText(file));
-            }
+            Assert.Contains("Report failed", File.ReadAllText(log.LogFilePath()));
         }
 
         /// <summary>The program's platform, whose main thread runs what it is given at once (popups wait for it).</summary>
@@ -288,23 +258,6 @@ namespace Sydabex.Tests.Jobs
             Application.Current = ProgramUi.NewApp(new NavigationPage(new ContentPage()));
             await PopupNavigation.Instance.PopAllAsync();
             return container;
-        }
-
-        /// <summary>The view model of the popup on top, once it is pushed.</summary>
-        private static async Task<T> TopAsync<T>() where T : class
-        {
-            await UntilAsync(() => PopupNavigation.Instance.PopupStack.LastOrDefault()?.BindingContext is T);
-            return (T)PopupNavigation.Instance.PopupStack.Last().BindingContext;
-        }
-
-        private static async Task UntilAsync(Func<bool> condition)
-        {
-            for (var wait = 0; !condition(); wait += 100)
-            {
-                var top = PopupNavigation.Instance.PopupStack.LastOrDefault()?.BindingContext as AlertViewModel;
-                Assert.True(wait < 20000, "Timed out" + (top == null ? string.Empty : ": " + top.Message));
-                await Task.Delay(100);
-            }
         }
 
         /// <summary>The PDF's text, its glyphs read back through the fonts' ToUnicode maps.</summary>
