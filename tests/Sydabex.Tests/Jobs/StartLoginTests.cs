@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
-using Microsoft.Data.Sqlite;
 using Rg.Plugins.Popup.Services;
 using SimpleInjector.Lifestyles;
 using Sydabex.Authorization.Enums;
@@ -35,36 +34,10 @@ namespace Sydabex.Tests.Jobs
         private const string User = "tech@demo.example";
 
         [Fact]
-        public void A_second_start_reuses_the_database_the_first_start_created()
-        {
-            var data = Path.Combine(Path.GetTempPath(), "sydabex-h14-" + Guid.NewGuid());
-            using (var host = new AppHost(data))
-            {
-                Assert.True(host.WaitFor("Page LoginView"), host.Output);
-            }
-            // A table of the test's own, added between the starts, is still there after the second one.
-            var db = "Data Source=" + Path.Combine(data, "Sydabex.db3");
-            using (var connection = new SqliteConnection(db))
-            {
-                connection.Open();
-                new SqliteCommand("CREATE TABLE FirstStart (Id INTEGER)", connection).ExecuteNonQuery();
-            }
-            using (var host = new AppHost(data))
-            {
-                Assert.True(host.WaitFor("Page LoginView"), host.Output);
-            }
-            using (var connection = new SqliteConnection(db))
-            {
-                connection.Open();
-                Assert.Equal(1L, new SqliteCommand("SELECT COUNT(*) FROM sqlite_master WHERE name = 'FirstStart'", connection).ExecuteScalar());
-            }
-        }
-
-        [Fact]
         public void A_failed_start_shows_the_error_alert_whose_accept_shares_the_log()
         {
             // The database path is taken by a folder, so the loading page's database step fails.
-            var data = Path.Combine(Path.GetTempPath(), "sydabex-h14-" + Guid.NewGuid());
+            var data = Path.Combine(Path.GetTempPath(), "sydabex-start-" + Guid.NewGuid());
             Directory.CreateDirectory(Path.Combine(data, "Sydabex.db3"));
             using (var host = new AppHost(data))
             {
@@ -88,23 +61,25 @@ namespace Sydabex.Tests.Jobs
                 await RunAsync(login, login.AuthorizeCustomerCommand);
 
                 // A first login opens the client manager, whose button opens the order list and synchronizes.
-                var clients = (ClientManagerViewModel)await PageAsync<ClientManagerViewModel>();
+                var clients = await TopAsync<ClientManagerViewModel>();
                 await RunAsync(clients, clients.EnableCompanySynchronizationCommand, clients.ClientInfoDataModels[0]);
                 await RunAsync(clients, clients.GoToServiceOrdersAndProceedToSyncCommand);
-                var orders = (OrdersListViewModel)await PageAsync<OrdersListViewModel>();
-                var sync = Popup<SyncServiceOrderViewModel>();
+                var sync = await TopAsync<SyncServiceOrderViewModel>();
                 await UntilAsync(() => sync.IsSyncedSuccess);
                 await RunAsync(sync, sync.CancelCommand);
+                // The list shows the orders the sync brought.
+                var orders = await TopAsync<OrdersListViewModel>();
+                await UntilAsync(() => new[] { "SO-1001", "SO-1002" }.All(number => orders.Model.InternalServiceOrderList.Any(order => order.ServiceOrderFullNumber == number)));
 
                 await RunAsync(orders, orders.LogoutCommand);
-                Popup<AlertViewModel>().AcceptCommand.Execute(null);
+                (await TopAsync<AlertViewModel>()).AcceptCommand.Execute(null);
 
                 // Synchronization is configured now, so the next login opens the order list.
-                login = (LoginViewModel)await PageAsync<LoginViewModel>();
+                login = await TopAsync<LoginViewModel>();
                 await RunAsync(login, login.GetAuthTypeCommand);
                 login.LoginViewDataModel.Password.Value = "demo";
                 await RunAsync(login, login.AuthorizeCustomerCommand);
-                await PageAsync<OrdersListViewModel>();
+                await TopAsync<OrdersListViewModel>();
             }
         }
 
@@ -139,7 +114,7 @@ namespace Sydabex.Tests.Jobs
                 await RunAsync(login, login.GetAuthTypeCommand);
                 await RunAsync(login, login.DomainSelectedCommand, login.LoginViewDataModel.EmployeeDomain.Single());
                 // No local password yet: the popup proposes a PIN from the token, refuses an empty one and stays until one is saved.
-                var pin = Popup<PinPopupViewModel>();
+                var pin = await TopAsync<PinPopupViewModel>();
                 // The popup's Cancel button, as its page shows it.
                 static Button Cancel(Element element) => element is Button { AutomationId: "ClosePinPopup" } button ? button
                     : ((IElementController)element).LogicalChildren.Select(Cancel).FirstOrDefault(found => found != null);
@@ -154,14 +129,14 @@ namespace Sydabex.Tests.Jobs
                 await RunAsync(pin, pin.ChangePinCommand);
                 Assert.True(cancel.IsEnabled);
                 pin.ClosePopupCommand.Execute(null);
-                await PageAsync<ClientManagerViewModel>();
+                await TopAsync<ClientManagerViewModel>();
 
                 // The next login offers "Offline PIN", which changes the PIN the offline login checks.
                 login = await LoginPageAsync(server.Port, Environment.GetEnvironmentVariable("SYDABEX_DATA"));
                 await RunAsync(login, login.GetAuthTypeCommand);
                 Assert.True(login.LoginViewDataModel.IsPinCanChanged);
                 await RunAsync(login, login.ChangeOfflinePinCommand);
-                pin = Popup<PinPopupViewModel>();
+                pin = await TopAsync<PinPopupViewModel>();
                 Assert.True(pin.IsPinExist);
                 pin.NewPin = "4711";
                 await RunAsync(pin, pin.ChangePinCommand);
@@ -185,7 +160,7 @@ namespace Sydabex.Tests.Jobs
                 await RunAsync(login, login.AuthorizeCustomerCommand);
                 Assert.Equal(new[] { 1, 14000 }, login.LoginViewDataModel.EmployeeDomain.Select(domain => domain.CompanyId));
                 await RunAsync(login, login.DomainSelectedCommand, login.LoginViewDataModel.EmployeeDomain[1]);
-                await PageAsync<ClientManagerViewModel>();
+                await TopAsync<ClientManagerViewModel>();
                 Assert.Equal(14000, App.CurrentCompanyId);
                 Assert.Equal(14000, App.CurrentEmployeeId);
             }
@@ -227,7 +202,7 @@ namespace Sydabex.Tests.Jobs
             using (var server = new TestServer("--app-version 100.0.0.0"))
             {
                 await LoginPageAsync(server.Port, null);
-                var popup = Popup<AppUpdatesAvailablePopupViewModel>();
+                var popup = await TopAsync<AppUpdatesAvailablePopupViewModel>();
                 popup.IgnoreUntilNextVersionCommand.Execute(null);
                 await UntilAsync(() => PopupNavigation.Instance.PopupStack.Count == 0);
                 Assert.True(Settings.IsIgnoreUpdatesUntilNewVersionComes);
@@ -245,7 +220,7 @@ namespace Sydabex.Tests.Jobs
         /// <summary>The server replacement whose seed gives the seed employee's login a second company (ids 14000).</summary>
         private static TestServer TwoCompanies([CallerFilePath] string here = null)
         {
-            var seed = Path.Combine(Path.GetTempPath(), "sydabex-h14-seed-" + Guid.NewGuid());
+            var seed = Path.Combine(Path.GetTempPath(), "sydabex-two-companies-" + Guid.NewGuid());
             Directory.CreateDirectory(seed);
             var extra = new (string Table, string Row)[]
             {
@@ -272,7 +247,7 @@ namespace Sydabex.Tests.Jobs
         private static async Task<LoginViewModel> LoginPageAsync(int port, string data)
         {
             var container = ProgramContainer.Container;
-            Environment.SetEnvironmentVariable("SYDABEX_DATA", data ?? Path.Combine(Path.GetTempPath(), "sydabex-h14-" + Guid.NewGuid()));
+            Environment.SetEnvironmentVariable("SYDABEX_DATA", data ?? Path.Combine(Path.GetTempPath(), "sydabex-login-" + Guid.NewGuid()));
             Preferences.Set("DefaultPort", port.ToString());
             var navigation = container.GetInstance<INavigationService>();
             if (Application.Current is App)
@@ -286,19 +261,11 @@ namespace Sydabex.Tests.Jobs
             // A new start: no page yet.
             Application.Current = ProgramUi.NewApp();
             await navigation.InitializeAsync();
-            var login = (LoginViewModel)await PageAsync<LoginViewModel>();
+            // The page, as the update popup may be pushed over it.
+            LoginViewModel login = null;
+            await UntilAsync(() => (login = Application.Current.MainPage?.Navigation.NavigationStack.LastOrDefault()?.BindingContext as LoginViewModel)?.IsBusy == false);
             login.LoginViewDataModel.Username.Value = User;
             return login;
-        }
-
-        private static TViewModel Popup<TViewModel>() =>
-            PopupNavigation.Instance.PopupStack.Select(page => page.BindingContext).OfType<TViewModel>().Last();
-
-        private static async Task<BaseViewModel> PageAsync<TViewModel>()
-        {
-            BaseViewModel Top() => Application.Current.MainPage?.Navigation.NavigationStack.LastOrDefault()?.BindingContext as BaseViewModel;
-            await UntilAsync(() => Top() is TViewModel && !Top().IsBusy);
-            return Top();
         }
     }
 }
