@@ -9,6 +9,7 @@ using Sydabex.Core.Lib.Enums;
 using Sydabex.Data.Persistence.Context;
 using Sydabex.Database.Interfaces;
 using Sydabex.Entities.Assets;
+using Sydabex.Entities.Measurements;
 using Sydabex.Entities.Orders;
 using Sydabex.Mobile;
 using Sydabex.Mobile.Mvvm.Models.Logins;
@@ -146,8 +147,8 @@ namespace Sydabex.Tests.Jobs
                 Assert.Equal(("Seal", 1, 0.5m), (task.TaskName, task.TaskOrder, task.TimeSpent));
             }
 
-            // "Service level" on SO-1001 gives its pending item 1 the level's task again, named after the level (in a folder of
-            // its own: other tests use the item's seed task and forms).
+            // "Service level" on SO-1001 gives its pending item 1 the level's task and forms again, named after the level, and
+            // the order goes Ready (in a folder of its own: other tests use the item's seed task and forms).
             await SyncedSeed.FreshAsync();
             try
             {
@@ -161,12 +162,33 @@ namespace Sydabex.Tests.Jobs
                     await RunAsync(confirmation, confirmation.AcceptCommand);
                     // The accepted level is applied, then the items are loaded again.
                     await UntilAsync(() => detail.Model.ServiceOrderItemsList != items && !detail.IsBusy);
+
+                    // With its items completed, the header's Ready sets the order ready.
+                    foreach (var item in detail.Model.ServiceOrderItemsList.ToList())
+                    {
+                        await RunAsync(detail, detail.ChangeWorkStatusCommand, item);
+                        var status = await TopAsync<OrderItemWorkStatusPopupViewModel>();
+                        await RunAsync(status, status.ChangeWorkStatusCommand, WorkStatus.Completed);
+                    }
+                    var header = ((View)Application.Current.MainPage.Navigation.NavigationStack.Last().FindByName<ListView>("ServiceOrderItemsList").Header)
+                        .Descendants().OfType<Button>().Single(button => button.AutomationId == "ReadyButton");
+                    await UntilAsync(() => header.IsEnabled);
+                    await RunAsync((BaseViewModel)header.BindingContext, header.Command);
                 });
 
                 using (var context = new DatabaseContext(ProgramContainer.Container.GetInstance<ISqLite>()))
                 {
                     var task = context.Set<ServiceOrderItemTask>().Single(row => row.ServiceOrderItemId == 1);
                     Assert.Equal((1, "Calibration"), (task.ServiceTaskId, task.TaskName));
+                    // The level's measurement setup gives the item its As Found and As Left forms again, at 50 and 100 psi.
+                    foreach (var type in new[] { MeasurementBatchType.AsFound, MeasurementBatchType.AsLeft })
+                    {
+                        var batch = context.Set<MeasurementBatch>().Single(row => row.ServiceOrderItemId == 1 && row.BatchType == type);
+                        Assert.Equal(new[] { "50 psi", "100 psi" }, context.Set<MeasurementPoint>().Where(point => point.MeasurementSet.MeasurementBatchId == batch.Id)
+                            .OrderBy(point => point.DisplayOrder).Select(point => point.SpecificationName).ToArray());
+                    }
+                    Assert.Equal(ServiceOrderStatus.Ready, context.Set<Order>().Single(order => order.Id == 1).OrderStatus);
+                    Assert.Contains(context.Set<ServiceOrderItemStatusHistory>(), row => row.ServiceOrderItemId == 1);
                 }
             }
             finally
