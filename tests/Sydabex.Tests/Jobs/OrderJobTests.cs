@@ -147,7 +147,7 @@ namespace Sydabex.Tests.Jobs
                 Assert.Equal(("Seal", 1, 0.5m), (task.TaskName, task.TaskOrder, task.TimeSpent));
             }
 
-            // "Service level" on SO-1001 gives its pending item 1 the level's task and forms again, named after the level, and
+            // "Service level" on SO-1001 gives its pending item 1 the level's task (named after the level) and forms again, and
             // the order goes Ready (in a folder of its own: other tests use the item's seed task and forms).
             await SyncedSeed.FreshAsync();
             try
