@@ -155,7 +155,8 @@ namespace Sydabex.Tests.Jobs
                 // The checklist shows the new level's task (named after the level) as the item's default task.
                 var shown = Application.Current.MainPage.Navigation.NavigationStack.Select(page => page.BindingContext).OfType<ChecklistViewModel>().Append(checklist)
                     .First(page => page.ServiceOrderItemId == 2 && page.OrderItemInfoViewModel?.Model.ServiceLevelName == "Repair");
-                await UntilAsync(() => shown.Model.DefaultTaskDetailView?.TaskName == "Repair");
+                // The reload is done (it ends by clearing the back stack, which must not reach the next test's pages).
+                await UntilAsync(() => shown.Model.DefaultTaskDetailView?.TaskName == "Repair" && !shown.IsBusy && !checklist.IsBusy);
                 // The ticked option's task is on the checklist too.
                 Assert.Contains(shown.Model.TaskDetailViews, task => task.TaskName == "Seal replacement");
                 // The item's reports, the order's reports and the order summary's base charge find the new level's priced task.
@@ -240,7 +241,8 @@ namespace Sydabex.Tests.Jobs
                 Settings.CurrentServiceOrderId = 1;
                 await container.GetInstance<INavigationService>().NavigateToAsync<ChecklistViewModel>(new ChecklistViewNavigationModel { ServiceOrderItemId = 2 });
                 var checklist = await TopAsync<ChecklistViewModel>();
-                await RunAsync(checklist, checklist.GotoPartsLaborCommand);
+                // On the UI loop, as a tap: the page change then doesn't race the page's own updates.
+                await Device.InvokeOnMainThreadAsync(() => RunAsync(checklist, checklist.GotoPartsLaborCommand));
                 var parts = await TopAsync<PartsLaborViewModel>();
 
                 // "Add misc item": a new line is dated today and taxable.
@@ -290,7 +292,8 @@ namespace Sydabex.Tests.Jobs
 
                 await container.GetInstance<INavigationService>().NavigateToAsync<ChecklistViewModel>(new ChecklistViewNavigationModel { ServiceOrderItemId = 2 });
                 var checklist = await TopAsync<ChecklistViewModel>();
-                await RunAsync(checklist, checklist.GotoChargesCommand);
+                // On the UI loop, as a tap: the page change then doesn't race the page's own updates.
+                await Device.InvokeOnMainThreadAsync(() => RunAsync(checklist, checklist.GotoChargesCommand));
                 // ChargesViewModel is internal to the app: its members are read by name.
                 var charges = await TopAsync<BaseMeasurementsViewModel>(checklist);
                 object Get(string name) => charges.GetType().GetProperty(name).GetValue(charges);
@@ -341,7 +344,7 @@ namespace Sydabex.Tests.Jobs
                 await RunAsync(popup, popup.ChangeServiceGroupCommand);
                 Assert.Equal("Repair", Assert.Single(data.ServiceLevels).ServiceLevelName);
                 await RunAsync(popup, popup.ServiceLevelUpdateCommand);
-                await UntilAsync(() => checklist.Model.DefaultTaskDetailView?.TaskName == "Repair");
+                await UntilAsync(() => checklist.Model.DefaultTaskDetailView?.TaskName == "Repair" && !checklist.IsBusy);
                 ProgramUi.ClosePages(checklist, popup);
             }
             using (var db = Db())
