@@ -1,5 +1,5 @@
 // What a person sees and uses, read from the Xamarin.Forms tree: the page or popup on top (or an
-// open alert), its visible elements by name (x:Name or AutomationId; unnamed ones as Type#n) with
+// open alert), its visible elements by name (x:Name or AutomationId, a repeated one as Name#n; unnamed ones as Type#n) with
 // text or value, whether they are enabled and whether a round check box is ticked, and list rows by
 // index. It also does the platform's part of showing pages: the shown page is sent Appearing and
 // Disappearing, 020's renderers are given each element once, and alerts and action sheets wait for
@@ -80,7 +80,7 @@ namespace Sydabex.Host
             var rest = parts.Length > 1 ? line.Trim().Substring(parts[0].Length).Trim() : string.Empty;
             if (command == "tap" && parts.Length > 1)
             {
-                parts[1] = rest;
+                parts[1] = rest.Trim('"');
             }
             else if (rest.StartsWith("\"") && rest.IndexOf('"', 1) > 0)
             {
@@ -683,13 +683,11 @@ namespace Sydabex.Host
             private void Show(Element element, string name, string text, int depth, bool isList)
             {
                 var typeName = element.GetType().Name;
-                if (name == null)
-                {
-                    _counts.TryGetValue(typeName, out var count);
-                    _counts[typeName] = ++count;
-                }
-
-                var key = _prefix + (name ?? typeName + "#" + _counts[typeName]);
+                // A repeated name is numbered from its second element on, as unnamed ones are by type.
+                var counted = name ?? typeName + "#";
+                _counts.TryGetValue(counted, out var count);
+                _counts[counted] = ++count;
+                var key = _prefix + (name != null && count == 1 ? name : (name ?? typeName) + "#" + count);
                 var shown = new Shown { Key = key, Element = element, Text = text?.Trim('"') };
                 var disabled = element is VisualElement visual && !IsEnabled(visual) ? " [disabled]" : string.Empty;
                 var type = name == null ? string.Empty : $" ({typeName})";

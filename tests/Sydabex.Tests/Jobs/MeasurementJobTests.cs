@@ -332,6 +332,27 @@ namespace Sydabex.Tests.Jobs
         }
 
         [Fact]
+        public async Task A_finer_tool_range_is_shown_with_the_forms_decimals_when_its_decimals_question_is_cancelled()
+        {
+            await SyncedSeed.FreshAsync();
+            var form = await OpenFormAsync(MeasurementBatchType.AsFound);
+            await RunAsync(form, form.CommenceWorkCommand);
+            var set = form.MeasurementSetViewModel.Single();
+            var (point, decimals) = (set.MeasurementPoints.First(), set.DecimalPlaces);
+            await PopupNavigation.Instance.PopAllAsync();
+            point.SelectToolRangeCommand.Execute(MeasurementToolType.Primary);
+            var ranges = await PopupAsync<Sydabex.Mobile.Mvvm.ViewModels.Measurements.Tools.ToolRanges.ToolRangeSelectorViewModel>(popup => popup.ToolRangeSelectorView != null);
+            await RunAsync(ranges, ranges.SelectToolRangeCommand, ranges.ToolRangeSelectorView.ToolRangeSelectorViews.Single(range => range.RangeTitle == "0-100 psi"));
+            // The range's 0.001 psi resolution asks to set the sets to 3 decimal places: Cancel.
+            var question = await PopupAsync<AlertViewModel>();
+            Assert.Contains("3", question.Message);
+            question.CancelPopupCommand.Execute(null);
+            await UntilAsync(() => point.PrimaryToolRangesTitles == "0-100 psi", 20);
+            NoAlert();
+            Assert.Equal(decimals, set.DecimalPlaces);
+        }
+
+        [Fact]
         public async Task Specification_form_loads_the_points_submits_and_the_batch_is_deleted_with_a_reason()
         {
             await SyncedSeed.FreshAsync();

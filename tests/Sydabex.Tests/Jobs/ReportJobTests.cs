@@ -66,7 +66,15 @@ namespace Sydabex.Tests.Jobs
                         Assert.Equal("Should be between 1 and 10", settings.Model.StartRow.ErrorMessage);
                         Assert.Same(settings, PopupNavigation.Instance.PopupStack.Last().BindingContext);
                         Assert.Equal(count, page.Model.ReportsList.Count);
+                        // Empty, the row and then the column are refused with the sheet's own range.
+                        settings.Model.StartRow.Value = null;
+                        settings.SetStartingPositionCommand.Execute(null);
+                        Assert.Equal("Enter a value from 1 to 10.", settings.Model.StartRow.ErrorMessage);
                         settings.Model.StartRow.Value = 2;
+                        settings.Model.StartColumn.Value = null;
+                        settings.SetStartingPositionCommand.Execute(null);
+                        Assert.Equal("Enter a value from 1 to 3.", settings.Model.StartColumn.ErrorMessage);
+                        settings.Model.StartColumn.Value = 1;
                         settings.SetStartingPositionCommand.Execute(null);
                     }
                     await UntilAsync(() => page.Model.ReportsList.Count == count + 1 && !page.IsBusy);

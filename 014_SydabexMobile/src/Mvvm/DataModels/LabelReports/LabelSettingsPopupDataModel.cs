@@ -87,7 +87,7 @@ namespace Sydabex.Mobile.Mvvm.DataModels.LabelReports
             // Catches an empty entry, which the range rule alone may not catch.
             StartRow.AddValidationRule(new NotNullValidationRule<int?>
             {
-                ValidationMessage = string.Format(Resources.Common_ValueShouldNotBeEmpty, 0, AvailableRowCount)
+                ValidationMessage = string.Format(Resources.Common_ValueShouldNotBeEmpty, 1, AvailableRowCount)
             });
 
             // Same as the row rule: 1 through AvailableColumnCount inclusive, fixed when the
@@ -102,7 +102,7 @@ namespace Sydabex.Mobile.Mvvm.DataModels.LabelReports
 
             StartColumn.AddValidationRule(new NotNullValidationRule<int?>
             {
-                ValidationMessage = string.Format(Resources.Common_ValueShouldNotBeEmpty, 0, AvailableRowCount)
+                ValidationMessage = string.Format(Resources.Common_ValueShouldNotBeEmpty, 1, AvailableColumnCount)
             });
         }
     }

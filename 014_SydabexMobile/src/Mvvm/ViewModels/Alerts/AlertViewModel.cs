@@ -84,10 +84,8 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Alerts
         {
             await NavigationService.PopPopupAsync(viewModel: this);
 
-            if (_cancelDelegate != null)
-            {
-                await _cancelDelegate();
-            }
+            // As the accept's, in a scope of its own and with its errors shown.
+            await ExecuteAsync(_cancelDelegate);
         }));
     }
 }
