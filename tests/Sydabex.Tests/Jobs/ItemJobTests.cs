@@ -1,7 +1,9 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
+using Newtonsoft.Json.Linq;
 using SimpleInjector.Lifestyles;
 using Sydabex.Core.Helpers;
 using Sydabex.Core.Lib.Enums;
@@ -9,6 +11,7 @@ using Sydabex.Data.Persistence.Context;
 using Sydabex.Data.Persistence.Uow;
 using Sydabex.Database.Interfaces;
 using Sydabex.Entities.Assets;
+using Sydabex.Entities.Measurements;
 using Sydabex.Entities.Orders;
 using Sydabex.Mobile;
 using Sydabex.Mobile.Enums;
@@ -20,6 +23,7 @@ using Sydabex.Mobile.Mvvm.ViewModels.OrderItems.OrderItemParts;
 using Sydabex.Mobile.Mvvm.ViewModels.Alerts;
 using Sydabex.Mobile.Mvvm.DataModels.OrderItems;
 using Sydabex.Mobile.NavigationServices;
+using Sydabex.Mobile.Synchronization.Services.Managers;
 using Sydabex.Services.Services.Orders.Interfaces;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
@@ -171,6 +175,41 @@ namespace Sydabex.Tests.Jobs
                 Assert.Equal((17000, "Repair"), (items[2].ServiceGroupId, items[2].ServiceLevel));
                 // Item 1 has its level (Calibration), so applying to all unassigned leaves it.
                 Assert.Equal((1, "Calibration"), (items[1].ServiceGroupId, items[1].ServiceLevel));
+            }
+        }
+
+        [Fact]
+        public async Task A_sync_after_the_order_service_level_keeps_the_rebuilt_forms_points_on_the_device_and_the_server()
+        {
+            // The level rebuilds item 1's forms, which the other tests use as seeded, so this works on a folder of its own.
+            Environment.SetEnvironmentVariable("SYDABEX_DATA", await SyncedSeed.FreshAsync());
+            var container = ProgramContainer.Container;
+            await UseHostPlatformAsync();
+            using (AsyncScopedLifestyle.BeginScope(container))
+            {
+                await container.GetInstance<INavigationService>().NavigateToAsync<OrderItemsListViewModel>(new OrderItemsListViewNavigationData { ServiceOrderId = 1 });
+                var detail = await TopAsync<OrderItemsListViewModel>();
+                var items = detail.Model.ServiceOrderItemsList;
+                await Device.InvokeOnMainThreadAsync(async () =>
+                {
+                    await RunAsync(detail, detail.ReassignServiceLevelCommand);
+                    var confirmation = await TopAsync<AlertViewModel>();
+                    await RunAsync(confirmation, confirmation.AcceptCommand);
+                    await UntilAsync(() => detail.Model.ServiceOrderItemsList != items && !detail.IsBusy);
+                });
+                ProgramUi.ClosePages();
+                await container.GetInstance<ISyncManager>().SyncAll(App.AuthToken.ToString(), App.CurrentCompanyId, App.CurrentEmployeeId, App.CurrentDomain, new int[0]);
+            }
+            var stored = JArray.Parse(File.ReadAllText(Path.Combine(SyncedSeed.Server.Data, "measurementpoints.json"))).Select(row => (int)row["Id"]);
+            using (var db = Db())
+            {
+                foreach (var type in new[] { MeasurementBatchType.AsFound, MeasurementBatchType.AsLeft })
+                {
+                    var batch = db.Set<MeasurementBatch>().Single(row => row.ServiceOrderItemId == 1 && row.BatchType == type);
+                    var points = db.Set<MeasurementPoint>().Where(point => point.MeasurementSet.MeasurementBatchId == batch.Id).OrderBy(point => point.DisplayOrder).ToList();
+                    Assert.Equal(new[] { "50 psi", "100 psi" }, points.Select(point => point.SpecificationName));
+                    Assert.All(points, point => Assert.Contains(point.Id, stored));
+                }
             }
         }
 

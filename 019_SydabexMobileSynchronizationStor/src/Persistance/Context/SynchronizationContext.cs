@@ -1,6 +1,7 @@
 using System.Threading;
 using System.Threading.Tasks;
 using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.ChangeTracking;
 using Sydabex.Database.Context;
 using Sydabex.Database.Interfaces;
 using Sydabex.Mobile.Synchronization.Storage.Extensions;
@@ -16,6 +17,10 @@ namespace Sydabex.Mobile.Synchronization.Storage.Persistance.Context
             : base()
         {
             _sqLite = sqLite;
+            // The sync moves children onto re-keyed parents and removes the old parents in the same save, so
+            // deletes cascade (and orphans go) at save time, as EF Core did before 3.0, not at Remove.
+            ChangeTracker.CascadeDeleteTiming = CascadeTiming.OnSaveChanges;
+            ChangeTracker.DeleteOrphansTiming = CascadeTiming.OnSaveChanges;
         }
 
         /// <summary>
