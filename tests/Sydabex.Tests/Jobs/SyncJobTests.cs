@@ -69,25 +69,31 @@ namespace Sydabex.Tests.Jobs
                 var stored = JArray.Parse(File.ReadAllText(Path.Combine(SyncedSeed.Server.Data, "serviceorders.json")));
                 Assert.Contains(stored, row => (int)row["Id"] == 2 && (string)row["ServiceNotes"] == "Bench gauge checked");
 
-                // A service provider (as its login sets) chose Internal and Harbor Water Utility before Harbor Water Works
-                // had orders for this employee: the sync offers that one, whose select-all adds it to the companies chosen.
+                // A service provider (as its login sets) chose Internal only before Harbor Water Works and Harbor Water Utility
+                // had orders for this employee: the sync offers both. Select-all ticks and unticks both, then Harbor Water Works
+                // is ticked, and Harbor Water Utility ticked and unticked again: only the ticked one joins the companies chosen.
                 App.IsServiceProvider = true;
                 using (AsyncScopedLifestyle.BeginScope(ProgramContainer.Container))
                 {
-                    await ProgramContainer.Container.GetInstance<IUserService>().UpdateSyncCompaniesIdsAsync(App.CurrentCompanyId, App.CurrentEmployeeId, new[] { 1, 15001 }.ToList());
+                    await ProgramContainer.Container.GetInstance<IUserService>().UpdateSyncCompaniesIdsAsync(App.CurrentCompanyId, App.CurrentEmployeeId, new[] { 1 }.ToList());
                 }
                 // The companies known are set on the user's row: the service only adds to those the first sync's choice made known.
                 using (var context = new DatabaseContext(ProgramContainer.Container.GetInstance<ISqLite>()))
                 {
-                    context.Set<User>().Single(row => row.EmployeeId == App.CurrentEmployeeId).AvailableCompaniesIds = "1|15001";
+                    context.Set<User>().Single(row => row.EmployeeId == App.CurrentEmployeeId).AvailableCompaniesIds = "1";
                     await context.SaveChangesAsync();
                 }
                 await navigation.PushPopupAsync<SyncServiceOrderViewModel>(new SyncServiceOrderViewNavigationModel());
                 sync = await TopAsync<SyncServiceOrderViewModel>(sync);
                 await RunAsync(sync, sync.SyncServiceOrderCommand);
                 var offered = await TopAsync<AddClientCompanyToSyncPopupViewModel>();
-                Assert.Equal(16001, offered.ClientInfoDataModels.Single().ClientCompanyId);
+                Assert.Equal(new[] { 15001, 16001 }, offered.ClientInfoDataModels.Select(client => client.ClientCompanyId).OrderBy(id => id));
                 await RunAsync(offered, offered.SynchronizeAllCommand);
+                await RunAsync(offered, offered.SynchronizeAllCommand);
+                foreach (var id in new[] { 16001, 15001, 15001 })
+                {
+                    await RunAsync(offered, offered.EnableCompanySynchronizationCommand, offered.ClientInfoDataModels.Single(client => client.ClientCompanyId == id));
+                }
                 await RunAsync(offered, offered.DialogConfirmCommand);
                 await UntilAsync(() => sync.IsSyncedSuccess && !Settings.IsSynchronizationProcessing);
                 App.IsServiceProvider = false;
@@ -95,7 +101,7 @@ namespace Sydabex.Tests.Jobs
             using (AsyncScopedLifestyle.BeginScope(ProgramContainer.Container))
             {
                 var chosen = await ProgramContainer.Container.GetInstance<IUserService>().GetSyncCompaniesIdsAsync(App.CurrentCompanyId, App.CurrentEmployeeId);
-                Assert.Equal(new[] { 16001, 1, 15001 }, chosen);
+                Assert.Equal(new[] { 16001, 1 }, chosen);
             }
         }
 

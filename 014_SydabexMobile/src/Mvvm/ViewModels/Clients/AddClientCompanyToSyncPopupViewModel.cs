@@ -96,12 +96,20 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Clients
                     return;
                 }
 
-                // The flag flips locally and is then persisted. The user-service calls below add
-                // the id whether sync was turned on or off.
+                // The flag flips locally and is then persisted. A tick adds the id to the chosen
+                // companies, an untick takes it out again.
                 model.SynchronizeCompany = !model.SynchronizeCompany;
                 await DependencyResolver.Resolve<IClientsService>().UpdateClientSynchronizationFlagAsync(model.ClientCompanyId, model.SynchronizeCompany);
                 var userService = DependencyResolver.Resolve<IUserService>();
-                await userService.AddSyncCompaniesIdsAsync(App.CurrentCompanyId, App.CurrentEmployeeId, new List<int> { model.ClientCompanyId });
+                if (model.SynchronizeCompany)
+                {
+                    await userService.AddSyncCompaniesIdsAsync(App.CurrentCompanyId, App.CurrentEmployeeId, new List<int> { model.ClientCompanyId });
+                }
+                else
+                {
+                    var chosenIds = await userService.GetSyncCompaniesIdsAsync(App.CurrentCompanyId, App.CurrentEmployeeId);
+                    await userService.UpdateSyncCompaniesIdsAsync(App.CurrentCompanyId, App.CurrentEmployeeId, chosenIds.Where(id => id != model.ClientCompanyId).ToList());
+                }
                 await userService.AddAvailableCompaniesIdsAsync(App.CurrentCompanyId, App.CurrentEmployeeId, new List<int> { model.ClientCompanyId });
             });
         }));
@@ -123,9 +131,16 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Clients
                 var clientCompanyIds = ClientInfoDataModels.Select(item => item.ClientCompanyId).Distinct().ToList();
                 await clientsService.SynchronizeAllClientsAsync(clientCompanyIds, SynchronizeAll);
                 var userService = DependencyResolver.Resolve<IUserService>();
-                // The full id list is passed whichever way the toggle went; it joins the companies
-                // chosen earlier.
-                await userService.AddSyncCompaniesIdsAsync(App.CurrentCompanyId, App.CurrentEmployeeId, clientCompanyIds);
+                // A tick joins the listed ids to the companies chosen earlier, an untick takes them out.
+                if (SynchronizeAll)
+                {
+                    await userService.AddSyncCompaniesIdsAsync(App.CurrentCompanyId, App.CurrentEmployeeId, clientCompanyIds);
+                }
+                else
+                {
+                    var chosenIds = await userService.GetSyncCompaniesIdsAsync(App.CurrentCompanyId, App.CurrentEmployeeId);
+                    await userService.UpdateSyncCompaniesIdsAsync(App.CurrentCompanyId, App.CurrentEmployeeId, chosenIds.Except(clientCompanyIds).ToList());
+                }
                 await userService.UpdateAvailableCompaniesIdsAsync(App.CurrentCompanyId, App.CurrentEmployeeId, clientCompanyIds);
             });
         }));
