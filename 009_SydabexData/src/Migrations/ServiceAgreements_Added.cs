@@ -61,7 +61,7 @@ namespace Sydabex.Data.Migrations
                         column: x => x.ClientVendorId,
                         principalTable: "ClientVendor",
                         principalColumn: "Id",
-                        onDelete: ReferentialAction.SetNull);
+                        onDelete: ReferentialAction.Cascade);
                     table.ForeignKey(
                         name: "FK_ServiceAgreement_ServiceContract_ServiceContractId",
                         column: x => x.ServiceContractId,
@@ -110,7 +110,7 @@ namespace Sydabex.Data.Migrations
                         column: x => x.ServiceAgreementId,
                         principalTable: "ServiceAgreement",
                         principalColumn: "Id",
-                        onDelete: ReferentialAction.SetNull);
+                        onDelete: ReferentialAction.Cascade);
                     table.ForeignKey(
                         name: "FK_ServiceAgreementItem_ServiceGroup_ServiceGroupId",
                         column: x => x.ServiceGroupId,
@@ -150,7 +150,7 @@ namespace Sydabex.Data.Migrations
                         column: x => x.ServiceAgreementItemId,
                         principalTable: "ServiceAgreementItem",
                         principalColumn: "Id",
-                        onDelete: ReferentialAction.SetNull);
+                        onDelete: ReferentialAction.Cascade);
                     table.ForeignKey(
                         name: "FK_ServiceAgreementOption_ServiceOption_ServiceOptionId",
                         column: x => x.ServiceOptionId,

@@ -1,6 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Text;
 using System.Threading.Tasks;
 using Newtonsoft.Json.Linq;
 using Rg.Plugins.Popup.Services;
@@ -207,6 +210,46 @@ namespace Sydabex.Tests.Jobs
             {
                 var last = await ProgramContainer.Container.GetInstance<ISyncSettingsRepository>().GetLastSyncOnUtcAsync(App.CurrentCompanyId, App.CurrentEmployeeId);
                 Assert.True(DateTime.UtcNow - last < TimeSpan.FromMinutes(5));
+            }
+        }
+
+        [Fact]
+        public async Task Download_all_data_after_a_failed_save_removes_the_companies_data_and_downloads_it_again()
+        {
+            await SyncedSeed.FreshAsync();
+            using (AsyncScopedLifestyle.BeginScope(ProgramContainer.Container))
+            {
+                await ProgramContainer.Container.GetInstance<IUserService>().UpdateSyncCompaniesIdsAsync(App.CurrentCompanyId, App.CurrentEmployeeId, new[] { 1, 16001 }.ToList());
+            }
+            await OnUiAsync(async navigation =>
+            {
+                await navigation.NavigateWithoutHistoryAsync<OrdersListViewModel>();
+                var orders = await TopAsync<OrdersListViewModel>();
+                // On the server Harbor Water Works' agreement item names a service level that does not exist: the sync saves
+                // the service agreement, fails on the item and offers to download all data, which runs once the item is mended.
+                await UpdateAgreementItemAsync("36999");
+                await navigation.PushPopupAsync<SyncServiceOrderViewModel>(new SyncServiceOrderViewNavigationModel());
+                var sync = await TopAsync<SyncServiceOrderViewModel>();
+                await RunAsync(sync, sync.SyncServiceOrderCommand);
+                var offer = await TopAsync<AlertViewModel>();
+                await UpdateAgreementItemAsync("null");
+                Assert.Equal(Sydabex.Localization.Properties.Resources.Synchronization_FullDownload, offer.AcceptTitle);
+                await RunAsync(offer, offer.AcceptCommand);
+
+                await UntilAsync(() => sync.IsSyncedSuccess && !Settings.IsSynchronizationProcessing);
+                await RunAsync(sync, sync.CancelCommand);
+                await UntilAsync(() => new[] { "SO-1001", "SO-16501" }.All(number => orders.Model.InternalServiceOrderList.Any(order => order.ServiceOrderFullNumber == number)));
+            });
+        }
+
+        /// <summary>Sets the service level of Harbor Water Works' agreement item on the server, as an upload of the app's changes does.</summary>
+        private static async Task UpdateAgreementItemAsync(string serviceLevelId)
+        {
+            using (var http = new HttpClient())
+            {
+                http.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", App.AuthToken.ToString());
+                var body = new StringContent("{ \"AgreementItems\": [ { \"Id\": 16507, \"ServiceLevelId\": " + serviceLevelId + " } ] }", Encoding.UTF8, "application/json");
+                (await http.PostAsync($"http://127.0.0.1:{SyncedSeed.Server.Port}/api/sync/UpdateAgreementItems", body)).EnsureSuccessStatusCode();
             }
         }
 

@@ -22,13 +22,11 @@ namespace Sydabex.Data.Mappings.Prices
             builder.Property(item => item.ContractPrice)
                 .HasColumnType("Money");
 
-            // The agreement link is required yet set to null on delete, so deleting an agreement
-            // that still has items cannot null a non-nullable key; the items must be handled
-            // before the agreement goes.
+            // The agreement link is required: deleting an agreement deletes its items.
             builder.HasOne(sai => sai.ServiceAgreement)
                 .WithMany(serviceAgreement => serviceAgreement.ServiceAgreementItems)
                 .HasForeignKey(sai => sai.ServiceAgreementId)
-                .OnDelete(DeleteBehavior.SetNull)
+                .OnDelete(DeleteBehavior.Cascade)
                 .IsRequired(true);
 
             // The remaining links are optional; deleting an asset, product, level, group or

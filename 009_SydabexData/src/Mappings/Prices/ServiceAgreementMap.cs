@@ -17,12 +17,11 @@ namespace Sydabex.Data.Mappings.Prices
             builder.Property(agreement => agreement.PoNumber)
                 .HasMaxLength(100);
 
-            // The vendor link is required but marked set-null on delete, so a vendor with
-            // agreements cannot be removed by nulling the key.
+            // The vendor link is required: deleting a vendor deletes its agreements.
             builder.HasOne(a => a.ClientVendor)
                 .WithMany(v => v.ServiceAgreements)
                 .HasForeignKey(a => a.ClientVendorId)
-                .OnDelete(DeleteBehavior.SetNull)
+                .OnDelete(DeleteBehavior.Cascade)
                 .IsRequired(true);
 
             // Deleting a service contract detaches its agreements, leaving a null contract key.

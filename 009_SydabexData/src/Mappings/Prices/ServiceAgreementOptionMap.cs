@@ -13,7 +13,7 @@ namespace Sydabex.Data.Mappings.Prices
             builder.HasKey(ssso => ssso.Id);
             builder.Property(ssso => ssso.Id).ValueGeneratedOnAdd();
 
-            // Both links are required while delete is set-null, so an option or item still
+            // Both links are required. The option link is set-null on delete, so an option still
             // referenced cannot be deleted by clearing the key; the rows must be removed first.
             builder.HasOne(ssso => ssso.ServiceOption)
                 .WithMany(serviceOption => serviceOption.ServiceAgreementOptions)
@@ -21,11 +21,11 @@ namespace Sydabex.Data.Mappings.Prices
                 .OnDelete(DeleteBehavior.SetNull)
                 .IsRequired(true);
 
-            // Each agreement option belongs to exactly one agreement item.
+            // Each agreement option belongs to exactly one agreement item and goes with it.
             builder.HasOne(sao => sao.ServiceAgreementItem)
                 .WithMany(sss => sss.ServiceAgreementOptions)
                 .HasForeignKey(sao => sao.ServiceAgreementItemId)
-                .OnDelete(DeleteBehavior.SetNull)
+                .OnDelete(DeleteBehavior.Cascade)
                 .IsRequired(true);
         }
     }
