@@ -21,12 +21,11 @@ namespace Measurement.Storage.Mapping.Assets
             builder.Property(item => item.Guid).HasColumnName("UniqueId");
             builder.Ignore(item => item.UniqueId);
 
-           // The link is marked required while delete behaviour clears the key, so deleting an
-           // asset with records may be refused.
+           // The link is marked required, so deleting an asset also deletes its records.
            builder.HasOne(cs => cs.Asset)
                 .WithMany(asset => asset.AssetServiceRecords )
                 .HasForeignKey(cs => cs.AssetId)
-                .OnDelete(DeleteBehavior.SetNull)
+                .OnDelete(DeleteBehavior.Cascade)
                 .IsRequired();
 
             // These three values get no columns and are lost between loads.
