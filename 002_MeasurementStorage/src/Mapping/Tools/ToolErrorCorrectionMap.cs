@@ -11,10 +11,10 @@ namespace Measurement.Storage.Mapping.Tools
         {
             builder.ToTable("ToolErrorCorrection");
 
-            // The deviation is rounded to 2 decimal places, so a value of 0.125 is stored at cent
-            // precision.
+            // The deviation is stored with 6 decimal places, like the range values, so a value of 0.125
+            // is kept exactly.
             builder.Property(item => item.Deviation)
-                .HasPrecision(18, 2);
+                .HasPrecision(18, 6);
 
             builder.Ignore(item => item.IsLocallyAdded);
         }
