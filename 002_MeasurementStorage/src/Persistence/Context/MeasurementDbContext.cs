@@ -77,15 +77,15 @@ namespace Measurement.Storage.Persistence.Context
                 .Select(item => item.Entity as BaseMeasurementCommonEntity<int>)
                 .Where(item => item != null).ToArray();
 
-            // No event is published when nothing qualifying was deleted. The event goes out before
-            // the base save runs, so it is still sent if that save later fails.
+            // No event is published when nothing qualifying was deleted. The event goes out only
+            // after the base save has succeeded.
+            var deletedItems = new List<DeletedItemDescriptor>();
             if (deletedBases!.Any())
             {
                 // Each descriptor pairs the runtime type name with the Id the record had before
                 // deletion.
-                var deletedItems = deletedBases.Select(item => new DeletedItemDescriptor(item!.GetType().Name, item.Id))
+                deletedItems = deletedBases.Select(item => new DeletedItemDescriptor(item!.GetType().Name, item.Id))
                     .ToList();
-                await _eventPublisher.PublishAsync(new DeletedItemEvent(deletedItems));
             }
 
             // Added entries are gathered after the deletion check, so a record added in this same
@@ -104,7 +104,13 @@ namespace Measurement.Storage.Persistence.Context
             }
 
             // Only this call writes to SQLite; all the flags set above are saved with it.
-            return await base.SaveChangesAsync(cancellationToken);
+            var result = await base.SaveChangesAsync(cancellationToken);
+            if (deletedItems.Any())
+            {
+                await _eventPublisher.PublishAsync(new DeletedItemEvent(deletedItems));
+            }
+
+            return result;
         }
 
         protected override string ModelsLocationNamespace { get; } = "Measurement.Storage.Mapping";
