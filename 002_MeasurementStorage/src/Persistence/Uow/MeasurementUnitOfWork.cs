@@ -31,6 +31,7 @@ using MeasurementCommon.Storage.Repositories.Uncertainties.Interfaces;
 using Sydabex.Core.DependencyInjection;
 using Sydabex.Core.Entity;
 using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Storage;
 
 namespace Measurement.Storage.Persistence.Uow;
 
@@ -59,7 +60,7 @@ public class MeasurementUnitOfWork : IMeasurementUnitOfWork
     /// </summary>
     public async Task<T> QueryFirstOrDefaultAsync<T>(string sql, object param)
     {
-        return await _context.Connection.QueryFirstOrDefaultAsync<T>(sql, param, commandTimeout: 500);
+        return await _context.Connection.QueryFirstOrDefaultAsync<T>(sql, param, CurrentTransaction, commandTimeout: 500);
     }
 
     /// <summary>
@@ -69,7 +70,7 @@ public class MeasurementUnitOfWork : IMeasurementUnitOfWork
     /// </summary>
     public async Task<List<T>> QueryAsync<T>(string sql, object param = null)
     {
-        return (await _context.Connection.QueryAsync<T>(sql, param, commandTimeout: 500)).ToList();
+        return (await _context.Connection.QueryAsync<T>(sql, param, CurrentTransaction, commandTimeout: 500)).ToList();
     }
 
     public async Task<List<T>> StoredProcedureAsync<T>(string name, object param = null)
@@ -95,19 +96,42 @@ public class MeasurementUnitOfWork : IMeasurementUnitOfWork
     /// </summary>
     public async Task<T> QueryFirstAsync<T>(string sql, object param)
     {
-        return await _context.Connection.QueryFirstAsync<T>(sql, param);
+        return await _context.Connection.QueryFirstAsync<T>(sql, param, CurrentTransaction);
     }
+
+    private IDbTransaction CurrentTransaction => _context.Database.CurrentTransaction?.GetDbTransaction();
 
     public IDbTransaction BeginTransaction(IsolationLevel isolationLevel = IsolationLevel.ReadCommitted)
     {
-        // DbConnection.BeginTransaction needs an open connection. Opening it through EF Core also
+        // Beginning a transaction needs an open connection. Opening it through EF Core also
         // makes the context leave it open after each query or save, so it stays open while the
         // transaction lives.
         _context.Database.OpenConnection();
-        // The transaction is started on the raw connection and handed back to the caller, who owns
-        // it and must commit or roll it back and then dispose it. Nothing in this class passes it
-        // on to EF Core or to the Dapper calls, which take no transaction argument.
-        return _context.Database.GetDbConnection().BeginTransaction(isolationLevel);
+        // The transaction is started through EF Core and handed back to the caller, who owns
+        // it and must commit or roll it back and then dispose it. EF Core saves and the Dapper
+        // calls in this class run inside it while it is current. The caller's commit, rollback
+        // and dispose go through EF Core, so the context stops using it once it has ended.
+        return new ContextTransaction(_context.Database.BeginTransaction(isolationLevel));
+    }
+
+    private sealed class ContextTransaction : IDbTransaction
+    {
+        private readonly IDbContextTransaction _transaction;
+
+        public ContextTransaction(IDbContextTransaction transaction)
+        {
+            _transaction = transaction;
+        }
+
+        public IDbConnection Connection => _transaction.GetDbTransaction().Connection;
+
+        public IsolationLevel IsolationLevel => _transaction.GetDbTransaction().IsolationLevel;
+
+        public void Commit() => _transaction.Commit();
+
+        public void Rollback() => _transaction.Rollback();
+
+        public void Dispose() => _transaction.Dispose();
     }
 
     /// <summary>
