@@ -385,7 +385,7 @@ FROM (
     measurementTool.NextServiceDate as NextServiceDate, 
 
 	measurementTool.ToolTypeName as MeasurementQuantity,
-	primaryTool.PrimaryCount + additionalTool.AdditionalCount  as AssignedCount,
+	coalesce(primaryTool.PrimaryCount, 0) + coalesce(additionalTool.AdditionalCount, 0)  as AssignedCount,
    
     serviceOrderItem.CompletedOn as ItemCompletionDate,
      measurementTool.LastServiceDate as ServiceDate
@@ -399,6 +399,7 @@ FROM (
 	     join  Measurement m on measurementPoint.Id = m.MeasurementPointId
          where measurementPoint.Readings > 0 
 	           and m.Channel <= measurementPoint.ChannelCount
+         group by m.MeasurementToolId
       ) primaryTool on measurementTool.Id = primaryTool.MeasurementToolId  
 
       left join (
@@ -408,6 +409,7 @@ FROM (
 	     join Measurement m on measurementPoint.Id = m.MeasurementPointId
          where  measurementPoint.Readings > 0 
 	           and m.Channel <= measurementPoint.ChannelCount
+         group by m.MeasurementAdditionalToolId
       ) additionalTool on additionalTool.MeasurementAdditionalToolId = measurementTool.Id  
 
 JOIN ServiceOrderItem as serviceOrderItem on serviceOrderItem.Id = measurementTool.ServiceOrderItemId 
