@@ -68,7 +68,7 @@ WHERE
 				LEFT JOIN AssetAttribute AS _assetAttribute ON _asset.Id = _assetAttribute.AssetId
 				LEFT JOIN Attribute AS _attribute ON _assetAttribute.AttributeId = _attribute.Id
 				LEFT JOIN ProductAttribute AS _productAttribute ON _asset.ProductId = _productAttribute.ProductId
-				LEFT JOIN Attribute AS _attributeByProduct ON _assetAttribute.AttributeId = _attributeByProduct.Id
+				LEFT JOIN Attribute AS _attributeByProduct ON _productAttribute.AttributeId = _attributeByProduct.Id
 				WHERE
 					(_asset.Id = @AssetId) AND
 					(
