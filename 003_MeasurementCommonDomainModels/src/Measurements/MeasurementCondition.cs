@@ -115,7 +115,7 @@ namespace MeasurementCommon.Domain.Models.Measurements
                 Measurements = null,
                 ServiceOrderItem = null,
                 IsSandbox = this.IsSandbox,
-                MeasurementConditionFactors = this.MeasurementConditionFactors.Select(item => item.CloneProperties(true)).ToList(),
+                MeasurementConditionFactors = this.MeasurementConditionFactors?.Select(item => item.CloneProperties(true)).ToList(),
                 ServiceOrderItemId = this.ServiceOrderItemId,
                 UniqueId = Guid.NewGuid()
             };
