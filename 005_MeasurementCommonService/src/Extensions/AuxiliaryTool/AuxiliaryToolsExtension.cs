@@ -93,6 +93,7 @@ public static class AuxiliaryToolsExtension
         else
         {
             mainMeasurementTool = linkedMeasurementTool.FirstOrDefault();
+            mainMeasurementTool.ClearMainMeasurementTool();
             foreach (var measurementTool in linkedMeasurementTool.Skip(1))
             {
                 measurementTool.MainMeasurementTool = null;
