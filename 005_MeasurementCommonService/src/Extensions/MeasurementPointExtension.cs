@@ -161,6 +161,7 @@ namespace MeasurementCommon.Service.Extensions
         {
             var min = measurementPoint.MeasurementPointToolRanges?.Min(item => item.ToolTolerance.Minimum);
             var max = measurementPoint.MeasurementPointToolRanges?.Max(item => item.ToolTolerance.Maximum);
+            var previousParameterId = measurementPoint.ParameterId;
 
             bool isSpecificationNew;
             // A selected tool range stays valid only for the same parameter with a nominal inside
@@ -203,8 +204,8 @@ namespace MeasurementCommon.Service.Extensions
             measurementPoint.Resolution = view.Resolution;
             measurementPoint.ParameterName = view.ParameterName;
             // The stored display format is kept while the parameter is unchanged and taken from
-            // the form once the parameter changes, because ParameterId was already updated above.
-            measurementPoint.DisplayFormat = measurementPoint.ParameterId == view.ParameterId
+            // the form once the parameter changes, comparing with the ParameterId held before the update above.
+            measurementPoint.DisplayFormat = previousParameterId == view.ParameterId
                 ? measurementPoint.DisplayFormat : view.DisplayFormat;
 
             measurementPoint.IsMultiTolerance = view.IsMultiTolerance;
