@@ -22,9 +22,8 @@ namespace MeasurementCommon.Service.Services.MeasurementFields.Validators
                 return ValidationResult.Invalid(Resources.Message.Common_MissingValue);
             }
 
-            // An empty string that is not required gets past this check and then fails TryParse
-            // below. Only null counts as "no value".
-            if (value == null)
+            // A null, empty or whitespace-only value that is not required counts as "no value".
+            if (value.IsNullOrWhiteSpace())
             {
                 return ValidationResult.Valid();
             }
