@@ -118,14 +118,15 @@ namespace MeasurementCommon.Service.Services.Measurements
         {
             (int? primaryToolId, int? secondaryToolId) = await _uow.MeasurementToolRepository.GetToolIdsViewByMeasurementAsync(measurementId);
 
-            // With no tool on the measurement there is nothing to verify against, so the reading
-            // is accepted without checking the manual-entry rule.
-            if (primaryToolId == null && secondaryToolId == null)
+            bool isManualEntryProhibited = await _uow.MeasurementRepository.IsManualEntryProhibitedAsync(measurementId);
+
+            // With no tool on the measurement and manual entry allowed, there is nothing to verify
+            // against, so the reading is accepted.
+            if (primaryToolId == null && secondaryToolId == null && !isManualEntryProhibited)
             {
                 return true;
             }
 
-            bool isManualEntryProhibited = await _uow.MeasurementRepository.IsManualEntryProhibitedAsync(measurementId);
             bool isPrimaryToolVerificationRequired = false;
             bool isSecondaryToolVerificationRequired = false;
 
@@ -665,7 +666,7 @@ namespace MeasurementCommon.Service.Services.Measurements
                 measurementForm.ServiceOrderItemId);
 
             await _employeeToolSelectionService.UpsertEmployeeToolSelectionAsync(upsertEmployeeToolSelectionDescriptor);
-            await _mediator.Publish(new PrimaryToolSelectedEvent(descriptor.ToolId.GetValueOrDefault(), measurementForm.ServiceOrderItemId));
+            await _mediator.Publish(new PrimaryToolSelectedEvent(descriptor.NewToolId.GetValueOrDefault(), measurementForm.ServiceOrderItemId));
 
             return new ChangePrimaryToolResultView
             {
@@ -723,11 +724,13 @@ namespace MeasurementCommon.Service.Services.Measurements
 
                 var toolSpec = new MeasurementToolByToolSpecification(descriptor.NewToolId.GetValueOrDefault());
                 var orderItemSpec = new OrderItemMeasurementToolSpecification(measurementForm.ServiceOrderItemId);
+                var typeSpec = new MeasurementToolTypeMeasurementToolSpecification(descriptor.MeasurementToolType);
 
                 measurementTool = await _uow.MeasurementToolRepository.GetMeasurementToolAsync(
                     toolSpec
                         .And(orderItemSpec)
-                        .And(auxToolSpecification));
+                        .And(auxToolSpecification)
+                        .And(typeSpec));
             }
 
             if (measurementTool == null)
@@ -968,12 +971,12 @@ namespace MeasurementCommon.Service.Services.Measurements
             await PreSelectToolRangeToMeasurementPointsAsync(MeasurementToolType.Primary, new[] { descriptor.MeasurementPointId });
             await PreSelectToolRangeToMeasurementPointsAsync(MeasurementToolType.Secondary, new[] { descriptor.MeasurementPointId });
 
+            await _measurementService.UpdateTestAccuracyRatioAsync(new[] { descriptor.MeasurementPointId });
+
             await RecalculateMeasurementsAndRelatedByPointAsync(
                 descriptor.MeasurementPointId,
                 view.MeasurementBatchId,
                 view.ServiceOrderItemId);
-
-            await _measurementService.UpdateTestAccuracyRatioAsync(new[] { descriptor.MeasurementPointId });
         }
 
         public async Task UnassignSecondaryToolAsync(int measurementPointId)
