@@ -192,9 +192,12 @@ namespace MeasurementCommon.Service.Services.Measurements
             var sandboxCondition = await _uow.MeasurementConditionRepository.GetSandboxConditionViewAsync(measurementConditions.First().ServiceOrderItemId);
             foreach (var mCondition in measurementConditions)
             {
-                // Each condition is first refreshed from the sandbox and then overridden, so the
-                // overrides win over sandbox values.
-                mCondition.UpdateMeasurementConditionFromSandbox(sandboxCondition.ConditionFactorViews);
+                // Each condition is first refreshed from the sandbox, when one exists, and then
+                // overridden, so the overrides win over sandbox values.
+                if (sandboxCondition != null)
+                {
+                    mCondition.UpdateMeasurementConditionFromSandbox(sandboxCondition.ConditionFactorViews);
+                }
                 mCondition.OverrideMeasurementConditionFactors(conditionFactorToOverrideView);
                 mCondition.RecalculateMeasurementConditionFactors();
             }
