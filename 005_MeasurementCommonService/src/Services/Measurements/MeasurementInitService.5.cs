@@ -457,9 +457,9 @@ namespace MeasurementCommon.Service.Services.Measurements
             #region Process All others Methods
 
             // A point without a coverage id takes the specification's coverage, changing the
-            // tracked entity that the next save writes. A null Coverage object makes the
-            // assignment throw.
-            if ((measurementPoint?.Coverage?.Id).GetValueOrDefault() == 0)
+            // tracked entity that the next save writes. A point with no Coverage object is left
+            // as it is.
+            if (measurementPoint?.Coverage != null && (measurementPoint?.Coverage?.Id).GetValueOrDefault() == 0)
             {
                 measurementPoint.Coverage.Id = specificationView.Coverage?.Id;
             }
@@ -560,7 +560,7 @@ namespace MeasurementCommon.Service.Services.Measurements
 
             #region Process All others Methods
 
-            if ((measurementPoint?.Coverage?.Id).GetValueOrDefault() == 0)
+            if (measurementPoint?.Coverage != null && (measurementPoint?.Coverage?.Id).GetValueOrDefault() == 0)
             {
                 measurementPoint.Coverage.Id = specificationView.Coverage?.Id;
             }
@@ -1824,6 +1824,8 @@ namespace MeasurementCommon.Service.Services.Measurements
                 if (measurementSetView.AssetRampIdentificationId ==
                     (int)DefaultAssetRampIdentification.ExternalScreenMeasurement)
                 {
+                    parameters.Clear();
+
                     var specificationView = new ApplySpecificationView
                     {
                         AssetRamp = assetRampLargeExternalCapsules17421,
