@@ -184,11 +184,7 @@ namespace MeasurementCommon.Service.Services.Measurements
             //Retrieve Measurement Identity Views from Measurement Batch
             var measurementIdentityViews = await _uow.MeasurementRepository.GetMeasurementIdentityViewsByBatchAsync(measurementBatchId);
             
-            // When the batch has no measurements, fields, tool ranges and points are not deleted
-            // either; the method stops before any removal.
-            if (measurementIdentityViews.Empty()) 
-                return;
-            
+            // When the batch has no measurements, fields, tool ranges and points are still deleted.
             // One measurement can be linked to several points, so Distinct prevents removing the
             // same measurement twice. Measurements for points in other batches are never selected,
             // because the views come only from this batch.
@@ -239,7 +235,7 @@ namespace MeasurementCommon.Service.Services.Measurements
             var batchAvailabilities = await _uow.MeasurementBatchRepository.GetBatchAvailabilitiesAsync(serviceOrderItemIds);
 
             // Stops when no item has an AsFound or AsLeft batch. Note that the loop below acts
-            // only on batch types that do not exist.
+            // only on batch types that exist.
             if (batchAvailabilities.All(item => item.AsFoundExist == false && item.AsLeftExist == false))
                 return;
 
@@ -253,11 +249,11 @@ namespace MeasurementCommon.Service.Services.Measurements
                 if (itemConfiguration != null)
                 {
                     //Apply changes for AsFound
-                    if (batchView.AsFoundExist == false)
+                    if (batchView.AsFoundExist == true)
                         await ApplyMeasurementFormChangesAsync(itemConfiguration, MeasurementBatchType.AsFound);
 
                     //Apply changes for AsLeft
-                    if (batchView.AsLeftExist == false)
+                    if (batchView.AsLeftExist == true)
                         await ApplyMeasurementFormChangesAsync(itemConfiguration, MeasurementBatchType.AsLeft);
                 }
             }
