@@ -33,11 +33,11 @@ namespace MeasurementCommon.Service.Services.Measurements
 
             if (measurementConfigurations.Empty()) return;
 
-            // Batches of every type for the item are loaded, not only batchType. Sets and points
-            // are then fetched for all of them.
+            // Batches of every type for the item are loaded and only those of batchType are kept.
+            // Sets and points are then fetched for them.
             var measurementBatchIds = (
                 await this._uow.MeasurementBatchRepository.GetMeasurementBatchesByItemsAsync(new[] { itemConfigurationView.ServiceOrderItemId }, false)
-            ).Select(item => new { item.BatchType, item.Id }).ToList();
+            ).Select(item => new { item.BatchType, item.Id }).Where(item => item.BatchType == batchType).ToList();
 
             if (measurementBatchIds.Empty()) return;
 
