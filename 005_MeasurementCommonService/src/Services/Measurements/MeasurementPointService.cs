@@ -163,7 +163,7 @@ namespace MeasurementCommon.Service.Services.Measurements
                     measurementPoints.FirstOrDefault(item => item.Id == specificationModel.MeasurementPointId);
                 if (measurementPoint == null)
                 {
-                    return;
+                    continue;
                 }
 
                 var specificationCalculator =
