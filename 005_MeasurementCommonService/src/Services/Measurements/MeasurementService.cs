@@ -790,7 +790,6 @@ namespace MeasurementCommon.Service.Services.Measurements
                 .SetMean(measurement.Mean)
                 .SetStandardDeviation(measurement.SD)
                 .SetError(measurement.Error)
-                .SetStandardDeviation(MeasurementMath.StdError(measurement.Error, tarConversionModel.ReadingCount))
                 .SetValues(tarConversionModel.GetArrayOfValues(measurement.Values)).Build();
 
             var measurementExpressionInterpreter = new MeasurementExpressionInterpreter(measurementExpressionSetting);
@@ -949,7 +948,7 @@ namespace MeasurementCommon.Service.Services.Measurements
                             // Map condition factors
                             if (targetMeasurement.MeasurementCondition == null) continue;
 
-                            foreach (var targetConditionFactor in targetMeasurement.MeasurementCondition?.MeasurementConditionFactors)
+                            foreach (var targetConditionFactor in targetMeasurement.MeasurementCondition.MeasurementConditionFactors.ToList())
                             {
                                 var sourceConditionFactor = sourcePoint.MeasurementConditionFactors.FirstOrDefault(item => item.MeasurementConditionFactorId == targetConditionFactor.Id);
                                 if (sourceConditionFactor == null) throw new BusinessException(Message.NotFoundException_ConditionFactor_Not_Found);
@@ -962,6 +961,14 @@ namespace MeasurementCommon.Service.Services.Measurements
                                 {
                                     targetConditionFactor.Update(sourceConditionFactor.FactorId, sourceConditionFactor.FactorName, sourceConditionFactor.FactorValue, sourceConditionFactor.FactorUom);
                                 }
+                            }
+
+                            // A condition can be shared by several measurements, so a new factor is added
+                            // only while the condition has no factor of that kind yet.
+                            foreach (var newConditionFactor in sourcePoint.MeasurementConditionFactors.Where(item => item.MeasurementConditionFactorId.IsNullOrDefault()
+                                         && targetMeasurement.MeasurementCondition.MeasurementConditionFactors.All(factor => factor.FactorId != item.FactorId)))
+                            {
+                                targetMeasurement.MeasurementCondition.MeasurementConditionFactors.Add(newConditionFactor.Create(targetMeasurement.MeasurementCondition.Id));
                             }
                         }
                     }
