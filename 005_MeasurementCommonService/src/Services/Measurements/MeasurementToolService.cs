@@ -1134,6 +1134,7 @@ namespace MeasurementCommon.Service.Services.Measurements
                     else
                     {
                         firstMeasurementAuxiliaryTool = measurementAuxiliaryTools.FirstOrDefault();
+                        firstMeasurementAuxiliaryTool?.ClearMainMeasurementTool();
 
                         // With several, the first becomes the main tool and the rest point to it.
                         // MainMeasurementTool is nulled so the navigation property cannot override
