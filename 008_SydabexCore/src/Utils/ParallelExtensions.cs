@@ -29,15 +29,21 @@ namespace Sydabex.Core.Utils
                                 .Select(item => item.ToArray()).Select(async item =>
                                 {
                                     await Semaphore.WaitAsync();
-                                    foreach (var items in await processing(processRecordsCountInSingleTask, item.First(), item.Last()))
+                                    try
                                     {
-                                        var uniqueId = getUniqueId(items);
-                                        // TryAdd keeps the first result seen for each unique id
-                                        // and drops later duplicates from any batch. The order of
-                                        // the returned list is not defined.
-                                        dic.TryAdd(uniqueId, items);
+                                        foreach (var items in await processing(processRecordsCountInSingleTask, item.First(), item.Last()))
+                                        {
+                                            var uniqueId = getUniqueId(items);
+                                            // TryAdd keeps the first result seen for each unique id
+                                            // and drops later duplicates from any batch. The order of
+                                            // the returned list is not defined.
+                                            dic.TryAdd(uniqueId, items);
+                                        }
                                     }
-                                    Semaphore.Release();
+                                    finally
+                                    {
+                                        Semaphore.Release();
+                                    }
                                 })
                                 .ToList());
             return dic.Select(item => item.Value).ToList();
