@@ -20,7 +20,7 @@ namespace Sydabex.Data.Migrations
                         .Annotation("Sqlite:Autoincrement", true),
                     UniqueId = table.Column<Guid>(nullable: false),
                     IsDirty = table.Column<bool>(nullable: false),
-                    CompanyId = table.Column<int>(nullable: false),
+                    CompanyId = table.Column<int>(nullable: true),
                     Name = table.Column<string>(nullable: true),
                     CreatedOnUtc = table.Column<DateTime>(nullable: false),
                     UpdatedOnUtc = table.Column<DateTime>(nullable: false)
