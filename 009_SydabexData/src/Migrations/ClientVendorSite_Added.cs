@@ -39,13 +39,13 @@ namespace Sydabex.Data.Migrations
                         column: x => x.ClientSiteId,
                         principalTable: "Site",
                         principalColumn: "Id",
-                        onDelete: ReferentialAction.SetNull);
+                        onDelete: ReferentialAction.Cascade);
                     table.ForeignKey(
                         name: "FK_ClientVendorSite_Site_VendorSiteId",
                         column: x => x.VendorSiteId,
                         principalTable: "Site",
                         principalColumn: "Id",
-                        onDelete: ReferentialAction.SetNull);
+                        onDelete: ReferentialAction.Cascade);
                 });
 
             // Each site column gets its own index, so a link can be found from either the client
