@@ -15,14 +15,13 @@ namespace Sydabex.Data.Migrations
         /// </summary>
         protected override void Up(MigrationBuilder migrationBuilder)
         {
-            // RenameColumn keeps the existing values, so after this step TurConversionRuleId holds
+            // RenameColumn keeps the existing values, so after this step TurConversionLogic holds
             // whatever was stored in ConversionLogic; those values are carried over as they are.
-            migrationBuilder.RenameColumn(name: "ConversionLogic", table: "ServiceMeasurement", newName: "TurConversionRuleId");
+            migrationBuilder.RenameColumn(name: "ConversionLogic", table: "ServiceMeasurement", newName: "TurConversionLogic");
 
             // This rename likewise carries the old ConversionLogic values of MeasurementSet into
-            // TurRoundingShift, which is why TurRoundingShift is not added again below while every
-            // other field group gets its own RoundingShift column.
-            migrationBuilder.RenameColumn(name: "ConversionLogic", table: "MeasurementSet", newName: "TurRoundingShift");
+            // TurConversionLogic, which is why TurConversionLogic is not added again below.
+            migrationBuilder.RenameColumn(name: "ConversionLogic", table: "MeasurementSet", newName: "TurConversionLogic");
 
             migrationBuilder.AddColumn<string>(name: "ChannelTitle", table: "ServiceMeasurement", nullable: true);
 
@@ -72,7 +71,7 @@ namespace Sydabex.Data.Migrations
 
             migrationBuilder.AddColumn<int>(name: "TolConversionRuleId", table: "ServiceMeasurement", nullable: true);
 
-            migrationBuilder.AddColumn<int>(name: "TurConversionLogic", table: "ServiceMeasurement", nullable: true);
+            migrationBuilder.AddColumn<int>(name: "TurConversionRuleId", table: "ServiceMeasurement", nullable: true);
 
             migrationBuilder.AddColumn<bool>(name: "UseBaseValue", table: "ServiceMeasurement", nullable: false, defaultValue: false);
 
@@ -183,9 +182,9 @@ namespace Sydabex.Data.Migrations
 
             migrationBuilder.AddColumn<string>(name: "TolRuleExpression", table: "MeasurementSet", nullable: true);
 
-            migrationBuilder.AddColumn<int>(name: "TurConversionLogic", table: "MeasurementSet", nullable: true);
+            migrationBuilder.AddColumn<int>(name: "TurRoundingShift", table: "MeasurementSet", nullable: true);
 
-            // The Tur group has no TurRoundingShift added here because the column already exists
+            // The Tur group has no TurConversionLogic added here because the column already exists
             // after the rename at the top of Up.
             migrationBuilder.AddColumn<int>(name: "TurRoundingMethod", table: "MeasurementSet", nullable: true);
 
