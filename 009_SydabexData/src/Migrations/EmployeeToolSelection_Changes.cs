@@ -132,7 +132,7 @@ PRAGMA foreign_keys = 1;", true);
             // This script is identical to Up apart from the added
             // FK_EmployeeToolSelection_Asset_AssetId constraint. Any change to the columns or
             // indexes must be made in both scripts. The temporary table name rule and the matching
-            // column order apply here too. Unlike Up, this call does not pass the flag that
+            // column order apply here too. As in Up, this call passes the flag that
             // suppresses the transaction.
             migrationBuilder.Sql(@"PRAGMA foreign_keys = 0;
 
@@ -243,7 +243,7 @@ CREATE UNIQUE INDEX IX_EmployeeToolSelection_ToolId_EmployeeId_ParameterId_IsPri
   ""IsPrimaryTool""
 );
 
-PRAGMA foreign_keys = 1;");
+PRAGMA foreign_keys = 1;", true);
         }
     }
 }
