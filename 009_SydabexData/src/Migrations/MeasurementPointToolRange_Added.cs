@@ -297,7 +297,7 @@ namespace Sydabex.Data.Migrations
                     Active = table.Column<bool>(nullable: false),
                     Connection = table.Column<int>(nullable: false),
                     Order = table.Column<int>(nullable: false),
-                    ToleranceMin = table.Column<int>(nullable: false),
+                    ToleranceMin = table.Column<decimal>(type: "decimal(18,9)", nullable: true),
                     PrecisionNumber = table.Column<decimal>(type: "decimal(21,9)", nullable: true),
                     RangeMax = table.Column<decimal>(type: "decimal(18,9)", nullable: true),
                     RangeMin = table.Column<decimal>(type: "decimal(18,9)", nullable: true),
