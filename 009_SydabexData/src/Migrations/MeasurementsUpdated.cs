@@ -50,7 +50,7 @@ CREATE TABLE MeasurementTool (
     ToolLocation           TEXT,
     IsLocallyAdded         INTEGER NOT NULL,
     DataVersion            BLOB,
-    ManufacturerPartNumber STRING,
+    ManufacturerPartNumber TEXT,
     EquipmentId            TEXT,
     UpdatedOnUtc           TEXT    NOT NULL
                                    DEFAULT '0001-01-01 00:00:00',
