@@ -49,13 +49,13 @@ namespace Sydabex.Data.Migrations
                         column: x => x.AssetComponentId,
                         principalTable: "Asset",
                         principalColumn: "Id",
-                        onDelete: ReferentialAction.SetNull);
+                        onDelete: ReferentialAction.Cascade);
                     table.ForeignKey(
                         name: "FK_AssetSystemComponent_Asset_AssetSystemId",
                         column: x => x.AssetSystemId,
                         principalTable: "Asset",
                         principalColumn: "Id",
-                        onDelete: ReferentialAction.SetNull);
+                        onDelete: ReferentialAction.Cascade);
                 });
 
             // Each row keeps one status change of a service order item, with its old and new
