@@ -211,7 +211,7 @@ CREATE UNIQUE INDEX IX_UniqueClientVendor ON ClientVendor (
 );
 
 PRAGMA foreign_keys = 1;
-", suppressTransaction: false);
+", suppressTransaction: true);
         }
 
         /// <summary>
