@@ -124,7 +124,7 @@ CREATE INDEX IX_ServiceGroup_Visibility ON ServiceGroup (
 );
 
 PRAGMA foreign_keys = 1;
-            ");
+            ", suppressTransaction: true);
         }
 
         /// <summary>
