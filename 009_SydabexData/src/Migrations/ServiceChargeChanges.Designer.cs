@@ -61,7 +61,7 @@ CREATE INDEX IX_ServiceCharge_CompanyId ON ServiceCharge (
             );
 
             PRAGMA foreign_keys = 1;
-            ", suppressTransaction: false);
+            ", suppressTransaction: true);
         }
 
         protected override void Down(MigrationBuilder migrationBuilder)
