@@ -7,8 +7,8 @@ namespace Sydabex.Data.Migrations
     {
         /// <summary>
         /// Applies three steps in order: rebuild MeasurementPoint, rebuild Measurement, then create
-        /// ToolPreference. Each SQL block is passed with suppressTransaction set to false, so it
-        /// runs inside the migration's transaction. Each block must leave no temp table behind and
+        /// ToolPreference. Each SQL block is passed with suppressTransaction set to true, so it
+        /// runs outside the migration's transaction. Each block must leave no temp table behind and
         /// must end with foreign keys switched back on.
         /// </summary>
         protected override void Up(MigrationBuilder migrationBuilder)
@@ -218,7 +218,7 @@ CREATE INDEX IX_MeasurementPoint_ToolRangeId ON MeasurementPoint (
 );
 
 PRAGMA foreign_keys = 1;
-", false);
+", true);
 
             // Same rebuild pattern as MeasurementPoint, and it runs second: its foreign key to
             // MeasurementPoint is declared against the table rebuilt above. The INSERT lists every
@@ -422,7 +422,7 @@ CREATE INDEX IX_Measurement_UncertaintyBudgetId ON Measurement (
 );
 
 PRAGMA foreign_keys = 1;
-", false);
+", true);
 
             // A new table, so no existing data has to be carried over. ToolId, ServiceGroupId,
             // ServiceLevelId and ParameterId have no foreign keys, so the database does not check
