@@ -143,7 +143,7 @@ CREATE INDEX IX_UncertaintyComponent_InfluenceQuantityId ON UncertaintyComponent
             );
 
             PRAGMA foreign_keys = 1;
-            ", false);
+            ", true);
         }
 
         /// <summary>
