@@ -85,11 +85,11 @@ namespace Sydabex.Data.Persistence.Context
                 {
                     updatedOnUtc.UpdatedOnUtc = DateTime.UtcNow;
                 }
-                // CreatedOnUtc is overwritten on every modification as well, so after an edit it
-                // equals UpdatedOnUtc rather than the original creation time.
+                // CreatedOnUtc is not written on modification, so after an edit it keeps the
+                // original creation time.
                 if (item is ICreatedOnUtc createdOnUtc)
                 {
-                    createdOnUtc.CreatedOnUtc = DateTime.UtcNow;
+                    Entry(item).Property(nameof(ICreatedOnUtc.CreatedOnUtc)).IsModified = false;
                 }
             }
 
