@@ -387,12 +387,12 @@ namespace Sydabex.Data.Persistence.Uow
                 // when the open itself failed.
                 await cmd.Connection.OpenAsync();
                 var result = await cmd.ExecuteScalarAsync();
-                // ExecuteScalar gives null only when the query returns no rows, and then T's
-                // default comes back (0 for long, null for a class). Any other value goes to an
-                // unboxing cast, and that includes DBNull.Value for a NULL cell. The cast needs
+                // ExecuteScalar gives null when the query returns no rows and DBNull.Value for a
+                // NULL cell, and then T's default comes back (0 for long, null for a class). Any
+                // other value goes to an unboxing cast. The cast needs
                 // the exact runtime type. SQLite hands back COUNT(*) as a boxed long, so asking
                 // for long works but asking for int throws InvalidCastException.
-                return result is null ? default : (T)result;
+                return result is null || result is System.DBNull ? default : (T)result;
             }
             finally
             {
