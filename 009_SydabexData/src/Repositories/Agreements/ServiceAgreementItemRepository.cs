@@ -77,7 +77,7 @@ Left Join (
 	    _asset.RecordType > 0
         UNION
 	    SELECT
-		    DISTINCT _serviceSchedule.Id AS CategoryId
+		    DISTINCT _scheduleCategory.CategoryId AS CategoryId
 	    FROM ServiceSchedule _serviceSchedule 
 	    JOIN ScheduleCategory _scheduleCategory ON _serviceSchedule.Id = _scheduleCategory.ServiceScheduleId
 	    JOIN ServiceAgreementItem AS _serviceAgreementItem ON _serviceSchedule.ServiceAgreementItemId = _serviceAgreementItem.Id
