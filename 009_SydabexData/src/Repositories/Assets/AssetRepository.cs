@@ -164,7 +164,7 @@ left join Category rootcat on rootcat.Id=category.ParentCategoryId
 left join CategoryAlias _rootAlias on _rootAlias.CategoryId=rootcat.Id and _rootAlias.CompanyId=@CompanyId	 
 LEFT JOIN Manufacturer AS manufacturer on product.ManufacturerId = manufacturer.Id
 LEFT JOIN ProductPart AS productPart on product.Id = productPart.ProductId
-LEFT JOIN ProductPart _gpp on _gpp.ProductId=_gp.Id and productPart.CompanyId=@CompanyId
+LEFT JOIN ProductPart _gpp on _gpp.ProductId=_gp.Id and _gpp.CompanyId=@CompanyId
 where asset.Id = @AssetId",
                 new SqliteParameter("@AssetId", assetId),
                 new SqliteParameter("@CompanyId", companyId));
