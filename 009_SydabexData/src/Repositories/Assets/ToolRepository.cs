@@ -150,7 +150,7 @@ AND site.CompanyId = @CompanyId
 AND (@ToolTypeId IS NULL OR tool.ToolTypeId = @ToolTypeId)
 AND (@VendorSiteIdParameter IS NULL OR site.Id = @VendorSiteIdParameter)
 
-AND (@EmployeeId IS NULL 
+AND ((@EmployeeId IS NULL 
     OR _toolPreference.ToolId IS NOT NULL
     OR _toolPreference.ToolId = tool.Id
     OR (asset.CustodianId = @EmployeeId or auser.Id is not null))
@@ -182,7 +182,7 @@ AND
 				LEFT JOIN AssetAttribute AS _assetAttribute ON _asset.Id = _assetAttribute.AssetId
 				LEFT JOIN Attribute AS _attribute ON _assetAttribute.AttributeId = _attribute.Id
 				LEFT JOIN ProductAttribute AS _productAttribute ON _asset.ProductId = _productAttribute.ProductId
-				LEFT JOIN Attribute AS _attributeByProduct ON _assetAttribute.AttributeId = _attributeByProduct.Id
+				LEFT JOIN Attribute AS _attributeByProduct ON _productAttribute.AttributeId = _attributeByProduct.Id
 				WHERE
 					(_asset.Id = @AssetId) AND
 					(
@@ -191,7 +191,7 @@ AND
 					)
 			)
 		)
-)";
+))";
             
             // Sorted by asset tag, like the other tool lists.
             query += $" ORDER BY asset.AssetTag";
@@ -244,7 +244,7 @@ AND site.CompanyId = @CompanyId
 AND (@ToolTypeId IS NULL OR tool.ToolTypeId = @ToolTypeId)
 AND (@VendorSiteId IS NULL OR site.Id = @VendorSiteId)
 
-AND (@EmployeeId IS NULL 
+AND ((@EmployeeId IS NULL 
     OR _toolPreference.ToolId IS NOT NULL
     OR _toolPreference.ToolId = tool.Id
     OR (asset.CustodianId = @EmployeeId or auser.Id is not null))
@@ -276,7 +276,7 @@ AND
 				LEFT JOIN AssetAttribute AS _assetAttribute ON _asset.Id = _assetAttribute.AssetId
 				LEFT JOIN Attribute AS _attribute ON _assetAttribute.AttributeId = _attribute.Id
 				LEFT JOIN ProductAttribute AS _productAttribute ON _asset.ProductId = _productAttribute.ProductId
-				LEFT JOIN Attribute AS _attributeByProduct ON _assetAttribute.AttributeId = _attributeByProduct.Id
+				LEFT JOIN Attribute AS _attributeByProduct ON _productAttribute.AttributeId = _attributeByProduct.Id
 				WHERE
 					(_asset.Id = @AssetId) AND
 					(
@@ -285,7 +285,7 @@ AND
 					)
 			)
 		)
-)
+))
 ) myTools 
 
 cross join (
