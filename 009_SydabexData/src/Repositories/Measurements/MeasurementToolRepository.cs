@@ -126,8 +126,8 @@ namespace Sydabex.Data.Repositories.Measurements
 		/// <summary>
 		/// Sums four per-tool counts: points using the tool as main tool, points whose main tool is
 		/// this tool's main tool, and the same pair for the additional tool. The subquery uses
-		/// UNION, not UNION ALL, so two branches with the same count collapse into one row; for
-		/// example counts 3, 3, 0, 0 sum to 3, not 6.
+		/// UNION ALL, so branches with the same count each keep their own row; for
+		/// example counts 3, 3, 0, 0 sum to 6.
 		/// </summary>
 		private async Task GetAssignedCount(AuxilityToolView item)
 		{
@@ -144,20 +144,20 @@ namespace Sydabex.Data.Repositories.Measurements
 			            from MeasurementPoint _mp
 			            where _mp.MeasurementToolId = @MeasurementTool
                         
-                    union 
+                    union all
 			        select 
                         count(_mt.Id) Count
 			            from MeasurementPoint _mp
 			            join MeasurementTool _mt on _mp.MeasurementToolId = _mt.MainMeasurementToolId
    			            where _mt.Id = @MeasurementTool
       
-                    union 
+                    union all
                     select 
                         count(_mp.Id) Count
 			            from MeasurementPoint _mp
 			            where _mp.MeasurementAdditionalToolId = @MeasurementTool
    
-			        union 
+			        union all
                     select 
                         count(_mt.Id) Count
 			            from MeasurementPoint _mp
