@@ -255,8 +255,8 @@ GROUP BY result.ServiceOrderItemId, result.ClientVendorId";
         public async Task<List<FulfilmentOrderItemView>> GetFulfilmentOrderItemViewsAsync(int serviceOrderId, int companyId)
         {
             // The visible task name comes from a LIMIT 1 subquery so each item joins at most one
-            // task. Because AND binds tighter than OR, rows from child orders (ParentOrderId =
-            // @ServiceOrderId) are matched without the IsDeleted and ServiceOrderId checks.
+            // task. Deleted items are left out both for the order and for its child orders
+            // (ParentOrderId = @ServiceOrderId).
             var query = await _uow.QueryAsync<FulfilmentOrderItemView>($@"SELECT
 ServiceOrderItem.Id as ServiceOrderItemId,
 Asset.Id as AssetId,
@@ -310,7 +310,7 @@ LEFT JOIN ServiceGroup ON ServiceGroup.Id = ServiceOrderItem.ServiceGroupId
 LEFT JOIN Product AS simpleProduct ON Asset.ProductId = simpleProduct.Id
 LEFT JOIN Product AS groupedProduct ON  simpleProduct.ParentGroupedProductId = groupedProduct.Id
 LEFT JOIN ProductPart AS productPart on simpleProduct.Id = productPart.ProductId
-LEFT JOIN ProductPart _gpp on _gpp.ProductId=groupedProduct.Id and productPart.CompanyId=@CompanyId
+LEFT JOIN ProductPart _gpp on _gpp.ProductId=groupedProduct.Id and _gpp.CompanyId=@CompanyId
 LEFT JOIN ServiceOrderItemTask ON ServiceOrderItemTask.Id = 
 (
     select Id 
@@ -320,7 +320,7 @@ LEFT JOIN ServiceOrderItemTask ON ServiceOrderItemTask.Id =
     limit 1
 )
 LEFT JOIN ServiceAgreement sa ON sa.Id = ServiceOrderItem.ServiceAgreementId
-Where (ServiceOrderItem.IsDeleted=0 AND ServiceOrderItem.ServiceOrderId = @ServiceOrderId OR ServiceOrder.ParentOrderId = @ServiceOrderId)",
+Where (ServiceOrderItem.IsDeleted=0 AND (ServiceOrderItem.ServiceOrderId = @ServiceOrderId OR ServiceOrder.ParentOrderId = @ServiceOrderId))",
                 new SqliteParameter("@ServiceOrderId", serviceOrderId),
                 new SqliteParameter("@CompanyId", companyId));
 
@@ -667,9 +667,8 @@ WHERE soi.Id = @ServiceOrderItemId",
 
         public async Task<OrderItemChannelsView> GetOrderItemChannelsViewAsync(int serviceOrderItemId)
         {
-            // Joins every asset and product attribute row with no filter on the attribute name.
-            // The Channels match only limits the Attribute joins, so the first row returned may
-            // carry any attribute value.
+            // Joins only the asset and product attribute rows whose attribute is named Channels,
+            // so the values returned are channel counts.
             var result = await _uow.QueryFirstAsync<OrderItemChannelsView>(@"SELECT
 soi.Id AS ServiceOrderItemId,
 assetAttr.Value AS AssetChannelsCount,
@@ -679,8 +678,8 @@ FROM ServiceOrderItem AS soi
 JOIN AssetServiceRecord AS asr ON soi.AssetServiceRecordId = asr.Id
 JOIN Asset AS asset ON asr.AssetId = asset.Id
 JOIN Product AS product on asset.ProductId = product.Id
-LEFT JOIN AssetAttribute AS assetAttr ON asset.Id = assetAttr.AssetId
-LEFT JOIN ProductAttribute AS productAttr ON product.Id = productAttr.ProductId
+LEFT JOIN AssetAttribute AS assetAttr ON asset.Id = assetAttr.AssetId AND assetAttr.AttributeId IN (SELECT Id FROM Attribute WHERE Name = 'Channels')
+LEFT JOIN ProductAttribute AS productAttr ON product.Id = productAttr.ProductId AND productAttr.AttributeId IN (SELECT Id FROM Attribute WHERE Name = 'Channels')
 LEFT JOIN Attribute AS attrForAssets ON assetAttr.AttributeId = attrForAssets.Id AND attrForAssets.Name = 'Channels'
 LEFT JOIN Attribute AS attrForProducts ON productAttr.AttributeId = attrForProducts.Id AND attrForProducts.Name = 'Channels'
 
