@@ -226,7 +226,7 @@ FROM ServiceOrder so
 JOIN ClientVendor cv ON so.VendorId = cv.Id
 JOIN Company clientCompany ON cv.ClientCompanyId = clientCompany.Id
 JOIN Company vendorCompany ON cv.VendorCompanyId = vendorCompany.Id
-JOIN Address vendorAddress ON vendorCompany.ShippingAddressId = vendorAddress.Id
+LEFT JOIN Address vendorAddress ON vendorCompany.ShippingAddressId = vendorAddress.Id
 
 LEFT JOIN (
     SELECT
@@ -239,9 +239,8 @@ LEFT JOIN (
 
 WHERE
 so.Id = @ServiceOrderId";
-            // The vendor company needs a shipping address row because of the inner join to
-            // Address; an order whose provider has none returns no row and QueryFirstAsync is
-            // called on an empty result.
+            // The vendor company's shipping address is left joined, so an order whose provider
+            // has none still returns its row, with a null VendorPhone.
             return await _uow.QueryFirstAsync<FulfilmentOrderProcessView>(sql,                new SqliteParameter("@ServiceOrderId", serviceOrderId));
         }
         
