@@ -53,7 +53,7 @@ namespace Sydabex.Data.Repositories.Products
             "FROM Product AS product" + Constants.Constants.NewLine +
             "LEFT JOIN Product AS gp ON product.ParentGroupedProductId = gp.Id" + Constants.Constants.NewLine +
             "LEFT JOIN ProductPart AS productPart ON (product.Id = productPart.ProductId)" + Constants.Constants.NewLine +
-            "LEFT JOIN Manufacturer AS man ON gp.ManufacturerId = man.Id" + Constants.Constants.NewLine +
+            "LEFT JOIN Manufacturer AS man ON product.ManufacturerId = man.Id" + Constants.Constants.NewLine +
             "LEFT JOIN Category AS cat ON product.CategoryId=cat.Id";
 
             if (!string.IsNullOrWhiteSpace(productSearchString))
