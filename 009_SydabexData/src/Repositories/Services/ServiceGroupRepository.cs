@@ -135,6 +135,7 @@ namespace Sydabex.Data.Repositories.Services
                                                                                 .Select(groupPart => new ServicePartView()
                                                                                 {
                                                                                     ServiceGroupPartId = groupPart.Id,
+                                                                                    ProductId = groupPart.ProductId,
                                                                                     Quantity = groupPart.Quantity,
                                                                                     Name = groupPart.Product.Name,
                                                                                     PartNumber = groupPart.Product.ManufacturerPartNumber,
