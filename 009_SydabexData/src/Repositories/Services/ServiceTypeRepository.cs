@@ -25,12 +25,13 @@ namespace Sydabex.Data.Repositories.Services
         /// <summary>
         /// Pairs each given service level with the categories of its group's live service types,
         /// restricted to CategoryType 0, including direct child categories through
-        /// ParentCategoryId. The ids are bound as a single parameter built by ToStringIds, so IN
-        /// receives one value rather than a list of values.
+        /// ParentCategoryId. Each id is bound as its own parameter, so IN receives a list of values.
         /// </summary>
         public async Task<List<ServiceLevelCategoryView>> GetServiceLevelCategoryViewsAsync(int companyId, int[] serviceLevelIds)
         {
-            return await _uow.QueryAsync<ServiceLevelCategoryView>(@"
+            var levelParameters = serviceLevelIds.Select((id, i) => new SqliteParameter("@LevelsId" + i, id)).ToList();
+            var parameters = levelParameters.Append(new SqliteParameter("@CompanyId", companyId)).ToArray();
+            return await _uow.QueryAsync<ServiceLevelCategoryView>($@"
                     select distinct
 	                sl.Id as ServiceLevelId, 
                     cat.Id as CategoryId 
@@ -39,12 +40,11 @@ namespace Sydabex.Data.Repositories.Services
                     join ServiceType AS st ON st.ServiceGroupId=sg.Id
                     join Category AS cat ON cat.Id=st.CategoryId or cat.ParentCategoryId=st.CategoryId
                 where      
-                    sl.Id IN (@LevelsIds)
+                    sl.Id IN ({string.Join(",", levelParameters.Select(p => p.ParameterName))})
 	                and sg.CompanyId = @CompanyId 
 	                and cat.CategoryType=0
 	                and st.IsDeleted=0",
-                                new SqliteParameter("@LevelsIds", serviceLevelIds.ToStringIds()),
-                                new SqliteParameter("@CompanyId", companyId));
+                                parameters);
         }
     }
 }
