@@ -23,9 +23,9 @@ namespace Sydabex.Migrations.Migrations
             // column list below. The indexes are recreated at the end because dropping a table
             // drops its indexes. The name sqlitestudio_temp_table must not already exist, or the
             // first CREATE fails. Id is copied explicitly, so rows that other tables refer to keep
-            // their keys. The new column is declared as STRING, which SQLite gives NUMERIC
-            // affinity rather than TEXT. A value such as 00123 that looks like a number may be
-            // stored as the integer 123. The INSERT column list and the SELECT list must stay in
+            // their keys. The new column is declared as TEXT, so SQLite gives it TEXT affinity
+            // and a value such as 00123 that looks like a number is stored as written, not as
+            // the integer 123. The INSERT column list and the SELECT list must stay in
             // the same order, one for one.
             migrationBuilder.Sql(@"PRAGMA foreign_keys = 0;
 
@@ -59,7 +59,7 @@ CREATE TABLE MeasurementTool (
     ToolLocation           TEXT,
     IsLocallyAdded         INTEGER NOT NULL,
     DataVersion            BLOB,
-    ManufacturerPartNumber STRING,
+    ManufacturerPartNumber TEXT,
     CONSTRAINT FK_MeasurementTool_ServiceOrderItem_ServiceOrderItemId FOREIGN KEY (
         ServiceOrderItemId
     )
