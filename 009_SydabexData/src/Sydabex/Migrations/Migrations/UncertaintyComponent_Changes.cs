@@ -24,7 +24,9 @@ namespace Sydabex.Migrations.Migrations
             // only at the very end, so every statement in between runs unchecked. The scratch
             // table name must not already exist, or the CREATE TABLE AS fails before anything is
             // dropped.
-            migrationBuilder.Sql(@"PRAGMA foreign_keys = 0;
+            migrationBuilder.Sql("PRAGMA foreign_keys = 0;", suppressTransaction: true);
+
+            migrationBuilder.Sql(@"
 
 CREATE TABLE sqlitestudio_temp_table AS SELECT *
                                           FROM UncertaintyComponent;
@@ -158,8 +160,9 @@ CREATE INDEX IX_UncertaintyRepresentation ON UncertaintyComponent (
     ""UncertaintyRepresentation""
 );
 
-PRAGMA foreign_keys = 1;
 ");
+
+            migrationBuilder.Sql("PRAGMA foreign_keys = 1;", suppressTransaction: true);
         }
 
         /// <summary>
