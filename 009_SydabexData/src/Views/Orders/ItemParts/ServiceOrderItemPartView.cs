@@ -44,11 +44,10 @@ namespace Sydabex.Data.Views.Orders.ItemParts
         public decimal? ContractRepairsDiscount { get; set; }
 
         /// <summary>
-        /// Unlike the popup view, Discount is not defaulted here, so a null Discount makes
-        /// TotalDiscount null even when a contract discount exists.
+        /// A null Discount counts as 0, so TotalDiscount still includes any contract discount.
         /// </summary>
         public decimal? TotalDiscount =>
-            Discount + (IsTaxable ?
+            Discount.GetValueOrDefault() + (IsTaxable ?
             ContractPartsDiscount.GetValueOrDefault() : ContractRepairsDiscount.GetValueOrDefault());
 
         public int CurrencyId { get; set; }
