@@ -59,7 +59,7 @@ public class MeasurementPointTolerance : BaseEntity, IDataVersion, ILogDeleted, 
 
     /// <summary>
     /// Reads measurementPoint.Id when called, so a point that has not been saved yet gives an id of
-    /// 0. The navigation property is not set.
+    /// 0. The navigation property is also set, so the link is resolved when the point is saved.
     /// </summary>
     public static MeasurementPointTolerance Create(string accuracyClass, int evaluationOrder,
         MeasurementPoint measurementPoint, Tolerance tolerance, decimal? minimumRaw, decimal? maximumRaw)
@@ -73,6 +73,7 @@ public class MeasurementPointTolerance : BaseEntity, IDataVersion, ILogDeleted, 
             Precision = tolerance.Precision,
             ResolutionCount = tolerance.ResolutionCount,
             MeasurementPointId = measurementPoint.Id,
+            MeasurementPoint = measurementPoint,
             AccuracyClass = accuracyClass,
             EvaluationOrder = evaluationOrder
         };
