@@ -122,10 +122,13 @@ namespace Sydabex.Http.Rest
 
             try
             {
-                // The lambda runs once per attempt, so the message and client are rebuilt each
-                // time, while the one body is reused.
+                // The lambda runs once per attempt, so the message, client and body are rebuilt
+                // each time.
                 return await _retryStrategy.ExecuteRestRequestAsync<TResult>(async () =>
                 {
+                    body?.Dispose();
+                    body = new StringContent(serializedDataContent);
+                    var successReceived = false;
                     var uri = new Uri(url);
                     body.Headers.ContentType = new MediaTypeHeaderValue(contentType);
                     var request = new HttpRequestMessage()
@@ -148,6 +151,7 @@ namespace Sydabex.Http.Rest
                             {
                                 if (response.IsSuccessStatusCode)
                                 {
+                                    successReceived = true;
                                     return await GetSuccessResponseAsync<TResult>(response);
                                 }
 
@@ -168,7 +172,7 @@ namespace Sydabex.Http.Rest
                         // retries.
                         return RestResponse<TResult>.CreateInvalidResponse(HttpStatusCode.ServiceUnavailable, Resources.Common_InternetConnectionLost);
                     }
-                    catch (Exception)
+                    catch (Exception) when (!successReceived)
                     {
                         // Any other failure becomes a 503, so it is retried too; the message
                         // depends on connectivity.
@@ -179,7 +183,7 @@ namespace Sydabex.Http.Rest
             }
             finally
             {
-                // The body is disposed only after all attempts have finished.
+                // The last body is disposed after all attempts have finished.
                 body?.Dispose();
             }
         }
