@@ -110,8 +110,8 @@ internal static class RegisterSqlMapperTypeHandlers
 
             public void SetValue(IDbDataParameter parameter, object value)
             {
-                // Null or unparsable input is written as 0, never as DBNull.
-                parameter.Value = int.TryParse(value?.ToString(), out int num) ? num : 0;
+                // Null is written as DBNull; unparsable input is written as 0.
+                parameter.Value = value == null || value is DBNull ? DBNull.Value : (object) (int.TryParse(value.ToString(), out int num) ? num : 0);
             }
 
         }
@@ -149,8 +149,8 @@ internal static class RegisterSqlMapperTypeHandlers
 
             public void SetValue(IDbDataParameter parameter, object value)
             {
-                // Null or non-numeric input is written as 0; for example "abc" becomes 0.
-                parameter.Value = long.TryParse(value?.ToString(), out long num) ? num : 0;
+                // Null is written as DBNull; non-numeric input is written as 0, for example "abc" becomes 0.
+                parameter.Value = value == null || value is DBNull ? DBNull.Value : (object) (long.TryParse(value.ToString(), out long num) ? num : 0);
             }
 
         }
@@ -188,7 +188,7 @@ internal static class RegisterSqlMapperTypeHandlers
             {
                 // Decimals are written as double, so values are limited to double precision when
                 // stored.
-                parameter.Value = double.TryParse(value?.ToString(), out double num) ? num : 0;
+                parameter.Value = value == null || value is DBNull ? DBNull.Value : (object) (double.TryParse(value.ToString(), out double num) ? num : 0);
             }
 
         }
