@@ -704,12 +704,13 @@ namespace Sydabex.Mobile.Infrastructure
                 .IgnoreAllVirtual<Synchronization.Domain.Models.Standards.ProductStandard, ProductStandard>();
 
             // This uses the same flattening as ToolRange, except the model members carry the plain
-            // names Minimum, Maximum and Precision. In the forward direction, only these three are
-            // read from Tolerance explicitly.
+            // names Minimum, Maximum and Precision. In the forward direction, these three and
+            // ResolutionCount are read from Tolerance explicitly.
             cfg.CreateMap<Specification, Synchronization.Domain.Models.Standards.Specification>()
                 .ForMember(dest => dest.Minimum, mo => mo.MapFrom(src => src.Tolerance.Minimum))
                 .ForMember(dest => dest.Maximum, mo => mo.MapFrom(src => src.Tolerance.Maximum))
                 .ForMember(dest => dest.Precision, mo => mo.MapFrom(src => src.Tolerance.Precision))
+                .ForMember(dest => dest.ResolutionCount, mo => mo.MapFrom(src => src.Tolerance.ResolutionCount))
                 .IgnoreAllVirtual<Specification, Synchronization.Domain.Models.Standards.Specification>()
                 .Bidirectional<Specification, Synchronization.Domain.Models.Standards.Specification>(cfg)
                 .ForPath(dest => dest.Tolerance.Minimum, mo => mo.MapFrom(src => src.Minimum))
