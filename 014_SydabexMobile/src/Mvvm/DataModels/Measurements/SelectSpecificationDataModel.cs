@@ -179,9 +179,8 @@ namespace Sydabex.Mobile.Mvvm.DataModels.Measurements
         }
 
         /// <summary>
-        /// This is a plain auto-property. SetApplyButtonTitle changes it without a change
-        /// notification, so a bound view only shows the new label once something else causes it to
-        /// re-read the value.
+        /// This is a plain auto-property. SetApplyButtonTitle raises the change notification for it
+        /// each time it rebuilds the label, so a bound view shows the new label.
         /// </summary>
         public string ApplyButtonTitle { get; set; }
 
@@ -194,6 +193,7 @@ namespace Sydabex.Mobile.Mvvm.DataModels.Measurements
             ApplyButtonTitle = ApplyForce || SpecificationType == SelectSpecificationType.AddForce ?
                         Resources.Common_Force :
                         Resources.Common_Select;
+            OnPropertyChanged(nameof(ApplyButtonTitle));
         }
 
         #endregion
