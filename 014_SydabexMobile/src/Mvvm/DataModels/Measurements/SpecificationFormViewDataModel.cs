@@ -26,13 +26,13 @@ namespace Sydabex.Mobile.Mvvm.DataModels.Measurements
 
         /// <summary>
         /// Each measurement set is cleaned up before the list is dropped. If MeasurementSets was
-        /// never assigned, the loop throws on null.
+        /// never assigned, there is nothing to clean up.
         /// </summary>
         protected override void Dispose(bool disposing)
         {
             base.Dispose(disposing);
 
-            foreach (var measurementSet in MeasurementSets)
+            foreach (var measurementSet in MeasurementSets ?? new ObservableCollection<SpecificationMeasurementSetViewModel>())
             {
                 measurementSet.Cleanup();
             }
