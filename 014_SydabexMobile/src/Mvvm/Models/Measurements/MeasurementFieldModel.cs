@@ -355,6 +355,7 @@ namespace Sydabex.Mobile.Mvvm.Models.Measurements
             // DefaultValue's setter already ran this. The call is kept so Value is normalised even
             // when DefaultValue equals the current default, because then the setter returns early.
             UpdateValue();
+            _booleanValue = bool.TryParse(Value, out _booleanValue) && _booleanValue;
 
             switch (measurementFieldModel.Type)
             {
