@@ -59,7 +59,7 @@ namespace Sydabex.Mobile.Mvvm.Models.OrderItems
         {
             _orderItemViews = null;
             OrderInfoModel.Dispose();
-            foreach (var e in ServiceOrderItemsList)
+            foreach (var e in ServiceOrderItemsList ?? Enumerable.Empty<OrderItemModel>())
             {
                 e.Dispose();
             }
