@@ -306,6 +306,7 @@ namespace Sydabex.Mobile.Mvvm.Models.Orders
             // A service provider with no client orders loses the client tab, so
             // ClientOrderListVisible can go from true to false here but never from false to true.
             ClientOrderListVisible = _clientOrders.Any();
+            UpdateTabHeader();
          }
 
          // When the client tab is hidden, the internal tab has to be selected or no tab would be
