@@ -41,7 +41,11 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Common
             {
                 // Prefills a suggestion only for users with no PIN yet: the first four digits of
                 // the access token, so a token "a1b23c45" gives "1234".
-                NewPin = new string(Settings.AccessToken.Where(char.IsDigit).ToArray()).Substring(0,4);
+                var digits = new string(Settings.AccessToken.Where(char.IsDigit).ToArray());
+                if (digits.Length >= 4)
+                {
+                    NewPin = digits.Substring(0,4);
+                }
             }
         }
 
@@ -127,10 +131,10 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Common
             }
             
             // Every user matching the username gets the same PIN.
-            users.ForEach(async user => 
+            foreach (var user in users)
             {
                 await userService.UpdatePasswordAsync(user.Id, NewPin);
-            });
+            }
             // Setting this enables the close command when a PIN is required.
             IsNewPinSaved = true;
             ClosePopupCommand.ChangeCanExecute();
