@@ -361,6 +361,9 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements
 
                 Model.IsCommenced = true;
                 OnPropertyChanged(nameof(Model));
+                _isLimitedCalibrationUpdateCommand?.ChangeCanExecute();
+                _showAsFoundTaskCodesCommand?.ChangeCanExecute();
+                _showAsLeftTaskCodesCommand?.ChangeCanExecute();
             });
         }));
 
