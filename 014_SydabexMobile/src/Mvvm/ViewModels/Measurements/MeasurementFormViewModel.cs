@@ -536,6 +536,13 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements
                                                                                                                                       SetOverlayLastServiceDataValue(!MeasurementBatch.IsOverlayLastServiceData);
                                                                                                                                       SetOverlayAsFoundDataValue(false);
 
+                                                                                                                                      if (!MeasurementBatch.IsOverlayLastServiceData)
+                                                                                                                                      {
+                                                                                                                                          MessagingCenter.Send<BaseViewModel, bool>(this,
+                                                                                                                                                                                          MessagingEnum.DataOverlaySelected.ToString("G"),
+                                                                                                                                                                                          false);
+                                                                                                                                      }
+
                                                                                                                                       if (MeasurementBatch.IsOverlayLastServiceData)
                                                                                                                                       {
                                                                                                                                           var measurementService = DependencyResolver.Resolve<IMeasurementService>();
