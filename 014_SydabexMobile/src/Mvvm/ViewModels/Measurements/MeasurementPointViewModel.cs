@@ -1241,6 +1241,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements
             UpdateToolNotSelectedLabelVisible();
             UpdateDisplayMeasurementsBlock();
             UpdateExpectedValueString();
+            UpdateNominalString();
         }
 
         /// <summary>
