@@ -1433,7 +1433,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements
             SubtitlesToReadings = mSetModel.SubtitlesToReadings;
             DisplayResolution = mSetModel.DisplayResolution;
             // This reads DisplayMu and DisplayCmc as they stand at this point.
-            // SetColumnsVisibility runs later and can change both without recomputing this value.
+            // SetColumnsVisibility runs later and can change both, so it is recomputed after that.
             DisplayCmcMu = DisplayMu || DisplayCmc;
             AcclimationTime = mSetModel.AcclimationTime;
 
@@ -1472,6 +1472,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements
             
             // Display columns visibility
             SetColumnsVisibility(mSetModel);
+            DisplayCmcMu = DisplayMu || DisplayCmc;
 
             // Init custom fields
             var customFieldsCollection = new List<MeasurementFieldViewModel>();
@@ -1700,15 +1701,15 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements
 
         /// <summary>
         /// Works out the set's overall result from the point results for display. With no points,
-        /// or when MeasurementPoints is empty, the loop does not run and the result is Pass. A
-        /// point that reports an adjusted or failing result has that same value returned, and any
-        /// other point result maps to Pass. MeasurementPoints must be assigned before this runs,
+        /// or when MeasurementPoints is empty, the loop does not run and the result is Pass. The
+        /// first point that reports an adjusted or failing result has that same value returned, and
+        /// any other point result is skipped. MeasurementPoints must be assigned before this runs,
         /// because a null collection throws.
         /// </summary>
         private MeasurementBatchResult GetMeasurementSetResult()
         {
-            // The loop body returns on every branch, so the value always comes from the first
-            // point in the collection.
+            // Points with any other result are skipped, so the value comes from the first point
+            // that is adjusted or failing.
             foreach (var mPoint in MeasurementPoints)
             {
                 switch (mPoint.MeasurementPointResult)
@@ -1727,7 +1728,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements
                     }
                     default:
                     {
-                        return MeasurementBatchResult.Pass;
+                        continue;
                     }
                 }
             }
