@@ -603,9 +603,8 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements
                                   || DataModel.MeasurementSetModel.ReadingRoundingType == RoundingType.None
                                             ? DataModel.ValuesDecimalPlaces ?? DataModel.MeasurementSetModel.DecimalPlaces
                                             : null;
-                        // The current reading, not the overlay reading, is paired with the
-                        // overlay's corrected value here.
-                        DataModel.ActualEntries[i].DisplayOverlayCorrectedValue = MeasurementInterfaceUtil.DisplayCorrectedValue(DataModel.ActualEntries[i].Values.FirstOrDefault(), correctedValue, digits);
+                        // The overlay reading is paired with the overlay's corrected value here.
+                        DataModel.ActualEntries[i].DisplayOverlayCorrectedValue = MeasurementInterfaceUtil.DisplayCorrectedValue(DataModel.ActualEntries[i].OverlayReadingValues.FirstOrDefault(), correctedValue, digits);
                     }
                     else
                     {
