@@ -61,12 +61,18 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements.PartialViews
             _checkAssetServiceCommand ?? (_checkAssetServiceCommand = new Command<AssetServiceDataModel>((assetService) =>
                 {
                     // The tapped item is marked selected before the one-time check. For a one-time
-                    // service the other items stay selected, so several may be selected at once.
+                    // service every other item is cleared, so only it stays selected.
                     assetService.IsSelected = true;
                     DataModel.EnterCustomDateTask = false;
 
                     if (assetService.SegmentName == Resources.Common_OneTimeService)
+                    {
+                        foreach (var item in DataModel.AssetServiceViews.Where(item => !ReferenceEquals(item, assetService)))
+                        {
+                            item.IsSelected = false;
+                        }
                         return;
+                    }
 
                     DataModel.SetActiveNextServiceTask(assetService.SegmentId);
 
