@@ -337,7 +337,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements.PartialViews
                 if(!MeasurementSetEnvironmentFactors.Contains(measurementConditionFactor.FactorId)) continue;
 
                 var sandboxMeasurementConditionFactor =
-                    SandboxCondition?.MeasurementConditionFactors.FirstOrDefault(item =>
+                    SandboxCondition?.MeasurementConditionFactors?.FirstOrDefault(item =>
                         item.FactorId == measurementConditionFactor.FactorId);
 
                 // Once work has started the measurement's own factor is always used, even if
