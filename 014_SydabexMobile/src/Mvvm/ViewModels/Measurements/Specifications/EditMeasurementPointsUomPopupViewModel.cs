@@ -71,12 +71,16 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements.Specifications
             {
                 await ExecuteAsync(async () =>
                 {
+                    if (!SpecificationMeasurementPointViewModel.DataModel.MeasurementParameters
+                        .Any(item => item.ParameterId == SelectedParamaterId))
+                        return;
+
                     // Every point in the set is overwritten, including points whose parameter was
                     // already different.
                     foreach (var pointViewModel in SpecificationMeasurementPointViewModel.DataModel.MeasurementPoints)
                     {
-                        // If nothing was selected, the value stays 0, every point gets parameter
-                        // 0, and the lookup below gives a null unit unless a parameter has id 0.
+                        // The selected id is known to match a parameter in the set, so the lookup
+                        // below finds its unit.
                         pointViewModel.ParameterId = SelectedParamaterId;
 
                         // The same lookup runs for each point. Its result does not depend on the
