@@ -499,6 +499,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements.Specifications
             Resolution = SpecificationMeasurementPointViewModel.Resolution;
             UnitOfMeasure = SpecificationMeasurementPointViewModel.UnitOfMeasure;
             IsMultiTolerance = SpecificationMeasurementPointViewModel.IsMultiTolerance;
+            Precision = SpecificationMeasurementPointViewModel.Precision;
             // Copies the row list so that edits to rows added or removed here stay local until
             // Apply. The row objects themselves are shared with the point.
             MeasurementPointTolerances = SpecificationMeasurementPointViewModel.MeasurementPointTolerances.ToObservableCollection();
