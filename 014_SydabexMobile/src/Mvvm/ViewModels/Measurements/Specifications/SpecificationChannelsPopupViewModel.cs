@@ -50,6 +50,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements.Specifications
             SpecificationMeasurementName = _specificationMeasurementPointViewModel.SpecificationMeasurementName;
             ChannelsCount = _specificationMeasurementPointViewModel.ChannelCount;
             ChannelsType = (int)_specificationMeasurementPointViewModel.ChannelsType;
+            OnChannelsTypeChanged(ChannelsType);
 
             var globalizationService = DependencyResolver.Resolve<IGlobalizationService>();
             // Keys are the enum values cast to int, matching ChannelsType, so the picker selection
@@ -140,8 +141,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements.Specifications
                 OnPropertyChanged();
 
                 // The check above returns early on an equal value, so a type equal to the starting
-                // 0 never reaches this handler and the count stays enabled state false until the
-                // type changes.
+                // 0 never reaches this handler from here; InitializeAsync calls it directly.
                 OnChannelsTypeChanged(value);
             }
         }
