@@ -157,6 +157,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements.Tools.ToolRanges
                     (_selectCombineToolRangeCommand = new Command<ToolRangeSelectorGroupViewModel>((view) =>
                     {
                         _selectedGroupViewModel = view;
+                        _applyCombineToolRangeCommand?.ChangeCanExecute();
                     }));
             }
         }
