@@ -903,14 +903,14 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements.Tools
         });
         
         /// <summary>
-        /// In reagent entry the whole reagent model is dropped (set to null), while the tool form
+        /// In reagent entry the whole reagent model is replaced by an empty one, while the tool form
         /// is only emptied in place.
         /// </summary>
         public SydabexCommand ClearMeasurementToolInfoCommand => _clearMeasurementToolInfoCommand ??= new(() =>
         {
             if (CurrentToolFilter == ToolFilter.EnterReagent)
             {
-                ReagentViewModel = null;
+                ReagentViewModel = new MeasurementToolDataModel();
                 return;
             }
 
@@ -1199,7 +1199,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements.Tools
             {
                 if (MeasurementToolType == MeasurementToolType.Sensor)
                 {
-                    var sensorDescriptor = SydabexMapper.Map<MeasurementToolDataModel, AddAuxiliaryToolsDescriptor>(model);
+                    var sensorDescriptor = SydabexMapper.Map<MeasurementToolDataModel, AddAuxiliaryToolsDescriptor>(model) ?? new AddAuxiliaryToolsDescriptor();
                     sensorDescriptor.RuleSelectionScope = RuleSelectedSelectionScope.SelectionScope;
                     sensorDescriptor.ToolSelectionScope = ToolSelectedSelectionScope.SelectionScope;
                     sensorDescriptor.SessionToken       = Sydabex.Core.Helpers.Settings.LoginSession;
@@ -1288,7 +1288,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements.Tools
         {
             SelectDatePopupViewNavigationModel navData = new()
             { 
-                Date = ReagentViewModel.LastServiceDate, 
+                Date = CurrentToolFilter == ToolFilter.EnterReagent ? ReagentViewModel.LastServiceDate : MeasurementToolDataModel.LastServiceDate, 
                 EventName = MessagingEnum.LastServiceDateSelected.ToString("G") 
             };
             await NavigationService.PushPopupAsync<SelectDatePopupViewModel>(navData);
