@@ -68,12 +68,28 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.OrderItems
             // search results.
             Model.ExistingAssetIds = data.ExistingAssetViews.Select(item => item.AssetId).ToList();
 
-            // When earlier results and a non-blank search string are passed in, only the search
-            // strings are restored and no search is run here.
+            // When earlier results and a non-blank search string are passed in, the search
+            // strings are restored and the searches run again with them.
             if (data.SearchResultAssetViews.IsAny() && data.SearchString.IsNotNullOrWhiteSpace())
             {
                 Model.AssetSearchString = data.SearchString;
                 Model.AgreementAssetSearchString = data.SearchString;
+                await ExecuteAsync(async () =>
+                {
+                    await Model.SearchAssetAsync();
+
+                    var serviceOrderRepository = DependencyResolver.Resolve<IServiceOrderRepository>();
+                    Model.MasterAgreementId = await serviceOrderRepository.GetMasterAgreementIdAsync(Model.ServiceOrderId);
+                    Model.IsMasterAgreementExist = Model.MasterAgreementId.HasValue;
+                    if (Model.MasterAgreementId.HasValue)
+                    {
+                        await Model.LoadMasterAgreementAssetAsync();
+                    }
+                    else
+                    {
+                        await Model.SearchAgreementAssetAsync();
+                    }
+                });
             }
             else
             {
@@ -227,10 +243,13 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.OrderItems
                                                                         await ExecuteAsync(async () =>
                                                                         {
                                                                             await Model.AddAgreementAssetToServiceOrderAsync(agreementAsset.AssetId);
-                                                                            // The master agreement list is reloaded after
+                                                                            // The agreement list is reloaded after
                                                                             // adding, so the list shows the state after the
                                                                             // change.
-                                                                            await Model.LoadMasterAgreementAssetAsync();
+                                                                            if (Model.MasterAgreementId.HasValue)
+                                                                                await Model.LoadMasterAgreementAssetAsync();
+                                                                            else
+                                                                                await Model.SearchAgreementAssetAsync();
 
                                                                             // Other screens learn about the added asset through
                                                                             // AssetAddedToOrder with the asset id.
