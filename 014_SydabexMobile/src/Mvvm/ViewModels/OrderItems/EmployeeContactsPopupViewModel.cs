@@ -106,6 +106,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.OrderItems
         /// </summary>
         public ObservableCollection<Employee> FilterOrderItems(string searchText)
         {
+            searchText = searchText ?? string.Empty;
             var filterdObjects = _employees.Where(item => (item.CustomerFirstName.IsNotNullOrWhiteSpace() && item.CustomerFirstName.Contains(searchText))
                                                                        || (item.CustomerLastName.IsNotNullOrWhiteSpace() && item.CustomerLastName.Contains(searchText))
                                                                        || (item.SubscriptionEmail.IsNotNullOrWhiteSpace() && item.SubscriptionEmail.Contains(searchText)));
