@@ -234,7 +234,7 @@ namespace Sydabex.Mobile.Mvvm.Views.Measurements
                     else if (reading.ValueTypeLabel.Contains(MobileApp.Language.RDLAbbreviation))
                     {
                         // RDL entries only count while DashRdl is null; otherwise they are neither
-                        // counted nor reported as required, which lowers the total below N - 1.
+                        // counted nor reported as required, which lowers the total below N.
                         if (DashRdl == null)
                         {
                             readingCompleted++;
@@ -281,10 +281,8 @@ namespace Sydabex.Mobile.Mvvm.Views.Measurements
             }
             else
             {
-                // Completion is reached with one entry fewer than the total, so a form of N
-                // entries passes when N - 1 of them were counted; with a single entry, zero
-                // counted entries already passes.
-                if (readingCompleted == readingEntries.Count - 1)
+                // Completion is reached when every entry was counted.
+                if (readingCompleted == readingEntries.Count)
                 {
                     IsAllComplete = true;
 
@@ -361,9 +359,9 @@ namespace Sydabex.Mobile.Mvvm.Views.Measurements
                 }
             });
 
-            // Same N - 1 rule as CheckValidValues: one entry may stay unfilled or uncounted and
-            // the check still returns true.
-            if (readingCompleted == readingEntries.Count - 1)
+            // Same rule as CheckValidValues: every entry must be counted for the check to
+            // return true.
+            if (readingCompleted == readingEntries.Count)
             {
                 return true;
             }
