@@ -73,7 +73,7 @@ namespace Sydabex.Mobile.Mvvm.Views.Measurements
       layoutGrid.Children.Add(activityLoader);
 
       var frame = new Frame();
-      Grid.SetRow(frame, 1);
+      Grid.SetRow(frame, 2);
       frame.Margin = new Thickness(5, 0);
       frame.Padding = new Thickness(0);
       frame.Style = FindResource<Style>("DefaultFrameBorder");
@@ -211,7 +211,7 @@ namespace Sydabex.Mobile.Mvvm.Views.Measurements
       closeButton.AutomationId = "Cancel";
       closeButton.SetBinding(Button.CommandProperty, "CancelCommand");
       closeButton.HorizontalOptions = LayoutOptions.End;
-      closeButton.IsEnabled = false;
+      closeButton.IsEnabled = true;
       closeButton.Style = FindResource<Style>("CancelButton");
       closeButton.Text = Translate("Common_Close");
       closeButton.WidthRequest = 150;
