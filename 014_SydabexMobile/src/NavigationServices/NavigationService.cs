@@ -92,6 +92,7 @@ namespace Sydabex.Mobile.NavigationServices
             // The local tracking list is cleared even when the plugin has no popups, and Cleanup
             // is not called on the tracked view models.
             _popupNavigationStack.Clear();
+            _shadowAnimationPage = null;
 
             if (PopupNavigation.Instance.PopupStack.Count > 0)
             {
