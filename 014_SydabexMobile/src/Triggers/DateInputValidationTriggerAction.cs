@@ -17,7 +17,7 @@ namespace Sydabex.Mobile.Triggers
             }
             // Takes the first non-letter in the short date pattern as the separator, e.g. '/' from
             // "M/d/yyyy". Null char if the pattern has none.
-            var dateSeparator = CultureInfo.CurrentUICulture.DateTimeFormat.ShortDatePattern
+            var dateSeparator = CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern
                 .FirstOrDefault(c => !char.IsLetter(c));
             string entryText = entry.Text;
             var filteredString = new string(entryText
