@@ -67,16 +67,16 @@ namespace Sydabex.Mobile.UserControl.MeasurementFields
                     var childWidth = childSize.Request.Width;
                     var childHeight = childSize.Request.Height;
 
-                    maxWidth = Math.Max(maxWidth, childWidth);
-
                     // A child that would pass the bottom edge starts a new column at the top,
-                    // shifted right by the widest child so far plus spacing.
+                    // shifted right by the widest child of the column it leaves plus spacing.
                     if (top + childHeight > height)
                     {
                         top = y;
                         left += maxWidth + Spacing;
                         maxWidth = 0;
                     }
+
+                    maxWidth = Math.Max(maxWidth, childWidth);
 
                     var region = new Rectangle(left, top, childWidth, childHeight);
                     LayoutChildIntoBoundingRegion(child, region);
@@ -111,11 +111,9 @@ namespace Sydabex.Mobile.UserControl.MeasurementFields
                     var childWidth = childSize.Request.Width;
                     var childHeight = childSize.Request.Height;
 
-                    maxHeight = Math.Max(maxHeight, childHeight);
-
-                    // A new row starts when the field would pass the right edge or when its model
-                    // sets LineBreakAfter. Either way, this field opens the new row.
-                    if (left + childWidth > width || meField.Model.LineBreakAfter)
+                    // A new row starts when the field would pass the right edge, and this field
+                    // opens it. A field whose model sets LineBreakAfter ends its row.
+                    if (left + childWidth > width)
                     {
                         left = x;
                         top += maxHeight + Spacing;
@@ -123,10 +121,20 @@ namespace Sydabex.Mobile.UserControl.MeasurementFields
                         rows += 1;
                     }
 
+                    maxHeight = Math.Max(maxHeight, childHeight);
+
                     var region = new Rectangle(left, top, childWidth, childHeight);
                     left += region.Width + Spacing;
 
                     LayoutChildIntoBoundingRegion(child, region);
+
+                    if (meField.Model.LineBreakAfter && !Children.Last().Equals(child))
+                    {
+                        left = x;
+                        top += maxHeight + Spacing;
+                        maxHeight = 0;
+                        rows += 1;
+                    }
                 }
 
                 BatchCommit();
@@ -170,6 +178,12 @@ namespace Sydabex.Mobile.UserControl.MeasurementFields
                 else
                 {
                     widthStep = widthStepPlusChild;
+                }
+
+                if (meField.Model.LineBreakAfter && !Children.Last().Equals(child))
+                {
+                    maxRowWidth = Math.Max(widthStep, maxRowWidth);
+                    widthStep = 0;
                 }
 
                 maxMinHeight = Math.Max(maxMinHeight, childSizeRequest.Minimum.Height);
