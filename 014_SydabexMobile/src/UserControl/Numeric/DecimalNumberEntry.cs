@@ -87,19 +87,20 @@ namespace Sydabex.Mobile.UserControl.Numeric
 
         /// <summary>
         /// TryParse uses default styles here, unlike the culture-aware parse in OnTextChanged. On
-        /// failure value is 0, so it colours red and is then checked and written like a parsed
-        /// zero.
+        /// failure value is null, so it is checked and written like a cleared field.
         /// </summary>
         private void OnUnfocused(object sender, FocusEventArgs e)
         {
-            var success = decimal.TryParse(this.Text, out var value);
+            var success = decimal.TryParse(this.Text, out var parsed);
+            decimal? value = success ? parsed : (decimal?)null;
             var isValid = IsValueInRange(value);
-            ((Entry)sender).TextColor = success && isValid
+            ((Entry)sender).TextColor = isValid
                 ? (Color)Xamarin.Forms.Application.Current.Resources["TextColor"]
                 : (Color)Xamarin.Forms.Application.Current.Resources["RedColor"];
 
-            // Without CorrectValue an out-of-range value is still stored, just shown in red.
-            if (isValid || !CorrectValue)
+            // Without CorrectValue an out-of-range value is still stored, just shown in red. A
+            // cleared field has nothing to clamp and is stored as null.
+            if (isValid || !CorrectValue || value is null)
             {
                 Value = value;
                 return;
