@@ -121,6 +121,11 @@ namespace Sydabex.Mobile.UserControl.Numeric
                 return;
             }
 
+            if (textChangedEventArgs.NewTextValue.Trim() == CultureInfo.CurrentCulture.NumberFormat.NegativeSign)
+            {
+                return;
+            }
+
             var success = double.TryParse(textChangedEventArgs.NewTextValue,
                 NumberStyles.Number | NumberStyles.AllowDecimalPoint
                                     | NumberStyles.AllowExponent
