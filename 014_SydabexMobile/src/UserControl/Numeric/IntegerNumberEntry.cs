@@ -125,6 +125,7 @@ namespace Sydabex.Mobile.UserControl.Numeric
             {
                 // Assigning Text re-enters this handler with the restored text.
                 Text = _prevValue;
+                return;
             }
 
             ((Entry)sender).TextColor = IsValueInRange(value)
