@@ -6,10 +6,9 @@ namespace Sydabex.Mobile.UserControl.Numeric
     public class SydabexEntryValidation<TControl> : SydabexEntry<TControl>
     {
         /// <summary>
-        /// Instance field, unlike RequiredProperty, so each control creates and registers its own
-        /// property.
+        /// Static field, like RequiredProperty, so the property is registered once and can be bound.
         /// </summary>
-        public readonly BindableProperty CorrectValueProperty = BindableProperty.Create(nameof(CorrectValue),
+        public static readonly BindableProperty CorrectValueProperty = BindableProperty.Create(nameof(CorrectValue),
             typeof(bool), typeof(Entry), false, defaultBindingMode: BindingMode.OneWay);
 
         /// <summary>
