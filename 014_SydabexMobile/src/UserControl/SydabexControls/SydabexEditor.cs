@@ -59,10 +59,9 @@ namespace Sydabex.Mobile.UserControl.SydabexControls
 
 
             // With a limit of 5, typing or pasting "abcdefg" leaves "abcde".
-            if (sydabexEditor.Text.Length > maxCharactersCount)
+            if (sydabexEditor.Text != null && sydabexEditor.Text.Length > maxCharactersCount)
             {
-                // Text is read here without a null check, so a null Text reaching this line
-                // throws.
+                // Text is known to be non-null here, as the check above skips a null Text.
                 sydabexEditor.Text = sydabexEditor.Text.Substring(startIndex: 0, maxCharactersCount.Value);
             }
         }
