@@ -60,7 +60,7 @@ namespace Sydabex.Mobile.UserControl.SydabexControls
 
             // A limit of 3 turns "12345" into "123"; the reassignment raises TextChanged once
             // more, and that pass finds nothing to trim.
-            if (sydabexEntry.Text.Length > maxCharactersCount)
+            if (sydabexEntry.Text != null && sydabexEntry.Text.Length > maxCharactersCount)
             {
                 sydabexEntry.Text = sydabexEntry.Text.Substring(startIndex: 0, maxCharactersCount.Value);
             }
