@@ -42,8 +42,8 @@ namespace Sydabex.Mobile.UserControl.SydabexControls
         private void SignaturePadCanvasOnStrokeCompleted(object sender, EventArgs eventArgs)
         {
             // Passes the control itself as the command parameter. CanExecute is not consulted, and
-            // a null command throws on the first stroke.
-            OnStrokeCompleted.Execute(this);
+            // a null command is skipped.
+            OnStrokeCompleted?.Execute(this);
         }
     }
 }
