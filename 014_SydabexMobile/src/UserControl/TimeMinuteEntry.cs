@@ -60,7 +60,7 @@ namespace Sydabex.Mobile.UserControl
 
             // Parses with the current culture. Numbers of a million or more are rejected, and
             // Value keeps its previous number.
-            if (decimal.TryParse(textChangedEventArgs.NewTextValue, NumberStyles.Number,
+            if (decimal.TryParse(cleanedInput, NumberStyles.Number,
                 CultureInfo.CurrentCulture, out var validValue) && validValue < new decimal(1000000))
             {
                 Value = validValue;
