@@ -92,7 +92,7 @@ namespace Sydabex.Mobile.Reporting.Service.Reports
             var reportDefinition = await _reportService.GetReportDefinitionAsync(reportDefinitionId);
 
             var reports = await GenerateReportsAsync(reportDefinition, serviceOrderId, serviceOrderItemTemplates);
-            if (reports.Any(item => item.Report == null || item.Report.Length == 0))
+            if (!reports.Any() || reports.Any(item => item.Report == null || item.Report.Length == 0))
             {
                 throw new BusinessException("Report was not generated because rdl template was not configured correctly");
             }
@@ -239,8 +239,10 @@ namespace Sydabex.Mobile.Reporting.Service.Reports
             // Per-item lists are filtered to the current item. Order-level data (the order,
             // documents, tasks, certifications, variables, assignees, notes, charges) is shared by
             // every item's report.
+            var displayPartRepairs = order.DisplayPartRepairs;
             foreach (var serviceOrderItemId in serviceOrderItemIds)
             {
+                order.DisplayPartRepairs = displayPartRepairs;
                 // These reassign the asset and tool ids to the current item only, so attributes
                 // belonging to other items' assets and tools are kept out of this report.
                 assetIds = orderItems.Where(item => item.OrderItemId == serviceOrderItemId).Select(item => item.AssetId).ToArray();
@@ -323,9 +325,8 @@ namespace Sydabex.Mobile.Reporting.Service.Reports
         {
             if (datasets.IsConfiguredOld("SydabexServiceOrderItem")){
                 // All() is true on an empty list. An item with no order rows, or with every
-                // PartName blank, hides part repairs. The flag is only ever cleared here, never
-                // set back to true, so once one item clears it, later items in the same run also
-                // render without part repairs.
+                // PartName blank, hides part repairs. The flag is reset to the order's loaded
+                // value before each item, so one item clearing it does not affect later items.
                 if (orderItems.All(item => string.IsNullOrWhiteSpace(item.PartName)))
                 {
                     order.DisplayPartRepairs = false;
