@@ -801,7 +801,7 @@ namespace Sydabex.Mobile.Reporting.Storage.Repositories
             LIMIT 1) as AssigneeFirstName,
 
             (select
-            _employee.CustomerFirstName as LastName
+            _employee.CustomerLastName as LastName
 
             from ServiceOrderAssignment as _soa
             join Employee as _employee on _soa.EmployeeId = _employee.Id
@@ -1825,67 +1825,67 @@ namespace Sydabex.Mobile.Reporting.Storage.Repositories
 
             (select vendorShippingAddress.Address1
             from AssetVendor as _av
-                 LEFT JOIN Site as vendorSite on _av.VendorSiteId = site.Id
+                 LEFT JOIN Site as vendorSite on _av.VendorSiteId = vendorSite.Id
                  LEFT JOIN Address as vendorShippingAddress on vendorSite.ShippingAddressId = vendorShippingAddress.Id
             	WHERE _av.AssetId = asset.Id AND _av.ClientVendorId = so.VendorId) as ShippingAddress1,
 
             (select vendorShippingAddress.Address2
             from AssetVendor as _av
-                 LEFT JOIN Site as vendorSite on _av.VendorSiteId = site.Id
+                 LEFT JOIN Site as vendorSite on _av.VendorSiteId = vendorSite.Id
                  LEFT JOIN Address as vendorShippingAddress on vendorSite.ShippingAddressId = vendorShippingAddress.Id
             	WHERE _av.AssetId = asset.Id AND _av.ClientVendorId = so.VendorId) as ShippingAddress2,
 
             (select vendorShippingAddress.FirstName
             from AssetVendor as _av
-                 LEFT JOIN Site as vendorSite on _av.VendorSiteId = site.Id
+                 LEFT JOIN Site as vendorSite on _av.VendorSiteId = vendorSite.Id
                  LEFT JOIN Address as vendorShippingAddress on vendorSite.ShippingAddressId = vendorShippingAddress.Id
             	WHERE _av.AssetId = asset.Id AND _av.ClientVendorId = so.VendorId) as ShippingFirstName,
 
             (select vendorShippingAddress.LastName
             from AssetVendor as _av
-                 LEFT JOIN Site as vendorSite on _av.VendorSiteId = site.Id
+                 LEFT JOIN Site as vendorSite on _av.VendorSiteId = vendorSite.Id
                  LEFT JOIN Address as vendorShippingAddress on vendorSite.ShippingAddressId = vendorShippingAddress.Id
             	WHERE _av.AssetId = asset.Id AND _av.ClientVendorId = so.VendorId) as ShippingLastName,
 
             (select vendorShippingAddress.Email
             from AssetVendor as _av
-                 LEFT JOIN Site as vendorSite on _av.VendorSiteId = site.Id
+                 LEFT JOIN Site as vendorSite on _av.VendorSiteId = vendorSite.Id
                  LEFT JOIN Address as vendorShippingAddress on vendorSite.ShippingAddressId = vendorShippingAddress.Id
             	WHERE _av.AssetId = asset.Id AND _av.ClientVendorId = so.VendorId) as ShippingEmail,
 
             (select vendorShippingAddress.Company
             from AssetVendor as _av
-                 LEFT JOIN Site as vendorSite on _av.VendorSiteId = site.Id
+                 LEFT JOIN Site as vendorSite on _av.VendorSiteId = vendorSite.Id
                  LEFT JOIN Address as vendorShippingAddress on vendorSite.ShippingAddressId = vendorShippingAddress.Id
             	WHERE _av.AssetId = asset.Id AND _av.ClientVendorId = so.VendorId) as ShippingCompany,
 
             (select vendorShippingAddress.City
             from AssetVendor as _av
-                 LEFT JOIN Site as vendorSite on _av.VendorSiteId = site.Id
+                 LEFT JOIN Site as vendorSite on _av.VendorSiteId = vendorSite.Id
                  LEFT JOIN Address as vendorShippingAddress on vendorSite.ShippingAddressId = vendorShippingAddress.Id
             	WHERE _av.AssetId = asset.Id AND _av.ClientVendorId = so.VendorId) as ShippingCity,
 
             (select vendorShippingAddress.ZipPostalCode
             from AssetVendor as _av
-                 LEFT JOIN Site as vendorSite on _av.VendorSiteId = site.Id
+                 LEFT JOIN Site as vendorSite on _av.VendorSiteId = vendorSite.Id
                  LEFT JOIN Address as vendorShippingAddress on vendorSite.ShippingAddressId = vendorShippingAddress.Id
             	WHERE _av.AssetId = asset.Id AND _av.ClientVendorId = so.VendorId) as ShippingZip,
 
             (select vendorShippingAddress.PhoneNumber
             from AssetVendor as _av
-                 LEFT JOIN Site as vendorSite on _av.VendorSiteId = site.Id
+                 LEFT JOIN Site as vendorSite on _av.VendorSiteId = vendorSite.Id
                  LEFT JOIN Address as vendorShippingAddress on vendorSite.ShippingAddressId = vendorShippingAddress.Id
             	WHERE _av.AssetId = asset.Id AND _av.ClientVendorId = so.VendorId) as ShippingPhoneNumber,
 
             (select vendorShippingAddress.FaxNumber
             from AssetVendor as _av
-                 LEFT JOIN Site as vendorSite on _av.VendorSiteId = site.Id
+                 LEFT JOIN Site as vendorSite on _av.VendorSiteId = vendorSite.Id
                  LEFT JOIN Address as vendorShippingAddress on vendorSite.ShippingAddressId = vendorShippingAddress.Id
             	WHERE _av.AssetId = asset.Id AND _av.ClientVendorId = so.VendorId) as ShippingFaxNumber,
 
             (select country.Name
             from AssetVendor as _av
-                 LEFT JOIN Site as vendorSite on _av.VendorSiteId = site.Id
+                 LEFT JOIN Site as vendorSite on _av.VendorSiteId = vendorSite.Id
                  LEFT JOIN Address as vendorShippingAddress on vendorSite.ShippingAddressId = vendorShippingAddress.Id
                  LEFT JOIN State as st on vendorShippingAddress.StateProvinceId = st.Id
                  LEFT JOIN Country as country on vendorShippingAddress.CountryId = country.Id
@@ -1893,7 +1893,7 @@ namespace Sydabex.Mobile.Reporting.Storage.Repositories
 
             (select st.Name
             from AssetVendor as _av
-                 LEFT JOIN Site as vendorSite on _av.VendorSiteId = site.Id
+                 LEFT JOIN Site as vendorSite on _av.VendorSiteId = vendorSite.Id
                  LEFT JOIN Address as vendorShippingAddress on vendorSite.ShippingAddressId = vendorShippingAddress.Id
                  LEFT JOIN State as st on vendorShippingAddress.StateProvinceId = st.Id
                  LEFT JOIN Country as country on vendorShippingAddress.CountryId = country.Id
@@ -1907,7 +1907,7 @@ namespace Sydabex.Mobile.Reporting.Storage.Repositories
             employee.CustomerLastName as CustodianLastName,
 
             --COALESCE((select SegmentOptions(soi.Id)), '') as SegmentOptions
-            IfNull((select * from (select (cast(_serviceOption.Id as varchar) || '|' ||
+            IfNull((select group_concat(item, '') from (select (cast(_serviceOption.Id as varchar) || '|' ||
                                   _serviceOption.Name || '|' ||
                                   IfNull(cast(_soit.Price as varchar), '') || '|' ||
                                   CASE _soit.IsHourly WHEN 1 THEN '/hour' ELSE '' END || '\r\n') item
