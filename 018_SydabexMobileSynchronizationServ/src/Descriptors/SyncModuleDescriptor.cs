@@ -53,7 +53,7 @@ namespace Sydabex.Mobile.Synchronization.Services.Descriptors
         /// Copies this descriptor but scopes it to the own CompanyId, so the copy itself has
         /// IsInternalSynchronization false.
         /// </summary>
-        public SyncModuleDescriptor CreateForInternal() => new SyncModuleDescriptor(StartSyncDate, LastSyncOnUtc)
+        public SyncModuleDescriptor CreateForInternal() => new SyncModuleDescriptor(RealStartSyncDate, LastSyncOnUtc)
         {
             CompanyId = CompanyId,
             EmployeeId = EmployeeId,
