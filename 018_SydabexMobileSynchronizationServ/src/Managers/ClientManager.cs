@@ -81,8 +81,8 @@ namespace Sydabex.Mobile.Synchronization.Services.Managers
                     (e, employeeAssignedOrdersCountResponse) => new ClientInfoView
                     {
                         ClientCompanyId = e.e.e.e.e.client.ClientCompanyId,
-                        AssetsCount = e.e.e.e.generalOrdersAndAssetsCount.AssetsCount,
-                        OrdersCount = e.e.e.e.generalOrdersAndAssetsCount.OrdersCount,
+                        AssetsCount = e.e.e.e.generalOrdersAndAssetsCount?.AssetsCount ?? 0,
+                        OrdersCount = e.e.e.e.generalOrdersAndAssetsCount?.OrdersCount ?? 0,
                         CompanyName = e.e.e.e.e.client.ClientCompanyName,
                         IsCurrentEmployeeHaveOrdersAssignment = e.e.e.e.e.client.IsCurrentEmployeeHaveOrdersAssignment,
                         ProcessingOrdersAssignedToEmployeeCount = employeeAssignedOrdersCountResponse?.OrdersCount ?? 0,
