@@ -165,6 +165,8 @@ namespace Sydabex.Mobile.Synchronization.Services.Managers
             // Timers start before any module runs, so session status and count keep refreshing
             // during long uploads and downloads.
             CreateSessionTimersAsync(descriptor.RealStartSyncDate, employeeId, descriptor.Token, cancellationToken);
+            try
+            {
 
             // A first attempt has no local changes to push, so reservation, delete and insert
             // steps are skipped (positions 0..2 are never reported).
@@ -290,9 +292,16 @@ namespace Sydabex.Mobile.Synchronization.Services.Managers
             // Set only after the final module succeeds; an exception earlier leaves the previous
             // value and the session is not stopped.
             Settings.LastSyncDate = updatedStartSyncDate;
+            }
+            catch
+            {
+                StopTimer(_currentSessionUpdateTimer);
+                StopTimer(_sessionCountTimer);
+                throw;
+            }
 
-            // Timers are stopped only on the success path; on cancellation their Elapsed handlers
-            // stop them instead.
+            // Timers are stopped here on the success path; when an exception is thrown the catch
+            // above stops them.
             StopTimer(_currentSessionUpdateTimer);
             StopTimer(_sessionCountTimer);
 
