@@ -92,7 +92,7 @@ namespace Sydabex.Mobile.Synchronization.Services.Queuing
                                 // Any insertion failure is wrapped with the entity type and
                                 // rethrown, ending the loop; the outer handler completes the queue
                                 // so later pushes are declined.
-                                throw new Exception($"Insertion of {container.Description.SynchronizingEntityType} failed", e);
+                                throw new Exception($"Insertion of {(object)container?.Description?.SynchronizingEntityType ?? container?.Settings?.TableName} failed", e);
                             }
                             finally
                             {
@@ -130,7 +130,14 @@ namespace Sydabex.Mobile.Synchronization.Services.Queuing
         /// </summary>
         public void StopListener()
         {
-            _semaphore.Release();
+            try
+            {
+                _semaphore.Release();
+            }
+            catch (ObjectDisposedException)
+            {
+                // The listener has already ended and disposed the semaphore.
+            }
             _queue.Complete();
         }
 
