@@ -117,11 +117,11 @@ namespace Sydabex.Mobile.Synchronization.Services.Services.Sync
 
             measurements.ForEach(item =>
             {
-                if (item.MeasurementToolId.HasValue)
+                if (item.MeasurementToolId.HasValue && originalIds.Contains(item.MeasurementToolId.Value))
                 {
                     item.MeasurementToolId += Constants.ExtraOverlapValue;
                 }
-                if (item.MeasurementAdditionalToolId.HasValue)
+                if (item.MeasurementAdditionalToolId.HasValue && originalIds.Contains(item.MeasurementAdditionalToolId.Value))
                 {
                     item.MeasurementAdditionalToolId += Constants.ExtraOverlapValue;
                 }
@@ -131,11 +131,11 @@ namespace Sydabex.Mobile.Synchronization.Services.Services.Sync
 
             measurementPoints.ForEach(item =>
             {
-                if (item.MeasurementToolId.HasValue)
+                if (item.MeasurementToolId.HasValue && originalIds.Contains(item.MeasurementToolId.Value))
                 {
                     item.MeasurementToolId += Constants.ExtraOverlapValue;
                 }
-                if (item.MeasurementAdditionalToolId.HasValue)
+                if (item.MeasurementAdditionalToolId.HasValue && originalIds.Contains(item.MeasurementAdditionalToolId.Value))
                 {
                     item.MeasurementAdditionalToolId += Constants.ExtraOverlapValue;
                 }
@@ -465,6 +465,15 @@ namespace Sydabex.Mobile.Synchronization.Services.Services.Sync
 
             // Update the primary key from the created entities in the server
             newMeasurementPoints.UpdatePrimaryKeyFromServerAddedEntities(addedItems);
+
+            newMeasurementPoints.ForEach(item =>
+            {
+                // A linked point created in the same batch gets a new id too, so the link is mapped to its server id.
+                if (item.LinkedMeasurementPointId.HasValue && originalIds.Contains(item.LinkedMeasurementPointId.Value))
+                {
+                    item.LinkedMeasurementPointId = addedItems.Where(point => point.OriginalId == item.LinkedMeasurementPointId).Select(mPoint => mPoint.ServerId).FirstOrDefault();
+                }
+            });
 
             // Create new entities with the primary key stored in the sync db(increase it)
             var pointsWithOverlapIds = oldMeasurementPoints.SelectByIds(originalIds).Select(item =>
