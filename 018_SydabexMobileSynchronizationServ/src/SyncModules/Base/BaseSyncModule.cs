@@ -208,13 +208,16 @@ namespace Sydabex.Mobile.Synchronization.Services.SyncModules.Base
           {
             throw new SyncException(response.GetResponseMessage(), response.StatusCode);
           }
-          // The token is refreshed once and the request retried once. The retried response is not
-          // checked for success.
+          // The token is refreshed once and the request retried once. A failed retry throws.
           var result = await RefreshTokenAsync();
           if (result is not null && !result.IsError)
           {
             UpdateTokens(result);
             response = await httpRequest(syncRequest, cancellationToken);
+            if (!response.IsSuccessStatusCode)
+            {
+              throw new SyncException(response.GetResponseMessage(), response.StatusCode);
+            }
           }
           else
           {
