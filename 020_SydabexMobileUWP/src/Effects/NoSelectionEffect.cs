@@ -5,5 +5,10 @@ namespace Sydabex.Mobile.UWP.Effects
     /// <summary>
     /// The effect has no platform behaviour of its own.
     /// </summary>
-    public class NoSelectionEffect : PlatformEffect { }
+    public class NoSelectionEffect : PlatformEffect
+    {
+        protected override void OnAttached() { }
+
+        protected override void OnDetached() { }
+    }
 }
