@@ -46,8 +46,8 @@ namespace Sydabex.Mobile.UWP.Renderers
             else
             {
                 // Width depends on the text length at the time the element is attached, e.g. 5
-                // characters gives 95; a null Text throws here.
-                measurementFieldEntry.WidthRequest = measurementFieldEntry.Text.Length + 90;
+                // characters gives 95; a null Text counts as zero characters.
+                measurementFieldEntry.WidthRequest = (measurementFieldEntry.Text?.Length ?? 0) + 90;
             }
 
             Control.VerticalContentAlignment = Windows.UI.Xaml.VerticalAlignment.Stretch;
