@@ -147,7 +147,7 @@ namespace Sydabex.Report.Reports
             // a collection.
             ICollection<ServiceOrderReport> serviceOrderData = ServiceReportUtil.GetServiceOrderData(serviceOrderReport, customFields);
 
-            ISydabexReport reportEngine = new SydabexBaseReport(ReportResourceType.Normal);
+            ISydabexReport reportEngine = new SydabexBaseReport(reportResourceType);
 
             byte[] renderAsync;
 
