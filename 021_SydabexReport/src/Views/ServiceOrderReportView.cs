@@ -377,8 +377,8 @@ namespace Sydabex.Report.Views
 			if (SignOffById.HasValue)
 				result.Add(SignOffById.Value);
 
-			if (CompletedById.HasValue)
-				result.Add(CompletedById.Value);
+			if (VendorSignOffById.HasValue)
+				result.Add(VendorSignOffById.Value);
 
 			if (CompletedById.HasValue)
 				result.Add(CompletedById.Value);
