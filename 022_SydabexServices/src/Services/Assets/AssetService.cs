@@ -162,8 +162,8 @@ namespace Sydabex.Services.Services.Assets
 
                     // The due date is never earlier than the service date. A lifted comparison
                     // with a null operand is false, so a one-time segment (dueDate null) falls
-                    // back to ServiceDate.
-                    asr.DueDate = dueDate > asr.ServiceDate ? dueDate : asr.ServiceDate;
+                    // back to the effective service date.
+                    asr.DueDate = dueDate > serviceDate ? dueDate : serviceDate;
                 }
 
                 asr.UpdateSegment(segment.ScheduleSegmentId, segment.ScheduleName, segment.SegmentName);
