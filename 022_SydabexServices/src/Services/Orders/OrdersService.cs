@@ -96,10 +96,9 @@ namespace Sydabex.Services.Services.Orders
             }
             var employeeId = _sydabexContext.EmployeeId;
             int? clientSiteId = null;
-            // The second operand repeats the negation of the first, so asProvider is always true;
-            // the site lookup below and the non-null owner never run, and OwnerId stays null.
-            var asProvider = clientCompanyId != currentCompanyId ||
-                             (clientCompanyId == currentCompanyId);
+            // An order for the employee's own company is not created as provider, so the site
+            // lookup below runs and the employee becomes the owner.
+            var asProvider = clientCompanyId != currentCompanyId;
             if (!asProvider)
             {
                 var site = _siteService.GetEmployeeSites(employeeId)
@@ -198,12 +197,12 @@ namespace Sydabex.Services.Services.Orders
             // Id and reads CopiedFromOrderId from the stored row.
             await _orderUow.CompleteAsync(false);
             await ScheduleOrderAsync(newOrder.Id, copyFulfilmentOptions);
-            // The shipment status is set after the last save in this method, so it is kept only if
-            // a later save on the same unit of work stores it.
+            // The shipment status is set after scheduling and stored by a final save.
             newOrder.UpdateShipmentStatus(
                 ShipmentStatus.NotShipped,
                 _sydabexContext.EmployeeId,
                 _sydabexContext.ClientLocalTime);
+            await _orderUow.CompleteAsync(false);
             return newOrder.Id;
         }
 
