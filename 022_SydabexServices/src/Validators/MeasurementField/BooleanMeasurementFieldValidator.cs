@@ -23,9 +23,8 @@ namespace Sydabex.Services.Validators.MeasurementField
             if (RequiredValue && value.IsNullOrWhiteSpace())
                 return ValidationResult.Invalid(Resources.Common_MissingValue);
 
-            // A null value is allowed when the field is optional. A blank but non-null value still
-            // reaches TryParse and fails.
-            if (value == null)
+            // A null or blank value is allowed when the field is optional.
+            if (value.IsNullOrWhiteSpace())
                 return ValidationResult.Valid();
             
             // bool.TryParse accepts only "True" or "False" in any letter case, with surrounding
