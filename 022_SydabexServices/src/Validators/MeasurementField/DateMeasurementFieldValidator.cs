@@ -24,9 +24,8 @@ namespace Sydabex.Services.Validators.MeasurementField
             if (RequiredValue && value.IsNullOrWhiteSpace())
                 return ValidationResult.Invalid(Resources.MeasurementField_Validation_DateIsRequired);
 
-            // A blank value passes only when there is no pattern either. If a pattern is set, a
-            // blank value goes on to parsing and fails.
-            if (value.IsNullOrWhiteSpace() && pattern.IsNullOrWhiteSpace())
+            // A blank value passes when the field is optional, whether or not a pattern is set.
+            if (value.IsNullOrWhiteSpace())
                 return ValidationResult.Valid();
 
             // Dates are parsed with the invariant culture, and the pattern is not used for
