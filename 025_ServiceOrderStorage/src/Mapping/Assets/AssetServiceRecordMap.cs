@@ -52,7 +52,7 @@ namespace ServiceOrder.Storage.Mapping.Assets
             builder.HasOne<Asset>(cs => cs.Asset)
                         .WithMany()
                         .HasForeignKey(cs => cs.AssetId)
-                        .OnDelete(DeleteBehavior.SetNull)
+                        .OnDelete(DeleteBehavior.Cascade)
                         .IsRequired();
 
             // The schedule segment link is optional, so a record can exist without a segment.
