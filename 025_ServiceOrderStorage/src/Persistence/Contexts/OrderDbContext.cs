@@ -72,9 +72,8 @@ namespace ServiceOrder.Storage.Persistence.Contexts
                 {
                     updatedOnUtc.UpdatedOnUtc = DateTime.UtcNow;
                 }
-                // The created time is reset on every edit too, so it ends up matching the updated
-                // time.
-                if (dirtyItem is ICreatedOnUtc createdOnUtc)
+                // The created time is only filled in when it has not been set yet.
+                if (dirtyItem is ICreatedOnUtc createdOnUtc && createdOnUtc.CreatedOnUtc == default)
                 {
                     createdOnUtc.CreatedOnUtc = DateTime.UtcNow;
                 }
@@ -83,7 +82,7 @@ namespace ServiceOrder.Storage.Persistence.Contexts
             // Deletions of locally added rows are left out, since they were never synced and have
             // nothing to announce.
             var deletedItems = ChangeTracker.Entries().Where(item => item.State == EntityState.Deleted)
-                .Where(item => item.Entity == null || !((BaseServiceOrderCommonEntity<int>)item.Entity).IsLocallyAdded)
+                .Where(item => (item.Entity as BaseServiceOrderCommonEntity<int>)?.IsLocallyAdded != true)
                 .Select(item => item.Entity as BaseServiceOrderCommonEntity<int>)
                 .Where(item => item != null).ToArray();
 
