@@ -34,20 +34,11 @@ namespace ServiceOrder.Storage.Repositories.Pricing
             // serviceTaskPriceIds are dropped without error.
             return await _uow.ServiceTaskPriceRepository.Source
                 .Where(item => serviceTaskPriceIds.Contains(item.Id) && item.ServiceTask.ServiceOption.PriceByAttribute)
-                .GroupJoin(_uow.ServiceTaskPriceAttributeRepository.Source,
-                    serviceTaskPrice => serviceTaskPrice.Id,
-                    serviceTaskPriceAttribute => serviceTaskPriceAttribute.ServiceTaskPriceId,
-                    (serviceTaskPrice, serviceTaskPriceAttributeJoin) => new
-                    {
-                        serviceTaskPrice,
-                        serviceTaskPriceAttributeJoin
-                    }
-                )
-                .SelectMany(h => h.serviceTaskPriceAttributeJoin.DefaultIfEmpty(), (h, serviceTaskPriceAttribute) => new ServiceTaskPriceAttributesView
+                .Select(serviceTaskPrice => new ServiceTaskPriceAttributesView
                 {
-                    ServiceTaskPriceId = h.serviceTaskPrice.Id,
-                    ServiceTaskPriceAttributeName = h.serviceTaskPrice.AttributeName,
-                    Attributes = _uow.ServiceTaskPriceAttributeRepository.Source.Where(item => item.ServiceTaskPriceId == h.serviceTaskPrice.Id).Select(item => new ServiceTaskPriceAttributesView.AttributePriceView
+                    ServiceTaskPriceId = serviceTaskPrice.Id,
+                    ServiceTaskPriceAttributeName = serviceTaskPrice.AttributeName,
+                    Attributes = _uow.ServiceTaskPriceAttributeRepository.Source.Where(item => item.ServiceTaskPriceId == serviceTaskPrice.Id).Select(item => new ServiceTaskPriceAttributesView.AttributePriceView
                     {
                         AttributeValue = item.AttributeValue,
                         Price = item.Price
