@@ -47,12 +47,12 @@ namespace ServiceOrderCommon.Service.Communications.Handlers
         }
 
         /// <summary>
-        /// Only external status updates to Past_Due are handled; internal updates and other
-        /// statuses return early.
+        /// Only external status updates away from Past_Due are handled; internal updates and
+        /// updates to Past_Due return early.
         /// </summary>
         public async Task Handle(PaymentStatusUpdatedEvent notification, CancellationToken cancellationToken)
         {
-            if (notification.Internal || notification.PaymentStatus != PaymentStatus.Past_Due)
+            if (notification.Internal || notification.PaymentStatus == PaymentStatus.Past_Due)
             {
                 return;
             }
