@@ -206,14 +206,17 @@ public sealed class ServiceOrderItemService : IServiceOrderItemService
     }
 
     /// <summary>
-    /// This always stamps CompletedOn with the client's local time, even if it was already set. The
-    /// batch overload below stamps it only when a result exists and no date is recorded yet.
+    /// This stamps CompletedOn with the client's local time only when a result exists and no date
+    /// is recorded yet, like the batch overload below.
     /// </summary>
     private async Task UpdateServiceOrderItemResultsAsync(ServiceOrderItem serviceOrderItem)
     {
-        serviceOrderItem.CompletedOn = _orderContext.ClientLocalTime;
         var itemView = await _uow.ServiceOrderItemRepository.GetServiceOrderItemResultViewAsync(new[] { serviceOrderItem.Id });
         ServiceOrderUtil.SetServiceOrderItemResults(itemView, serviceOrderItem);
+        if (serviceOrderItem.ResultStatus != ServiceResultStatus.NotSet && !serviceOrderItem.CompletedOn.HasValue)
+        {
+            serviceOrderItem.CompletedOn = _orderContext.ClientLocalTime;
+        }
         
         await UpdateServiceOrderItemAsync(serviceOrderItem);
         
