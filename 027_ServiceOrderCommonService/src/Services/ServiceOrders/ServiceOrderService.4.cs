@@ -268,9 +268,9 @@ namespace ServiceOrderCommon.Service.Services.ServiceOrders
             switch (dueView.OriginalDueDateBasedOn)
             {
                 case OriginalDueDateBasedOn.OriginalDueDate:
-                    // The due date is the creation date moved by the schedule's grace period and
-                    // the days after due.
-                    return ScheduleUtil.ShiftDueDateInSchedule(createdDate, dueView.PastDueGracePeriod, dueView.DaysAfterDue);
+                    // The due date is the asset's scheduled next service date moved by the
+                    // schedule's grace period and the days after due.
+                    return ScheduleUtil.ShiftDueDateInSchedule(dueView.NextServiceDate, dueView.PastDueGracePeriod, dueView.DaysAfterDue);
 
                 case OriginalDueDateBasedOn.TimeOfCreation:
                     return createdDate?.Date;
