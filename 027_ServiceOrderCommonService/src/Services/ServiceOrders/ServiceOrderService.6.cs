@@ -302,7 +302,7 @@ namespace ServiceOrderCommon.Service.Services.ServiceOrders
                 ServiceOrderId = serviceOrderId,
                 DepartmentId = item.DepartmentId,
                 EmployeeId = item.EmployeeId,
-                UniqueId = new Guid()
+                UniqueId = Guid.NewGuid()
             }));
             this._uow.ServiceOrderAssignmentRepository.AddRange(entities);
             await this._uow.CompleteAsync(false);
