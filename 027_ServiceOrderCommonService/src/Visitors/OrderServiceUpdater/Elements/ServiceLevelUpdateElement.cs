@@ -26,6 +26,9 @@ namespace ServiceOrderCommon.Service.Visitors.OrderServiceUpdater.Elements {
             // aligned with numbers before Distinct.
             var mergedDocumentNumbers = documentNumber.SplitBySemicolon().Union(documentNumberList);
             var mergedDocumentSections = documentSection.SplitBySemicolonKeepEmpty();
+            if (string.IsNullOrWhiteSpace(documentSection)) {
+                mergedDocumentSections.Clear();
+            }
             mergedDocumentSections.AddRange(documentSectionList);
 
             var docNumberDistinct = mergedDocumentNumbers.Distinct().JoinBySemicolon();
