@@ -460,11 +460,11 @@ namespace ServiceOrderCommon.Service.Visitors.OrderServiceUpdater
 
                 var serviceOptionIds = scheduleOptions.GetServiceOptionIds(segmentServiceView.ScheduleSegmentId);
                 // A segment that defers to an agreement and has no group of its own takes its
-                // options from the agreement. This gives null options when no agreement view is
+                // options from the agreement. This gives no options when no agreement view is
                 // present.
                 if (segmentServiceView.ServiceGroupId == null && segmentServiceView.ServiceAgreementId != null)
                 {
-                    serviceOptionIds = agreementServiceView?.ServiceOptionIds.ToArray();
+                    serviceOptionIds = agreementServiceView?.ServiceOptionIds.ToArray() ?? Array.Empty<int>();
                 }
 
                 // Segment values take precedence over the agreement's values. The document,
