@@ -34,13 +34,13 @@ namespace Sydabex.Data.Mappings.Companies
             builder.HasOne(item => item.VendorSite)
                 .WithMany()
                 .HasForeignKey(item => item.VendorSiteId)
-                .OnDelete(DeleteBehavior.SetNull);
+                .OnDelete(DeleteBehavior.Cascade);
 
             // ClientVendorSite has one ClientSite
             builder.HasOne(item => item.ClientSite)
                 .WithMany()
                 .HasForeignKey(item => item.ClientSiteId)
-                .OnDelete(DeleteBehavior.SetNull);
+                .OnDelete(DeleteBehavior.Cascade);
 
 
             // indices
