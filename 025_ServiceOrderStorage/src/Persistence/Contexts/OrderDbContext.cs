@@ -55,7 +55,7 @@ namespace ServiceOrder.Storage.Persistence.Contexts
         }
 
         /// <summary>
-        /// Step order matters: edited rows are stamped first, deletions are published before the
+        /// Step order matters: edited rows are stamped first, deletions are published after the
         /// write, and added rows get ids last.
         /// </summary>
         public override async Task<int> SaveChangesAsync(CancellationToken cancellationToken = default)
@@ -86,13 +86,8 @@ namespace ServiceOrder.Storage.Persistence.Contexts
                 .Select(item => item.Entity as BaseServiceOrderCommonEntity<int>)
                 .Where(item => item != null).ToArray();
 
-            if (deletedItems.Any())
-            {
-                var deletedItemDes = deletedItems.Select(item => new DeletedItemDescriptor(item.GetType().Name, item.Id)).ToList();
-                // The event is published before the write, so it goes out even if the save later
-                // fails.
-                await _eventPublisher.PublishAsync(new DeletedItemEvent(deletedItemDes));
-            }
+            // The event is published only after the write has succeeded.
+            var deletedItemDes = deletedItems.Select(item => new DeletedItemDescriptor(item.GetType().Name, item.Id)).ToList();
 
             foreach (var item in ChangeTracker.Entries().Where(item => item.State == EntityState.Added)
                          .Select(item => item.Entity as BaseServiceOrderCommonEntity<int>)
@@ -104,7 +99,13 @@ namespace ServiceOrder.Storage.Persistence.Contexts
                 item.IsLocallyAdded = true;
             }
 
-            return await base.SaveChangesAsync(cancellationToken);
+            var result = await base.SaveChangesAsync(cancellationToken);
+            if (deletedItems.Any())
+            {
+                await _eventPublisher.PublishAsync(new DeletedItemEvent(deletedItemDes));
+            }
+
+            return result;
         }
 
         protected override string ModelsLocationNamespace => "ServiceOrder.Storage.Mapping";
