@@ -66,6 +66,12 @@ namespace Sydabex.Tests.Jobs
             measurement.DataModel.ActualEntries.First().FirstValue = "5O.1";
             await RunAsync(measurement, measurement.ReadingChangedCommand, measurement.DataModel.ActualEntries.First());
             Assert.Equal(new[] { "'5O.1' is not a number." }, Alerts());
+
+            // A failing second point fails the set although the first one passes.
+            points = form.MeasurementSetViewModel.Single().MeasurementPoints;
+            Assert.Equal(MeasurementBatchResult.Pass, await EnterAsync(points.First(), "50.05"));
+            Assert.Equal(MeasurementBatchResult.Fail, await EnterAsync(points.Last(), "100.40"));
+            Assert.Equal(MeasurementBatchResult.Fail, form.MeasurementSetViewModel.Single().MeasurementSetResult);
         }
 
         [Fact]
