@@ -445,6 +445,10 @@ namespace Sydabex.Tests.Jobs
             // The set's unit, chosen in its popup menu, goes to every point.
             set.DisplayPointPopupMenuCommand.Execute(null);
             var units = await PopupAsync<EditMeasurementPointsUomPopupViewModel>(popup => popup.AvailableUomList != null);
+            // Applied with no unit chosen, the points keep their parameters.
+            var parameters = set.DataModel.MeasurementPoints.Select(row => row.ParameterId).ToList();
+            await RunAsync(units, units.ApplyChangeUomCommand);
+            Assert.Equal(parameters, set.DataModel.MeasurementPoints.Select(row => row.ParameterId));
             units.SelectedParamaterId = units.AvailableUomList.Single(row => row.UnitOfMeasure == "kPa").ParameterId;
             await RunAsync(units, units.ApplyChangeUomCommand);
             await RunAsync(specification, specification.SubmitSpecificationCommand);
