@@ -40,7 +40,7 @@ namespace Sydabex.Mobile.DataModels
         public int CurrencyId { get; set; }
 
         public decimal? TotalDiscount =>
-            Discount + (IsTaxable ? ContractPartsDiscount.GetValueOrDefault() : ContractRepairsDiscount.GetValueOrDefault());
+            Discount.GetValueOrDefault() + (IsTaxable ? ContractPartsDiscount.GetValueOrDefault() : ContractRepairsDiscount.GetValueOrDefault());
 
         public decimal? DiscountPrice => PriceUtil.PartCalculation.CalculateDiscountPrice(Quantity, TotalDiscount,
             Price, TimeSpentInMinutes, IsHourlyPricing);
