@@ -368,8 +368,8 @@ cross join (
         public async Task<List<FulfilmentToolView>> GetToolViewsByAreaAsync(int? toolTypeId, int areaId, int companyId, int? vendorSiteId)
         {
             // DISTINCT keeps a tool to a single row even if its asset has more than one link to
-            // the same area. The manufacturer comes from the parent grouped product. An asset
-            // whose product has no parent shows AssetMaker, or NULL when that is also empty.
+            // the same area. The manufacturer comes from the asset's product, as in the other tool
+            // lists, when the asset has no AssetMaker.
             var query = @"SELECT DISTINCT 
 Tool.Id as ToolId,
 Tool.AssetId as AssetId,
@@ -393,7 +393,7 @@ JOIN ToolType as toolType ON tool.ToolTypeId = toolType.Id
 JOIN AssetArea as assetArea ON tool.AssetId = assetArea.AssetId
 LEFT JOIN Product as SProduct ON Asset.ProductId = SProduct.Id
 LEFT JOIN Product as GProduct ON SProduct.ParentGroupedProductId = GProduct.Id
-LEFT JOIN Manufacturer as manufacturer ON GProduct.ManufacturerId = manufacturer.Id
+LEFT JOIN Manufacturer as manufacturer ON SProduct.ManufacturerId = manufacturer.Id
 
 WHERE
 site.CompanyId = @CompanyId
