@@ -148,6 +148,9 @@ namespace Sydabex.Tests.Jobs
 
                 // The ASR segment: the asset's one schedule offers its segment; saving it reaches the item's record and,
                 // from the service date the item has once completed, gives the next service a year on.
+                DateTime createdOnUtc;
+                using (var context = new DatabaseContext(container.GetInstance<ISqLite>()))
+                    createdOnUtc = context.Set<ServiceOrderItem>().Single(row => row.Id == 3).CreatedOnUtc;
                 await container.GetInstance<IOrderItemService>().UpdateCompletedOnAsync(3, new DateTime(2025, 6, 20, 14, 30, 0));
                 var segment = page.LabelReport.ServiceScheduleSegmentList.Single();
                 Assert.Equal(("Annual check", 19500), (segment.Text, segment.Value));
@@ -157,6 +160,8 @@ namespace Sydabex.Tests.Jobs
                 using (var context = new DatabaseContext(container.GetInstance<ISqLite>()))
                 {
                     Assert.Equal(new DateTime(2026, 6, 20), context.Set<ServiceOrderItem>().Single(row => row.Id == 3).NextServiceDate);
+                    // The edits leave the item's creation time as it was.
+                    Assert.Equal(createdOnUtc, context.Set<ServiceOrderItem>().Single(row => row.Id == 3).CreatedOnUtc);
                     Assert.Equal(new DateTime(2026, 6, 20), context.Set<AssetServiceRecord>().Single(row => row.Id == 3).NextServiceDate);
                 }
 
