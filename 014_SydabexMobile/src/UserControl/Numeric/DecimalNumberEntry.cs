@@ -157,6 +157,7 @@ namespace Sydabex.Mobile.UserControl.Numeric
             else
             {
                 Text = _prevValue;
+                return;
             }
 
             ((Entry)sender).TextColor = IsValueInRange(value)
