@@ -145,9 +145,9 @@ namespace Sydabex.Mobile.UserControl.Numeric
             }
             else
             {
-                // A failed parse leaves value at 0, so the colour below is chosen for 0 rather
-                // than for the rejected text.
+                // Assigning Text re-enters this handler, which colours the restored text.
                 Text = _prevValue;
+                return;
             }
 
             ((Entry)sender).TextColor = IsValueInRange(value)
