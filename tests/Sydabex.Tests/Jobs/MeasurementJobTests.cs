@@ -497,6 +497,15 @@ namespace Sydabex.Tests.Jobs
             // Saved in the unit chosen, with the valid range converted to it (-40..200 °C), and shown on the page.
             Assert.Equal(("F", 72.5m, -40m, 392m), (temperature.FactorUom, temperature.FactorValue.Value, temperature.ValidRangeMin, temperature.ValidRangeMax));
             Assert.Equal(new decimal?[] { 72.5m, 1013.2m }, Shown<Sydabex.Mobile.UserControl.Numeric.DecimalNumberEntry>(await Page(typeof(ConditionView), reopened)).Select(entry => entry.Value));
+            // A factor cleared on the page stays empty when its entry loses focus, rather than becoming 0.
+            var pressure = Shown<Sydabex.Mobile.UserControl.Numeric.DecimalNumberEntry>(await Page(typeof(ConditionView), reopened)).Last();
+            await Device.InvokeOnMainThreadAsync(() =>
+            {
+                pressure.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, true);
+                pressure.Text = "";
+                pressure.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, false);
+            });
+            Assert.Null(reopened.DataModel.ConditionFactors.Single(factor => factor.FactorId == EnvironmentFactors.BarometricPressure).FactorValue.Value);
         }
 
         [Fact]
