@@ -2,7 +2,7 @@
 // open alert), its visible elements by name (x:Name or AutomationId, a repeated one as Name#n; unnamed ones as Type#n) with
 // text or value, whether they are enabled and whether a round check box is ticked, and list rows by
 // index. It also does the platform's part of showing pages: the shown page is sent Appearing and
-// Disappearing, 020's renderers are given each element once, and alerts and action sheets wait for
+// Disappearing, the UWP head's renderers are given each element once, and alerts and action sheets wait for
 // an answer.
 using System;
 using System.Collections;

@@ -1,4 +1,4 @@
-// Stand-in for the imaging types 020's barcode writer uses: Windows.Graphics.Imaging.BitmapEncoder
+// Stand-in for the imaging types the UWP head's barcode writer uses: Windows.Graphics.Imaging.BitmapEncoder
 // (PNG only, with the given DPI; the pixels are taken as opaque), Windows.UI.Xaml.Media.Imaging's
 // WriteableBitmap (BGRA pixels in memory) with WriteableBitmapEx's Rotate (quarter turns; any
 // other angle gives a copy), and ZXing.Net's UWP BarcodeWriter, which draws a code into a

@@ -1,4 +1,4 @@
-// Stand-in for Xamarin.Forms.Platform.UWP: the renderer bases 020's renderers derive from. A
+// Stand-in for Xamarin.Forms.Platform.UWP: the renderer bases the UWP head's renderers derive from. A
 // renderer gets its element through SetElement, makes its native control (a plain object that
 // keeps what is set on it) and calls OnElementChanged; nothing is drawn. PlatformEffect attaches
 // to nothing.

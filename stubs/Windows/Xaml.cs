@@ -1,6 +1,6 @@
 // Stand-in for Windows.UI.Xaml: DispatcherTimer, whose ticks run on the UI loop (through
 // Xamarin.Forms' Device.StartTimer, which the host runs there), and the few layout values and the
-// native control base that 020's renderers set.
+// native control base that the UWP head's renderers set.
 using System;
 using Xamarin.Forms;
 

@@ -20,7 +20,7 @@ using PutOrder = Sydabex.Sync.Models.Put.Orders.ServiceOrder;
 
 namespace Sydabex.Tests.Sync
 {
-    /// <summary>A download page and an upload round through 018's order service against a local listener.</summary>
+    /// <summary>A download page and an upload round through the synchronization services' order service against a local listener.</summary>
     public class SyncRoundTests
     {
         private static (HttpListener listener, string domain) Listen()
