@@ -65,13 +65,13 @@ Left Join (
 	SELECT CategoryId
     FROM (
 		SELECT 
-            DISTINCT _produtarentCategory.Id AS CategoryId
-	    FROM AssetSystemComponent _assetssetSystemComponent
-	    JOIN Asset _asset on _assetssetSystemComponent.AssetComponentId = _asset.Id
-	    JOIN Product _produt on _asset.ProductId = _produt.Id
-	    JOIN Category _category on _produt.CategoryId = _category.Id
-	    JOIN Category _produtarentCategory on _category.ParentCategoryId = _produtarentCategory.Id
-	    WHERE _assetssetSystemComponent.AssetComponentId = @AssetId AND
+            DISTINCT _parentCategory.Id AS CategoryId
+	    FROM AssetSystemComponent _assetSystemComponent
+	    JOIN Asset _asset on _assetSystemComponent.AssetComponentId = _asset.Id
+	    JOIN Product _product on _asset.ProductId = _product.Id
+	    JOIN Category _category on _product.CategoryId = _category.Id
+	    JOIN Category _parentCategory on _category.ParentCategoryId = _parentCategory.Id
+	    WHERE _assetSystemComponent.AssetComponentId = @AssetId AND
 	   
 	    _asset.IsDeleted = 0 AND
 	    _asset.RecordType > 0
@@ -86,12 +86,12 @@ Left Join (
 	) categories
 ) AS categories
 
-Join (SELECT _produtarentCategory.Id as Id
-FROM Asset _assetsset 
-LEFT JOIN Product _produtroduct on _assetsset.ProductId = _produtroduct.Id
-LEFT JOIN Category _categoryategory on _produtroduct.CategoryId = _categoryategory.Id
-LEFT JOIN Category _produtarentCategory on _categoryategory.ParentCategoryId = _produtarentCategory.Id
-WHERE _assetsset.Id = @AssetId) as AssetCategory
+Join (SELECT _parentCategory.Id as Id
+FROM Asset _asset 
+LEFT JOIN Product _product on _asset.ProductId = _product.Id
+LEFT JOIN Category _category on _product.CategoryId = _category.Id
+LEFT JOIN Category _parentCategory on _category.ParentCategoryId = _parentCategory.Id
+WHERE _asset.Id = @AssetId) as AssetCategory
 WHERE sai.ServiceAgreementId = @ServiceAgreementId
 AND (categories.CategoryId IS NULL OR categories.CategoryId = AssetCategory.Id)";
 
