@@ -120,7 +120,7 @@ namespace Measurement.Storage.Repositories.Measurements
         {
             // AssetId comes from the asset service record of the order item. BatchType lets
             // callers tell the kinds of batches apart.
-            var r1 = await Source.Where(item => item.MeasurementSet.MeasurementBatch.ServiceOrderItem.ServiceOrderId == serviceOrderId)
+            var assetCustomFieldViews = await Source.Where(item => item.MeasurementSet.MeasurementBatch.ServiceOrderItem.ServiceOrderId == serviceOrderId)
                             .Select(item => new AssetCustomFieldView
                             {
                                 BatchType = item.MeasurementSet.MeasurementBatch.BatchType,
@@ -134,7 +134,7 @@ namespace Measurement.Storage.Repositories.Measurements
 
             // This filter runs in memory on the loaded rows. A row is kept only when the linked
             // attribute, the value and the name all pass IsNotNullOrWhiteSpace.
-            return r1.Where(item => item.LinkedAttribute.IsNotNullOrWhiteSpace() && item.FieldValue.IsNotNullOrWhiteSpace() && item.FieldName.IsNotNullOrWhiteSpace())
+            return assetCustomFieldViews.Where(item => item.LinkedAttribute.IsNotNullOrWhiteSpace() && item.FieldValue.IsNotNullOrWhiteSpace() && item.FieldName.IsNotNullOrWhiteSpace())
                      .ToList();
         }
 

@@ -499,7 +499,7 @@ namespace Sydabex.Mobile.Mvvm.Models.Measurements
                 // found, even if the task has a document number.
                 Sop sop = await sopService.GetAuthorizedSopAsync(task.DocumentNumber);
 
-                var temp = new MeasurementChecklistTaskDetailViewModel
+                var taskDetail = new MeasurementChecklistTaskDetailViewModel
                 {
                     AsFoundDetails = task.AsFoundDetails,
                     AsLeftDetails = task.AsLeftDetails,
@@ -514,18 +514,18 @@ namespace Sydabex.Mobile.Mvvm.Models.Measurements
                     ServiceOrderItemFields = await this.LoadServiceOrderItemFieldViewModels(task)
                 };
 
-                temp.IsDocumentExist = task.DocumentNumber.IsNotNullOrWhiteSpace();
-                temp.SopId = sop?.Id ?? 0;
-                temp.ShowServiceOrderItemFields = temp.ServiceOrderItemFields.IsAny();
+                taskDetail.IsDocumentExist = task.DocumentNumber.IsNotNullOrWhiteSpace();
+                taskDetail.SopId = sop?.Id ?? 0;
+                taskDetail.ShowServiceOrderItemFields = taskDetail.ServiceOrderItemFields.IsAny();
 
                 // Only one task is kept as the default task. If more than one is flagged, the last
                 // one loaded replaces the earlier ones. The default task is listed with the others.
                 if (task.IsDefaultServiceTask)
                 {
-                    DefaultTaskDetailView = temp;
+                    DefaultTaskDetailView = taskDetail;
                 }
 
-                taskList.Add(temp);
+                taskList.Add(taskDetail);
 
                 // Service options depend only on the order item, yet they are fetched on every
                 // pass of the loop. With no tasks, ServiceOptions is left unchanged.
@@ -589,10 +589,10 @@ namespace Sydabex.Mobile.Mvvm.Models.Measurements
                             }
                         };
 
-                        var temp = new ServiceOrderItemFieldViewModel();
-                        serviceOrderItemFields.Add(temp);
+                        var labelField = new ServiceOrderItemFieldViewModel();
+                        serviceOrderItemFields.Add(labelField);
 
-                        tasks.Add(temp.InitializeAsync(fieldLabelNavigationModel));
+                        tasks.Add(labelField.InitializeAsync(fieldLabelNavigationModel));
                     }
                 }
 
@@ -642,9 +642,9 @@ namespace Sydabex.Mobile.Mvvm.Models.Measurements
                         }
                     };
 
-                    var temp = new ServiceOrderItemFieldViewModel();
-                    serviceOrderItemFields.Add(temp);
-                    tasks.Add(temp.InitializeAsync(fieldLabelNavigationModel));
+                    var labelField = new ServiceOrderItemFieldViewModel();
+                    serviceOrderItemFields.Add(labelField);
+                    tasks.Add(labelField.InitializeAsync(fieldLabelNavigationModel));
                 }
             }
 
