@@ -202,16 +202,6 @@ namespace Sydabex.Core.Lib.Calculation
         }
 
         /// <summary>
-        /// Standard error of the mean of readingCount readings with the given deviation.
-        /// </summary>
-        public static double? StdError(double? deviation, int readingCount)
-        {
-            if (!deviation.HasValue || readingCount <= 0) return null;
-
-            return deviation.Value / Math.Sqrt(readingCount);
-        }
-
-        /// <summary>
         /// Adjustment is required when the set asks for it and has a threshold.
         /// </summary>
         public static bool IsAdjustmentRequired(decimal? adjustmentThreshold, bool requireAdjustment)
