@@ -16,7 +16,7 @@ namespace Sydabex.Mobile.Mvvm.Models.Measurements
     /// </summary>
     public sealed class MeasurementNotTakenPopupModel : BaseModel
     {
-        private bool _displayOnCertificate;
+        private bool _hideFromCertificate;
         private string _measurementNotTakenReason;
         private MeasurementNotTakenResult _measurementNotTakenResult;
         private int _measurementPointId;
@@ -33,16 +33,15 @@ namespace Sydabex.Mobile.Mvvm.Models.Measurements
         }
 
         /// <summary>
-        /// The backing field is named for display, but it holds the value of HideFromCertificate.
         /// True means the measurement is hidden.
         /// </summary>
         public bool HideFromCertificate
         {
-            get => _displayOnCertificate;
+            get => _hideFromCertificate;
             set
             {
-                if (value == _displayOnCertificate) return;
-                _displayOnCertificate = value;
+                if (value == _hideFromCertificate) return;
+                _hideFromCertificate = value;
                 OnPropertyChanged(nameof(HideFromCertificate));
             }
         }

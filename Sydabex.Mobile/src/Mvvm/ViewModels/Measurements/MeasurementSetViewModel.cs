@@ -92,7 +92,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements
         private ObservableCollection<MeasurementPointViewModel> _measurementPoints;
         private bool _displayRange;
         private bool _displayDelta;
-        private bool _noMeasurementPoints;
+        private bool _measurementPointsExist;
         private int? _acclimationTime;
         private bool _isAcclimated;
         private int _mPointIterator;
@@ -610,15 +610,15 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements
         }
 
         /// <summary>
-        /// True when the set has at least one point, despite the name of its backing field.
+        /// True when the set has at least one point.
         /// </summary>
         public bool MeasurementPointsExist
         {
-            get => _noMeasurementPoints;
+            get => _measurementPointsExist;
             set
             {
-                if (value == _noMeasurementPoints) return;
-                _noMeasurementPoints = value;
+                if (value == _measurementPointsExist) return;
+                _measurementPointsExist = value;
                 OnPropertyChanged();
             }
         }
