@@ -44,7 +44,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements.Tools
         private int? _reagentToolId;
         private int? _simpleToolId;
 
-        private bool _isSecondaryToolViewView;
+        private bool _isSecondaryToolView;
 
         private bool _multipleToolSelectEnabled;
 
@@ -54,7 +54,7 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements.Tools
 
         private bool _isSortedToolsGroups;
 
-        private bool _isPrimaryToolViewView;
+        private bool _isPrimaryToolView;
 
         private bool _isPrimaryToolSelected;
 
@@ -150,20 +150,20 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements.Tools
         /// </summary>
         public bool IsSecondaryToolView
         {
-            get => _isSecondaryToolViewView;
+            get => _isSecondaryToolView;
             set
             {
-                _isSecondaryToolViewView = value;
+                _isSecondaryToolView = value;
                 OnPropertyChanged();
             }
         }
 
         public bool IsPrimaryToolView
         {
-            get => _isPrimaryToolViewView;
+            get => _isPrimaryToolView;
             set
             {
-                _isPrimaryToolViewView = value;
+                _isPrimaryToolView = value;
                 OnPropertyChanged();
             }
         }
