@@ -1223,16 +1223,16 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.Measurements.Tools
                 // The mapper result may be null when the form was cleared (model is null), so an
                 // empty descriptor is used instead and the point and type fields are still filled
                 // in below.
-                var descriptor2 = (SydabexMapper.Map<MeasurementToolDataModel, ChangeToolDescriptor>(model) ?? new ChangeToolDescriptor());
+                var upsertDescriptor = (SydabexMapper.Map<MeasurementToolDataModel, ChangeToolDescriptor>(model) ?? new ChangeToolDescriptor());
 
-                descriptor2.RuleSelectionScope = RuleSelectedSelectionScope.SelectionScope;
-                descriptor2.ToolSelectionScope = ToolSelectedSelectionScope.SelectionScope;
-                descriptor2.SessionToken = Sydabex.Core.Helpers.Settings.LoginSession;
-                descriptor2.IsPrimaryTool = MeasurementToolType == MeasurementToolType.Basic;
-                descriptor2.MeasurementPointId = Model.MeasurementPointViewModel.Id;
-                descriptor2.MeasurementToolType = MeasurementToolType;
+                upsertDescriptor.RuleSelectionScope = RuleSelectedSelectionScope.SelectionScope;
+                upsertDescriptor.ToolSelectionScope = ToolSelectedSelectionScope.SelectionScope;
+                upsertDescriptor.SessionToken = Sydabex.Core.Helpers.Settings.LoginSession;
+                upsertDescriptor.IsPrimaryTool = MeasurementToolType == MeasurementToolType.Basic;
+                upsertDescriptor.MeasurementPointId = Model.MeasurementPointViewModel.Id;
+                upsertDescriptor.MeasurementToolType = MeasurementToolType;
                 
-                var result = await Model.UpsertMeasurementToolAsync(descriptor2, MeasurementToolType);
+                var result = await Model.UpsertMeasurementToolAsync(upsertDescriptor, MeasurementToolType);
 
                 await CheckToolRangesAsync(result, MeasurementToolType);
             }
