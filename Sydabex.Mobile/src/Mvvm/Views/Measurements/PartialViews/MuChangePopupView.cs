@@ -35,7 +35,7 @@ namespace Sydabex.Mobile.Mvvm.Views.Measurements.PartialViews
 
             var label = new Label();
 
-            label.SetValue(Grid.ColumnProperty, (int)0);
+            label.SetValue(Grid.ColumnProperty, 0);
             label.SetBinding((Label.TextProperty), new Binding
             {
                 Converter = (IValueConverter)GetStaticResource("StringOrDashConverter"),
@@ -47,7 +47,7 @@ namespace Sydabex.Mobile.Mvvm.Views.Measurements.PartialViews
 
             var doubleNumberEntry = new DoubleNumberEntry();
 
-            doubleNumberEntry.SetValue(Grid.ColumnProperty, (int)1);
+            doubleNumberEntry.SetValue(Grid.ColumnProperty, 1);
             doubleNumberEntry.SetValue((View.VerticalOptionsProperty), LayoutOptions.Start);
 
             {
