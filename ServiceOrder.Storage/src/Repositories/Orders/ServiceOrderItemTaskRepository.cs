@@ -93,14 +93,14 @@ namespace ServiceOrder.Storage.Repositories.Orders
         /// </summary>
         public async Task<List<ServiceOrderCommon.Domain.Models.Orders.ServiceOrderItemTask>> GetServiceOrderItemTaskByItemsAsync(int[] serviceOrderItemIds, bool includeTasks = false)
         {
-            var by = Source.Where(item => serviceOrderItemIds.Contains(item.ServiceOrderItemId));
+            var query = Source.Where(item => serviceOrderItemIds.Contains(item.ServiceOrderItemId));
 
             if (includeTasks == true)
             {
-                by = by.Include(item => item.ServiceTask);
+                query = query.Include(item => item.ServiceTask);
             }
 
-            return await by.OrderBy(item => item.DisplayOrder).ToListAsync();
+            return await query.OrderBy(item => item.DisplayOrder).ToListAsync();
         }
 
         /// <summary>

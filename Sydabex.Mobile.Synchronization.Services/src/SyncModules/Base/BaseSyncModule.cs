@@ -285,11 +285,11 @@ namespace Sydabex.Mobile.Synchronization.Services.SyncModules.Base
     {
       // Only lookups that match both the entity name and the sent ids are removed; anything
       // tombstoned after the request was built stays in place.
-      List<DeletedEntityLookup> variable = await _uow.DeletedEntityLookupRepository.GetDeletedEntityLookupsAsync(entityName, entityIds);
-      if (variable.Any())
+      List<DeletedEntityLookup> deletedEntityLookups = await _uow.DeletedEntityLookupRepository.GetDeletedEntityLookupsAsync(entityName, entityIds);
+      if (deletedEntityLookups.Any())
       {
         //Delete records of deleted entities
-        _uow.DeletedEntityLookupRepository.RemoveRange(variable);
+        _uow.DeletedEntityLookupRepository.RemoveRange(deletedEntityLookups);
         await _uow.CompleteAsync();
       }
     }

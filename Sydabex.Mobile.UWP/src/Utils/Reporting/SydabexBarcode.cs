@@ -28,43 +28,43 @@ namespace Sydabex.Mobile.UWP.Utils.Reporting
                 ICollection<KeyValuePair<string, string>> keyValuePairs = ParseUtil.ParseParameterString(paramString);
                 // PureBarcode is on only when DisplayCode is exactly "False", which hides the
                 // human-readable text; any other value, or none, keeps it.
-                bool str = false;
+                bool pureBarcode = false;
                 string value = ParseUtil.GetValue(keyValuePairs, "DisplayCode");
                 if (value == "False")
                 {
-                    str = true;
+                    pureBarcode = true;
                 }
                 // M is the level used when ErrorCorrection is absent or not one of H, L, M or Q.
-                ErrorCorrectionLevel h = ErrorCorrectionLevel.M;
-                string item = ParseUtil.GetValue(keyValuePairs, "ErrorCorrection");
-                string str1 = item;
+                ErrorCorrectionLevel errorCorrectionLevel = ErrorCorrectionLevel.M;
+                string errorCorrection = ParseUtil.GetValue(keyValuePairs, "ErrorCorrection");
+                string str1 = errorCorrection;
                 if (str1 != null)
                 {
                     switch (str1)
                     {
                         case "H":
                             {
-                                h = ErrorCorrectionLevel.H;
+                                errorCorrectionLevel = ErrorCorrectionLevel.H;
                                 break;
                             }
                         case "L":
                             {
-                                h = ErrorCorrectionLevel.L;
+                                errorCorrectionLevel = ErrorCorrectionLevel.L;
                                 break;
                             }
                         case "M":
                             {
-                                h = ErrorCorrectionLevel.M;
+                                errorCorrectionLevel = ErrorCorrectionLevel.M;
                                 break;
                             }
                         case "Q":
                             {
-                                h = ErrorCorrectionLevel.Q;
+                                errorCorrectionLevel = ErrorCorrectionLevel.Q;
                                 break;
                             }
                         default:
                             {
-                                h = ErrorCorrectionLevel.M;
+                                errorCorrectionLevel = ErrorCorrectionLevel.M;
                                 break;
                             }
                     }
@@ -79,15 +79,15 @@ namespace Sydabex.Mobile.UWP.Utils.Reporting
                             Width = 100,
                             Height = 100,
                             Margin = 1,
-                            PureBarcode = str,
-                            Hints = {new KeyValuePair<EncodeHintType, object>(EncodeHintType.ERROR_CORRECTION, h)}
+                            PureBarcode = pureBarcode,
+                            Hints = {new KeyValuePair<EncodeHintType, object>(EncodeHintType.ERROR_CORRECTION, errorCorrectionLevel)}
                         },
                         Format = BarcodeFormat.QR_CODE
                     }).Write(message.ToLower());
-                string str3 = ParseUtil.GetValue(keyValuePairs, "AngleDegree");
+                string angleDegree = ParseUtil.GetValue(keyValuePairs, "AngleDegree");
                 // A missing or non-numeric AngleDegree parses to 0, so the image is not rotated.
-                int.TryParse(str3, out int num);
-                writeableBitmap = writeableBitmap.Rotate(num);
+                int.TryParse(angleDegree, out int angle);
+                writeableBitmap = writeableBitmap.Rotate(angle);
                 byte[] imageFromRawImageAsync = await GetImageFromRawImageAsync(writeableBitmap);
                 return imageFromRawImageAsync;
             }
@@ -100,26 +100,26 @@ namespace Sydabex.Mobile.UWP.Utils.Reporting
         public async Task<byte[]> GetBarCode128Async(string message, string paramString)
         {
             // The same DisplayCode rule applies here: only "False" hides the text.
-            var str = false;
+            var pureBarcode = false;
             if (!string.IsNullOrWhiteSpace(message))
             {
                 ICollection<KeyValuePair<string, string>> keyValuePairs = ParseUtil.ParseParameterString(paramString);
                 string value = ParseUtil.GetValue(keyValuePairs, "DisplayCode");
                 if (value == "False")
                 {
-                    str = true;
+                    pureBarcode = true;
                 }
 
                 // The margin is 0 here, while the QR code gets a margin of 1.
                 WriteableBitmap writeableBitmap = new BarcodeWriter()
                     {
-                        Options = new EncodingOptions() {Width = 100, Height = 100, Margin = 0, PureBarcode = str},
+                        Options = new EncodingOptions() {Width = 100, Height = 100, Margin = 0, PureBarcode = pureBarcode},
                         Format = BarcodeFormat.CODE_128
                     }
                     .Write(message.ToLower());
-                string str3 = ParseUtil.GetValue(keyValuePairs, "AngleDegree");
-                int.TryParse(str3, out int num);
-                writeableBitmap = writeableBitmap.Rotate(num);
+                string angleDegree = ParseUtil.GetValue(keyValuePairs, "AngleDegree");
+                int.TryParse(angleDegree, out int angle);
+                writeableBitmap = writeableBitmap.Rotate(angle);
                 byte[] imageFromRawImageAsync = await GetImageFromRawImageAsync(writeableBitmap);
                 return imageFromRawImageAsync;
             }
