@@ -30,11 +30,10 @@ namespace Sydabex.Mobile.UWP.Utils
 
                 StorageFile storageFile = await StorageFile.GetFileFromPathAsync(filePath);
                 StorageFolder storageFolder = await storageFile.GetParentAsync();
-                StorageFolder c = storageFolder;
                 FolderLauncherOptions options = new FolderLauncherOptions();
                 // Selecting the file makes the opened folder highlight the log itself.
                 options.ItemsToSelect.Add(storageFile);
-                await Launcher.LaunchFolderAsync(c, options);
+                await Launcher.LaunchFolderAsync(storageFolder, options);
             }
         }
         public Task ShareBugInfo(string screnshotPath)

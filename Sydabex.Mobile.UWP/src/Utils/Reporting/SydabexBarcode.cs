@@ -37,10 +37,9 @@ namespace Sydabex.Mobile.UWP.Utils.Reporting
                 // M is the level used when ErrorCorrection is absent or not one of H, L, M or Q.
                 ErrorCorrectionLevel errorCorrectionLevel = ErrorCorrectionLevel.M;
                 string errorCorrection = ParseUtil.GetValue(keyValuePairs, "ErrorCorrection");
-                string str1 = errorCorrection;
-                if (str1 != null)
+                if (errorCorrection != null)
                 {
-                    switch (str1)
+                    switch (errorCorrection)
                     {
                         case "H":
                             {
@@ -88,8 +87,7 @@ namespace Sydabex.Mobile.UWP.Utils.Reporting
                 // A missing or non-numeric AngleDegree parses to 0, so the image is not rotated.
                 int.TryParse(angleDegree, out int angle);
                 writeableBitmap = writeableBitmap.Rotate(angle);
-                byte[] imageFromRawImageAsync = await GetImageFromRawImageAsync(writeableBitmap);
-                return imageFromRawImageAsync;
+                return await GetImageFromRawImageAsync(writeableBitmap);
             }
             else
             {
@@ -120,8 +118,7 @@ namespace Sydabex.Mobile.UWP.Utils.Reporting
                 string angleDegree = ParseUtil.GetValue(keyValuePairs, "AngleDegree");
                 int.TryParse(angleDegree, out int angle);
                 writeableBitmap = writeableBitmap.Rotate(angle);
-                byte[] imageFromRawImageAsync = await GetImageFromRawImageAsync(writeableBitmap);
-                return imageFromRawImageAsync;
+                return await GetImageFromRawImageAsync(writeableBitmap);
             }
             else
             {
