@@ -25,6 +25,6 @@ namespace ServiceOrderCommon.Domain.Models.Areas
     /// <summary>
     /// Metadata is "name|parentId", so for example "Lab|7", and a top-level area gives "Lab|".
     /// </summary>
-    public string GetMetadata() => string.Format("{0}|{1}", (object) this.AreaName, (object) this.ParentAreaId);
+    public string GetMetadata() => string.Format("{0}|{1}", this.AreaName, this.ParentAreaId);
   }
 }

@@ -16,6 +16,6 @@ namespace ServiceOrderCommon.Domain.Models.Areas
     /// Metadata puts the client first, "clientId|areaId", which is the reverse of the property
     /// order.
     /// </summary>
-    public string GetMetadata() => string.Format("{0}|{1}", (object) this.ClientId, (object) this.AreaId);
+    public string GetMetadata() => string.Format("{0}|{1}", this.ClientId, this.AreaId);
   }
 }

@@ -102,7 +102,7 @@ namespace ServiceOrderCommon.Domain.Models.Assets
     /// <summary>
     /// Metadata is "serial|tag|user|assetId", so for example "SN1|T2|Bob|5".
     /// </summary>
-    public string GetMetadata() => string.Format("{0}|{1}|{2}|{3}", (object) this.SerialNumber, (object) this.AssetTag, (object) this.AssetUser, (object) this.AssetId);
+    public string GetMetadata() => string.Format("{0}|{1}|{2}|{3}", this.SerialNumber, this.AssetTag, this.AssetUser, this.AssetId);
 
     public bool IsDeleted { get; set; }
 
@@ -129,8 +129,8 @@ namespace ServiceOrderCommon.Domain.Models.Assets
     public void ResetNextService()
     {
       this.NextServiceDate = new DateTime?();
-      this.NextServiceLevel = (string) null;
-      this.NextServiceLevelCode = (string) null;
+      this.NextServiceLevel = null;
+      this.NextServiceLevelCode = null;
       this.ForwardSegmentId = new int?();
       this.ForwardNextService = false;
     }

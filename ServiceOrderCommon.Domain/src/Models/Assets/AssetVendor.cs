@@ -19,6 +19,6 @@ namespace ServiceOrderCommon.Domain.Models.Assets
     /// <summary>
     /// Metadata is "assetId|clientVendorId", so for example "5|3".
     /// </summary>
-    public string GetMetadata() => string.Format("{0}|{1}", (object) this.AssetId, (object) this.ClientVendorId);
+    public string GetMetadata() => string.Format("{0}|{1}", this.AssetId, this.ClientVendorId);
   }
 }

@@ -64,6 +64,6 @@ namespace ServiceOrderCommon.Domain.Models.Clients
     /// Metadata is "accountText|clientId|vendorId", so for example "A-17|12|40"; a null account
     /// text gives an empty first field.
     /// </summary>
-    public string GetMetadata() => string.Format("{0}|{1}|{2}", (object) this.ClientAccountNumberText, (object) this.ClientCompanyId, (object) this.VendorCompanyId);
+    public string GetMetadata() => string.Format("{0}|{1}|{2}", this.ClientAccountNumberText, this.ClientCompanyId, this.VendorCompanyId);
   }
 }

@@ -84,7 +84,7 @@ namespace ServiceOrderCommon.Domain.Models.Clients
     /// <summary>
     /// Metadata is "PONumber|ClientId", so for example "PO-9|12"; a null PO gives "|12".
     /// </summary>
-    public string GetMetadata() => string.Format("{0}|{1}", (object) this.PONumber, (object) this.ClientId);
+    public string GetMetadata() => string.Format("{0}|{1}", this.PONumber, this.ClientId);
 
     /// <summary>
     /// Builds an active contract titled "New Terms" with a zero interest rate, no flat tax rate and a
