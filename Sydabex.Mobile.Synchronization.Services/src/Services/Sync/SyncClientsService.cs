@@ -54,7 +54,7 @@ namespace Sydabex.Mobile.Synchronization.Services.Services.Sync
         /// takeRecords sets how many client ids go into each request; with the default of 250 and
         /// 1000 ids, that is 4 requests.
         /// </summary>
-        public async Task<List<EmployeeAssignedOrdersCountResponse>> GetGetEmployeeAssignedOrdersCountAsync(string domain, string token, ICollection<int> clientIds, int takeRecords = 250)
+        public async Task<List<EmployeeAssignedOrdersCountResponse>> GetGetEmployeeAssignedOrdersCountAsync(string domain, string token, ICollection<int> clientIds, int takeRecords = Constants.SyncDefaultTakeRecords)
         {
             var url = $"{UrlUtils.ComposeBaseUrl(domain)}/api/sync/employeeAssignedClientOrdersCount";
 
@@ -68,7 +68,7 @@ namespace Sydabex.Mobile.Synchronization.Services.Services.Sync
             return await clientIds.ProcessInParallel<EmployeeAssignedOrdersCountResponse, int>(takeRecords, requestApi, getKeyFunc);
         }
 
-        public async Task<List<ClientOrdersAndAssetsCountResponse>> GetClientOrdersAndAssetsCountAsync(string domain, string token, ICollection<int> clientIds, int takeRecords = 250)
+        public async Task<List<ClientOrdersAndAssetsCountResponse>> GetClientOrdersAndAssetsCountAsync(string domain, string token, ICollection<int> clientIds, int takeRecords = Constants.SyncDefaultTakeRecords)
         {
             var url = $"{UrlUtils.ComposeBaseUrl(domain)}/api/sync/clientOrdersAssetsCount";
 
@@ -78,7 +78,7 @@ namespace Sydabex.Mobile.Synchronization.Services.Services.Sync
 
             return await clientIds.ProcessInParallel<ClientOrdersAndAssetsCountResponse, int>(takeRecords, requestApi, getKeyFunc);
         }
-        public async Task<List<FirstAndLastClientOrderDateResponse>> GetFirstAndLastClientOrderDatesAsync(string domain, string token, ICollection<int> clientIds, int takeRecords = 250)
+        public async Task<List<FirstAndLastClientOrderDateResponse>> GetFirstAndLastClientOrderDatesAsync(string domain, string token, ICollection<int> clientIds, int takeRecords = Constants.SyncDefaultTakeRecords)
         {
             var url = $"{UrlUtils.ComposeBaseUrl(domain)}/api/sync/firstAndLastClientOrderDates";
 

@@ -80,7 +80,7 @@ namespace Sydabex.Mobile.Synchronization.Services.Services.DataRequest.Models
             var syncRequest = new SyncRequest
             {
                 LastSyncId = null,
-                Take = recordsCountInRequest ?? 250,
+                Take = recordsCountInRequest ?? Constants.SyncDefaultTakeRecords,
                 StartSyncOnUtc = startSyncOnUtc,
                 LastSyncOnUtc = lastSyncOnUtc.Value,
                 ClientCompanyIds = clientCompanyIds ?? new int[0],
