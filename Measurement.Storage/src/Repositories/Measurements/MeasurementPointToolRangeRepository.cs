@@ -93,13 +93,13 @@ namespace Measurement.Storage.Repositories.Measurements
         public async Task<List<ToolRangeAttributeView>> GetPointToolRangeAttributeViewsAsync(int measurementPointId)
         {
             // Filter first so the join only covers the ranges attached to this point.
-            var point1 = Source.Where(item => item.MeasurementPointId == measurementPointId);
+            var pointToolRanges = Source.Where(item => item.MeasurementPointId == measurementPointId);
 
-            var attributes1 = _uow.ToolRangeAttributeRepository.Source;
+            var toolRangeAttributes = _uow.ToolRangeAttributeRepository.Source;
 
             // The join yields one attribute row per tool range reference, so a range used twice at
             // a point repeats its attributes; Distinct collapses those duplicates.
-            return await point1.Join(attributes1, point => point.ToolRangeId, attr => attr.ToolRangeId, (point, attr) => attr)
+            return await pointToolRanges.Join(toolRangeAttributes, point => point.ToolRangeId, attr => attr.ToolRangeId, (point, attr) => attr)
             .Select(item => new ToolRangeAttributeView
             {
                 ToolRangeId = item.ToolRangeId,

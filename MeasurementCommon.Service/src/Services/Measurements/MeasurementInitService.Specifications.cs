@@ -242,23 +242,23 @@ namespace MeasurementCommon.Service.Services.Measurements
 
             // The ids are recomputed here because the forced branch produces a different list of
             // point views than the non-forced one.
-            int[] measurementPointIds1 = measurementPointViews.Select(item => item.MeasurementPointId).Distinct().ToArray();
+            int[] reloadedMeasurementPointIds = measurementPointViews.Select(item => item.MeasurementPointId).Distinct().ToArray();
 
-            List<MeasurementPoint> measurementPoints1 = await _uow.MeasurementPointRepository.GetMeasurementPointsAsync(measurementPointIds1, true, false);
+            List<MeasurementPoint> reloadedMeasurementPoints = await _uow.MeasurementPointRepository.GetMeasurementPointsAsync(reloadedMeasurementPointIds, true, false);
 
             // The order matters: the specification range is computed first, then asset ranges are
             // preselected, then tolerances are computed.
-            await CalculateSpecificationRangeAsync(measurementBatchId, measurementPoints1, measurementPointViews, measurementSetViews, clientVendorView.AssetId);
+            await CalculateSpecificationRangeAsync(measurementBatchId, reloadedMeasurementPoints, measurementPointViews, measurementSetViews, clientVendorView.AssetId);
 
             await PreSelectAssetRangesAsync(measurementBatchId);
 
-            await CalculateSpecificationToleranceAsync(measurementBatchId, measurementPoints1, measurementPointViews, measurementSetViews, clientVendorView.AssetId);
+            await CalculateSpecificationToleranceAsync(measurementBatchId, reloadedMeasurementPoints, measurementPointViews, measurementSetViews, clientVendorView.AssetId);
 
             if (standardForceFitView?.ApplyFit ?? false)
             {
                 // Trimming is skipped when any point has a tolerance formula error or nominal
                 // errors. This keeps points that still need attention.
-                bool hasToleranceFormulaError = measurementPoints1.Any(item => item.ToleranceFormulaError.IsNotNullOrWhiteSpace() || item.NominalErrors.IsNotNullOrWhiteSpace());
+                bool hasToleranceFormulaError = reloadedMeasurementPoints.Any(item => item.ToleranceFormulaError.IsNotNullOrWhiteSpace() || item.NominalErrors.IsNotNullOrWhiteSpace());
 
                 // Trimming also requires at least one point to have had a specification applied.
                 // Otherwise every point could look empty.

@@ -317,10 +317,10 @@ namespace MeasurementCommon.Service.Services.Measurements
             {
                 measurementToolExtendViews = await _uow.MeasurementToolRepository.GetMeasurementToolExtendViewsByToolAsync(descriptor.ToolIds);
                 var dbMeasurementTools = await _uow.MeasurementToolRepository.GetMeasurementToolsAsync(measurementToolByTools.And(orderItemMeasurementTool));
-                var existMeasurementToolIds1 = dbMeasurementTools.Select(item => item.ToolId).Distinct().ToArray();
+                var existMToolIds = dbMeasurementTools.Select(item => item.ToolId).Distinct().ToArray();
 
                 existMeasurementToolIds = measurementToolViews
-                    .Where(item => existMeasurementToolIds1.Contains(item.ToolId))
+                    .Where(item => existMToolIds.Contains(item.ToolId))
                     .Where(item => item.MeasurementToolType == descriptor.MeasurementToolType)
                     .Distinct()
                     .ToList();
@@ -1139,10 +1139,10 @@ namespace MeasurementCommon.Service.Services.Measurements
                         // With several, the first becomes the main tool and the rest point to it.
                         // MainMeasurementTool is nulled so the navigation property cannot override
                         // the new id on save.
-                        foreach (var measurementTool2 in measurementAuxiliaryTools.Skip(1))
+                        foreach (var measurementAuxiliaryTool in measurementAuxiliaryTools.Skip(1))
                         {
-                            measurementTool2.MainMeasurementTool = null;
-                            measurementTool2.MainMeasurementToolId = firstMeasurementAuxiliaryTool?.Id;
+                            measurementAuxiliaryTool.MainMeasurementTool = null;
+                            measurementAuxiliaryTool.MainMeasurementToolId = firstMeasurementAuxiliaryTool?.Id;
                         }
                     }
 
