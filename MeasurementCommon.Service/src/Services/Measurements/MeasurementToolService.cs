@@ -212,7 +212,7 @@ namespace MeasurementCommon.Service.Services.Measurements
                 return;
             }
 
-            var existMeasurementToolIds = new List<MeasurementToolView>();
+            var existMeasurementToolViews = new List<MeasurementToolView>();
             var measurementToolExtendViews = new List<MeasurementToolExtendView>();
 
             if (descriptor.AnyToolIds())
@@ -223,19 +223,19 @@ namespace MeasurementCommon.Service.Services.Measurements
                 var dbMeasurementTools = await _uow.MeasurementToolRepository.GetMeasurementToolsAsync(measurementToolByTools.And(orderItemMeasurementTool));
                 var existMToolIds = dbMeasurementTools.Select(item => item.ToolId).Distinct().ToArray();
 
-                existMeasurementToolIds = measurementToolViews
+                existMeasurementToolViews = measurementToolViews
                     .Where(item => existMToolIds.Contains(item.ToolId))
                     .Distinct()
                     .ToList();
 
                 // The null main-tool id keeps updated rows unattached.
-                MeasurementToolExtension.UpdateMeasurementTools(dbMeasurementTools, existMeasurementToolIds, measurementToolExtendViews, null);
+                MeasurementToolExtension.UpdateMeasurementTools(dbMeasurementTools, existMeasurementToolViews, measurementToolExtendViews, null);
             }
 
             // Except works on the same view instances taken from measurementToolViews, so exactly
             // the updated tools are removed and the rest are inserted.
             var mToolViews = measurementToolViews
-                .Except(existMeasurementToolIds)
+                .Except(existMeasurementToolViews)
                 .Distinct()
                 .ToList();
 
@@ -310,7 +310,7 @@ namespace MeasurementCommon.Service.Services.Measurements
                 return;
             }
 
-            var existMeasurementToolIds = new List<MeasurementToolView>();
+            var existMeasurementToolViews = new List<MeasurementToolView>();
             var measurementToolExtendViews = new List<MeasurementToolExtendView>();
 
             if (descriptor.ToolIds.IsAny())
@@ -319,18 +319,18 @@ namespace MeasurementCommon.Service.Services.Measurements
                 var dbMeasurementTools = await _uow.MeasurementToolRepository.GetMeasurementToolsAsync(measurementToolByTools.And(orderItemMeasurementTool));
                 var existMToolIds = dbMeasurementTools.Select(item => item.ToolId).Distinct().ToArray();
 
-                existMeasurementToolIds = measurementToolViews
+                existMeasurementToolViews = measurementToolViews
                     .Where(item => existMToolIds.Contains(item.ToolId))
                     .Where(item => item.MeasurementToolType == descriptor.MeasurementToolType)
                     .Distinct()
                     .ToList();
 
                 // Matching rows are re-attached to the given main tool.
-                MeasurementToolExtension.UpdateMeasurementTools(dbMeasurementTools, existMeasurementToolIds, measurementToolExtendViews, descriptor.MeasurementToolId);
+                MeasurementToolExtension.UpdateMeasurementTools(dbMeasurementTools, existMeasurementToolViews, measurementToolExtendViews, descriptor.MeasurementToolId);
             }
 
             var mToolViews = measurementToolViews
-                .Except(existMeasurementToolIds)
+                .Except(existMeasurementToolViews)
                 .Distinct()
                 .ToList();
 
