@@ -10,7 +10,7 @@ namespace Sydabex.Data.Mappings.Schedules
 		{
 			builder.ToTable("AssetServiceSchedule");
 
-			builder.HasKey(categoy => categoy.Id);
+			builder.HasKey(assetServiceSchedule => assetServiceSchedule.Id);
 
 			builder.Property(s => s.Id)
 				 .ValueGeneratedOnAdd();

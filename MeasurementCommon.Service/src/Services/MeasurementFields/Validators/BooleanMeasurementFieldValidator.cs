@@ -30,7 +30,7 @@ namespace MeasurementCommon.Service.Services.MeasurementFields.Validators
 
             // Only the literal words true and false are accepted, in any letter case. Values such
             // as 1 or yes are rejected.
-            var isBooleanValue = Boolean.TryParse(value, out var l);
+            var isBooleanValue = Boolean.TryParse(value, out var resultBoolean);
 
             if (isBooleanValue == false)
             {
