@@ -117,23 +117,23 @@ namespace Sydabex.Data.Persistence.Context
             // This pass runs after the deletion log is built, so the DeletedEntityLookup entries
             // added above are also Added here and receive a UniqueId and timestamps if they derive
             // from BaseEntity.
-            foreach (var uow in ChangeTracker.Entries()
+            foreach (var item in ChangeTracker.Entries()
                 .Where(item => item.State == EntityState.Added)
                 .Select(item => item.Entity as BaseEntity)
                 .Where(item => item != null))
             {
-                ((BaseEntity<int>)uow).UniqueId = Guid.NewGuid();
+                ((BaseEntity<int>)item).UniqueId = Guid.NewGuid();
                 // Marking new records as locally added keeps later edits from setting IsDirty and
                 // later deletions from being logged until a sync clears the flag.
-                if (uow is ILocallyAdded localAdd)
+                if (item is ILocallyAdded localAdd)
                 {
                     localAdd.IsLocallyAdded = true;
                 }
-                if (uow is ICreatedOnUtc createdOnUtc)
+                if (item is ICreatedOnUtc createdOnUtc)
                 {
                     createdOnUtc.CreatedOnUtc = DateTime.UtcNow;
                 }
-                if (uow is IUpdatedOnUtc updatedOnUtc)
+                if (item is IUpdatedOnUtc updatedOnUtc)
                 {
                     updatedOnUtc.UpdatedOnUtc = DateTime.UtcNow;
                 }
