@@ -59,10 +59,10 @@ namespace MeasurementCommon.Service.Extensions
                 // The Select runs again for each point, so every point gets new MeasurementField
                 // objects. If the built fields were cached and reused outside this loop, all
                 // points would share one object and its MeasurementPoint would be the last point.
-                foreach (var items in measurementFieldConfigurations.Select(measurementFieldConfiguration => measurementFieldConfiguration.CreateMeasurementField()))
+                foreach (var measurementField in measurementFieldConfigurations.Select(measurementFieldConfiguration => measurementFieldConfiguration.CreateMeasurementField()))
                 {
-                    items.MeasurementPoint = measurementPoint;
-                    fields.Add(items);
+                    measurementField.MeasurementPoint = measurementPoint;
+                    fields.Add(measurementField);
                 }
             }
 
@@ -87,10 +87,10 @@ namespace MeasurementCommon.Service.Extensions
                 return fields;
             }
 
-            foreach (var items in measurementFieldConfigurations.Select(measurementFieldConfiguration => measurementFieldConfiguration.CreateMeasurementField()))
+            foreach (var measurementField in measurementFieldConfigurations.Select(measurementFieldConfiguration => measurementFieldConfiguration.CreateMeasurementField()))
             {
-                items.MeasurementPoint = measurementPoint;
-                fields.Add(items);
+                measurementField.MeasurementPoint = measurementPoint;
+                fields.Add(measurementField);
             }
         
             return fields;
