@@ -293,17 +293,12 @@ namespace Sydabex.Mobile.Synchronization.Services.Managers
             // value and the session is not stopped.
             Settings.LastSyncDate = updatedStartSyncDate;
             }
-            catch
+            finally
             {
+                // Timers are stopped whether the sync succeeds or throws.
                 StopTimer(_currentSessionUpdateTimer);
                 StopTimer(_sessionCountTimer);
-                throw;
             }
-
-            // Timers are stopped here on the success path; when an exception is thrown the catch
-            // above stops them.
-            StopTimer(_currentSessionUpdateTimer);
-            StopTimer(_sessionCountTimer);
 
             await _syncSessionService.StopSyncSessionAsync(descriptor.RealStartSyncDate, employeeId, SyncSessionStatus.Completed, descriptor.Token, cancellationToken);
 
