@@ -74,47 +74,32 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.OrderItems
             {
                 Model.AssetSearchString = data.SearchString;
                 Model.AgreementAssetSearchString = data.SearchString;
-                await ExecuteAsync(async () =>
-                {
-                    await Model.SearchAssetAsync();
-
-                    var serviceOrderRepository = DependencyResolver.Resolve<IServiceOrderRepository>();
-                    Model.MasterAgreementId = await serviceOrderRepository.GetMasterAgreementIdAsync(Model.ServiceOrderId);
-                    Model.IsMasterAgreementExist = Model.MasterAgreementId.HasValue;
-                    if (Model.MasterAgreementId.HasValue)
-                    {
-                        await Model.LoadMasterAgreementAssetAsync();
-                    }
-                    else
-                    {
-                        await Model.SearchAgreementAssetAsync();
-                    }
-                });
             }
             else
             {
-                await ExecuteAsync(async () =>
-                {
-                    // With no usable earlier search, an empty string runs the first asset search
-                    // with no filter.
-                    Model.AssetSearchString = string.Empty;
-                    await Model.SearchAssetAsync();
-
-                    var serviceOrderRepository = DependencyResolver.Resolve<IServiceOrderRepository>();
-                    Model.MasterAgreementId = await serviceOrderRepository.GetMasterAgreementIdAsync(Model.ServiceOrderId);
-                    // A master agreement decides the source of agreement assets: the master
-                    // agreement list when one exists, otherwise the agreement asset search.
-                    Model.IsMasterAgreementExist = Model.MasterAgreementId.HasValue;
-                    if (Model.MasterAgreementId.HasValue)
-                    {
-                        await Model.LoadMasterAgreementAssetAsync();
-                    }
-                    else
-                    {
-                        await Model.SearchAgreementAssetAsync();
-                    }
-                });
+                // With no usable earlier search, an empty string runs the first asset search
+                // with no filter.
+                Model.AssetSearchString = string.Empty;
             }
+
+            await ExecuteAsync(async () =>
+            {
+                await Model.SearchAssetAsync();
+
+                var serviceOrderRepository = DependencyResolver.Resolve<IServiceOrderRepository>();
+                Model.MasterAgreementId = await serviceOrderRepository.GetMasterAgreementIdAsync(Model.ServiceOrderId);
+                // A master agreement decides the source of agreement assets: the master
+                // agreement list when one exists, otherwise the agreement asset search.
+                Model.IsMasterAgreementExist = Model.MasterAgreementId.HasValue;
+                if (Model.MasterAgreementId.HasValue)
+                {
+                    await Model.LoadMasterAgreementAssetAsync();
+                }
+                else
+                {
+                    await Model.SearchAgreementAssetAsync();
+                }
+            });
 
             await base.InitializeAsync(navigationData);
         }
