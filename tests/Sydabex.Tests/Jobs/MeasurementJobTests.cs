@@ -612,8 +612,11 @@ namespace Sydabex.Tests.Jobs
         private static async Task AcceptAsync(BaseViewModel asking)
         {
             var alert = (AlertViewModel)PopupNavigation.Instance.PopupStack.Last().BindingContext;
+            // The accept runs as the alert's busy work once the alert is closed, which may take longer than a fixed wait.
+            var started = false;
+            alert.PropertyChanged += (sender, args) => started |= alert.IsBusy;
             alert.AcceptCommand.Execute(null);
-            await Task.Delay(200);
+            await UntilAsync(() => started && !alert.IsBusy);
             await RunAsync(asking, new Command(() => { }));
         }
 
