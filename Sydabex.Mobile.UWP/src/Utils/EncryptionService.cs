@@ -8,20 +8,28 @@ namespace Sydabex.Mobile.UWP.Utils
     class EncryptionService : IEncryptionService
     {
 
+        private const int Iterations = 100000;
+
+        /// <summary>
+        /// A salted PBKDF2 hash, stored as "salt:hash".
+        /// </summary>
         public string CreatePasswordHash(string password)
         {
-            using (SHA512 mySHA512 = SHA512.Create())
-            {
-                byte[] encoded = Encoding.UTF8.GetBytes(password);
-                byte[] computedHash = mySHA512.ComputeHash(encoded);
+            byte[] salt = RandomNumberGenerator.GetBytes(16);
+            byte[] computedHash = Rfc2898DeriveBytes.Pbkdf2(password, salt, Iterations, HashAlgorithmName.SHA512, 64);
 
-                return Convert.ToBase64String(computedHash);
-            }
+            return Convert.ToBase64String(salt) + ":" + Convert.ToBase64String(computedHash);
         }
 
+        /// <summary>
+        /// A hash stored before the salt was added is an unsalted SHA-512 of the password.
+        /// </summary>
         public bool IsPasswordValid(string oldHash, string newPassword)
         {
-            string newHash = CreatePasswordHash(newPassword);
+            string[] stored = (oldHash ?? string.Empty).Split(':');
+            string newHash = stored.Length == 2
+                ? stored[0] + ":" + Convert.ToBase64String(Rfc2898DeriveBytes.Pbkdf2(newPassword, Convert.FromBase64String(stored[0]), Iterations, HashAlgorithmName.SHA512, 64))
+                : Convert.ToBase64String(SHA512.HashData(Encoding.UTF8.GetBytes(newPassword)));
 
             return newHash == oldHash;
         }

@@ -145,6 +145,8 @@ namespace Sydabex.Tests.Jobs
                 {
                     var user = (await container.GetInstance<IUserService>().GetUsersAsync(User)).Single();
                     Assert.True(container.GetInstance<IEncryptionService>().IsPasswordValid(user.Password, "4711"));
+                    // The stored hash is salted: the same PIN hashed again gives another hash.
+                    Assert.NotEqual(user.Password, container.GetInstance<IEncryptionService>().CreatePasswordHash("4711"));
                 }
             }
         }
