@@ -160,6 +160,15 @@ namespace Sydabex.Tests.Jobs
             var set = form.MeasurementSetViewModel.Single();
             Assert.Equal("50.05", set.MeasurementPoints.First().Measurements.First().DataModel.ActualEntries.First().FirstValue);
             Assert.Equal("0-150 psi", set.BelowMeasurementFields.Single().Model.Value);
+            // The specifications were not copied: the copied points keep none of the As Found tool ranges.
+            using (AsyncScopedLifestyle.BeginScope(ProgramContainer.Container))
+            {
+                var ranges = ProgramContainer.Container.GetInstance<MeasurementCommon.Storage.Repositories.Measurements.Interfaces.IMeasurementPointToolRangeRepository>();
+                foreach (var copied in set.MeasurementPoints)
+                {
+                    Assert.Empty(await ranges.GetByMeasurementPointIdAsync(copied.Id, MeasurementToolType.Primary));
+                }
+            }
             // The copy is a new As Left batch, which the other tests' data folders do not have.
             await CloseAsync(form);
         }

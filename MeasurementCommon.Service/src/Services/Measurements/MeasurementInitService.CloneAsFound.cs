@@ -282,21 +282,17 @@ namespace MeasurementCommon.Service.Services.Measurements
                 {
                     clonedMeasurementPoint.ResetSpecifications();
 
+                    // The point's clones staged in clonedMeasurementPointToolRanges: a range taken
+                    // out of that list is not added further down.
+                    var clonedPointToolRanges = clonedMeasurementPointToolRanges.Where(x => x.MeasurementPoint == clonedMeasurementPoint).ToList();
+
                     // With neither range selected, every tool range of the point is removed;
-                    // continue skips the per-position checks, which read
-                    // MeasurementPointToolRanges without a null check.
+                    // continue skips the per-position checks.
                     if (!clonedMeasurementPoint.ToolRangeSelected && !clonedMeasurementPoint.ToolSecondaryRangeSelected)
                     {
-                        if (clonedMeasurementPoint.MeasurementPointToolRanges != null)
+                        foreach (var clonedMeasurementPointToolRange in clonedPointToolRanges)
                         {
-                            foreach (var clonedMeasurementPointToolRange in clonedMeasurementPoint.MeasurementPointToolRanges)
-                            {
-                                // These ranges also sit in clonedMeasurementPointToolRanges, which
-                                // is added further down. The removal reaches them only if
-                                // MeasurementPointToolRanges holds those same clones, and the
-                                // shown code never sets that.
-                                _uow.MeasurementPointToolRangeRepository.Remove(clonedMeasurementPointToolRange);
-                            }
+                            clonedMeasurementPointToolRanges.Remove(clonedMeasurementPointToolRange);
                         }
 
                         continue;
@@ -306,21 +302,21 @@ namespace MeasurementCommon.Service.Services.Measurements
                     // secondary ranges stay.
                     if (!clonedMeasurementPoint.ToolRangeSelected)
                     {
-                        var clonedMeasurementPointToolRangesToRemove = clonedMeasurementPoint.MeasurementPointToolRanges.Where(x => x.MeasurementToolType == MeasurementToolType.Primary);
+                        var clonedMeasurementPointToolRangesToRemove = clonedPointToolRanges.Where(x => x.MeasurementToolType == MeasurementToolType.Primary);
 
                         foreach (var clonedMeasurementPointToolRange in clonedMeasurementPointToolRangesToRemove)
                         {
-                            _uow.MeasurementPointToolRangeRepository.Remove(clonedMeasurementPointToolRange);
+                            clonedMeasurementPointToolRanges.Remove(clonedMeasurementPointToolRange);
                         }
                     }
 
                     if (!clonedMeasurementPoint.ToolSecondaryRangeSelected)
                     {
-                        var clonedMeasurementPointToolRangesToRemove = clonedMeasurementPoint.MeasurementPointToolRanges.Where(x => x.MeasurementToolType == MeasurementToolType.Secondary);
+                        var clonedMeasurementPointToolRangesToRemove = clonedPointToolRanges.Where(x => x.MeasurementToolType == MeasurementToolType.Secondary);
 
                         foreach (var clonedMeasurementPointToolRange in clonedMeasurementPointToolRangesToRemove)
                         {
-                            _uow.MeasurementPointToolRangeRepository.Remove(clonedMeasurementPointToolRange);
+                            clonedMeasurementPointToolRanges.Remove(clonedMeasurementPointToolRange);
                         }
                     }
                 }
