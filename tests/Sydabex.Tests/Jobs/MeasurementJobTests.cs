@@ -171,6 +171,20 @@ namespace Sydabex.Tests.Jobs
             }
             // The copy is a new As Left batch, which the other tests' data folders do not have.
             await CloseAsync(form);
+
+            // A second channel below the first one's: the point's first model is the lowest channel's.
+            using (AsyncScopedLifestyle.BeginScope(ProgramContainer.Container))
+            {
+                var uow = ProgramContainer.Container.GetInstance<MeasurementCommon.Storage.Persistence.Uow.IMeasurementUnitOfWork>();
+                var first = (await uow.MeasurementRepository.GetMeasurementsAsync(
+                    new MeasurementCommon.Storage.Specifications.Measurements.MeasurementInMeasurementBatchSpecification(await BatchAsync(MeasurementBatchType.AsFound)))).First();
+                var lower = Sydabex.Core.Lib.Extensions.BaseEntityExtension.CloneProperties(first);
+                (lower.Id, lower.Channel, lower.UniqueId, lower.DataVersion) = (0, first.Channel - 1, Guid.NewGuid(), null);
+                uow.MeasurementRepository.Add(lower);
+                await uow.CompleteAsync();
+                var model = await uow.MeasurementRepository.LoadFirstMeasurementModelsByPointAsync(first.MeasurementPointId);
+                Assert.Equal(lower.Id, model.Id);
+            }
         }
 
         [Fact]

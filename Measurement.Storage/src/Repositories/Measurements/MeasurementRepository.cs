@@ -487,17 +487,16 @@ namespace Measurement.Storage.Repositories.Measurements
         }
 
         /// <summary>
-        /// Results are sorted by channel before projection. Distinct runs after the sort, and the
-        /// database is not bound to keep that order, so callers should not rely on it across
-        /// points.
+        /// Results are sorted by channel after Distinct, which would drop a sort made before it, so
+        /// each point's models come lowest channel first.
         /// </summary>
         public async Task<List<MeasurementModel>> LoadMeasurementModelsByPointsAsync(int[] measurementPointIds)
         {
             return await Source
                 .Where(item => measurementPointIds.Contains(item.MeasurementPointId))
-                .OrderBy(item => item.Channel)
                 .SelectMeasurementModel()
                 .Distinct()
+                .OrderBy(item => item.Channel)
                 .ToListAsync();
         }
 
@@ -509,9 +508,9 @@ namespace Measurement.Storage.Repositories.Measurements
         {
             return await Source
                 .Where(item => item.MeasurementPointId == measurementPointId)
-                .OrderBy(item => item.Channel)
                 .SelectMeasurementModel()
                 .Distinct()
+                .OrderBy(item => item.Channel)
                 .FirstOrDefaultAsync();
         }
 
@@ -533,9 +532,9 @@ namespace Measurement.Storage.Repositories.Measurements
         {
             return await Source
                 .Where(item => measurementIds.Contains(item.Id))
-                .OrderBy(item => item.Channel)
                 .SelectMeasurementModel()
                 .Distinct()
+                .OrderBy(item => item.Channel)
                 .ToListAsync();
         }
 
