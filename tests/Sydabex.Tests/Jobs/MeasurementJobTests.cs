@@ -172,7 +172,7 @@ namespace Sydabex.Tests.Jobs
             // The copy is a new As Left batch, which the other tests' data folders do not have.
             await CloseAsync(form);
 
-            // A second channel below the first one's: the point's first model is the lowest channel's.
+            // A second channel below the first one's: the point's and the set's first model is the lowest channel's.
             using (AsyncScopedLifestyle.BeginScope(ProgramContainer.Container))
             {
                 var uow = ProgramContainer.Container.GetInstance<MeasurementCommon.Storage.Persistence.Uow.IMeasurementUnitOfWork>();
@@ -184,6 +184,7 @@ namespace Sydabex.Tests.Jobs
                 await uow.CompleteAsync();
                 var model = await uow.MeasurementRepository.LoadFirstMeasurementModelsByPointAsync(first.MeasurementPointId);
                 Assert.Equal(lower.Id, model.Id);
+                Assert.Equal(lower.Id, (await uow.MeasurementRepository.LoadFirstMeasurementModelsBySetAsync(model.MeasurementSetId)).Id);
             }
         }
 

@@ -522,9 +522,9 @@ namespace Measurement.Storage.Repositories.Measurements
         {
             return await Source
                 .Where(item => item.MeasurementPoint.MeasurementSetId == measurementSetId)
-                .OrderBy(item => item.Channel)
                 .SelectMeasurementModel()
                 .Distinct()
+                .OrderBy(item => item.Channel)
                 .FirstOrDefaultAsync();
         }
 
