@@ -235,8 +235,27 @@ namespace Sydabex.Tests.Jobs
             NoAlert();
             var list = (System.Collections.Generic.IEnumerable<Sydabex.Mobile.Mvvm.DataModels.Tools.FulfilmentToolDataModel>)Member(tools, "ToolsList");
             var calibrator = list.Single(tool => tool.ToolName == "Pressure calibrator PC-200");
+            // A field linked to an attribute of the calibrator (tool 1, asset 4; asset 1 is the item's own).
+            var linked = new Sydabex.Entities.Measurements.MeasurementField
+            {
+                Name = "Reference range", FieldId = "ReferenceRange", LinkedAttribute = "Reference range", UniqueId = Guid.NewGuid(),
+                MeasurementSetId = point.MeasurementSetId, CreatedOnUtc = DateTime.UtcNow, UpdatedOnUtc = DateTime.UtcNow
+            };
+            using (var context = new Sydabex.Data.Persistence.Context.DatabaseContext(ProgramContainer.Container.GetInstance<Sydabex.Database.Interfaces.ISqLite>()))
+            {
+                var attribute = new Sydabex.Entities.Products.Attribute { Name = "Reference range", UniqueId = Guid.NewGuid() };
+                context.Set<Sydabex.Entities.Products.Attribute>().Add(attribute);
+                context.Set<Sydabex.Entities.Assets.ToolAttribute>().Add(new Sydabex.Entities.Assets.ToolAttribute { ToolId = 1, Attribute = attribute, Value = "0-1000 psi", UniqueId = Guid.NewGuid() });
+                context.Set<Sydabex.Entities.Measurements.MeasurementField>().Add(linked);
+                context.SaveChanges();
+            }
             await RunAsync(tools, (System.Windows.Input.ICommand)Member(tools, "SelectToolCommand"), calibrator);
             NoAlert();
+            // The chosen tool's attribute is the linked field's default.
+            using (var context = new Sydabex.Data.Persistence.Context.DatabaseContext(ProgramContainer.Container.GetInstance<Sydabex.Database.Interfaces.ISqLite>()))
+            {
+                Assert.Equal("0-1000 psi", context.Set<Sydabex.Entities.Measurements.MeasurementField>().Single(field => field.Id == linked.Id).DefaultValue);
+            }
             // The rule scope chosen (the page's default) is kept for the next selection; the point has its tool.
             Assert.Equal(nameof(RuleSelectionScope.ModelAndSite), Sydabex.Core.Helpers.Settings.RuleSelectionScope);
             form = await OpenFormAsync(MeasurementBatchType.AsLeft);

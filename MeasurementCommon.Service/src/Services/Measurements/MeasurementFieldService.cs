@@ -62,7 +62,9 @@ namespace MeasurementCommon.Service.Services.Measurements
 
             foreach (var measurementField in measurementFieldByAssetCustomFields)
             {
-                var value = await _uow.MeasurementFieldRepository.GetAssetCustomFieldValueAsync(toolId, measurementField.LinkedAttribute);
+                // The tool's own attribute first, then its asset's and its product's.
+                var value = (await _uow.ToolAttributeRepository.GetToolFallbackAttributeViewsAsync(toolId, new List<string> { measurementField.LinkedAttribute }))
+                    .Select(item => item.Value).FirstOrDefault();
 
                 if (value != null)
                 {
