@@ -41,7 +41,8 @@ namespace MeasurementCommon.Service.Extensions
             this IEnumerable<MeasurementField> measurementFields,
             System.Func<int, List<string>, Task<List<AttributeView>>> getFallbackAttributeViewsAsync,
             System.Func<List<string>> getAttributeNames,
-            int attributeProprietorId)
+            int attributeProprietorId,
+            string attributePrefix)
         {
             // An empty name list or an empty lookup result returns before any field is touched, so
             // existing defaults stay unchanged.
@@ -56,6 +57,11 @@ namespace MeasurementCommon.Service.Extensions
 
             foreach (var measurementField in measurementFields)
             {
+                // The attributes are of one kind ("UUT" or "Tool"): a field of the other prefix
+                // that names the same attribute keeps its reference.
+                if (measurementField.DefaultValue.SplitByColon().FirstOrDefault() != attributePrefix)
+                { continue; }
+
                 string defaultValue = fallbackAttributeViews
                     .Where(attr => attr.Name == GetAttributeName(measurementField))
                     .Select(attr => attr.Value)
