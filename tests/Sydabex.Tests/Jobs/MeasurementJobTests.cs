@@ -160,8 +160,32 @@ namespace Sydabex.Tests.Jobs
             var set = form.MeasurementSetViewModel.Single();
             Assert.Equal("50.05", set.MeasurementPoints.First().Measurements.First().DataModel.ActualEntries.First().FirstValue);
             Assert.Equal("0-150 psi", set.BelowMeasurementFields.Single().Model.Value);
+            // The specifications were not copied: the copied points keep none of the As Found tool ranges.
+            using (AsyncScopedLifestyle.BeginScope(ProgramContainer.Container))
+            {
+                var ranges = ProgramContainer.Container.GetInstance<MeasurementCommon.Storage.Repositories.Measurements.Interfaces.IMeasurementPointToolRangeRepository>();
+                foreach (var copied in set.MeasurementPoints)
+                {
+                    Assert.Empty(await ranges.GetByMeasurementPointIdAsync(copied.Id, MeasurementToolType.Primary));
+                }
+            }
             // The copy is a new As Left batch, which the other tests' data folders do not have.
             await CloseAsync(form);
+
+            // A second channel below the first one's: the point's and the set's first model is the lowest channel's.
+            using (AsyncScopedLifestyle.BeginScope(ProgramContainer.Container))
+            {
+                var uow = ProgramContainer.Container.GetInstance<MeasurementCommon.Storage.Persistence.Uow.IMeasurementUnitOfWork>();
+                var first = (await uow.MeasurementRepository.GetMeasurementsAsync(
+                    new MeasurementCommon.Storage.Specifications.Measurements.MeasurementInMeasurementBatchSpecification(await BatchAsync(MeasurementBatchType.AsFound)))).First();
+                var lower = Sydabex.Core.Lib.Extensions.BaseEntityExtension.CloneProperties(first);
+                (lower.Id, lower.Channel, lower.UniqueId, lower.DataVersion) = (0, first.Channel - 1, Guid.NewGuid(), null);
+                uow.MeasurementRepository.Add(lower);
+                await uow.CompleteAsync();
+                var model = await uow.MeasurementRepository.LoadFirstMeasurementModelsByPointAsync(first.MeasurementPointId);
+                Assert.Equal(lower.Id, model.Id);
+                Assert.Equal(lower.Id, (await uow.MeasurementRepository.LoadFirstMeasurementModelsBySetAsync(model.MeasurementSetId)).Id);
+            }
         }
 
         [Fact]
@@ -211,8 +235,27 @@ namespace Sydabex.Tests.Jobs
             NoAlert();
             var list = (System.Collections.Generic.IEnumerable<Sydabex.Mobile.Mvvm.DataModels.Tools.FulfilmentToolDataModel>)Member(tools, "ToolsList");
             var calibrator = list.Single(tool => tool.ToolName == "Pressure calibrator PC-200");
+            // A field linked to an attribute of the calibrator (tool 1, asset 4; asset 1 is the item's own).
+            var linked = new Sydabex.Entities.Measurements.MeasurementField
+            {
+                Name = "Reference range", FieldId = "ReferenceRange", LinkedAttribute = "Reference range", UniqueId = Guid.NewGuid(),
+                MeasurementSetId = point.MeasurementSetId, CreatedOnUtc = DateTime.UtcNow, UpdatedOnUtc = DateTime.UtcNow
+            };
+            using (var context = new Sydabex.Data.Persistence.Context.DatabaseContext(ProgramContainer.Container.GetInstance<Sydabex.Database.Interfaces.ISqLite>()))
+            {
+                var attribute = new Sydabex.Entities.Products.Attribute { Name = "Reference range", UniqueId = Guid.NewGuid() };
+                context.Set<Sydabex.Entities.Products.Attribute>().Add(attribute);
+                context.Set<Sydabex.Entities.Assets.ToolAttribute>().Add(new Sydabex.Entities.Assets.ToolAttribute { ToolId = 1, Attribute = attribute, Value = "0-1000 psi", UniqueId = Guid.NewGuid() });
+                context.Set<Sydabex.Entities.Measurements.MeasurementField>().Add(linked);
+                context.SaveChanges();
+            }
             await RunAsync(tools, (System.Windows.Input.ICommand)Member(tools, "SelectToolCommand"), calibrator);
             NoAlert();
+            // The chosen tool's attribute is the linked field's default.
+            using (var context = new Sydabex.Data.Persistence.Context.DatabaseContext(ProgramContainer.Container.GetInstance<Sydabex.Database.Interfaces.ISqLite>()))
+            {
+                Assert.Equal("0-1000 psi", context.Set<Sydabex.Entities.Measurements.MeasurementField>().Single(field => field.Id == linked.Id).DefaultValue);
+            }
             // The rule scope chosen (the page's default) is kept for the next selection; the point has its tool.
             Assert.Equal(nameof(RuleSelectionScope.ModelAndSite), Sydabex.Core.Helpers.Settings.RuleSelectionScope);
             form = await OpenFormAsync(MeasurementBatchType.AsLeft);
