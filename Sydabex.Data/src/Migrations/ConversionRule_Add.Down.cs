@@ -22,7 +22,8 @@ namespace Sydabex.Data.Migrations
 
             // ServiceMeasurement keeps only one conversion column, which is produced by the rename
             // at the end. Every per-value column, whether logic or rule id, is dropped here except
-            // TurConversionRuleId, which is left in place so it can become ConversionLogic.
+            // TurConversionLogic, which Up renamed from ConversionLogic and which is left in place
+            // so it can become ConversionLogic again.
             migrationBuilder.DropColumn(
                 name: "ChannelTitle",
                 table: "ServiceMeasurement");
@@ -103,10 +104,10 @@ namespace Sydabex.Data.Migrations
                 name: "TolConversionRuleId",
                 table: "ServiceMeasurement");
 
-            // TurConversionLogic is dropped, but TurConversionRuleId is not in this list. That
-            // column survives under a new name below, so it must not be added to the drops.
+            // TurConversionRuleId is dropped, but TurConversionLogic is not in this list. That
+            // column survives under its old name below, so it must not be added to the drops.
             migrationBuilder.DropColumn(
-                name: "TurConversionLogic",
+                name: "TurConversionRuleId",
                 table: "ServiceMeasurement");
 
             migrationBuilder.DropColumn(
@@ -438,13 +439,13 @@ namespace Sydabex.Data.Migrations
                 name: "IsRangeEndInclusive",
                 table: "CertificationCapability");
 
-            // Rename rather than drop-and-add. The restored ConversionLogic column keeps this
-            // column's existing type and contents instead of being recreated empty. Any value
-            // stored as TurConversionRuleId therefore appears as ConversionLogic. The rename runs
-            // after every drop on this table, so the new name is only taken once
-            // TurConversionLogic and the other conversion columns are gone.
+            // Rename rather than drop-and-add, undoing Up's rename. The restored ConversionLogic
+            // column keeps this column's existing type and contents instead of being recreated
+            // empty, so the conversion logic carried into TurConversionLogic comes back. The
+            // rename runs after every drop on this table, so the new name is only taken once
+            // TurConversionRuleId and the other conversion columns are gone.
             migrationBuilder.RenameColumn(
-                name: "TurConversionRuleId",
+                name: "TurConversionLogic",
                 table: "ServiceMeasurement",
                 newName: "ConversionLogic");
 
