@@ -321,10 +321,10 @@ namespace Sydabex.Data.Migrations
                 name: "TolRuleExpression",
                 table: "MeasurementSet");
 
-            // Tur's drops skip TurRoundingShift because the final rename turns that column into
-            // ConversionLogic. Adding it here would leave nothing to rename.
+            // Tur's drops skip TurConversionLogic because the final rename turns that column back
+            // into ConversionLogic. Adding it here would leave nothing to rename.
             migrationBuilder.DropColumn(
-                name: "TurConversionLogic",
+                name: "TurRoundingShift",
                 table: "MeasurementSet");
 
             migrationBuilder.DropColumn(
@@ -449,12 +449,12 @@ namespace Sydabex.Data.Migrations
                 table: "ServiceMeasurement",
                 newName: "ConversionLogic");
 
-            // On MeasurementSet, the restored ConversionLogic column comes from TurRoundingShift,
+            // On MeasurementSet, the restored ConversionLogic column comes from TurConversionLogic,
             // again keeping that column's type and data. This pairs with the skipped drop above;
             // both tables must end with exactly one ConversionLogic column for the earlier model
             // to match.
             migrationBuilder.RenameColumn(
-                name: "TurRoundingShift",
+                name: "TurConversionLogic",
                 table: "MeasurementSet",
                 newName: "ConversionLogic");
         }
