@@ -13,12 +13,12 @@ namespace Sydabex.Data.Mappings.Prices
             builder.HasKey(ssso => ssso.Id);
             builder.Property(ssso => ssso.Id).ValueGeneratedOnAdd();
 
-            // Both links are required. The option link is set-null on delete, so an option still
-            // referenced cannot be deleted by clearing the key; the rows must be removed first.
+            // Both links are required: deleting a service option deletes the agreement options
+            // that name it.
             builder.HasOne(ssso => ssso.ServiceOption)
                 .WithMany(serviceOption => serviceOption.ServiceAgreementOptions)
                 .HasForeignKey(ssso => ssso.ServiceOptionId)
-                .OnDelete(DeleteBehavior.SetNull)
+                .OnDelete(DeleteBehavior.Cascade)
                 .IsRequired(true);
 
             // Each agreement option belongs to exactly one agreement item and goes with it.
