@@ -98,11 +98,12 @@ namespace Sydabex.Report.Reports
             }
 
             // Each dataset name must match a DataSet name in the template exactly. A name missing
-            // from this list leaves that template dataset with no data source.
+            // from this list leaves that template dataset with no data source. The order row is
+            // built by ServiceReportUtil together with any custom fields, as in the summary report.
             var datasetViews = new List<ReportDatasetView>
             {
                 new ("SydabexDocument", documentReports),
-                new ("SydabexServiceOrder", new List<ServiceOrderReport> { serviceOrderReport }),
+                new ("SydabexServiceOrder", ServiceReportUtil.GetServiceOrderData(serviceOrderReport, customFields)),
                 new ("SydabexServiceOrderItem", serviceOrderItemReports),
                 new ("SydabexServiceOrderTask", serviceOrderTaskReports),
                 new ("SydabexResultAll", measurementAllReports),
