@@ -81,8 +81,8 @@ namespace Sydabex.Report.Reports
                 await BarcodeUtils.SetBarCodeAsync(serviceOrderItemReport, xmlDoc, ParametersTag, ItemBarCodeAttribute3, FieldParameterName);
             }
 
-            // As-found and as-left measurements get identical barcode handling. They are not bound
-            // as a dataset here; only the combined measurementAllReports list is.
+            // As-found and as-left measurements get identical barcode handling, and each is bound
+            // as its own dataset beside the combined measurementAllReports list.
             var allMeasurements = asFoundReports.Concat(asLeftReports);
 
             foreach (var measurementReport in allMeasurements)
@@ -106,6 +106,8 @@ namespace Sydabex.Report.Reports
                 new ("SydabexServiceOrder", ServiceReportUtil.GetServiceOrderData(serviceOrderReport, customFields)),
                 new ("SydabexServiceOrderItem", serviceOrderItemReports),
                 new ("SydabexServiceOrderTask", serviceOrderTaskReports),
+                new ("SydabexResultAsFound", asFoundReports),
+                new ("SydabexResultAsLeft", asLeftReports),
                 new ("SydabexResultAll", measurementAllReports),
                 new ("SydabexReferenceStandard", referenceStandardReports),
                 new ("SydabexAssetAttribute", assetAttributeReports),

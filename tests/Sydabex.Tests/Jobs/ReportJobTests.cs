@@ -16,6 +16,7 @@ using Sydabex.Core.Logging;
 using Sydabex.Data.Persistence.Context;
 using Sydabex.Database.Interfaces;
 using Sydabex.Entities.Assets;
+using Sydabex.Entities.Levels;
 using Sydabex.Entities.Orders;
 using Sydabex.Mobile;
 using Sydabex.Mobile.Mvvm.NavigationModels;
@@ -48,6 +49,19 @@ namespace Sydabex.Tests.Jobs
                 var page = container.GetInstance<OrderItemsListViewModel>();
                 await page.InitializeAsync(new OrderItemsListViewNavigationData { ServiceOrderId = 1 });
                 var reports = page.Model.AvailableReportsList.ToList();
+                // The detail template also names the As Found results, which the report is given apart from the combined results.
+                using (var context = new DatabaseContext(container.GetInstance<ISqLite>()))
+                {
+                    var variant = context.Set<ReportVariant>().Single(row => row.ReportDefinitionId == 2);
+                    var rdlc = Encoding.UTF8.GetString(variant.RdlcTemplate);
+                    if (!rdlc.Contains("SydabexResultAsFound"))
+                    {
+                        variant.RdlcTemplate = Encoding.UTF8.GetBytes(rdlc.Replace("<DataSet Name=\"SydabexResultAll\">",
+                            "<DataSet Name=\"SydabexResultAsFound\"><Fields><Field Name=\"PrimaryToolToolName\"/></Fields></DataSet><DataSet Name=\"SydabexResultAll\">")
+                            .Replace("SydabexResultAll;", "SydabexResultAll;SydabexResultAsFound;"));
+                        context.SaveChanges();
+                    }
+                }
                 Assert.Equal(new[] { ReportType.ServiceOrderSummary, ReportType.ServiceOrderDetail, ReportType.SerialsReport, ReportType.Certificate, ReportType.PackagingLabel },
                     reports.Select(report => report.ReportType).OrderBy(type => type));
                 foreach (var report in reports)
@@ -84,6 +98,7 @@ namespace Sydabex.Tests.Jobs
                 var summary = page.Model.ReportsList.Single(item => item.FileName == "Order Summary SO-1001.pdf");
                 Assert.Contains("SiteName: Main Laboratory", PdfText(Path.Combine(folder, summary.FileName)));
                 Assert.Contains("ServiceOrderNumberText: SO-1001", PdfText(Path.Combine(folder, summary.FileName)));
+                Assert.Matches("SydabexResultAsFound \\([1-9]", PdfText(Path.Combine(folder, "Order Detail SO-1001.pdf")));
                 // Each label lists its own item only.
                 foreach (var labels in new[] { "Packaging Labels SO-1001.pdf", "Serial Numbers SO-1001.pdf" })
                 {
