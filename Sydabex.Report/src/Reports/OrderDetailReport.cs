@@ -81,8 +81,8 @@ namespace Sydabex.Report.Reports
                 await BarcodeUtils.SetBarCodeAsync(serviceOrderItemReport, xmlDoc, ParametersTag, ItemBarCodeAttribute3, FieldParameterName);
             }
 
-            // As-found and as-left measurements get identical barcode handling. They are not bound
-            // as a dataset here; only the combined measurementAllReports list is.
+            // As-found and as-left measurements get identical barcode handling, and each is bound
+            // as its own dataset beside the combined measurementAllReports list.
             var allMeasurements = asFoundReports.Concat(asLeftReports);
 
             foreach (var measurementReport in allMeasurements)
@@ -98,13 +98,16 @@ namespace Sydabex.Report.Reports
             }
 
             // Each dataset name must match a DataSet name in the template exactly. A name missing
-            // from this list leaves that template dataset with no data source.
+            // from this list leaves that template dataset with no data source. The order row is
+            // built by ServiceReportUtil together with any custom fields, as in the summary report.
             var datasetViews = new List<ReportDatasetView>
             {
                 new ("SydabexDocument", documentReports),
-                new ("SydabexServiceOrder", new List<ServiceOrderReport> { serviceOrderReport }),
+                new ("SydabexServiceOrder", ServiceReportUtil.GetServiceOrderData(serviceOrderReport, customFields)),
                 new ("SydabexServiceOrderItem", serviceOrderItemReports),
                 new ("SydabexServiceOrderTask", serviceOrderTaskReports),
+                new ("SydabexResultAsFound", asFoundReports),
+                new ("SydabexResultAsLeft", asLeftReports),
                 new ("SydabexResultAll", measurementAllReports),
                 new ("SydabexReferenceStandard", referenceStandardReports),
                 new ("SydabexAssetAttribute", assetAttributeReports),
