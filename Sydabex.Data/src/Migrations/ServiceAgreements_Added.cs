@@ -156,7 +156,7 @@ namespace Sydabex.Data.Migrations
                         column: x => x.ServiceOptionId,
                         principalTable: "ServiceOption",
                         principalColumn: "Id",
-                        onDelete: ReferentialAction.SetNull);
+                        onDelete: ReferentialAction.Cascade);
                 });
 
             migrationBuilder.CreateIndex(
