@@ -98,7 +98,7 @@ namespace Sydabex.Report.Reports
                 await BarcodeUtils.SetBarCodeAsync(serviceOrderItemReport, xmlDoc, ParametersTag, ItemBarCodeAttribute3, FieldParameterName);
             }
 
-            // Unlike the detail report, the order row is built by ServiceReportUtil together with
+            // As in the detail report, the order row is built by ServiceReportUtil together with
             // any custom fields, instead of binding the order object directly.
             var ordersDataSource = ServiceReportUtil.GetServiceOrderData(serviceOrderReport, customFields);
             var sydabexReport = new SydabexReport(reportResourceType);
