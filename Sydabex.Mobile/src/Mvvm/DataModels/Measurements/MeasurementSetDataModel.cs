@@ -225,14 +225,14 @@ namespace Sydabex.Mobile.Mvvm.DataModels.Measurements
 
         public bool IsAcceptanceCriteriaOfAcceptableMean()
         {
-            // Unlike the CV, SD, range and delta checks, the mean and in-spec CV checks ignore the
-            // hysteresis setting.
+            // Unlike the CV, SD, range and delta checks, the mean check ignores the hysteresis
+            // setting.
             return MeanInSpec == true;
         }
 
         public bool IsAcceptanceCriteriaOfAcceptableCV()
         {
-            return CvInSpec == true;
+            return RepeatMeasurementAndCalculateHysteresis == false && CvInSpec == true;
         }
 
         public bool IsAcceptanceCriteriaOfAcceptableSd()
