@@ -274,7 +274,7 @@ namespace Sydabex.Mobile.Mvvm.DataModels.Measurements
 
         public void SortSpecifications(SpecificationColumn sortingColumn)
         {
-            // An unknown column leaves the list unchanged but still flips the sorted flag and
+            // An unknown column leaves the list unchanged but still sets the sorted flag and
             // records the column.
             switch (sortingColumn) 
             {
@@ -296,9 +296,9 @@ namespace Sydabex.Mobile.Mvvm.DataModels.Measurements
                     SpecificationList = isSpecificationsSorted && sortedByColumn == sortingColumn ? SpecificationList.Reverse().ToObservableCollection() : SpecificationList.OrderBy(sp => sp.Source).ToObservableCollection();
                     break;
             }
-            // The sorted flag toggles on every call, even when the column changes, so with A then
-            // B then B, the third call sorts B ascending again rather than reversing it.
-            isSpecificationsSorted = !isSpecificationsSorted;
+            // A new column always starts sorted ascending, so the next call on it reverses it; the
+            // same column toggles the flag.
+            isSpecificationsSorted = sortedByColumn != sortingColumn || !isSpecificationsSorted;
             sortedByColumn = sortingColumn;
         }
 
