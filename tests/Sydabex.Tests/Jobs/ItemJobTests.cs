@@ -143,6 +143,10 @@ namespace Sydabex.Tests.Jobs
                 data.ServiceGroupId = data.SelectedServiceGroup.Value;
                 await RunAsync(popup, popup.ChangeServiceGroupCommand);
                 Assert.Equal("Repair", Assert.Single(data.ServiceLevels).ServiceLevelName);
+                // The item's level (Calibration) is not among them: the popup says so and chooses none, so the user picks Repair.
+                Assert.Equal((true, (int?)null), (data.IsServiceLevelNotAvailable, data.ServiceLevelId));
+                data.SelectedServiceLevelIndex = 0;
+                await RunAsync(popup, popup.ChangeServiceLevelCommand);
                 var option = Assert.Single(data.ServiceOptions);
                 Assert.Equal("Seal replacement", option.ServiceOptionName);
                 var levels = await popup.Model.GetServiceLevelsAsync(2, data.CategoryId, 17000, data.ClientCompanyId, App.CurrentCompanyId, data.ServicePricingId, data.CurrencyId);

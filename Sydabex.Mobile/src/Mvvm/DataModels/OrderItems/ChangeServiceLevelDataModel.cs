@@ -350,11 +350,11 @@ namespace Sydabex.Mobile.Mvvm.DataModels.OrderItems
         /// suffix for hourly prices. The price is left out when absent or when the client is the
         /// current company; a null name without a price becomes empty. The list is sorted by label,
         /// so indexes refer to the sorted order. An empty list clears the selection; otherwise the
-        /// preselected level or the first one is chosen.
+        /// preselected level or the first one is chosen, except that the first list after
+        /// Initialize flags a preselected level it lacks and clears the selection.
         /// </summary>
         public void UpdateServiceLevelsCollection(List<ServiceTaskPriceInfo> serviceLevels)
         {
-            _isInitial = false;
             bool isInternal = ClientCompanyId == App.CurrentCompanyId;
             ServiceLevels = serviceLevels
                 .Select(item => new ServiceLevelPriceDataModel
@@ -376,6 +376,9 @@ namespace Sydabex.Mobile.Mvvm.DataModels.OrderItems
             {
                 SelectPredefinedOrFirstLevel();
             }
+
+            // Only the first list after Initialize can flag the preselected level as missing.
+            _isInitial = false;
 
             // The level picker and the apply-to-all button appear only when at least one level
             // exists.
@@ -417,13 +420,14 @@ namespace Sydabex.Mobile.Mvvm.DataModels.OrderItems
 
         private void SelectPredefinedOrFirstLevel()
         {
-            // Falls back to the first level when the preselected id is null or not in the list.
+            // Falls back to the first level when the preselected id is null or not in the list,
+            // unless the first list after Initialize lacks a preselected level (0 is none).
             // First() cannot throw here because the only caller runs this after checking that
             // ServiceLevels is non-empty.
             ServiceLevelPriceDataModel selectedServiceLevel = ServiceLevels.FirstOrDefault(item => item.ServiceLevelId == SelectedServiceLevelId)
                                                                  ?? ServiceLevels.First();
 
-            IsServiceLevelNotAvailable = _isInitial && SelectedServiceLevelId != null
+            IsServiceLevelNotAvailable = _isInitial && SelectedServiceLevelId > 0
                                          && ServiceLevels.All(item => item.ServiceLevelId != SelectedServiceLevelId);
 
             if (IsServiceLevelNotAvailable)
