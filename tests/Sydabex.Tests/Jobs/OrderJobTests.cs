@@ -395,6 +395,10 @@ namespace Sydabex.Tests.Jobs
                     Assert.Contains("2 Dock Street", detail.Model.ClientShippingAddress);
                     Console.SetOut(map);
                     await RunAsync(detail, detail.OpenClientAddressCommand);
+                    // Without a country of its own, the address opens with its state's country.
+                    detail.Model.OrderInfoModel.ShippingAddress.Country = null;
+                    map.GetStringBuilder().Clear();
+                    await RunAsync(detail, detail.OpenClientAddressCommand);
                 });
             }
             finally

@@ -809,13 +809,12 @@ namespace Sydabex.Mobile.Mvvm.ViewModels.OrderItems
             {
                 return _openClientAddressCommand ?? (_openClientAddressCommand = new SydabexCommand(async () =>
                 {
-                    // The country is checked through the state, but the placemark below reads the
-                    // address's own Country; if that is null this still throws.
+                    // The placemark takes the country of the address's state, which this checks.
                     if (Model?.OrderInfoModel?.ShippingAddress?.State?.Country == null) return;
 
                     var placemark = new Placemark
                     {
-                        CountryName = Model.OrderInfoModel.ShippingAddress.Country.Name,
+                        CountryName = Model.OrderInfoModel.ShippingAddress.State.Country.Name,
                         AdminArea = Model.OrderInfoModel.ShippingAddress.State.Name,
                         Thoroughfare = Model.OrderInfoModel.ShippingAddress.Address1,
                         SubThoroughfare = Model.OrderInfoModel.ShippingAddress.Address2,
