@@ -15,10 +15,7 @@ namespace Sydabex.Mobile.UWP.Utils
         /// </summary>
         public string CreatePasswordHash(string password)
         {
-            byte[] salt = RandomNumberGenerator.GetBytes(16);
-            byte[] computedHash = Rfc2898DeriveBytes.Pbkdf2(password, salt, Iterations, HashAlgorithmName.SHA512, 64);
-
-            return Convert.ToBase64String(salt) + ":" + Convert.ToBase64String(computedHash);
+            return CreatePasswordHash(password, RandomNumberGenerator.GetBytes(16));
         }
 
         /// <summary>
@@ -28,10 +25,17 @@ namespace Sydabex.Mobile.UWP.Utils
         {
             string[] stored = (oldHash ?? string.Empty).Split(':');
             string newHash = stored.Length == 2
-                ? stored[0] + ":" + Convert.ToBase64String(Rfc2898DeriveBytes.Pbkdf2(newPassword, Convert.FromBase64String(stored[0]), Iterations, HashAlgorithmName.SHA512, 64))
+                ? CreatePasswordHash(newPassword, Convert.FromBase64String(stored[0]))
                 : Convert.ToBase64String(SHA512.HashData(Encoding.UTF8.GetBytes(newPassword)));
 
             return newHash == oldHash;
+        }
+
+        private static string CreatePasswordHash(string password, byte[] salt)
+        {
+            byte[] computedHash = Rfc2898DeriveBytes.Pbkdf2(password, salt, Iterations, HashAlgorithmName.SHA512, 64);
+
+            return Convert.ToBase64String(salt) + ":" + Convert.ToBase64String(computedHash);
         }
     }
 }
