@@ -161,10 +161,10 @@ namespace ServiceOrder.Storage.Persistence.Contexts
 
         public void SetValue(IDbDataParameter parameter, object? value)
         {
-            // Null or a non-integer value is written as 0.
+            // Null is written as DBNull; a non-integer value is written as 0.
             int.TryParse(value?.ToString(), out var output);
 
-            parameter.Value = output;
+            parameter.Value = value == null || value is DBNull ? DBNull.Value : output;
         }
     }
 }

@@ -138,12 +138,12 @@ namespace Sydabex.Mobile.Mvvm.Views.Measurements
 
                 if (readingEntryChildrens.Count > 0)
                 {
-                    // Every entry is compared with the first ClientFillResult across all
-                    // configurations, so HasChanges is true as soon as any entry differs from that
-                    // one value.
-                    var clientFillResultChange = ReadingConfigurationSource.SelectMany(x => x.ClientFillResults).First();
+                    // Each entry is compared with the ClientFillResult at its own position across
+                    // all configurations, so HasChanges is true as soon as any entry differs from
+                    // its saved value.
+                    var clientFillResultChanges = ReadingConfigurationSource.SelectMany(x => x.ClientFillResults).ToList();
 
-                    var readingEntryVal = readingEntryChildrens.Any(y => y.NumberResult != clientFillResultChange.ReadingEntry);
+                    var readingEntryVal = readingEntryChildrens.Where((y, i) => y.NumberResult != clientFillResultChanges.ElementAtOrDefault(i)?.ReadingEntry).Any();
 
                     if (readingEntryVal)
                     {
