@@ -202,13 +202,19 @@ namespace Sydabex.Tests.Jobs
             var temperature = conditions.DataModel.ConditionFactors.Single(factor => factor.FactorId == EnvironmentFactors.Temperature);
             Assert.Equal(21.5m, temperature.FactorValue.Value);
 
-            // The station's temperature, set to 23.5, overrides the points' own conditions, once confirmed.
-            temperature.FactorValue.Value = 23.5m;
-            conditions.FactorValueChangedCommand.Execute(temperature);
-            conditions.UpdateOverridenFlagCommand.Execute(temperature);
+            // The station's temperature, set to 23.5 on the UI loop as a user types it (after the page's bindings there),
+            // overrides the points' own conditions, once confirmed.
+            await Device.InvokeOnMainThreadAsync(() =>
+            {
+                temperature.FactorValue.Value = 23.5m;
+                conditions.FactorValueChangedCommand.Execute(temperature);
+                conditions.UpdateOverridenFlagCommand.Execute(temperature);
+            });
             await RunAsync(conditions, conditions.OverrideConditionsCommand);
             await AcceptAsync(conditions);
             NoAlert();
+            // The form reloads on the conditions' message; that is done before it is opened again.
+            await RunAsync(form, new Command(() => { }));
             var reopened = await OpenFormAsync(MeasurementBatchType.AsFound);
             var own = await OpenAsync<ConditionViewModel>(new MeasurementConditionNavigationModel
             {
