@@ -352,8 +352,12 @@ namespace Sydabex.Tests.Jobs
                 Assert.Equal("45.00", Get("ServiceTotalText"));
 
                 await RunAsync(charges, (System.Windows.Input.ICommand)Get("OverridePartsTotalCommand"));
-                charges.GetType().GetProperty("PartsTotalText").SetValue(charges, "99");
-                await RunAsync(charges, (System.Windows.Input.ICommand)Get("ChangePartsTotalCommand"));
+                // Typed and left on the UI loop, as a user does: the entry's binding there then doesn't write "99" back over the formatted text.
+                await Device.InvokeOnMainThreadAsync(() =>
+                {
+                    charges.GetType().GetProperty("PartsTotalText").SetValue(charges, "99");
+                    return RunAsync(charges, (System.Windows.Input.ICommand)Get("ChangePartsTotalCommand"));
+                });
                 Assert.Equal("99.00", Get("PartsTotalText"));
                 ProgramUi.ClosePages();
             }
